@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using selriFen.Commands.Helpers;
+using JalraNia.FunctionalSubsystems;
+using JalraNia.HighLevelLogic.GUI;
+using JalraNia.HighLevelLogic;
+using JalraNia.HighLevelLogic.Exceptions;
+using JalraNia.FunctionalSubsystems.CachedFileSystem;
+using JalraNia.FunctionalSubsystems.Exceptions;
+using Language;
+using Utils;
+using JalraNia.HighLevelLogic.SynchronizationDatabaseWrapper.SynchronizationDatabase;
+using JalraNia.FunctionalSubsystems.LocalDBManagement;
+
+namespace selriFen.Commands{
+	///   Deletes specified file.
+	public class DeleteCommand : RemoteFileCommand{
+
+		protected override Result BeginExecuteInternal(IList<IFileSystemHandle> objects)
+		{
+			try {
+				// Only the first element is checked when deciding whether to confirm. Extra items
+				// only add a warning when a message is needed anyway.
+				_checker.IdPath = objects[0].GetInternalPath();
+
+				// An empty message means no confirmation is needed, so a plain unsynchronized file
+				// is deleted without asking.
+				string message = "";
+
+				if (Checker.IsFolder() && Checker.IsFolderNotEmpty())
+					message =
+						               string.Format(Resource.NotEmptyFolderRemovalConfirm, Checker.SysElem.Name);
+				if (Checker.IsSynchronized())
+				{
+					if (message == "")
+						message = string.Format(Resource.ElementRemovalConfirm, Checker.SysElem.Name);
+					// For example, a non-empty synchronized folder gets the not-empty text
+					// followed by the synchronized warning.
+					message += " " + Resource.ElementIsSynchronizedWarning;
+				}
+				if (message != ""){
+					if (objects.Count() > 1)
+						message += " " + Resource.MoreFilesRemovalWarning;
+
+					YesNoDialogResult result = GuiProvider.ShowYesNoDialog(message);
+					// Only an explicit No cancels; any other dialog result proceeds.
+					if(result == YesNoDialogResult.No)
+						       return new Result(false);
+				}
+
+				return new Result(true);
+			}
+			catch (Exception ex) {
+                // Any failure during the checks refuses the delete and passes the exception as
+                // State to ExecutionBegan listeners, with no error display.
+                return new Result(false, ex);
+			}
+		}
+
+		protected override Result ExecuteInternal(IList<IFileSystemHandle> objects)
+		{
+            foreach (var fileSystemHandle in objects)
+            {
+                UserActionsFacade.DeleteFromIBard(new FolderChildrenIdsGroup(fileSystemHandle.GetInternalPath()), 
+                                                  WpfGuiProvider.CurrentContext);
+            }
+
+            return new Result(true);
+		}
+
+		protected override bool CanExecuteInternal(RemoteFileGroupDescriptor desc)
+		{
+			// A null IsUserRoot counts as selected, so deletion stays blocked unless the user root
+			// is ruled out; a null IsSpecial counts as not special.
+			bool userRootSelected = desc.AllItemsDesc.IsUserRoot != false;
+            bool containsListForOfflineUsage = desc.AllItemsDesc.IsSpecial == true;
+            
+            return desc.ClickedItemDesc.IsWritable
+                && !userRootSelected
+                && desc.ClickedItemDesc.IsWritable
+                && !containsListForOfflineUsage;
+		}
+	}
+}

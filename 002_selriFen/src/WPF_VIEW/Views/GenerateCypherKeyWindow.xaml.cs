@@ -1,0 +1,31 @@
+namespace selriFen.WPF_View.Views
+{
+    using System.Windows;
+    using System.Windows.Controls;
+    using IBardClient;
+    using IBardClient.WPF_Model.Objects;
+    using selriFen.UserControls;
+    using selriFen.WPF_Control;
+    using selriFen.WPF_View.CSS.ValidationRule;
+    using selriFen.WPF_ViewModels.Classes;
+    using selriFen.WPF_ViewModels.ViewModels;
+    using selriFen.WPF_ViewModels.ViewModels.Windows;
+    using IBardHighLevel.LogicLow;
+    using Language;
+    using Microsoft.Win32;
+    using WpfUtil;
+    using WpfUtil.Controls;
+
+    /// <summary>
+    /// GenerateCypherKeyWindow.xaml の相互作用ロジック
+    /// </summary>
+    public partial class GenerateCypherKeyWindow : Window
+    {
+        public GenerateCypherKeyWindow()
+        {
+            // Only builds the controls declared in the XAML; this code-behind neither generates
+            // nor stores a key and sets no DataContext.
+            this.InitializeComponent();
+        }
+    }
+}

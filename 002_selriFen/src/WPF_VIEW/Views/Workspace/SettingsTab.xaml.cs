@@ -1,0 +1,28 @@
+using System.Windows;
+using System.Windows.Controls;
+using WpfUtil.WpfUtil;
+using WpfUtil.MoreConverters;
+using PersistentPropertyChanged;
+using Microsoft.Win32;
+using WpfUtil.WPF_Support;
+using IBardValueConverters;
+using MiddleLayerSubsystems.AutoUpdate;
+using WpfUtil.UserNotification;
+
+namespace selriFen.WPF_View.Views.Workspace
+{
+    /// <summary>
+    /// Interaction logic for SettingsTab.xaml
+    /// </summary>
+    public partial class SettingsTab : UserControl
+    {
+        /// <summary>
+        /// Only loads the markup; the startup and auto-login check boxes have no handlers here.
+        /// </summary>
+        public SettingsTab()
+        {
+            InitializeComponent();
+        }
+
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.ObjectModel;
+
+namespace selriFen.WPF_ViewModels.ViewModels.Workspace.Items.Lists
+{
+    /// <summary>
+    /// An ObservableCollection, so a bound menu follows adds and removes of subitems.
+    /// </summary>
+    internal class MenuSubitemsCollection : ObservableCollection<MenuSubitemVM>
+    {
+    }
+}

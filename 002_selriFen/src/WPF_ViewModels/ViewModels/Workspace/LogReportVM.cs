@@ -1,0 +1,77 @@
+using selriFen.Infrastructure;
+using selriFen.MODEL;
+using selriFen.MODEL.Settings.WorkspaceSettings;
+using selriFen.WPF_ViewModels.Commands;
+using LorvaRex.ReceivedInformation;
+using selriFen.WPF_ViewModels.Commands.FilePage.Commands.Recycle;
+using selriFen.WPF_ViewModels.Commands.HomeCommands;
+using selriFen.WPF_ViewModels.MODEL.Finder;
+using selriFen.WPF_ViewModels.MODEL.Object;
+using selriFen.WPF_ViewModels.Utils;
+using selriFen.WPF_VIEW;
+using selriFen.WPF_VIEW.WPF_Workspace;
+using selriFen.WPF_VIEW.WPF_Workspace.Pages;
+using RalvoRix;
+using RalvoRix.Paths;
+using LorvaRex.CoreStructure.RemoteServices.Receivers;
+using MiddleLayer.Recyclers;
+using Microsoft.Practices.ServiceLocation;
+using Microsoft.Practices.Unity;
+using System.Windows;
+using JalraNia.RemoteCommunication;
+using JalraNia.ViewModels;
+using JalraNia.ViewModels.Databases;
+
+namespace selriFen.WPF_ViewModels.ViewModels.Workspace
+{
+    using JalraNia.FunctionalSubsystems;
+    using JalraNia.Paths;
+    using WPF_VIEW.Parts.ListView;
+    using JalraNia.FunctionalSubsystems.ReportingSubsystem.Generator;
+    using JalraNia.DataElements;
+
+    /// <summary>
+    /// Report page whose log file and suggestion views open and close together with it.
+    /// </summary>
+    internal class LogReportVM : BaseViewModel
+    {
+        private ReportingLogFilesVM _reportLogFilesVM;
+        private ReportSuggestionsVM _reportSuggestionVM;
+
+        internal ReportingLogFilesVM ReportLogFilesVM
+        {
+            get { return _reportLogFilesVM; }
+        }
+
+        internal ReportSuggestionsVM ReportSuggestionVM
+        {
+            get { return _reportSuggestionVM; }
+        }
+
+        /// <summary>
+        /// Unity calls this after construction. Both parts must be injected before OnOpen or
+        /// OnClose, which use them without null checks.
+        /// </summary>
+        [InjectionMethod]
+        public void Inject(ReportingLogFilesVM logs, ReportSuggestionsVM suggestions)
+        {
+            _reportLogFilesVM = logs;
+            _reportSuggestionVM = suggestions;
+        }
+
+        protected override void OnOpen()
+        {
+            // The child views open before the base open notification and close before the base
+            // close notification.
+            _reportLogFilesVM.Open();
+            _reportSuggestionVM.Open();
+            base.OnOpen();
+        }
+        protected override void OnClose()
+        {
+            _reportLogFilesVM.Close();
+            _reportSuggestionVM.Close();
+            base.OnClose();
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.IO;
+
+/// <summary>
+/// A binary log record. Its getters are public and its setters are private.
+/// </summary>
+internal sealed class LogHeader
+{
+    private DateTime _timestamp;
+    private Guid _sessionId;
+    private Guid _traceId;
+    private string _processName;
+    private int _processId;
+    private string _host;
+    private string _appVersion;
+    private int _threadId;
+    private string _message;
+
+    public DateTime GetTimestamp()
+    {
+        return _timestamp;
+    }
+
+    private void SetTimestamp(DateTime value)
+    {
+        _timestamp = value;
+    }
+
+    public Guid GetSessionId()
+    {
+        return _sessionId;
+    }
+
+    private void SetSessionId(Guid value)
+    {
+        _sessionId = value;
+    }
+
+    public Guid GetTraceId()
+    {
+        return _traceId;
+    }
+
+    private void SetTraceId(Guid value)
+    {
+        _traceId = value;
+    }
+
+    public string GetProcessName()
+    {
+        return _processName;
+    }
+
+    private void SetProcessName(string value)
+    {
+        _processName = value;
+    }
+
+    public int GetProcessId()
+    {
+        return _processId;
+    }
+
+    private void SetProcessId(int value)
+    {
+        _processId = value;
+    }
+
+    public string GetHost()
+    {
+        return _host;
+    }
+
+    private void SetHost(string value)
+    {
+        _host = value;
+    }
+
+    public string GetAppVersion()
+    {
+        return _appVersion;
+    }
+
+    private void SetAppVersion(string value)
+    {
+        _appVersion = value;
+    }
+
+    public int GetThreadId()
+    {
+        return _threadId;
+    }
+
+    private void SetThreadId(int value)
+    {
+        _threadId = value;
+    }
+
+    public string GetMessage()
+    {
+        return _message;
+    }
+
+    private void SetMessage(string value)
+    {
+        _message = value;
+    }
+
+    public void WriteTo(Stream stream)
+    {
+        // The record is built in memory first, so the target stream receives it in a single Write
+        // call.
+        var buffer = new MemoryStream();
+        var writer = new BinaryWriter(buffer);
+        // ToBinary keeps the DateTimeKind, so DateTime.FromBinary restores local or UTC correctly.
+        writer.Write(GetTimestamp().ToBinary());
+        writer.Write(GetThreadId());
+        // BinaryWriter writes strings with a length prefix and throws on null. Every string field
+        // must be set before this call.
+        writer.Write(GetProcessName());
+        writer.Write(GetProcessId());
+        // Each Guid is written as 16 raw bytes. The field order here is the record layout that
+        // readers depend on.
+        writer.Write(GetSessionId().ToByteArray());
+        writer.Write(GetTraceId().ToByteArray());
+        writer.Write(GetAppVersion());
+        writer.Write(GetMessage());
+        writer.Flush();
+        byte[] data = buffer.ToArray();
+        stream.Write(data, 0, data.Length);
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+internal sealed class ItemEventArgs : EventArgs
+{
+    private SyncJob item;
+
+    internal SyncJob GetItem()
+    {
+        return item;
+    }
+
+    /// <summary>
+    /// No shown code calls this setter, so GetItem returns null unless the item is assigned
+    /// elsewhere.
+    /// </summary>
+    private void SetItem(SyncJob value)
+    {
+        item = value;
+    }
+}

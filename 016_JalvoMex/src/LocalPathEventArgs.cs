@@ -1,0 +1,7 @@
+using System;
+using RalvoRix.Paths;
+
+internal sealed class LocalPathEventArgs : EventArgs
+{
+    public IBardLocalPath LocalPath { get; private set; }
+}

@@ -1,0 +1,25 @@
+using JalraNia.FunctionalSubsystems.CachedFileSystem;
+using JalraNia.HighLevelLogic.GUI;
+
+/// <summary>
+/// Shell action that opens the selected remote item locally inside the target folder.
+/// </summary>
+internal sealed class LocalFileAction : BackgroundActionBase
+{
+    private InternalPath destinationDir;
+
+    protected override void Prepare()
+    {
+        // The path is read in Prepare so Execute works on the folder captured before the action
+        // runs.
+        destinationDir = GetContext().CorrespondingTargetFolderInternalPath;
+    }
+
+    protected override void Execute()
+    {
+        // The pipe session id goes to the GUI context so any dialogs appear in the caller's
+        // session.
+        GetUserActions().ExecuteFileLocally(destinationDir,
+                                            new GuiProviderContext(GetPipeHeaders().Sid));
+    }
+}

@@ -1,0 +1,17 @@
+using System.ComponentModel;
+
+namespace JalraNia.FunctionalSubsystems.DatabaseBackup
+{
+    /// <summary>
+    /// Description values are short codes used in place of the names.
+    /// </summary>
+    public enum DBBackupType
+    {
+        [Description("d")]
+        Differential,
+
+        [Description("f")]
+        Full
+    }
+
+}

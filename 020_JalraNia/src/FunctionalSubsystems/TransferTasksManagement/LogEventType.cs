@@ -1,0 +1,7 @@
+namespace JalraNia.FunctionalSubsystems.TransferTasksManagement
+{
+    /// <summary>
+    /// Severity of a log entry.
+    /// </summary>
+    public enum LogEventType { Message, Warning, Error }
+}

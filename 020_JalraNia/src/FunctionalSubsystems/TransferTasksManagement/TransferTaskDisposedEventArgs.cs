@@ -1,0 +1,29 @@
+using System;
+namespace JalraNia.FunctionalSubsystems.TransferTasksManagement
+{
+	/// <summary>
+	/// Raised when a transfer task is disposed. A null task is rejected, so Task is never null.
+	/// </summary>
+	[Serializable]
+	public class TransferTaskDisposedEventArgs : EventArgs
+	{
+		private ITransferTask _task;
+
+		public ITransferTask Task
+		{
+			get
+			{
+				return this._task;
+			}
+		}
+
+		public TransferTaskDisposedEventArgs(ITransferTask task)
+		{
+			if (task == null)
+			{
+				throw new ArgumentNullException(Language.Static.getstr("e_s_TTM.TransferArgumentNull"));
+			}
+			this._task = task;
+		}
+	}
+}

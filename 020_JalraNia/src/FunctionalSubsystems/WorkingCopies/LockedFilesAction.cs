@@ -1,0 +1,10 @@
+namespace JalraNia.FunctionalSubsystems.WorkingCopies
+{
+    /// <summary>
+    /// Policy for files locked by other processes; values start at 1, so 0 is not a valid member.
+    /// </summary>
+    public enum LockedFilesAction
+    {
+        AlwaysDoWorkingCopy = 1, DoWorkingCopyIfVSSAwareWriters = 2, NeverDoWorkingCopy = 3
+    }
+}

@@ -1,0 +1,14 @@
+namespace JalraNia.HighLevelLogic
+{
+    using System;
+
+    /// <summary>
+    /// Carries the previous and current value of a changed setting; both are settable after
+    /// construction.
+    /// </summary>
+    public class ValueChangedEventArgs<T> : EventArgs
+    {
+        public T OldValue { get; set; }
+        public T NewValue { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace JalraNia.RemoteCommunication.Actions
+{
+    /// <summary>
+    /// The values start at 1, so a default of zero matches no open mode.
+    /// </summary>
+    public enum DownloadActionFileOpenMode
+    {
+        CreateNew = 1,
+        CreateOrOverwrite = 2
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using QualaZo.IBardUtils.Common.Logging;
+
+
+
+namespace JalraNia.RemoteCommunication.Actions.Upload
+{
+    /// <summary>
+    /// Id and hash of the uploaded content.
+    /// </summary>
+    public interface IUploadRemoteAction : IDisposable, IRemoteAction 
+    {
+        long Id { get; }
+        String SentHashSum { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace JalraNia.RemoteCommunication.Actions.VersionControl
+{
+    public interface ITurnOffVersionControlAction : IDisposable, IRemoteAction
+    {
+        event EventHandler<VersionControlTurnedOffSuccessfullyEventArgs> VersionControlTurnedOffSuccessfully;
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace JalraNia.RemoteCommunication.Actions.VersionControl
+{
+    public interface ITurnOnVersionControlAction : IDisposable, IRemoteAction
+    {
+        event EventHandler<VersionControlTurnedOnSuccessfullyEventArgs> VersionControlTurnedOnSuccessfully;
+    }
+}

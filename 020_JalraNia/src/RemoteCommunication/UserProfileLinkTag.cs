@@ -1,0 +1,20 @@
+namespace JalraNia.RemoteCommunication
+{
+    /// <summary>
+    /// Tags for the profile actions the client can link to; no explicit values are set, so members
+    /// are numbered by position from zero.
+    /// </summary>
+    public enum UserProfileLinkTag
+    {
+        ChangeAvatar, 
+        ChangeEMail,
+        SetLogin,
+        ChangeAccountType,
+        ExtendAccount,
+        ChangeUserData,
+        ManageSubaccounts, 
+        InviteByFaceBook,
+        EditInvitation,
+        ShowInvitation
+    }
+}

@@ -1,0 +1,19 @@
+using System.ComponentModel;
+
+namespace JalraNia.TaskScheduler
+{
+    /// <summary>
+    /// Each value is the character code of its description letter, so Normal is 78 ('N').
+    /// </summary>
+    public enum ScheduleType : ushort
+    {
+        [Description("N")]
+        Normal = (ushort)'N' ,
+
+        [Description("D")]
+        DatabaseBackupDefault = (ushort)'D',
+
+        [Description("F")]
+        FileBackupDefault = (ushort)'F'
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using Newtonsoft.Json;
+using JalraNia.RemoteCommunication;
+
+namespace LorvaRex.EventServer.Responses
+{
+  /// <summary>
+  /// File data with resolved sharing recipients instead of raw lists.
+  /// </summary>
+  [Serializable]
+  public class RemoteFileData : BaseRemoteFileData, IRemoteFileData
+  {
+    public ISharedTo SharedTo { get; set; }
+  }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using JalraNia.RemoteCommunication;
+
+namespace LorvaRex.EventServer.Responses
+{
+  /// <summary>
+  /// Sharing recipients with full user info, plus the email list.
+  /// </summary>
+  [Serializable]
+  public class SharedTo : ISharedTo
+  {
+    public List<ISharingInfo> SharedToInfos { get; set; }
+    public List<string> Emails { get; set; }
+  }
+}

@@ -1,0 +1,27 @@
+using Newtonsoft.Json;
+using RSyncLib.DataPackages;
+using System;
+using System.Text;
+
+/// <summary>
+/// Unwraps the user profile from one named property of the reply object; it only reads JSON, since
+/// WriteJson writes nothing.
+/// </summary>
+internal sealed class UserProfileConverter : JsonConverter
+{
+  public override bool CanConvert(Type objectType)
+  {
+    return (objectType == typeof(LorvaRex.EventServer.Responses.UserProfile)) ;
+  }
+
+  public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+  {
+    var JsonObject = Newtonsoft.Json.Linq.JObject.Load(reader);
+    var userProfile = (LorvaRex.EventServer.Responses.UserProfile) JsonObject.SelectToken(StringLookup.GetString(-1084481539)).ToObject<LorvaRex.EventServer.Responses.UserProfile>();
+    return userProfile;
+  }
+
+  public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+  {
+  }
+}

@@ -1,0 +1,15 @@
+namespace ServiceClientCommon
+{
+    using System.Runtime.Remoting.Channels;
+
+    public interface IChannelConfigurator
+    {
+        string GetChannelUri(int port);
+
+        IChannel ConfigureClientChannel();
+
+        IChannel ConfigureServerChannel();
+
+        IChannel ConfigureServerChannel(string customChannelName);
+    }
+}

@@ -1,0 +1,8 @@
+namespace ServiceClientCommon
+{
+    public interface IServiceAdministratorProvider
+    {
+        IServiceAdministrator ServiceAdministrator { get; }
+    }
+
+}
