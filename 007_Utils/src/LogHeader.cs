@@ -4,8 +4,40 @@ using System.IO;
 /// <summary>
 /// A binary log record. Its getters are public and its setters are private.
 /// </summary>
-internal sealed class LogHeader
+internal sealed class LogEntry
 {
+    /// <summary>
+    /// SmartTraceListener passes the managed thread id as processId, the event type as threadId and
+    /// the trace source as appVersion; DecodeFile reads them back in that sense.
+    /// </summary>
+    public LogEntry(DateTime timestamp, Guid sessionId, Guid traceId, string processName, int processId, string host, string message, int threadId, string appVersion)
+    {
+        SetTimestamp(timestamp);
+        SetSessionId(sessionId);
+        SetTraceId(traceId);
+        SetProcessName(processName);
+        SetProcessId(processId);
+        SetHost(host);
+        SetMessage(message);
+        SetThreadId(threadId);
+        SetAppVersion(appVersion);
+    }
+
+    /// <summary>
+    /// Reads one record in the layout that WriteTo writes (the host is not part of it).
+    /// </summary>
+    public LogEntry(BinaryReader reader)
+    {
+        SetTimestamp(DateTime.FromBinary(reader.ReadInt64()));
+        SetThreadId(reader.ReadInt32());
+        SetProcessName(reader.ReadString());
+        SetProcessId(reader.ReadInt32());
+        SetSessionId(new Guid(reader.ReadBytes(16)));
+        SetTraceId(new Guid(reader.ReadBytes(16)));
+        SetAppVersion(reader.ReadString());
+        SetMessage(reader.ReadString());
+    }
+
     private DateTime _timestamp;
     private Guid _sessionId;
     private Guid _traceId;

@@ -299,7 +299,7 @@ internal sealed class RollingLogWriter
             // One trace source is kept per name, and repeated calls return the same instance.
             if (!_traceSources.ContainsKey(name))
             {
-                _traceSources.Add(name, new SmartTraceSource(name, _info));
+                _traceSources.Add(name, new SmartTraceSource(name, System.Diagnostics.SourceLevels.Off, _info));
             }
             return _traceSources[name];
         }

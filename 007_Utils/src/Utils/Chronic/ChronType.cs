@@ -7,6 +7,13 @@ namespace Utils.Chronic
         /// </summary>
         Connected,
         Disconnected,
-        All
+        All,
+        // Served once while connected, then dropped by the master.
+        Once,
+        // Names the servants of 011, 016 and 022 use for the kinds above.
+        Daemon = All,
+        ShortTerm = All,
+        Repetitive = Connected,
+        SERVER = Connected,
     }
 }

@@ -7,5 +7,6 @@ namespace Utils.HotTesting
         /// </summary>
         NotLogged,
         Logged,
+        ClientApi,
     }
 }

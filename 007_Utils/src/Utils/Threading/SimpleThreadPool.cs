@@ -10,9 +10,11 @@ namespace Utils.Threading
 		protected SmartThreadPool _threadPool;
 		private IWorkItemsGroup _workGroup;
 
-		/// <summary>
-		/// Nothing here calls Init, so _threadPool and _workGroup stay null until it is called.
-		/// </summary>
+		public SimpleThreadPool(string name, int minThreads, int maxThreads)
+		{
+			Init(name, minThreads, maxThreads);
+		}
+
 		void Init(string name, int miMinThreads, int miMaxThreads)
 		{
 			// Idle timeout is Int32.MaxValue, so idle threads are never ended by the timeout.
