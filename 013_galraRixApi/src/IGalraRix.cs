@@ -16,7 +16,8 @@ namespace galraRix.Api
     public enum AuthenticationType
     {
         Integrated,
-        UserPassword
+        UserPassword,
+        Windows = Integrated
     }
 
     #endregion
@@ -51,7 +52,12 @@ namespace galraRix.Api
         Copy,
         Move,
         TwoWayBackup,
-        Archive
+        Archive,
+        Normal = Copy,
+        TrueImage = Move,
+        Continuous = Backup,
+        ActiveDirectory,
+        Restorator
     }
 
     #endregion

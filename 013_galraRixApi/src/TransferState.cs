@@ -16,5 +16,10 @@ namespace galraRix.Api
         Paused,
         Waiting,
         Transferring,
+        Completed = Succeeded,
+        Queued = Waiting,
+        Running = Transferring,
+        Starting,
+        Cancelled,
     }
 }

@@ -1,0 +1,32 @@
+// Stand-in for SQL Server Management Objects (SMO), written from its callers (008, 011, 014, 025).
+// An error that the stand-in's engine raises where SQL Server would raise one: its number and text
+// follow SQL Server's, so that callers matching messages (011's DatabaseBackupPerformer) see them.
+using System;
+
+namespace Microsoft.SqlServer.Management.Smo
+{
+    internal sealed class StandInSqlError : Exception
+    {
+        public StandInSqlError(int number, string message)
+            : base(message)
+        {
+            Number = number;
+        }
+
+        public StandInSqlError(int number, string message, Exception inner)
+            : base(message, inner)
+        {
+            Number = number;
+        }
+
+        public int Number { get; private set; }
+
+        /// <summary>
+        /// An error that ends a statement: SQL Server adds the "is terminating abnormally" line.
+        /// </summary>
+        public static StandInSqlError Terminating(int number, string message, string statement)
+        {
+            return new StandInSqlError(number, message + Environment.NewLine + statement + " is terminating abnormally.");
+        }
+    }
+}
