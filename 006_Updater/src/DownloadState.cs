@@ -4,7 +4,7 @@ using Microsoft.ApplicationBlocks.Updater;
 /// <summary>
 /// Carries a file index, the task and the client from one completion callback to the next.
 /// </summary>
-internal sealed class DownloadState
+internal sealed partial class DownloadState
 {
     private readonly int index;
     private readonly UpdaterTask task;

@@ -1,6 +1,6 @@
 namespace galraRix
 {
-	internal class BrandingConstants
+	public class BrandingConstants
 	{
         /// <summary>
         /// Constants shared by the service host, the client and shell components; renaming a value

@@ -6,7 +6,7 @@ namespace galraRix
 	/// Fixed identifiers for installer components, shell extensions and COM types; changing one
 	/// makes the registration it names look like a different, unrelated one.
 	/// </summary>
-	internal class BrandingGuids
+	public class BrandingGuids
 	{
 		public static Guid VirtualDrive = new Guid(@"D1AE4496-FC86-4584-B156-5C018D217F92");
 		public static Guid ContextMenu = new Guid(@"5E2121EE-0300-11D4-8D3B-444553540000");

@@ -13,21 +13,21 @@ namespace RalvoRix.HotTests
         /// </summary>
         protected override void RunInternal(HotTestManager ctx)
         {
-            base.AssertException<System.ArgumentException>(delegate { var x = (FtpLocalPath)CymeVelLocalPath.Wrap(@"c:/test/text.mp3"); });
-            base.AssertException<System.ArgumentException>(delegate { var x = (FtpLocalPath)CymeVelLocalPath.Wrap(@"ftp://www.ftp.com/test/text.mp3"); });
+            base.AssertException<System.ArgumentException>(delegate { var x = (FtpLocalPath)IBardLocalPath.Wrap(@"c:/test/text.mp3"); });
+            base.AssertException<System.ArgumentException>(delegate { var x = (FtpLocalPath)IBardLocalPath.Wrap(@"ftp://www.ftp.com/test/text.mp3"); });
 
-            base.AssertEquals(CymeVelLocalPath.Wrap(@"F:\").FullPath, @"F:\");
-            base.AssertEquals(CymeVelLocalPath.Wrap(@"F:\").FullPath, @"F:\");
-            base.AssertEquals(CymeVelLocalPath.Wrap(@"F:\test\").FullPath, @"F:\test\");
-            base.AssertEquals(CymeVelLocalPath.Wrap(@"F:\test\").GetFileName(), "test");
-            base.AssertEquals(CymeVelLocalPath.Wrap(@"F:\text.mp3").GetFileName(), "test");
-            base.AssertEquals(CymeVelLocalPath.Wrap(@"F:\").GetFileName(), null);
+            base.AssertEquals(IBardLocalPath.Wrap(@"F:\").FullPath, @"F:\");
+            base.AssertEquals(IBardLocalPath.Wrap(@"F:\").FullPath, @"F:\");
+            base.AssertEquals(IBardLocalPath.Wrap(@"F:\test\").FullPath, @"F:\test\");
+            base.AssertEquals(IBardLocalPath.Wrap(@"F:\test\").GetFileName(), "test");
+            base.AssertEquals(IBardLocalPath.Wrap(@"F:\text.mp3").GetFileName(), "test");
+            base.AssertEquals(IBardLocalPath.Wrap(@"F:\").GetFileName(), null);
 
-            base.AssertEquals(CymeVelLocalPath.Wrap(@"F:\").GetParent(), null);
-            base.AssertEquals(CymeVelLocalPath.Wrap("F:\\").GetParent(), null);
+            base.AssertEquals(IBardLocalPath.Wrap(@"F:\").GetParent(), null);
+            base.AssertEquals(IBardLocalPath.Wrap("F:\\").GetParent(), null);
 
-            base.AssertEquals(CymeVelLocalPath.Wrap(@"F:\").Combine("test").GetParent().FullPath, @"F:\");
-            base.AssertEquals(CymeVelLocalPath.Wrap(@"F:\").Combine("test").FullPath, @"F:\test");
+            base.AssertEquals(IBardLocalPath.Wrap(@"F:\").Combine("test").GetParent().FullPath, @"F:\");
+            base.AssertEquals(IBardLocalPath.Wrap(@"F:\").Combine("test").FullPath, @"F:\test");
         }
     }
 }

@@ -11,23 +11,27 @@ namespace RalvoRix.Paths
     /// root "F:\" with elements {"test"} gives "F:\test".
     /// </summary>
     [Serializable]
-    public abstract class CymeVelLocalPath : CymeVelPath, IEquatable<CymeVelLocalPath>
+    public abstract class IBardLocalPath : IBardPath, IEquatable<IBardLocalPath>
     {
         protected static char[] InvalidChars;
 
         protected string _pathRoot;
 
+        protected IBardLocalPath()
+        {
+        }
+
         /// <summary>
         /// Takes the elements as given, without validating or copying them, so callers must pass an
         /// already valid array.
         /// </summary>
-        internal CymeVelLocalPath(string[] existingPath, string restOfPath)
+        internal IBardLocalPath(string[] existingPath, string restOfPath)
         {
             _pathRoot = restOfPath;
             _pathElements = existingPath;
         }
 
-        internal CymeVelLocalPath(string pathRoot, string[] existingElements, string restOfPath)
+        internal IBardLocalPath(string pathRoot, string[] existingElements, string restOfPath)
         {
             if (pathRoot == null)
             {
@@ -43,13 +47,13 @@ namespace RalvoRix.Paths
 
         public static readonly string TemporaryFileExtension = ".ibf";
 
-        static CymeVelLocalPath()
+        static IBardLocalPath()
         {
             // Must run before any constructor validates against InvalidChars.
-            InitializeInvalidChars();
+            EnsureStaticInitialized();
         }
 
-        internal static void InitializeInvalidChars()
+        internal static void EnsureStaticInitialized()
         {
             // Control characters 0 to 31 plus " < > |. Colon, asterisk and question mark are not
             // included.
@@ -71,7 +75,7 @@ namespace RalvoRix.Paths
         /// Two nulls are equal. Otherwise this delegates to Equals, which is false when only one
         /// side is null.
         /// </summary>
-        public static bool operator ==(CymeVelLocalPath p1, CymeVelLocalPath p2)
+        public static bool operator ==(IBardLocalPath p1, IBardLocalPath p2)
         {
             if (!ReferenceEquals(p1, null))
             {
@@ -87,14 +91,14 @@ namespace RalvoRix.Paths
                 
         }
 
-        public static bool operator !=(CymeVelLocalPath p1, CymeVelLocalPath p2)
+        public static bool operator !=(IBardLocalPath p1, IBardLocalPath p2)
         {
             return !(p1 == p2);
         }
 
-        public static CymeVelLocalPath Wrap(string localPath)
+        public static IBardLocalPath Wrap(string localPath)
         {
-            CymeVelLocalPath resultingLocalPath;
+            IBardLocalPath resultingLocalPath;
 
             try
             {
@@ -140,7 +144,7 @@ namespace RalvoRix.Paths
         /// case, and the runtime type is not compared. For example, F:\a is an ancestor of F:\A\b,
         /// but not of F:\a or F:\ab.
         /// </summary>
-        public bool IsAncestorOf(CymeVelLocalPath supposedChildPath)
+        public bool IsAncestorOf(IBardLocalPath supposedChildPath)
         {
             if (!this._pathRoot.Equals(supposedChildPath._pathRoot, StringComparison.CurrentCultureIgnoreCase)) return false;
 
@@ -149,7 +153,7 @@ namespace RalvoRix.Paths
             return IsArryStartsWith(childElements, this._pathElements.Length, true);
         }
 
-        public string[] GetSegmentsBelowAncestor(CymeVelLocalPath ancestorPath)
+        public string[] GetSegmentsBelowAncestor(IBardLocalPath ancestorPath)
         {
             if (ancestorPath == null) throw new ArgumentNullException("ancestorPath");
             // != goes through Equals, so an ancestor of a different runtime type still passes
@@ -170,7 +174,7 @@ namespace RalvoRix.Paths
         /// Equal only when both have the same runtime type, the roots match ignoring case, and they
         /// have the same element count with every element matching ignoring case.
         /// </summary>
-        public bool Equals(CymeVelLocalPath other)
+        public bool Equals(IBardLocalPath other)
         {
             if (ReferenceEquals(other, null)) return false;
             if (ReferenceEquals(other, this)) return true;
@@ -210,7 +214,7 @@ namespace RalvoRix.Paths
 
         public override bool Equals(object obj)
         {
-            return Equals(obj as CymeVelLocalPath);
+            return Equals(obj as IBardLocalPath);
         }
 
         public override string ToString()
@@ -231,10 +235,10 @@ namespace RalvoRix.Paths
             return Path.GetExtension(GetFileName());
         }
 
-        public abstract CymeVelLocalPath GetParent();
+        public abstract IBardLocalPath GetParent();
 
-        public abstract CymeVelLocalPath Combine(string childRelativePath);
+        public abstract IBardLocalPath Combine(string childRelativePath);
 
-        public abstract CymeVelLocalPath GetRoot();
+        public abstract IBardLocalPath GetRoot();
     }
 }

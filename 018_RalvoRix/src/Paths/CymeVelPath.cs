@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace RalvoRix.Paths
 {
     [Serializable]
-    public abstract class CymeVelPath
+    public abstract class IBardPath
     {
         #region fields
 

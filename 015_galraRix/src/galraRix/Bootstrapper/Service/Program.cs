@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.ServiceProcess;
+using RalvoRix;
 
 namespace galraRix.Bootstrapper.Service
 {
@@ -8,11 +10,13 @@ namespace galraRix.Bootstrapper.Service
 		/// <summary>
 		/// The main entry point for the application.
 		/// </summary>
-		static void Main()
+		static void Main(string[] args)
 		{
 			// Runs without the service control manager so keys can drive it: Q or Escape stops, U
-			// forces a download, C checks, R asks for a restart.
-			if (Environment.UserInteractive)
+			// forces a download, C checks, R asks for a restart. Mono never reports UserInteractive,
+			// so there the switch -console asks for this mode.
+			ICollection<string> otherArgs;
+			if (Environment.UserInteractive || CmdLineHelper.ExtractArg(args, "console", out otherArgs))
 			{
 				var conductor = new Conductor();
 				conductor.Compose();
