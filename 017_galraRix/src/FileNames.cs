@@ -3,7 +3,7 @@ namespace galraRix
     /// <summary>
     /// Bare file names with no directory; callers decide the folder they are combined with.
     /// </summary>
-    internal static class FileNames
+    public static class FileNames
     {
         public const string IB24VirtualDriveDll = "IB24VirtualDrive.dll";
         public const string IB24ContextMenuDll = "IB24ContextMenu.dll";

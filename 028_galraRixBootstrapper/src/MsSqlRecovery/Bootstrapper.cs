@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using galraRix.Bootstrapper.Service;
 
 namespace galraRix.Bootstrapper.MsSqlRecovery
 {
