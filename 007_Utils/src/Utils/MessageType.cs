@@ -12,6 +12,12 @@ namespace Utils
 		/// </summary>
 		Information,
 		Warning,
-		Error
+		Error,
+		// Custom messages are kept but never shown (002's
+		// ErrorCollectingService), Extended ones are shown like the others (012's ServiceFacade);
+		// 002 names Information as Info.
+		Custom,
+		Extended,
+		Info = Information
 	};
 }

@@ -14,6 +14,10 @@ namespace Utils
 		Connection,
 		Counting,
 		Transfering,
-		Stop
+		Stop,
+		// 002 names Transfering and Stop as Transfer and Pause, and NONE is a task with no state.
+		Transfer = Transfering,
+		Pause = Stop,
+		NONE
 	};
 }

@@ -1354,6 +1354,12 @@ public class Resource {
 	public static string ForceHashsumCheckboxText { get { return TranslationManager.GetString(m.cr(759905516)); } }
 	public static string MC_DisableSynchronizationRootRequiredQuestion { get { return TranslationManager.GetString(m.cr(759905485)); } }
 	public static string MAF_Text { get { return TranslationManager.GetString(m.cr(759905593)); } }
+	public static string EC_CertificateError { get { return TranslationManager.GetString(m.cr(759910001)); } }
+	public static string FSE_NotFound { get { return TranslationManager.GetString(m.cr(759900001)); } }
+	public static string FSE_NotInternalPath { get { return TranslationManager.GetString(m.cr(759900002)); } }
+	public static string FSE_FileEntryExpected { get { return TranslationManager.GetString(m.cr(759900003)); } }
+	public static string FSE_NotFolder { get { return TranslationManager.GetString(m.cr(759900004)); } }
+	public static string This { get { return TranslationManager.GetString(m.cr(759900005)); } }
 
 }
 }

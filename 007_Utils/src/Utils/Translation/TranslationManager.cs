@@ -27,7 +27,7 @@ namespace Utils.Translation
         /// <summary>
         /// The language of the current thread's UI culture.
         /// </summary>
-        private static TranslationProviderLanguage CurrentLanguage
+        internal static TranslationProviderLanguage CurrentLanguage
         {
             get
             {

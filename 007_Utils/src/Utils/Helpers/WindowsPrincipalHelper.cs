@@ -1,0 +1,84 @@
+using System;
+using System.Security.Principal;
+
+namespace Utils.Helpers
+{
+    /// <summary>
+    /// The Windows account this process runs under and the SID of the machine. Windows only:
+    /// under Mono, SecurityIdentifier and UserSid throw NotImplementedException and the machine
+    /// name maps to no SID.
+    /// </summary>
+    public static class WindowsPrincipalHelper
+    {
+        /// <summary>
+        /// The machine's SID (its account domain), e.g. S-1-5-21-x-y-z, looked up from the machine
+        /// name as 015's SystemHelpers.MachineSid does. Where the system maps no machine name to a
+        /// SID (Mono off Windows), this is logged and null is returned.
+        /// </summary>
+        public static string MachineSid
+        {
+            get
+            {
+                try
+                {
+                    return new NTAccount(Environment.MachineName).Translate(typeof(SecurityIdentifier)).Value;
+                }
+                catch (IdentityNotMappedException ex)
+                {
+                    Logger.WriteText("Machine SID not available: {0}", ex.Message);
+                    return null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The SID of the current user.
+        /// </summary>
+        public static SecurityIdentifier SecurityIdentifier
+        {
+            get
+            {
+                using (WindowsIdentity identity = WindowsIdentity.GetCurrent())
+                {
+                    return identity.User;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The SID of the current user as text.
+        /// </summary>
+        public static string UserSid
+        {
+            get { return SecurityIdentifier.Value; }
+        }
+
+        /// <summary>
+        /// Whether the process runs as LocalSystem.
+        /// </summary>
+        public static bool IsSystem
+        {
+            get
+            {
+                using (WindowsIdentity identity = WindowsIdentity.GetCurrent())
+                {
+                    return identity.IsSystem;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The current user's account name (DOMAIN\user).
+        /// </summary>
+        public static string Name
+        {
+            get
+            {
+                using (WindowsIdentity identity = WindowsIdentity.GetCurrent())
+                {
+                    return identity.Name;
+                }
+            }
+        }
+    }
+}
