@@ -21,6 +21,16 @@ namespace JalraNia.Configuration
         /// <summary>
         /// This address type has no summary, unlike the three server layers above it.
         /// </summary>
-        WWWApi = 3
+        WWWApi = 3,
+        // Names the callers use: RS is the RepreService, WS the web service layer, ES the event
+        // (notification) server; the RSync and changes-service lists come with the log-on result.
+        RepreService = Rs,
+        ServiceAddress = Ws,
+        DalnerixServices = Ws,
+        NotificationAddress = Es,
+        Spring = WWWApi,
+        ChangesServiceAddress = 4,
+        RSyncAddress = 5,
+        RSync = RSyncAddress
     }
 }

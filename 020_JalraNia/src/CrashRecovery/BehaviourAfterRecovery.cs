@@ -16,6 +16,17 @@ namespace JalraNia.CrashRecovery
         /// <summary>
         /// Keep info in memory and database.
         /// </summary>
-        KeepInfoInDatabase
+        KeepInfoInDatabase,
+        // Names the callers use: a recovered info leaves memory and the database; one put off to
+        // the next phase stays only in the database; the others are kept for a later cycle.
+        RemoveCompletely = RemoveInfoFromMemoryAndDatabase,
+        RemoveAfterReport = RemoveInfoFromMemoryAndDatabase,
+        RemoveContext = RemoveInfoFromMemoryAndDatabase,
+        Remove = RemoveInfoFromMemoryAndDatabase,
+        LeaveNextPhase = KeepInfoInDatabaseOnly,
+        KeepContext = KeepInfoInDatabase,
+        ChangePosition = KeepInfoInDatabase,
+        ReformIfAppropriate = KeepInfoInDatabase,
+        GenerateNewInstance = KeepInfoInDatabase
     }
 }

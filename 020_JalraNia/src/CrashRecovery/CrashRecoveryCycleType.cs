@@ -3,6 +3,7 @@ namespace JalraNia.CrashRecovery
     /// <summary>
     /// Cycle type. The values are powers of two and can be combined bitwise.
     /// </summary>
+    [System.Flags]
     public enum CrashRecoveryCycleType
     {
         /// <summary>
@@ -16,6 +17,19 @@ namespace JalraNia.CrashRecovery
         /// <summary>
         /// Cycle type that is performed on regular intervals.
         /// </summary>
-        PERIODIC = 0x4
+        PERIODIC = 0x4,
+        // Names the callers use: cycles run at startup, after the connection comes back and in
+        // the background, and the cycles that recovery infos list in their CrashRecoveryCycle
+        // attribute.
+        Startup = INITIALIZATION,
+        PredefinedRecovery = INITIALIZATION,
+        ConnectionRestored = RECONNECT,
+        BackgroundRecovery = PERIODIC,
+        Full = 0x8,
+        Draw = 0x10,
+        Immediately = 0x20,
+        Finally = 0x40,
+        RepetingOnFail = 0x80,
+        Permanent = 0x100
     }
 }

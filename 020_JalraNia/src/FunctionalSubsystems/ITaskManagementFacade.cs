@@ -46,6 +46,17 @@ namespace JalraNia.FunctionalSubsystems
     {
         High,
         Normal,
-        Low
+        Low,
+        // Names the callers use for the same priorities.
+        Highest = High,
+        HighPriority = High,
+        Immediate = High,
+        BecauseOfHighLevelRequest = High,
+        ForceRefetch = High,
+        BackgroundLong = Low,
+        BackgroundContinuous = Low,
+        Lowest = Low,
+        PreferCachedData = Low,
+        Cached = Low
     }
 }

@@ -5,6 +5,14 @@ namespace JalraNia.HighLevelLogic
     /// </summary>
     public enum CheckTaskResult
     {
-        RUN, REMOVE, OMMIT
+        RUN, REMOVE, OMMIT,
+        // Names the callers use: Ok runs the task, Fail skips it; the others are results of their
+        // own.
+        Ok = RUN,
+        Fail = OMMIT,
+        Run_nextPhase,
+        Postponed,
+        Stopped,
+        InsufficientRights
     }
 }

@@ -166,7 +166,10 @@ namespace JalraNia.HighLevelLogic
     /// </summary>
     public enum ShellListingProcessType
     {
-        ListingFiles, ListingSubdirectories
+        ListingFiles, ListingSubdirectories,
+        // Names the callers use for the same two kinds.
+        ListFiles = ListingFiles, Files = ListingFiles,
+        ListDirectories = ListingSubdirectories, Directories = ListingSubdirectories
     }
 
     public enum ListenerWakeupFrequency
@@ -174,7 +177,9 @@ namespace JalraNia.HighLevelLogic
         /// <summary>
         /// How often a change listener is woken.
         /// </summary>
-        AlwaysOnChange, DeferredCalls
+        AlwaysOnChange, DeferredCalls,
+        // Names the callers use for the same two frequencies.
+        Immediate = AlwaysOnChange, EachFiveSeconds = DeferredCalls
     }
 
     /// <summary>
@@ -183,6 +188,9 @@ namespace JalraNia.HighLevelLogic
     /// </summary>
     public enum TwoWayStatus
     {
-        NotTwoWay, TwoWayRoot, TwoWayDescendant
+        NotTwoWay, TwoWayRoot, TwoWayDescendant,
+        // A state the callers name of its own, and their names for the same states.
+        Error,
+        Off = NotTwoWay, RootOrDescendant = TwoWayDescendant
     }
 }

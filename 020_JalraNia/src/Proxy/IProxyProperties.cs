@@ -1,4 +1,3 @@
-using Dalnerix.SSO.Client.Communication.Http;
 
 namespace JalraNia.Proxy
 {

@@ -20,6 +20,17 @@ namespace JalraNia.RemoteCommunication
         /// <summary>
         /// Differs from PartDamaged in that an older version of the part still exists.
         /// </summary>
-        PartDamagedWithOldVersion = 5
+        PartDamagedWithOldVersion = 5,
+        // Names the callers use for the same states.
+        None = NotApplicable,
+        NoRecoveryMechanism = NotApplicable,
+        CorrectDatabaseFile = Correct,
+        Complete = Correct,
+        Recovered = Correct,
+        MainDamagedDatabaseFile = MainDamaged,
+        PartDamagedDatabaseFile = PartDamaged,
+        PartDamagedDatabaseFileWithOldVersion = PartDamagedWithOldVersion,
+        AbsentDatabaseFile = Absent,
+        Unrepairable = Absent
     }
 }

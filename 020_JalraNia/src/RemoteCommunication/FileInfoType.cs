@@ -1,6 +1,3 @@
-using JalraNia.RemoteCommunication.Caching;
-using JalraNia.RemoteCommunication.Communication;
-using JalraNia.RemoteCommunication.Communication.Messages;
 using UTILS = global::Utils;
 
 namespace JalraNia.RemoteCommunication

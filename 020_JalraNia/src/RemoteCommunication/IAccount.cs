@@ -1,7 +1,4 @@
 using System;
-using JalraNia.RemoteCommunication.Caching;
-using JalraNia.RemoteCommunication.Communication;
-using JalraNia.RemoteCommunication.Communication.Messages;
 
 namespace JalraNia.RemoteCommunication
 {

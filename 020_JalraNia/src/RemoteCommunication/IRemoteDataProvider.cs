@@ -26,7 +26,7 @@ namespace JalraNia.RemoteCommunication
         /// <summary>
         /// A cached item, so reads may return a value that is not current.
         /// </summary>
-        UTILS.ICachedItem<IAccount> AccountDetails { get; }
+        ICachedItem<IAccount> AccountDetails { get; }
         ICollection<Int64> GetDirectoryChildIds(Int64 dirId);
         DateTime GetDirectoryLastChildRemovalDate( Int64 dirId );
         IRemoteFileData GetFile(Int64 fileId);

@@ -1,6 +1,4 @@
 using System;
-using JalraNia.RemoteCommunication.Caching;
-using JalraNia.RemoteCommunication.Communication.Messages;
 
 namespace JalraNia.RemoteCommunication
 {

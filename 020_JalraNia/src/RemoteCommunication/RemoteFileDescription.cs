@@ -6,6 +6,21 @@ namespace JalraNia.RemoteCommunication
 	[Serializable]
 	public partial class RemoteFileDescription : ICloneable
 	{
+		public RemoteFileDescription(EncryptionType encryption, bool compressPackages, bool index)
+		{
+			_encryption = encryption;
+			_compress_packages = compressPackages;
+			_index = index;
+		}
+
+		/// <summary>
+		/// For callers that only know whether the file is encrypted (database backups).
+		/// </summary>
+		public RemoteFileDescription(bool encrypted, bool compressPackages, bool index)
+			: this(encrypted ? EncryptionType.Aes256 : EncryptionType.NoEncryption, compressPackages, index)
+		{
+		}
+
 		private EncryptionType _encryption;
 
 		private bool _compress_packages;

@@ -9,6 +9,16 @@ namespace JalraNia.RemoteCommunication {
 		MobileDir = 3,
 		SyncDir = 4,
 		AppDataDir = 5,
-		Other = 6
+		Other = 6,
+		// Names the callers use (the server's file types and the client's virtual folders).
+		None = NotApplicable,
+		Null = NotApplicable,
+		Unknown = Other,
+		SynchronizationFolder = SyncDir,
+		MobileFolder = MobileDir,
+		SystemFolder = 7,
+		BackupFolder = 8,
+		Recycle = 9,
+		VirtualSharedWithMeRoot = 10
 	}
 }

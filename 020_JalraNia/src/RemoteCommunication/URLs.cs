@@ -109,5 +109,16 @@ namespace JalraNia.RemoteCommunication
          get { return _dbScheduleNotEfficientURL; }
          set { _dbScheduleNotEfficientURL = value; }
       }
+
+      // Links the interface gained after this class was written.
+      public string EditProfileInfo { get; set; }
+      public string UpgradeAccountType { get; set; }
+      public string SharingLinkFormat { get; set; }
+      public string RsyncAdress { get; set; }
+      public string VssErrorMoreInfoFaqURL { get; set; }
+      public string Pricing { get; set; }
+      public string Market { get; set; }
+      public string ProfileAPI { get; set; }
+      public string CSMAPI { get; set; }
    }
 }

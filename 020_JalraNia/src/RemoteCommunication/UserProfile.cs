@@ -150,5 +150,18 @@ namespace JalraNia.RemoteCommunication
          get { return _birthDate; }
          set { _birthDate = value; }
       }
+
+      // Members the interface gained after this class was written.
+      public string Website { get; set; }
+      public byte[] Logo { get; set; }
+      public string Area { get; set; }
+      public string Address { get; set; }
+      public string AccountTypeDescription { get; set; }
+      public long DiskUsage { get; set; }
+      public string ReceiveEmailFromClients { get; set; }
+      public string PartnerNotifications { get; set; }
+      public long AvatarModificationDate { get; set; }
+      public long LogoModificationDate { get; set; }
+      public bool HasPartner { get; set; }
    }
 }

@@ -16,7 +16,15 @@ namespace JalraNia.TaskScheduler
         {
             Alternate,
             Differential = 2,
-            Full = 4
+            Full = 4,
+            // Names the callers use: the default alternates full and differential backups as the
+            // task's limit says; the forced ones always make one kind.
+            Default = Alternate,
+            FullWithChecking = Alternate,
+            ForceIncremental = Differential,
+            Incremental = Differential,
+            Force = Full,
+            FullOnly = Full
         }
 
         public enum DBBackupDifferentialBackupNotPossibleAction

@@ -1,5 +1,4 @@
 using System;
-using JalraNia.FunctionalSubsystems.SQLLiteDBManagement;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.DataElements;
 using JalraNia.FunctionalSubsystems.DatabaseBackup;

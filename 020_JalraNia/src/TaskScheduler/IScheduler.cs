@@ -1,6 +1,5 @@
 using System;
 using JalraNia.TaskScheduler;
-using JalraNia.FunctionalSubsystems.Logging;
 using JalraNia.DataElements;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.FunctionalSubsystems.DatabaseBackup;

@@ -66,7 +66,7 @@ namespace JalraNia.TaskScheduler
         [XmlArrayItem(Type = typeof(MonthlyDaysOfWeekTrigger))]
         [XmlArrayItem(Type = typeof(WeeklyTrigger))]
         public PersistenceCollection<Trigger> Triggers { get { return this.triggers; } set { this.triggers = value; } }
-        private PersistenceCollection<Trigger> triggers;
+        private PersistenceCollection<Trigger> triggers = new PersistenceCollection<Trigger>();
 
         [XmlIgnore]
         public ScheduleType Type { get { return this.scheduleType; } set { this.scheduleType = value; } }

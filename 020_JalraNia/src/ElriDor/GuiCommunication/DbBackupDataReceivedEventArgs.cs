@@ -6,6 +6,11 @@ namespace ElriDor.GuiCommunication
 
     public class DbBackupDataReceivedEventArgs : EventArgs
     {
+        public DbBackupDataReceivedEventArgs(DBBackupData backupData)
+        {
+            SetBackupData(backupData);
+        }
+
         /// <summary>
         /// This class never assigns the field except through SetBackupData, so BackupData stays
         /// null unless that method is reached.

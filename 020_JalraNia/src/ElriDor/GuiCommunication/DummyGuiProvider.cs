@@ -579,6 +579,13 @@ namespace ElriDor.GuiCommunication
             DoDatabaseBackupAdded(new DbBackupDataReceivedEventArgs(backupData));
         }
 
+        // Completed against IGuiProvider as the service's older copy (012) has it: the service
+        // has no CFS tester window.
+        public ICFSTester GetCFSTester()
+        {
+            throw new NotSupportedException();
+        }
+
         private void DoMessageAdded(string strMessage)
         {
             DoMessageAdded(new MessageAddedEventArgs(new CollectedError( strMessage)));

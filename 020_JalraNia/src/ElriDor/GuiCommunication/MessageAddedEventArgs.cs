@@ -8,6 +8,11 @@ namespace ElriDor.GuiCommunication
     /// </summary>
     public class MessageAddedEventArgs : EventArgs
     {
+        public MessageAddedEventArgs(CollectedError collectedError)
+        {
+            SetCollectedError(collectedError);
+        }
+
         private CollectedError m_CollectedError;
 
         public CollectedError CollectedError

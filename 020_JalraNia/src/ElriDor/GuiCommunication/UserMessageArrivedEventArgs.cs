@@ -8,6 +8,11 @@ namespace ElriDor.GuiCommunication
     /// </summary>
     public class UserMessageArrivedEventArgs : EventArgs
     {
+        public UserMessageArrivedEventArgs(IUserMessage message)
+        {
+            SetMessage(message);
+        }
+
         private IUserMessage m_Message;
 
         public IUserMessage Message

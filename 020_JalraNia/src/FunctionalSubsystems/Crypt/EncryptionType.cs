@@ -6,6 +6,15 @@ namespace JalraNia.FunctionalSubsystems.Crypt
     public enum EncryptionType : byte
     {
         NoEncryption = 0,
-        Aes256 = 1
+        Aes256 = 1,
+        // Names the callers use for the same two values.
+        None = NoEncryption,
+        none = NoEncryption,
+        NotEncrypted = NoEncryption,
+        NonEncrypted = NoEncryption,
+        RemoteSystem = NoEncryption,
+        Encrypted = Aes256,
+        Enigma = Aes256,
+        DatabaseEncryption = Aes256
     }
 }

@@ -11,7 +11,11 @@ namespace JalraNia.FunctionalSubsystems.DatabaseBackup
         Differential,
 
         [Description("f")]
-        Full
+        Full,
+
+        // Names the callers use for the same values.
+        Incremental = Differential,
+        Diff = Differential
     }
 
 }

@@ -1,5 +1,4 @@
 using System;
-using IBard.Exceptions;
 using RalvoRix.Paths;
 using JalraNia.CrashRecovery;
 using JalraNia.FunctionalSubsystems.DatabaseBackup.Interfaces;

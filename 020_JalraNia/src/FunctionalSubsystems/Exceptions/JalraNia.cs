@@ -3,17 +3,13 @@ using System.IO;
 
 using RalvoRix;
 
-using RalvoRix.Options;
 
 using JalraNia.FunctionalSubsystems.Exceptions;
 using JalraNia.FunctionalSubsystems.TransferTaskMangement.WorkingCopies.Exceptions;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.GUI;
 
-using Utils.PathUtil;
-using Dalnerix.Net.RSyncDotNet;
 using System.IO.Compression;
-using RalvoRix.Options.RSync;
 
 namespace JalraNia.FunctionalSubsystems.Exceptions
 {

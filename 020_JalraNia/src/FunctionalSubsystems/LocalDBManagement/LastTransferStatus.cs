@@ -15,6 +15,12 @@ namespace JalraNia.FunctionalSubsystems.LocalDBManagement
         DeletedLocally = 0x02,
         DeletedRemotelly = 0x04,
         CreatedRemotelly = 0x08,
-        ModifiedRemotelly = 0x10
+        ModifiedRemotelly = 0x10,
+        // States the callers name: a failed transfer and an element not transferred yet.
+        Failed = 0x20,
+        Failure = Failed,
+        NotTransferredYet = 0x40,
+        Undefined = NotTransferredYet,
+        Unknown = NotTransferredYet
     }
 }

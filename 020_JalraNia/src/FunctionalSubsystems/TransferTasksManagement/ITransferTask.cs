@@ -1,6 +1,5 @@
 using System;
 using JalraNia.CrashRecovery;
-using JalraNia.FunctionalSubsystems.WorkingCopies.VSS;
 using JalraNia.HighLevelLogic.GUI;
 using System.IO;
 using RalvoRix.Paths;

@@ -1,6 +1,5 @@
 using System;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
-using JalraNia.FunctionalSubsystems.WorkingCopies.VSS;
 using JalraNia.RemoteCommunication;
 using JalraNia.HighLevelLogic;
 using RalvoRix.Paths;

@@ -4,11 +4,7 @@ using System.Windows.Forms;
 using JalraNia.Configuration;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.FunctionalSubsystems.LocalDBManagement.DataElements;
-using JalraNia.FunctionalSubsystems.Logging.ServerLog;
 using JalraNia.FunctionalSubsystems.WorkingCopies;
-using JalraNia.FunctionalSubsystems.WorkingCopies.VSS;
-using JalraNia.HighLevelLogic.Queues;
-using JalraNia.HighLevelLogic.TransferProcessCoordination.SynchronizationTasks;
 using RalvoRix.Paths;
 using JalraNia.RemoteCommunication;
 using JalraNia.HighLevelLogic;
@@ -19,7 +15,6 @@ using JalraNia.HighLevelLogic.GUI;
 using Microsoft.Win32;
 
 using RSyncLib.DataPackages;
-using RSyncLib.DataPackages.TransferPackages;
 using RSyncLib.DataPackages.InitTaskPackages;
 using RSyncLib.DataPackages.InitTaskPackages.SynchronizationSatisfactionNeed;
 

@@ -13,6 +13,14 @@ namespace JalraNia.FunctionalSubsystems.TransferTasksManagement
 		Synchronization,
 		Copy,
 		Recover,
-		ExecuteLocally
+		ExecuteLocally,
+		// Actions the callers name of their own, and their names for the same actions.
+		DownloadSingleFile,
+		UploadSingleFile,
+		Update,
+		Resynchronize,
+		Download = Copy,
+		Upload = Synchronization,
+		Restore = Recover
 	}
 }

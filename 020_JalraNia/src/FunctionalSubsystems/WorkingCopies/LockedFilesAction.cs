@@ -5,6 +5,9 @@ namespace JalraNia.FunctionalSubsystems.WorkingCopies
     /// </summary>
     public enum LockedFilesAction
     {
-        AlwaysDoWorkingCopy = 1, DoWorkingCopyIfVSSAwareWriters = 2, NeverDoWorkingCopy = 3
+        AlwaysDoWorkingCopy = 1, DoWorkingCopyIfVSSAwareWriters = 2, NeverDoWorkingCopy = 3,
+        // Names the callers use: VSS makes a working copy of a locked file, Ignore and Skip leave
+        // it.
+        VSS = AlwaysDoWorkingCopy, Ignore = NeverDoWorkingCopy, Skip = NeverDoWorkingCopy
     }
 }

@@ -23,6 +23,12 @@ namespace JalraNia.FunctionalSubsystems.WorkingCopies
         /// FILE_SHARE_READ | FILE_SHARE_WRITE | FILE_SHARE_DELETE flags for the 
         /// file open.
         /// </summary>
-        DontUse
+        DontUse,
+        // Names the callers use: a snapshot always, only for a locked file, or never.
+        Always = Force,
+        UseOnly = Force,
+        IfLocked = IfNeeded,
+        FallbackOnOriginalOnInvalidVss = IfNeeded,
+        None = DontUse
     }
 }

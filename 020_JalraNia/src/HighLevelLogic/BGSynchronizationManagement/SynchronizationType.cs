@@ -16,13 +16,22 @@ namespace JalraNia.HighLevelLogic.BGSynchronizationManagement
 	public enum SynchronizationType
 	{
 		OneWay = 1,
-		TwoWay = 2
+		TwoWay = 2,
+		// Names the callers use for the same two kinds.
+		Upload = OneWay,
+		synchronization_type_1_way = OneWay,
+		Download = TwoWay
 	}
 
 	public enum SyncNowMode
 	{
 		Normal,
 		OnlyLocal,
-		OnlyRestart
+		OnlyRestart,
+		// Names the callers use for a normal synchronization.
+		Default = Normal,
+		Regular = Normal,
+		SyncNow = Normal,
+		Unconditionally = Normal
 	}
 }

@@ -115,7 +115,9 @@ namespace JalraNia.HighLevelLogic.GUI
 	public enum OkCancelDialogResult
 	{
 		OK,
-		Cancel
+		Cancel,
+		// The callers' spelling of the same answer.
+		Ok = OK
 	}
 	/// <summary>
 	/// Cancel is value 0, so a default-initialized result cancels the sequence.
@@ -127,7 +129,16 @@ namespace JalraNia.HighLevelLogic.GUI
 		YesToAll,
 		NoToCurrent,
 		NoToAll,
-		ChangeName
+		ChangeName,
+		// Names the callers use for the same answers.
+		Cancelled = Cancel,
+		CancelRequest = Cancel,
+		AcceptedCurrent = YesToCurrent,
+		AcceptedAll = YesToAll,
+		OverwriteAll = YesToAll,
+		RejectedCurrent = NoToCurrent,
+		RejectedAll = NoToAll,
+		Ignore = NoToAll
 	}
 	/// <summary>
 	/// Cancel is value 0 and is therefore the default.

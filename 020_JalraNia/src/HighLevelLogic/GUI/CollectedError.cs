@@ -63,6 +63,24 @@ namespace JalraNia.HighLevelLogic.GUI
             }
         }
 
+        public CollectedError(Exception exception, Subsystem subsystem)
+            : this(exception)
+        {
+            this.Subsystem_ = subsystem;
+        }
+
+        public CollectedError(string message)
+            : this()
+        {
+            this.Message = message;
+        }
+
+        public CollectedError(string message, Subsystem subsystem)
+            : this(message)
+        {
+            this.Subsystem_ = subsystem;
+        }
+
         /// <summary>
         /// Setting the exception does not refresh Message or MessageType_; those are taken only in
         /// the constructor.

@@ -1,5 +1,4 @@
 using System;
-using QualaZo.IBardUtils.Common.Logging;
 using JalraNia.RemoteCommunication.RSync;
 
 namespace JalraNia.RemoteCommunication.Actions

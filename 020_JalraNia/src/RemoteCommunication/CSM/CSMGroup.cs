@@ -9,6 +9,18 @@ namespace JalraNia.RemoteCommunication.CSM
 	[Serializable]
 	public class CSMGroup : ICSMGroupProfile
 	{
+		public CSMGroup(string area, string city, string company, string country, string nip, string phone, string postalCode, string street)
+		{
+			SetArea(area);
+			SetCity(city);
+			SetCompany(company);
+			SetCountry(country);
+			SetNip(nip);
+			SetPhone(phone);
+			SetPostalCode(postalCode);
+			SetStreet(street);
+		}
+
 		private string _area;
 
 		private string _city;

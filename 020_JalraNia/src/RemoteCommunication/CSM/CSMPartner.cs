@@ -8,6 +8,12 @@ namespace JalraNia.RemoteCommunication.CSM
 	[Serializable]
 	public class CSMPartner : ICSMPartnerProfile
 	{
+		public CSMPartner(string partnerEmail, string companyName)
+		{
+			SetPartnerEmail(partnerEmail);
+			SetCompanyName(companyName);
+		}
+
 		private string _partner_email;
 
 		private string _company_name;

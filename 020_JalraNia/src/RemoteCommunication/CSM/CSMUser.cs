@@ -8,6 +8,15 @@ namespace JalraNia.RemoteCommunication.CSM
 	[Serializable]
 	public class CSMUser : ICSMUserProfile
 	{
+		public CSMUser(string phone, string email, string nameAndSurname, string partnerEmail, bool receiveEmailFromClients)
+		{
+			SetPhone(phone);
+			SetEmail(email);
+			SetNameAndSurname(nameAndSurname);
+			SetPartnerEmail(partnerEmail);
+			SetReceiveEmailFromClients(receiveEmailFromClients);
+		}
+
 		private string _phone;
 
 		private string _email;

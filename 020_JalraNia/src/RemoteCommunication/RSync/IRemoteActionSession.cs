@@ -1,7 +1,6 @@
 using System;
 using System.Net.Sockets;
 using JalraNia.RemoteCommunication.Actions;
-using QualaZo.IBardUtils.Common.Logging;
 
 namespace JalraNia.RemoteCommunication.RSync
 {

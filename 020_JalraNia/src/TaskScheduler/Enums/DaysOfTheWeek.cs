@@ -16,6 +16,8 @@ namespace JalraNia.TaskScheduler.Enums
         Thursday = 16,
         Friday = 32,
         Saturday = 64,
-        All = 127
+        All = 127,
+        // The callers' spelling of None.
+        NONE = None
     }
 }

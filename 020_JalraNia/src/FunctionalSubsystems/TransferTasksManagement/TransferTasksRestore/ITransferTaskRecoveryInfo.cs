@@ -1,7 +1,6 @@
 using System;
 using RalvoRix.Paths;
 using JalraNia.HighLevelLogic.GUI;
-using RalvoRix.Utils.Streams;
 using JalraNia.CrashRecovery;
 
 namespace JalraNia.FunctionalSubsystems.TransferTasksManagement.TransferTasksRestore

@@ -2,7 +2,6 @@ using System;
 using RalvoRix.Paths;
 using JalraNia.HighLevelLogic.GUI;
 using JalraNia.RemoteCommunication;
-using RalvoRix.Utils.Streams;
 using JalraNia.CrashRecovery;
 
 namespace JalraNia.FunctionalSubsystems.TransferTasksManagement.TransferTasksRestore

@@ -1,5 +1,4 @@
 using System;
-using JalraNia.Actions;
 
 namespace JalraNia.RemoteCommunication.Actions.Synchronize
 {

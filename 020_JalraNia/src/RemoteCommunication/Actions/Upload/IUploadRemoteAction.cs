@@ -1,5 +1,4 @@
 using System;
-using QualaZo.IBardUtils.Common.Logging;
 
 
 

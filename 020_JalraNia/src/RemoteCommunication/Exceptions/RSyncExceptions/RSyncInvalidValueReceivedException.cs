@@ -16,7 +16,7 @@ namespace JalraNia.RemoteCommunication.Exceptions.RSyncExceptions
 			return
 				string.Format(
 					"Name: {0}, Value: {1}, Required type: {2}, Exception: {3}",
-					name, value.ToStringSafe(), type, Resource.RSPIVRE_RSyncProtocolInvalidValueReceived);
+					name, Extensions.ToStringSafe(value), type, Resource.RSPIVRE_RSyncProtocolInvalidValueReceived);
 		}
 	}
 }

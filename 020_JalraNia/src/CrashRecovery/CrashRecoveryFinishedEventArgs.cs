@@ -1,0 +1,11 @@
+using System;
+
+namespace JalraNia.CrashRecovery
+{
+    /// <summary>
+    /// Raised after each crash recovery cycle.
+    /// </summary>
+    public class CrashRecoveryFinishedEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace JalraNia.FunctionalSubsystems.LocalDBManagement
+{
+	/// <summary>
+	/// The local database has no element that the lookup asked for: which table, by what
+	/// condition.
+	/// </summary>
+	[Serializable]
+	public class ElementNotFoundException : Exception
+	{
+		public enum DBTable
+		{
+			Element,
+			File,
+			Files,
+			Folder,
+			Folders,
+			Filter,
+			FiltersWorker,
+			IBardPath,
+			RootNode,
+			RootNodes
+		}
+
+		public ElementNotFoundException(string message)
+			: base(message)
+		{
+		}
+
+		public ElementNotFoundException(DBTable table, string condition)
+			: this(table, condition, string.Format("No element in {0} where {1}", table, condition))
+		{
+		}
+
+		public ElementNotFoundException(DBTable table, string condition, string message)
+			: base(message)
+		{
+		}
+
+		protected ElementNotFoundException(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+	}
+}
