@@ -16,10 +16,9 @@ namespace DatabaseCommonTools
 		/// Runs each text from LoadCommands in order on one reused command. An exception stops the
 		/// remaining texts.
 		/// </summary>
-		public void RunUpgrade( SQLiteConnection connection )
+		public void RunUpgrade( SQLiteCommand command )
 		{
 			string commandText;
-			using( var command = connection.CreateCommand() )
 			{
 				foreach( var text in LoadCommands( scriptPath ) )
 				{

@@ -3,10 +3,10 @@ using System.Data.SQLite;
 namespace DatabaseCommonTools
 {
     /// <summary>
-    /// A single schema step run against an open connection.
+    /// A single schema step run through a command of an open connection.
     /// </summary>
     public interface IDatabaseUpgradeModule
     {
-        void RunUpgrade(SQLiteConnection connection);
+        void RunUpgrade(SQLiteCommand command);
     }
 }

@@ -48,7 +48,7 @@ namespace DatabaseCommonTools
         {
             creatingModules.Add(new DatabaseScriptUpgrade(script));
         }
-        public void AddRawUpgradingModule(int whenUpgradingToVersion,
+        public void AddModuleUpgradingToVersion(int whenUpgradingToVersion,
            IDatabaseUpgradeModule updateModule)
         {
             if (!rawUpgradingModules.ContainsKey(whenUpgradingToVersion))
@@ -58,9 +58,9 @@ namespace DatabaseCommonTools
             rawUpgradingModules[whenUpgradingToVersion].Add(updateModule);
         }
 
-        public void AddRawUpgradingModule(int whenUpgradingToVersion, string updateScript)
+        public void AddModuleUpgradingToVersion(int whenUpgradingToVersion, string updateScript)
         {
-            AddRawUpgradingModule(whenUpgradingToVersion, new DatabaseScriptUpgrade(updateScript));
+            AddModuleUpgradingToVersion(whenUpgradingToVersion, new DatabaseScriptUpgrade(updateScript));
         }
         public void AddUpgradingModule(int whenUpgradingToVersion,
            Action updateModule)
@@ -83,6 +83,7 @@ namespace DatabaseCommonTools
                 SQLiteConnection.CreateFile(path);
                 RunScriptUpdatingModules(creatingModules, false);
                 handle.PredictedDatabaseVersion = MostCurrentDatabaseVersion;
+                handle.PreparedDatabaseVersion = MostCurrentDatabaseVersion;
             }
             else
             {
@@ -133,7 +134,8 @@ namespace DatabaseCommonTools
                         try
                         {
                             sqlh.Open();
-                            updateModule.RunUpgrade(sqlh.Connection);
+                            using (var command = sqlh.Connection.CreateCommand())
+                                updateModule.RunUpgrade(command);
                         }
                         finally
                         {

@@ -3,7 +3,6 @@ using System.Threading;
 
 using DatabaseCommonTools;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
-using JalraNia.Patterns;
 
 namespace CymeVel.DatabaseCommon {
 	/// <summary>
@@ -109,11 +108,11 @@ namespace CymeVel.DatabaseCommon {
 	#region ProfileDBHelper
 	public class ProfileDBHelper {
 		protected void SetCommonParamrters(System.Data.SQLite.SQLiteCommand insertItemCommand, JalraNia.DataElements.IProfiledItem item) {
-			insertItemCommand.Parameters[DatabaseScriptElementNames.Fields.ProfileNameField].Value = item.Name;
-			insertItemCommand.Parameters[DatabaseScriptElementNames.Fields.IsNamedProfileField].Value = item.IsNamedProfile;
+			DatabaseCommonTools.CommandBuilders.CommandBuilder.GetParameter(insertItemCommand, DatabaseScriptElementNames.Fields.ProfileNameField).Value = item.Name;
+			DatabaseCommonTools.CommandBuilders.CommandBuilder.GetParameter(insertItemCommand, DatabaseScriptElementNames.Fields.IsNamedProfileField).Value = item.IsNamedProfile;
 			// The stored default flag is the inverse of IsDefaultProfile for named profiles and
 			// always false for unnamed ones.
-			insertItemCommand.Parameters[DatabaseScriptElementNames.Fields.IsDefaultProfileField].Value = item.IsNamedProfile ? !item.IsDefaultProfile : false;
+			DatabaseCommonTools.CommandBuilders.CommandBuilder.GetParameter(insertItemCommand, DatabaseScriptElementNames.Fields.IsDefaultProfileField).Value = item.IsNamedProfile ? !item.IsDefaultProfile : false;
 		}
 
 		protected void AddCommonParameters(DatabaseCommonTools.CommandBuilders.InsertCommandBuilder insertCommandBuilder) {
@@ -123,7 +122,7 @@ namespace CymeVel.DatabaseCommon {
 		}
 
 		public int PerformDeleteProfiledItemById(System.Data.SQLite.SQLiteCommand deleteCommand, JalraNia.DataElements.ProfiledItem item) {
-			deleteCommand.Parameters[DatabaseScriptElementNames.Fields.PrimaryKeyField].Value = item.ProfileId;
+			DatabaseCommonTools.CommandBuilders.CommandBuilder.GetParameter(deleteCommand, DatabaseScriptElementNames.Fields.PrimaryKeyField).Value = item.ProfileId;
 			return deleteCommand.ExecuteNonQuery();
 		}
 

@@ -2,7 +2,7 @@ using JalraNia.CrashRecovery;
 
 namespace CrashRecovery
 {
-    class CrashRecoveryInfoHandle : ICrashRecoveryInfoHandle
+    class ICrashRecoveryInfoHandleImpl : ICrashRecoveryInfoHandle
     {
         internal delegate bool DeleteById(long id);
 
@@ -10,10 +10,14 @@ namespace CrashRecovery
         bool _isRemoved;
         long _id;
 
-        internal CrashRecoveryInfoHandle(DeleteById deleter, long id)
+        internal ICrashRecoveryInfoHandleImpl(DeleteById deleter, long id)
         {
             _deleter = deleter;
             _id = id;
+        }
+        public int Id
+        {
+            get { return (int)_id; }
         }
         public void Remove()
         {

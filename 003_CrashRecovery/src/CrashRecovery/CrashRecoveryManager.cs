@@ -169,7 +169,7 @@ namespace CrashRecovery
                     return;
                 }
             }
-            throw new NoFactoryException(MagicStrings.NoFactoryExceptionMsg);
+            throw new NoFactoryException(MagicStrings.NoFactoryExceptionMsg, crashRecoveryInfo);
         }
 
         /// <summary>

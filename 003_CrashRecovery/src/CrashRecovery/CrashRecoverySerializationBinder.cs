@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 
 namespace CrashRecovery
 {
-    class CrashRecoverySerializationBinder : SerializationBinder
+    class PInfoSerialization : SerializationBinder
     {
         public override Type BindToType(string assemblyName, string typeName)
         {

@@ -170,7 +170,7 @@ namespace CrashRecovery
         private ICrashRecoveryInfo Read(SQLiteDataReader reader, out long id)
         {
             byte[] buffer = reader[CRColumnName] as byte[];
-            id = (long)reader["ID"];
+            id = (long)reader["EDID"];
             MemoryStream memStream = new MemoryStream(buffer);
             BinaryFormatter formatter = new BinaryFormatter();
             formatter.Binder = _serializationBinder;

@@ -41,8 +41,9 @@ namespace DatabaseCommonTools.CommandBuilders
 		public static string GetParameterName(string parameter, string suffix) {
 			if (suffix == null) suffix = string.Empty;
 			else if (!string.IsNullOrEmpty(suffix)) suffix = "_" + suffix;
-			// For example ("id", "2") gives "@p_id_2", while a null or empty suffix gives "@p_id".
-			return "@p_" + parameter + suffix;
+			// For example ("id", "2") gives "@id_2", while a null or empty suffix gives "@id": the
+			// name that callers look up on the built commands ("@" and the column).
+			return "@" + parameter + suffix;
 		}
 
 		public abstract void BuildCommand(SQLiteCommand command);

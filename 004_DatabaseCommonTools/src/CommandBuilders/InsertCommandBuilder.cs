@@ -56,7 +56,8 @@ namespace DatabaseCommonTools.CommandBuilders
 				}
 				insertCommand.Parameters.Add( paramIDText, parameter.DbType );
 			}
-			insertCommand.CommandText = string.Format( "INSERT INTO {0} ( {1} ) VALUES ( {2} )", tableName, commandAttributes, parameterIds );
+			// Callers read the new row's id as the command's scalar result.
+			insertCommand.CommandText = string.Format( "INSERT INTO {0} ( {1} ) VALUES ( {2} ); SELECT last_insert_rowid();", tableName, commandAttributes, parameterIds );
 		}
 
 

@@ -20,6 +20,14 @@ namespace DatabaseCommonTools.CommandBuilders
 			{
 				throw new ArgumentException( "Format cannot be null" );
 			}
+			// Callers also pass an operator instead of a format ("AND", "="): it joins the
+			// components in order.
+			if( !format.Contains( "{" ) )
+			{
+				var placeholders = new string[parameters.Length];
+				for( int n = 0; n < parameters.Length; n++ ) placeholders[n] = "{" + n + "}";
+				format = string.Join( " " + format + " ", placeholders );
+			}
 
 			var texts = new string[parameters.Length];
 			int i = 0;

@@ -21,6 +21,23 @@ namespace DatabaseCommonTools.CommandBuilders
 			Comparsion = comparsionType;
 		}
 
+		/// <summary>
+		/// An equality comparison of the column with a parameter named after it, without suffix.
+		/// </summary>
+		public WhereConditionComponent( string attributeName, System.Data.DbType type )
+			: this( attributeName, type, ComparsionType.Equal, null )
+		{
+		}
+
+		/// <summary>
+		/// A literal piece of SQL, used as given; it binds no parameter.
+		/// </summary>
+		public WhereConditionComponent( string text )
+		{
+			ApplyDefault();
+			Text = text;
+		}
+
         #endregion
 
 
@@ -32,6 +49,7 @@ namespace DatabaseCommonTools.CommandBuilders
 		public enum ComparsionType
 		{
 			Equal,
+			EQUALS = Equal,
 			LikeBeforeValue,
 			LikeAfterValue
 		}

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using JalraNia.DataElements;
 using DatabaseCommonTools;
-using JalraNia.Patterns;
 
 namespace CymeVel.DatabaseCommon.Schedule {
 	public class ScheduleActionPerformer<T>	: SQLiteActionPerformerHelper where T : BaseScheduleData {
@@ -12,6 +11,10 @@ namespace CymeVel.DatabaseCommon.Schedule {
 		/// </summary>
 		private IScheduleDBHelper<T> _dbHelperInstance { get { return this._dbHelper; } }
 		private void _setDBHelper(IScheduleDBHelper<T> dbHelper) { this._dbHelper = dbHelper; }
+		public ScheduleActionPerformer(ISQLiteConnectionProvider connectionProvider, IScheduleDBHelper<T> dbHelper)
+			: base(connectionProvider) {
+			this._setDBHelper(dbHelper);
+		}
 		public ProfiledItemsCollection<T> GetAllSchedules() {
 			// Rows are read one at a time through the helper's Read, and the collection is then
 			// copied into a profiled collection.
