@@ -20,6 +20,11 @@ internal abstract class CachedElement : IFileSystemElement
 
 	public abstract void Accept(IFileSystemElementVisitor aVisitor);
 
+	protected CachedElement(FileSystemContext aContext, CachedDirectoryNode aParent, IRemoteFileData aFileData)
+		: this(aContext, aContext.NextVersion(), aParent, aFileData)
+	{
+	}
+
 	protected CachedElement(FileSystemContext aContext, ulong aId, CachedDirectoryNode aParent, IRemoteFileData aFileData)
 	{
 		mId = aId;
@@ -244,6 +249,39 @@ internal abstract class CachedElement : IFileSystemElement
 	public virtual bool IsVisible
 	{
 		get { return true; }
+	}
+
+	/// <summary>
+	/// The name that FileSystemContext.ResolveRemotePath reads as this element's internal id.
+	/// </summary>
+	public string InternalName
+	{
+		get { return "?" + this.mId; }
+	}
+
+	public ISharingInfo SharedBy
+	{
+		get { return this.RemoteData.SharedBy; }
+	}
+
+	public ISharedTo SharedTo
+	{
+		get { return this.RemoteData.SharedTo; }
+	}
+
+	public ISharedByLink SharedByLink
+	{
+		get { return this.RemoteData.SharedByLink; }
+	}
+
+	public SpecialFileType FileType
+	{
+		get { return this.RemoteData.SpecialType; }
+	}
+
+	public IBardVisualRemotePath Combine(IBardVisualRemotePath parentDirectory)
+	{
+		return parentDirectory.Combine(this.Name);
 	}
 
 	public virtual IBardVisualRemotePath GetVisualRemotePath()

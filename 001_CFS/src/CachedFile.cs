@@ -3,6 +3,11 @@ using JalraNia.FunctionalSubsystems.CachedFileSystem;
 
     sealed class CachedFile : CachedElement, IFile, IFileSystemElement
     {
+        public CachedFile(FileSystemContext context, CachedDirectoryNode parent, IRemoteFileData fileData)
+            : base(context, parent, fileData)
+        {
+        }
+
         public long Size
         {
             get

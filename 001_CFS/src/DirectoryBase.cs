@@ -4,6 +4,11 @@ using JalraNia.FunctionalSubsystems.CachedFileSystem;
 
 internal abstract class DirectoryBase : FolderElement
 {
+	protected DirectoryBase(JalraNia.RemoteCommunication.IRemoteDataProvider aDataProvider, FileSystemContext aContext, ulong aId, CachedDirectoryNode aParent, string aName)
+		: base(aDataProvider, aContext, aId, aParent, aName)
+	{
+	}
+
 	protected abstract FolderElement CreateChild(string aName);
 
 	/// <summary>

@@ -29,17 +29,19 @@ sealed class ElementIndex
         this.files.Add(file.InternalId, file);
     }
 
-    internal IDirectory FindDirectory(ulong id)
+    internal IDirectory TryGetSubdirectoryLocked(ulong id)
     {
         IDirectory d = null;
+        lock(this.owner.GetStructureLock())
         if(this.directories.TryGetValue(id, out d))
             return d;
         return null;
     }
 
-    internal IFile FindFile(ulong id)
+    internal IFile TryGetFileLocked(ulong id)
     {
         IFile d = null;
+        lock(this.owner.GetStructureLock())
         if(this.files.TryGetValue(id, out d))
             return d;
         return null;

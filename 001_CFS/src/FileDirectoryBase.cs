@@ -4,6 +4,11 @@ using JalraNia.RemoteCommunication;
 
 internal abstract class FileDirectoryBase : FolderElement
 {
+	protected FileDirectoryBase(IRemoteDataProvider aDataProvider, FileSystemContext aContext, CachedDirectoryNode aParent, string aName)
+		: base(aDataProvider, aContext, aParent, aName)
+	{
+	}
+
 	protected abstract ICollection<IRemoteFileData> FetchRemoteFiles();
 
 	/// <summary>

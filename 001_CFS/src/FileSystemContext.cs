@@ -128,7 +128,11 @@ sealed class FileSystemContext
 			            bool isLast = (nameCounter == splitPath.Length - 1);
 
 						if (currentSeg [0] == '?') {
-			                if (!UInt64.TryParse (currentSeg.Substring (1), out internalID))
+			                // "?udir" is the user's own tree (IBardVisualRemotePath names every path's first
+			                // segment so); RootFolder gives the user's root internal id 5.
+			                if (currentSeg.Substring (1) == IBardVisualRemotePath.SpecialUserDir)
+			                    internalID = 5;
+			                else if (!UInt64.TryParse (currentSeg.Substring (1), out internalID))
 			                    throw new ArgumentException (Language.Resource.FSE_NotInternalPath);
 			                currentSeg = null;
 						}

@@ -3,7 +3,6 @@ using System;
 using IFile = JalraNia.FunctionalSubsystems.CachedFileSystem.IFile;
 using JalraNia.RemoteCommunication;
 using JalraNia.FunctionalSubsystems.Exceptions;
-using JalraNia.FunctionalSubsystems.ConflictsResolution;
 using Utils;
 
 /// <summary>
@@ -134,6 +133,27 @@ internal sealed class PlaceholderFileData : JalraNia.RemoteCommunication.IRemote
     public long Revision {
         get {
             return 0;
+        }
+    }
+
+    /// <summary>
+    /// A placeholder is shared with no one.
+    /// </summary>
+    public ISharingInfo SharedBy {
+        get {
+            return null;
+        }
+    }
+
+    public ISharedTo SharedTo {
+        get {
+            return null;
+        }
+    }
+
+    public ISharedByLink SharedByLink {
+        get {
+            return null;
         }
     }
 

@@ -61,7 +61,7 @@ sealed class RefreshOperation
 
         try
         {
-            this.somethingChanged = this.node.__n7a725a7aabee5c03b31886e1();
+            this.somethingChanged = this.node.Refresh();
         }
         catch(Exception u)
         {

@@ -3,11 +3,19 @@ using JalraNia.RemoteCommunication;
 using RalvoRix.Paths;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.Exceptions;
-using JalraNia.FunctionalSubsystems.ConflictsResolution;
 using Utils;
 using Language;
 
 internal sealed class RootFolder : FolderElement {
+    /// <summary>
+    /// The top level is built here, once, and never expires.
+    /// </summary>
+    public RootFolder(IRemoteDataProvider dataProvider, FileSystemContext context)
+        : base(dataProvider, context, (ulong)SpecialShellIds.Root, null, null) {
+        InitializeChildren();
+        SetLastValidated(UnsetDate2);
+    }
+
     /// <summary>
     /// Builds the fixed top level: the user's root, the sharing users, the shared-root marker and
     /// the recycle bin, in that order.

@@ -2,7 +2,7 @@ using JalraNia.RemoteCommunication;
 
 	sealed class SharedRootMarker : DirectoryBase
 	{
-		public SharedRootMarker (IRemoteDataProvider argRemoteDataProvider, FileSystemContext argModelFS, string argUsername) : base(argRemoteDataProvider, argModelFS, argUsername) {}
+		public SharedRootMarker (IRemoteDataProvider argRemoteDataProvider, FileSystemContext argModelFS, RootFolder argParent) : base(argRemoteDataProvider, argModelFS, (ulong)JalraNia.FunctionalSubsystems.CachedFileSystem.SpecialShellIds.UsersSharingWithMeDir, argParent, Language.Resource.VD_OthersSharedFilesDirName) {}
 
 		protected override bool HasSharedUsers ()
 {

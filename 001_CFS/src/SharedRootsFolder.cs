@@ -3,6 +3,10 @@ using JalraNia.RemoteCommunication;
 using Language;
 
 internal sealed class SharedRootsFolder : FileDirectoryBase {
+    public SharedRootsFolder(IRemoteDataProvider dataProvider, FileSystemContext context, CachedDirectoryNode parent, string name)
+        : base(dataProvider, context, parent, name) {
+    }
+
     /// <summary>
     /// The children are the roots that the user named by this folder's Name shares with the current
     /// user.

@@ -2,6 +2,10 @@ using JalraNia.RemoteCommunication;
 using Language;
 
 internal sealed class SharingUsersFolder : DirectoryBase {
+    public SharingUsersFolder(IRemoteDataProvider dataProvider, FileSystemContext context, RootFolder parent)
+        : base(dataProvider, context, (ulong)JalraNia.FunctionalSubsystems.CachedFileSystem.SpecialShellIds.UsersIShareWithDir, parent, Resource.VD_MySharedFilesDirName) {
+    }
+
     /// <summary>
     /// Adds a child folder for each user sharing with the current user; the result says whether any
     /// were added.

@@ -124,7 +124,7 @@ internal sealed class BindingRecoveryProcess : RecoverableTransferTask<LocalSync
         catch (Exception)
         {
             SyncJob job = Registry.FindClosestEntry(GetLocalPath());
-            job.ReportOutcome(Context.GetTaskProvider().CreateTask(GetLocalPath(), GetGuiContext()));
+            job.ReportOutcome(Context.GetTaskProvider().CreateSynchronizationWalker(GetLocalPath(), GetGuiContext()));
         }
 
         // This runs whether or not the sync failed, so the task always completes with Succeeded.

@@ -13,6 +13,12 @@ internal abstract class OperationBase
     /// </summary>
     private string m_label;
 
+    protected OperationBase(RootNode root, string label)
+    {
+        SetRoot(root);
+        SetLabel(label);
+    }
+
     /// <summary>
     /// The get root.
     /// </summary>

@@ -67,12 +67,12 @@ internal static class CommonWorkerApi
             var isAllowed = false;
             if (agp != null)
             {
-                isAllowed = context.__ndbe1fe25b51929644d04786c().Allow(localFilePath, agp);
+                isAllowed = context.FileFilter.Allow(localFilePath, agp);
                 trace.TraceVerbose("WC file {0} State: {1}; Modified {2}; PassesFilter {3}", localFilePath, agp.Status, agp.LastWriteTime, isAllowed);
             }
 
             ISynchronizedElement localElementAny;
-            if (context.ElementsCache().TryGetElementData(localFilePath, out localElementAny))
+            if (context.ElementsCache.TryGetElementData(localFilePath, out localElementAny))
             {
                 trace.TraceVerbose("local element {0} {1} {2} matches {3} lwt {4} state {5} revision {6} hash {7}", localFilePath, remoteFilePath, localElementAny.ModificationDate, agp == null ? false : SyncEventSink.td(localElementAny, agp), localElementAny.LastTransferStatus, localElementAny.Status, localElementAny.Revision, localElementAny is JalraNia.FunctionalSubsystems.LocalDBManagement.ISynchronizedFile ? (localElementAny as JalraNia.FunctionalSubsystems.LocalDBManagement.ISynchronizedFile).HashSum : null);
             }

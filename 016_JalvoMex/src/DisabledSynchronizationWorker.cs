@@ -8,7 +8,7 @@ internal sealed class DisabledSynchronizationWorker : SyncJobTree
     /// <summary>
     /// Rejects every job, matching CanSyncNow returning false.
     /// </summary>
-    protected override bool __n7dabfa01ff8f79447b92ac64(SyncJob job)
+    protected override bool AcceptsJob(SyncJob job)
     {
         return false;
     }

@@ -9,11 +9,11 @@ internal delegate void SyncExceptionHandler<in TOperation>(TOperation operation)
 /// </summary>
 internal interface ExceptionNotifier
 {
-    SyncExceptionHandler<OperationBase> DefaultHandler { get; set; }
+    SyncExceptionHandler<OperationBase> FallbackHandler { get; set; }
     SyncExceptionHandler<T> GetHandler<T>() where T : OperationBase;
-    RootNode Root { get; set; }
+    RootNode MinimumLevel { get; set; }
     void AddHandler<T>(SyncExceptionHandler<T> handler) where T : OperationBase;
     void RemoveHandler<T>(SyncExceptionHandler<T> handler) where T : OperationBase;
-    void ReplaceHandler<T>(SyncExceptionHandler<T> handler) where T : OperationBase;
+    void SetHandler<T>(SyncExceptionHandler<T> handler) where T : OperationBase;
     void Publish<T>(T operation) where T : OperationBase;
 }

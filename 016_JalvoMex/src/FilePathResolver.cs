@@ -51,7 +51,7 @@ internal sealed class FilePathResolver : IDisposable {
                 IntPtr buffer = Marshal.AllocHGlobal(pathBufferSize);
                 Marshal.WriteInt64(buffer, (Int64)reference);
 
-                UnicodeString fileId = new UnicodeString();
+                UnicodeStringHeader fileId = new UnicodeStringHeader();
                 fileId.Length = pathBufferSize;
                 fileId.MaximumLength = pathBufferSize;
                 fileId.Buffer = buffer;
@@ -71,7 +71,7 @@ internal sealed class FilePathResolver : IDisposable {
                 Marshal.StructureToPtr(attributes, attributesPtr, true);
 
                 IntPtr handle;
-                IoStatusBlock block = new IoStatusBlock();
+                StatusBlock block = new StatusBlock();
                 Int64 allocSize = 0;
                 Int32 status = NativeMethods.NtCreateFile(out handle, FileAccess.Read, ref attributes, ref block, ref allocSize, 0x00000000,
                     FileShare.ReadWrite, 0x00000001, 0x00002000 | 0x00004000, IntPtr.Zero, 0x00000000);

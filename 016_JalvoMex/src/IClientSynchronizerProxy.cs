@@ -6,7 +6,7 @@ using RalvoRix.Paths;
 /// <summary>
 /// Handles a change to one element. processHasChanges tells whether the process found changes.
 /// </summary>
-internal delegate Outcome<TOutcome> CymeVelGroupElementChangedProvider<TOutcome>
+internal delegate Outcome<TOutcome> NodeVisitor<TOutcome>
     (
         SyncJobBase syncJob,
         IQuickFSTree destinationChangesTree,
@@ -22,7 +22,7 @@ internal delegate Outcome<TOutcome> CymeVelGroupElementChangedProvider<TOutcome>
 /// Same arguments as the changed provider, but takes the previous handler's outcome so handlers can
 /// be chained.
 /// </summary>
-internal delegate Outcome<TOutcome> CymeVelGroupElementChainedProvider<TOutcome>
+internal delegate Outcome<TOutcome> ParentVisitor<TOutcome>
     (
         SyncJobBase syncJob,
         IQuickFSTree destinationChangesTree,

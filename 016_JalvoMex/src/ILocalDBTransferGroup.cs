@@ -31,4 +31,7 @@ internal enum RecoveryState
     BindedPending = 2,
     Completed = 3,
     Disposed = 4,
+    // Names the callers use for a task that was created and not yet bound.
+    New = Unbinded,
+    Created = Unbinded,
 }

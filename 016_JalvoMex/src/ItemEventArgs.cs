@@ -4,6 +4,11 @@ internal sealed class ItemEventArgs : EventArgs
 {
     private SyncJob item;
 
+    internal ItemEventArgs(SyncJob item)
+    {
+        SetItem(item);
+    }
+
     internal SyncJob GetItem()
     {
         return item;

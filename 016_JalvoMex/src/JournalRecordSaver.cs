@@ -7,6 +7,10 @@ using JalraNia.DataElements;
 /// Synchronization unit that stores the journal position it has reached as the tracking data of its root.
 /// </summary>
 internal sealed class JournalRecordSaver : UsnJournalSynchronizer {
+    public JournalRecordSaver(SyncJob job, UsnJournalTracker tracker)
+        : base(job, tracker) {
+    }
+
     /// <summary>
     /// Saves the reached journal position under this root's remote path. The save either adds a new
     /// entry or replaces the existing one.

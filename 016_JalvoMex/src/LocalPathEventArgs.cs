@@ -3,5 +3,15 @@ using RalvoRix.Paths;
 
 internal sealed class LocalPathEventArgs : EventArgs
 {
-    public IBardLocalPath LocalPath { get; private set; }
+    private readonly IBardLocalPath localPath;
+
+    public LocalPathEventArgs(IBardLocalPath localPath)
+    {
+        this.localPath = localPath;
+    }
+
+    public IBardLocalPath LocalPath()
+    {
+        return localPath;
+    }
 }

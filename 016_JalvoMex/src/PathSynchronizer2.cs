@@ -41,9 +41,9 @@ internal sealed class PathSynchronizer2 : SyncJobTree
         }
     }
 
-    protected override bool HandlesJob(SyncJob job)
+    protected override bool AcceptsJob(SyncJob job)
     {
-        return job.SyncType == SynchronizationType.JournalBased;
+        return job.SyncType() == SynchronizationType.JournalBased;
     }
 
     protected override RootChangeKind ResolveOutcome(IBardLocalPath localPath, bool force)
@@ -51,7 +51,7 @@ internal sealed class PathSynchronizer2 : SyncJobTree
         return RootChangeKind.None;
     }
 
-    public override bool CanSyncNow => true;
+    public override bool CanSyncNow() => true;
 
     public override void OnInitialized()
     {
@@ -80,13 +80,13 @@ internal sealed class PathSynchronizer2 : SyncJobTree
                 return;
             }
 
-            if (job.SyncType != SynchronizationType.JournalBased)
+            if (job.SyncType() != SynchronizationType.JournalBased)
             {
                 return;
             }
 
             QuickFSTree sourceTree = new QuickFSTree();
-            IBardVisualRemotePath currentPath = PathUtils.TransformDescendants(job.SyncRoot.TargetRemotePath, job.LocalPath, localPath);
+            IBardVisualRemotePath currentPath = PathUtils.TransformDescendants(job.SyncRoot().TargetRemotePath, job.LocalPath(), localPath);
             ICollection<ISynchronizedElement> elements = GetDatabase().GetAllElementBelow(currentPath);
             IDictionary<long, IFileRevision> knownRevisions = new Dictionary<long, IFileRevision>();
             Dictionary<int, IBardLocalPath> folderPaths = new Dictionary<int, IBardLocalPath>();
@@ -126,12 +126,12 @@ internal sealed class PathSynchronizer2 : SyncJobTree
 
                 if (!revision.Revision.HasValue)
                 {
-                    sourceTree.AddRootedPath(localPath, QuickTreeAction.Delete, null);
+                    sourceTree.AddRootedPath(folderPaths[(int)revision.FileId.Value], QuickTreeAction.Delete, null);
                     continue;
                 }
 
                 IBardLocalPath folderPath = folderPaths[(int)revision.FileId.Value];
-                IBardVisualRemotePath remotePath = PathUtils.TransformDescendants(job.SyncRoot.TargetRemotePath, job.LocalPath, folderPath);
+                IBardVisualRemotePath remotePath = PathUtils.TransformDescendants(job.SyncRoot().TargetRemotePath, job.LocalPath(), folderPath);
                 sourceTree.AddRootedPath(folderPath, QuickTreeAction.Update, null);
 
                 try

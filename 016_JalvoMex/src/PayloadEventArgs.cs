@@ -7,6 +7,11 @@ internal sealed class PayloadEventArgs : EventArgs
 {
     private FileTransferTask _payload;
 
+    public PayloadEventArgs(FileTransferTask payload)
+    {
+        SetPayload(payload);
+    }
+
     public FileTransferTask GetPayload()
     {
         return _payload;

@@ -101,9 +101,9 @@ internal abstract class RecoverableTransferTask<TRecoveryInfo> : FileTransferTas
                 if (transferGroupId != Guid.Empty)
                 {
                     if (globalversion.HasValue)
-                        SetTransferGroup(statistics.CreateFilesTransferGroup(transferGroupId, globalversion.Value, null, traceHandle));
+                        SetTransferGroup(statistics.CreateFilesTransferGroup(transferGroupId, globalversion.Value, null, gui));
                     else
-                        SetTransferGroup(statistics.CreateTransferGroup(transferGroupId, null, traceHandle));
+                        SetTransferGroup(statistics.CreateTransferGroup(transferGroupId, null, gui));
 
                     PreparingHandle = GetTransferGroup().CreatePreparingHandle();
                     transferGroup.GroupObsoleted += OnGroupObsoleted;

@@ -9,7 +9,7 @@ using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 /// Tree node for a remote path; its children are fetched from the remote side each time they are
 /// enumerated.
 /// </summary>
-internal sealed class RemoteFSTreeNode : PassiveObservers.QuickFSTreeBase
+internal sealed class RemoteFSTreeNode : JalvoMex.PassiveObservers.QuickFSTreeBase
 {
     readonly IBardVisualRemotePath public_path;
     readonly RemoteActionsStub remote_actions;

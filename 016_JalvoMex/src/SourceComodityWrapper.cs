@@ -7,16 +7,16 @@ using JalraNia;
 internal static class NativeMethods
 {
     [DllImport("ntdll.dll", EntryPoint = "NtQueryInformationFile", ExactSpelling = true, SetLastError = true)]
-    public static extern int NtQueryInformationFile(IntPtr FileHandle, ref du IoStatus, IntPtr FileInformation, UInt32 length, Int32 FileInformationClass);
+    public static extern int NtQueryInformationFile(IntPtr FileHandle, ref StatusBlock IoStatus, IntPtr FileInformation, UInt32 length, Int32 FileInformationClass);
 
     [DllImport("ntdll.dll", EntryPoint = "NtCreateFile", ExactSpelling = true, SetLastError = true)]
-    public static extern int NtCreateFile(out IntPtr FileHandle, FileAccess DesiredAccess, ref cz ObjAttribs, ref du IoStatus, ref long AllocSize, uint FileAttributes, FileShare ShareAccess, uint CreateDisposition, uint CreateOptions, IntPtr EaBuffer, uint EaLength);
+    public static extern int NtCreateFile(out IntPtr FileHandle, FileAccess DesiredAccess, ref ObjectAttributes ObjAttribs, ref StatusBlock IoStatus, ref long AllocSize, uint FileAttributes, FileShare ShareAccess, uint CreateDisposition, uint CreateOptions, IntPtr EaBuffer, uint EaLength);
 
     [DllImport("kernel32.dll", EntryPoint = "DeviceIoControl", ExactSpelling = true, CharSet = CharSet.Auto, SetLastError = true)]
     public static extern Boolean DeviceIoControl(IntPtr hDevice, uint dwIoControlCode, IntPtr lpInBuffer, uint nInBufferSize, IntPtr lpOutBuffer, uint nOutBufferSize, out uint lpBytesReturned, IntPtr lpOverlapped);
 
     [DllImport("kernel32.dll", EntryPoint = "CreateFile", CharSet = CharSet.Auto, SetLastError = true)]
-    public static extern IntPtr CreateFile(String lpFileName, FileAccess dwDesiredAccess, FileShare dwShareMode, IntPtr pSecurityAttributes, p dwCreationDisposition, uint dwFlagsAndAttributes, IntPtr hTemplateFile);
+    public static extern IntPtr CreateFile(String lpFileName, FileAccess dwDesiredAccess, FileShare dwShareMode, IntPtr pSecurityAttributes, JalvoMex.PassiveObservers.UsnReader.CreationDisposition dwCreationDisposition, uint dwFlagsAndAttributes, IntPtr hTemplateFile);
 
     [DllImport("kernel32.dll", EntryPoint = "CloseHandle", SetLastError = true)]
     public static extern Boolean CloseHandle(IntPtr hHandle);
@@ -31,14 +31,13 @@ internal static class NativeMethods
 
     public static void AdvancePointerBySize(ref IntPtr pointer, Type type)
     {
-        // Goes through ToInt32, so the address must fit in 32 bits; ToInt32 throws on a 64-bit
-        // value that does not.
-        pointer = new IntPtr(pointer.ToInt32() + Marshal.SizeOf(type));
+        // Goes through ToInt64, so 64-bit addresses are kept whole.
+        pointer = new IntPtr(pointer.ToInt64() + Marshal.SizeOf(type));
     }
 
     public static void AdvancePointerBy(ref IntPtr pointer, int offset)
     {
-        pointer = new IntPtr(pointer.ToInt32() + offset);
+        pointer = new IntPtr(pointer.ToInt64() + offset);
     }
 
     /// <summary>

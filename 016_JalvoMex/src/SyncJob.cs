@@ -45,24 +45,19 @@ internal sealed class SyncJob : SyncJobBase
 
     protected readonly Guid jobId = Guid.NewGuid();
 
-    public CymeVelLocalPath LocalPath
+    public CymeVelLocalPath LocalPath()
     {
-        get
-        {
-            return localPath;
-        }
-        set
-        {
-            localPath = value;
-        }
+        return localPath;
+    }
+
+    public void SetLocalPath( CymeVelLocalPath value )
+    {
+        localPath = value;
     }
     
-    public ISynchronizationRoot SyncRoot
+    public ISynchronizationRoot SyncRoot()
     {
-        get
-        {
-            return syncRoot;
-        }
+        return syncRoot;
     }
 
     private void SetSyncRoot( ISynchronizationRoot value )
@@ -118,12 +113,9 @@ internal sealed class SyncJob : SyncJobBase
         }
     }
 
-    public SynchronizationType SyncType
+    public SynchronizationType SyncType()
     {
-        get
-        {
-            return syncType;
-        }
+        return syncType;
     }
 
     private void SetSyncType( SynchronizationType value )
@@ -226,14 +218,14 @@ internal sealed class SyncJob : SyncJobBase
             {
                 // Root and filter are looked up again on every call, so a root that is no longer
                 // found leaves SyncRoot null and yields false.
-                SetSyncRoot( database.FindParentRootNode( LocalPath ) );
+                SetSyncRoot( database.FindParentRootNode( LocalPath() ) );
 
-                if ( SyncRoot == null ) return false;
+                if ( SyncRoot() == null ) return false;
 
                 // A FilterID of zero means the default filter; any other value needs the database
                 // to also be an IProfilesDatabase, and a failing cast lands in the general catch
                 // and returns false.
-                SetFileFilter( (SyncRoot.FilterID == 0) ? database.GetDefaultFilter() : ((IProfilesDatabase)database).GetFilter( SyncRoot ) );
+                SetFileFilter( (SyncRoot().FilterID == 0) ? database.GetDefaultFilter() : ((IProfilesDatabase)database).GetFilter( SyncRoot() ) );
                 
                 return true;
             }
@@ -263,7 +255,7 @@ internal sealed class SyncJob : SyncJobBase
                 }
 
                 // includePath is passed inverted to the cache lookup.
-                SetElementsCache( database.GetAllElementBelowCached( SyncRoot.TargetRemotePath, !includePath) );
+                SetElementsCache( database.GetAllElementBelowCached( SyncRoot().TargetRemotePath, !includePath) );
                 
                 return true;
             }
@@ -282,7 +274,7 @@ internal sealed class SyncJob : SyncJobBase
         {
             foreach (FileTransferTask s in GetNodes())
             {
-                if (s.GetState() == SynchronizationItemStateEnum.Queued && s.GetFsTree().Find(path) != null)
+                if (s.GetState() == RecoveryState.New && s.GetFsTree().Find(path) != null)
                 {
                     // Only queued tasks whose tree contains the path count; the set collapses
                     // equal actions found in several tasks.

@@ -9,17 +9,18 @@ using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 /// </summary>
 internal interface SyncJobBase
 {
-    CymeVelLocalPath LocalPath { get; set; }
-    ISynchronizationRoot SyncRoot { get; }
+    CymeVelLocalPath LocalPath();
+    void SetLocalPath(CymeVelLocalPath value);
+    ISynchronizationRoot SyncRoot();
     IFileFilter FileFilter { get; }
     IElementsCache ElementsCache { get; }
     bool IsActive { get; set; }
     object Tag { get; }
-    SynchronizationType SyncType { get; }
+    SynchronizationType SyncType();
     IQuickFSTree QuickTree { get; }
     void ReportOutcome(FileTransferTask transferTask);
     void NotifyOutcome(FileTransferTask transferTask);
-    bool HasPendingChanges { get; }
+    bool HasPendingChanges();
     bool ConfirmState(bool confirmed);
     HashSet<QuickTreeAction> PlanActions(CymeVelLocalPath localPath);
 }

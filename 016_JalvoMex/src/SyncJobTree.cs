@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using RalvoRix.Paths;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
-using JalraNia.FilesystemAccess.Excluders;
-using JalraNia.FilesystemAccess.AvailabilityManagement;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using JalraNia.HighLevelLogic.GUI;
 
@@ -97,15 +95,15 @@ internal abstract class SyncJobTree
     {
         // The ContainsKey check is outside jobLock, so two threads adding the same path can both
         // pass it and the second Add throws on the duplicate key.
-        if ( AcceptsJob( item ) && !jobs.ContainsKey( item.LocalPath ) )
+        if ( AcceptsJob( item ) && !jobs.ContainsKey( item.LocalPath() ) )
         {
 
             lock ( jobLock )
             {
-                jobs.Add( item.LocalPath, item );
+                jobs.Add( item.LocalPath(), item );
             }
 
-            var res = ResolveOutcome(item.LocalPath, treatAsHesitant);
+            var res = ResolveOutcome(item.LocalPath(), treatAsHesitant);
             // Only kind a passes an accepted job on to the parent; the base ResolveOutcome always
             // returns a, so by default every ancestor that accepts it stores it too.
             if (res == RootChangeKind.a && GetParent() != null)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using PathResolutionException = JalvoMex.PassiveObservers.UsnReader.UnableToDetermineFilePathException;
 
 internal sealed partial class SyncPathFilter
 {
@@ -80,7 +81,7 @@ internal sealed partial class SyncPathFilter
         string path = null;
         try
         {
-            path = record.GetFullPath();
+            path = record.GetUnrootedPath();
             bool allowed = true;
 
             if (GetPathRules() != null)

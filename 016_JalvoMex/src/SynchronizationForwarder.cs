@@ -18,24 +18,19 @@ internal class SynchronizationForwarder : SyncJobBase
         return job;
     }
 
-    public IBardLocalPath LocalPath
+    public IBardLocalPath LocalPath()
     {
-        get
-        {
-            return job.LocalPath;
-        }
-        set
-        {
-            job.LocalPath = value;
-        }
+        return job.LocalPath();
     }
 
-    public ISynchronizationRoot SyncRoot
+    public void SetLocalPath(IBardLocalPath value)
     {
-        get
-        {
-            return job.SyncRoot;
-        }
+        job.SetLocalPath(value);
+    }
+
+    public ISynchronizationRoot SyncRoot()
+    {
+        return job.SyncRoot();
     }
 
     public IFileFilter FileFilter
@@ -82,12 +77,9 @@ internal class SynchronizationForwarder : SyncJobBase
         }
     }
 
-    public SynchronizationType SyncType
+    public SynchronizationType SyncType()
     {
-        get
-        {
-            return job.SyncType;
-        }
+        return job.SyncType();
     }
 
     public void ReportOutcome(FileTransferTask task)

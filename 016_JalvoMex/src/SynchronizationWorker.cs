@@ -35,7 +35,7 @@ internal sealed class SynchronizationWorker : SyncJobTree
         }
     }
 
-    protected override bool __n7dabfa01ff8f79447b92ac64(SyncJob job)
+    protected override bool AcceptsJob(SyncJob job)
     {
         return true;
     }

@@ -2,21 +2,11 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 
-using CymeVelMP;
-using CymeVelMP.MessageBase;
-using CymeVelMP.MessageChannels;
-using CymeVelMP.MessageParsing;
 
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
-using JalraNia.HighLevelLogic.BGEventsAndStates;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using JalraNia.HighLevelLogic.GUI;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
-using JalraNia.HighLevelLogic.Operations;
-using JalraNia.HighLevelLogic.RoutingAndIncidents;
-using JalraNia.HighLevelLogic.TransferTasks;
-using JalraNia.HighLevelLogic.SynchroAttemptDataChannels;
-using JalraNia.HighLevelLogic.TransferTasksLogging;
 
 using RalvoRix.Paths;
 
@@ -26,7 +16,6 @@ using Utils;
 using RalvoRix;
 using JalraNia.CrashRecovery;
 using Utils.Chronic;
-using Utils.Misc;
 using JalraNia;
 
 /// <summary>

@@ -9,6 +9,7 @@ using renameonce = JalraNia.FunctionalSubsystems.TransferTasksManagement.Transfe
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using RalvoRix.Paths;
 using UsnJorunalReader.Exceptions;
+using JalvoMex.ObserversCommon;
 
 /// <summary>
 /// Upload task restored from a crash record; it reuses that record instead of creating a new one.
@@ -21,7 +22,7 @@ internal sealed class UploadTransferTask : RecoverableTransferTask<IUploadTransf
     readonly IBardLocalPath ПутьNewPathForUploadTask;
 
     public UploadTransferTask(IBardLocalPath корень, IBardVisualRemotePath путь, IUploadTransferTaskRecoveryInfo поискинфо, ICrashRecoveryInfoHandle handle, PathCache<SyncJob> реестр, ICrashRecoveryManager активныйменеджер, SynchronizationProcessRecoveryInfoFactory вырезка, IUploadTasksStatistics асинх, ISynchronizationDatabase бд, SyncEventSink контекст, SmartTraceHandle handle_used_once)
-        : base(реестр, поискинфо, handle, активныйменеджер, вырезка, асинх, z.kf(поискинфо), контекст, handle_used_once)
+        : base(реестр, поискинфо, handle, активныйменеджер, вырезка, асинх, поискинфо.GetGuiContextOrReturnInteractive(), контекст, handle_used_once)
     {
         guidpath = путь;
         общийкорень = корень;

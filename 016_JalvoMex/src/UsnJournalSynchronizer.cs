@@ -22,30 +22,25 @@ internal class UsnJournalSynchronizer : SynchronizationForwarder
         pipeline = tracker;
     }
 
-    public IQuickFSTree QuickTree2
+    public IQuickFSTree QuickTree2()
     {
-        get
-        {
-            return quickTree2;
-        }
+        return quickTree2;
     }
 
-    public USNJournalTrackingData TrackingData
+    public USNJournalTrackingData TrackingData()
     {
-        get
-        {
-            return trackingData;
-        }
-        set
-        {
-            trackingData = value;
-        }
+        return trackingData;
     }
 
-    public virtual void UpdateJournalPosition(long nextUsnRecord, ulong journalId)
+    public void SetTrackingData(USNJournalTrackingData value)
     {
-        TrackingData.NextUSNRecord = nextUsnRecord;
-        TrackingData.JournalID = journalId;
-        pipeline.UpdateTrackingData(TrackingData);
+        trackingData = value;
+    }
+
+    public virtual void UpdateTrackingSectionEnd(long nextUsnRecord, ulong journalId)
+    {
+        TrackingData().NextUSNRecord = nextUsnRecord;
+        TrackingData().JournalID = journalId;
+        pipeline.UpdateTrackingData(TrackingData());
     }
 }

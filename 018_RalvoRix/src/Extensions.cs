@@ -31,7 +31,7 @@ namespace RalvoRix
         /// and drops every other attribute. For example, Hidden|ReadOnly gives 6. The sum is at
         /// most 15, so the cast to sbyte cannot overflow.
         /// </summary>
-        public static sbyte FileAttributesToSbyte(FileAttributes attributes)
+        public static sbyte FileAttributesToSbyte(this FileAttributes attributes)
         {
             Int16 archiveFlag = Convert.ToInt16((attributes & FileAttributes.Archive) == FileAttributes.Archive);
             Int16 hiddenFlag = Convert.ToInt16((attributes & FileAttributes.Hidden) == FileAttributes.Hidden);
@@ -88,7 +88,7 @@ namespace RalvoRix
             return GetSecondsAccurateDateTime(x) == GetSecondsAccurateDateTime(y);
         }
 
-        public static string GetMimeType(string fileName)
+        public static string GetMimeType(this string fileName)
         {
             string mimeType = string.Empty;
             // A null fileName throws here. The extension is lowercased before the registry lookup.

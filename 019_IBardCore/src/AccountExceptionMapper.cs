@@ -5,6 +5,16 @@ using JalraNia.RemoteCommunication.Exceptions.CriticalExceptions;
 [Serializable()]
 internal sealed class AccountExceptionMapper : AccountException
 {
+    public AccountExceptionMapper(ExceptionCode code)
+        : base(GetMessageFor(code))
+    {
+    }
+
+    private AccountExceptionMapper(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        : base(info, context)
+    {
+    }
+
     /// <summary>
     /// Supports only two codes; any other code throws ArgumentException instead of returning a
     /// message.

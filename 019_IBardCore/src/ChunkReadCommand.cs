@@ -10,6 +10,11 @@ using JalraNia.HighLevelLogic.GUI;
 /// </summary>
 internal sealed class ChunkReadCommand : CommandHandlerBase
 {
+    public ChunkReadCommand(IBardCore.Communication.Pipes.PipeHeaders headers, JalraNia.HighLevelLogic.IUserActionsFacade actions, JalraNia.HighLevelLogic.IUserQueriesFacade queries, IFileItemData itemData, Utils.ILoggedUserContext userContext)
+        : base(headers, actions, queries, itemData, userContext)
+    {
+    }
+
     private PidlStreamHolder[] ReadChunk()
     {
         try
@@ -39,7 +44,7 @@ internal sealed class ChunkReadCommand : CommandHandlerBase
         }
     }
 
-    public override PidlStreamHolder[] Execute()
+    public override PidlStreamHolder[] ProcessRequest()
     {
         return CommandBase.ExecuteSafely(new CommandBase.ResultProducer(ReadChunk));
     }

@@ -9,13 +9,18 @@ using IBardCore.Communication.Pipes;
 /// <summary>
 /// Base for pipe commands; it keeps the item context, pipe headers and logged user for one request.
 /// </summary>
-internal abstract class CommandBase
+internal abstract class CommandBase : PipeRequestHandlerBase
 {
     private readonly IFileItemData context;
     private readonly PipeHeaders pipeHeaders;
     protected readonly ILoggedUserContext loggedUser;
 
-    public abstract PidlStreamHolder[] Execute();
+    public abstract PidlStreamHolder[] ProcessRequest();
+
+    public override PidlStreamHolder[] Invoke()
+    {
+        return ProcessRequest();
+    }
 
     public CommandBase(PipeHeaders headers, IFileItemData itemData, ILoggedUserContext user)
     {

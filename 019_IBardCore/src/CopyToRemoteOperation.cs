@@ -2,6 +2,10 @@
 /// Uploads the local paths named in the command context to a remote folder.
 /// </summary>
 internal sealed class CopyToRemoteOperation : BackgroundActionBase {
+    public CopyToRemoteOperation(IBardCore.Communication.Pipes.PipeHeaders headers, JalraNia.HighLevelLogic.IUserActionsFacade actions, JalraNia.HighLevelLogic.IUserQueriesFacade queries, IFileItemData itemData, JalraNia.HighLevelLogic.GUI.IGuiDispatcher dispatcher, Utils.ILoggedUserContext userContext)
+        : base(headers, actions, queries, itemData, dispatcher, userContext) {
+    }
+
     private JalraNia.FunctionalSubsystems.CachedFileSystem.InternalPath targetPath;
     private uint itemCount;
     private JalraNia.HighLevelLogic.AddItemEffect addEffect;
@@ -11,7 +15,7 @@ internal sealed class CopyToRemoteOperation : BackgroundActionBase {
     /// label per item. Changing the order misreads the data.
     /// </summary>
     protected override void Prepare() {
-        targetPath = GetContext().__n5defc1d0b18eec883f453739();
+        targetPath = GetContext().GetInternalPath();
         itemCount = GetContext().GetCookie();
         // Cookie value 1 selects add effect 1; every other value selects 0.
         switch (GetContext().GetCookie()) {

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using SCFS = JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.Crypt;
 using JalraNia.FunctionalSubsystems.Exceptions;
@@ -13,6 +14,11 @@ using Utils;
 /// </summary>
 internal sealed class CreateFolderCommand : CommandHandlerBase
 {
+    public CreateFolderCommand(IBardCore.Communication.Pipes.PipeHeaders headers, JalraNia.HighLevelLogic.IUserActionsFacade actions, JalraNia.HighLevelLogic.IUserQueriesFacade queries, IFileItemData itemData, Utils.ILoggedUserContext userContext)
+        : base(headers, actions, queries, itemData, userContext)
+    {
+    }
+
     private PidlStreamHolder[] CreateFolderCore()
     {
         SCFS::InternalPath path = GetContext().GetPath();
@@ -53,7 +59,7 @@ internal sealed class CreateFolderCommand : CommandHandlerBase
         return result;
     }
 
-    public override PidlStreamHolder[] Execute()
+    public override PidlStreamHolder[] ProcessRequest()
     {
         return CommandBase.ExecuteSafely(new CommandBase.ResultProducer(CreateFolderCore));
     }

@@ -9,7 +9,7 @@ internal sealed class DatabaseBackupDetailsResult : BackupResponseBase {
     /// <summary>
     /// A new wrapper is built on every call.
     /// </summary>
-    public IBardCore.Communication.WebServices.Wrappers.IBardDatabaseBackupWrapper GetBackupDetails() {
+    public IBardCore.Communication.WebServices.Wrappers.IBardDatabaseBackupWrapper ToDetails() {
         return new IBardCore.Communication.WebServices.Wrappers.IBardDatabaseBackupWrapper(details);
     }
     public static implicit operator DatabaseBackupDetailsResult(IBardCore.OnlineBackup.GetDatabaseBackupDetailsByNamesResponse response) {

@@ -1,8 +1,13 @@
 internal sealed class DownloadableElementCheck : ElementCheckBase {
+    public DownloadableElementCheck(IBardCore.Communication.Pipes.PipeHeaders headers, JalraNia.HighLevelLogic.IUserQueriesFacade queries, IFileItemData itemData, Utils.ILoggedUserContext userContext)
+        : base(headers, queries, itemData, userContext)
+    {
+    }
+
     /// <summary>
     /// Reports whether the element can be downloaded.
     /// </summary>
-    protected override ei __nf60d61bacfc5190012ec2885(JalraNia.HighLevelLogic.IExtendedElementDescriptor descriptor) {
-        return new cp(((JalraNia.FunctionalSubsystems.CachedFileSystem.IElementDescriptor)descriptor).IsDownloadable);
+    protected override PidlStreamHolder CreateItem(JalraNia.HighLevelLogic.IExtendedElementDescriptor descriptor) {
+        return new DownloadableItem(((JalraNia.FunctionalSubsystems.CachedFileSystem.IElementDescriptor)descriptor).IsDownloadable);
     }
 }

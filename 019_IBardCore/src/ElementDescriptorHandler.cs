@@ -6,6 +6,11 @@ using JalraNia.HighLevelLogic;
 /// </summary>
 internal sealed class ElementDescriptorHandler : ElementCheckBase
 {
+    public ElementDescriptorHandler(IBardCore.Communication.Pipes.PipeHeaders headers, JalraNia.HighLevelLogic.IUserQueriesFacade queries, IFileItemData itemData, Utils.ILoggedUserContext userContext)
+        : base(headers, queries, itemData, userContext)
+    {
+    }
+
     protected override PidlStreamHolder CreateItem(IExtendedElementDescriptor descriptor)
     {
         return new ElementDescriptorItem(descriptor);

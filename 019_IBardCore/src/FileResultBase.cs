@@ -9,6 +9,12 @@ internal abstract class FileResultBase : BackupResponseBase {
             file = (IBardCore.Communication.WebServices.Wrappers.IBardFileWrapper)remoteFile;
         }
     }
+    // ChildFileResult sets the file itself, only when the reply carries one.
+    protected FileResultBase(IBardCore.OnlineBackup.IBardWSError error) : base(error) {
+    }
+    protected IBardCore.Communication.WebServices.Wrappers.IBardFileWrapper Directory {
+        set { file = value; }
+    }
     public IBardCore.Communication.WebServices.Wrappers.IBardFileWrapper GetFile() {
         return file;
     }

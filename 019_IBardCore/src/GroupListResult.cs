@@ -1,4 +1,4 @@
-internal class GroupListResult : ErrorCollectionResponse {
+internal partial class GroupListResult : ErrorCollectionResponse {
     /// <summary>
     /// For this result the base list holds group names.
     /// </summary>

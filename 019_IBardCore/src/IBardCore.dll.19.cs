@@ -9,7 +9,7 @@ using IBardCore.Communication.Pipes;
 /// Queue of pipe messages whose head is mirrored into unmanaged memory as a 4-byte length followed
 /// by its bytes, so a 10-byte message fills 14 bytes.
 /// </summary>
-sealed class PipeMessageQueue : IDisposable {
+sealed class OutgoingBuffer : IDisposable {
     Queue<PipeMessage> messages;
     public IntPtr bufferPointer;
     object syncRoot = new object();
@@ -19,7 +19,7 @@ sealed class PipeMessageQueue : IDisposable {
     /// bufferSize must be at least 4 plus the largest message, because nothing checks this before
     /// copying.
     /// </summary>
-    public PipeMessageQueue(uint bufferSize) {
+    public OutgoingBuffer(uint bufferSize) {
         bufferPointer = Marshal.AllocHGlobal((int)bufferSize);
         signal = new AutoResetEvent(false);
         messages = new Queue<PipeMessage>();

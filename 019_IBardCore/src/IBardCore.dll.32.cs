@@ -11,7 +11,7 @@ using Utils;
 /// Reads shell request fields in wire order, so every getter consumes bytes and must be called in
 /// the exact order the sender wrote them.
 /// </summary>
-sealed class BinaryPayloadReader : IFileItemData {
+sealed partial class BinaryPayloadReader : PipeRequestContext {
     readonly BinaryReader reader;
     
     public BinaryPayloadReader(Stream stream) {
@@ -71,7 +71,7 @@ sealed class BinaryPayloadReader : IFileItemData {
         return GetKind() == 1;
     }
     
-    public long GetLongValue() {
+    public long GetOffset() {
         return reader.ReadInt64();
     }
     

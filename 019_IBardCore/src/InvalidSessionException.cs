@@ -1,7 +1,7 @@
 using System;
 
 [Serializable]
-internal sealed class InvalidSessionException : JalraNia.RemoteCommunication.Exceptions.RemoteException
+internal sealed partial class InvalidSessionException : JalraNia.RemoteCommunication.Exceptions.RemoteException
 {
     /// <summary>
     /// Maps a service exception code to its localized message; only InvalidSession is handled.

@@ -6,6 +6,11 @@ using JalraNia.HighLevelLogic.GUI;
 /// </summary>
 internal sealed class LocalFileAction : BackgroundActionBase
 {
+    public LocalFileAction(IBardCore.Communication.Pipes.PipeHeaders headers, JalraNia.HighLevelLogic.IUserActionsFacade actions, JalraNia.HighLevelLogic.IUserQueriesFacade queries, IFileItemData itemData, JalraNia.HighLevelLogic.GUI.IGuiDispatcher dispatcher, Utils.ILoggedUserContext userContext)
+        : base(headers, actions, queries, itemData, dispatcher, userContext)
+    {
+    }
+
     private InternalPath destinationDir;
 
     protected override void Prepare()

@@ -103,7 +103,7 @@ internal sealed class LoginResultWrapper : FileItemBase
         return loginResult.CanAccess;
     }
 
-    public override bool HasPasswordAuth()
+    public override bool IsPartner()
     {
         return loginResult.PasswordAuth;
     }

@@ -1,8 +1,13 @@
 internal sealed class SpecialFolderElementCheck : ElementCheckBase {
+    public SpecialFolderElementCheck(IBardCore.Communication.Pipes.PipeHeaders headers, JalraNia.HighLevelLogic.IUserQueriesFacade queries, IFileItemData itemData, Utils.ILoggedUserContext userContext)
+        : base(headers, queries, itemData, userContext)
+    {
+    }
+
     /// <summary>
     /// Reports whether the element is a special folder.
     /// </summary>
-    protected override ei __nf60d61bacfc5190012ec2885(JalraNia.HighLevelLogic.IExtendedElementDescriptor descriptor) {
-        return new gm(((JalraNia.FunctionalSubsystems.CachedFileSystem.IElementDescriptor)descriptor).IsSpecialFolder);
+    protected override PidlStreamHolder CreateItem(JalraNia.HighLevelLogic.IExtendedElementDescriptor descriptor) {
+        return new SpecialFolderItem(((JalraNia.FunctionalSubsystems.CachedFileSystem.IElementDescriptor)descriptor).IsSpecialFolder);
     }
 }

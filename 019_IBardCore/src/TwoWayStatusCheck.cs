@@ -1,6 +1,11 @@
 internal sealed class TwoWayStatusCheck : ElementCheckBase
 {
-    protected override PidlStreamHolder BuildTwoWayStatus(JalraNia.HighLevelLogic.IExtendedElementDescriptor descriptor) {
+    public TwoWayStatusCheck(IBardCore.Communication.Pipes.PipeHeaders headers, JalraNia.HighLevelLogic.IUserQueriesFacade queries, IFileItemData itemData, Utils.ILoggedUserContext userContext)
+        : base(headers, queries, itemData, userContext)
+    {
+    }
+
+    protected override PidlStreamHolder CreateItem(JalraNia.HighLevelLogic.IExtendedElementDescriptor descriptor) {
 
         JalraNia.HighLevelLogic.TwoWayStatus state = GetStatusProvider().GetTwoWayStatus(Element);
 

@@ -2,7 +2,7 @@
 /// Holds one value of any type next to the fields inherited from BackupResponseBase; it is unset
 /// until SetStoredValue is called.
 /// </summary>
-internal sealed class ValueHolder<T> : BackupResponseBase
+internal sealed partial class ValueHolder<T> : BackupResponseBase
 {
     private T storedValue;
 

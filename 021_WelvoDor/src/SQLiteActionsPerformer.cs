@@ -15,13 +15,13 @@ using USNJournalTrackingData = JalraNia.DataElements.USNJournalTrackingData;
 using DatabaseCommonTools;
 using WelvoDor.DBHelpers;
 using JalraNia.DataElements;
-using JalraNia.FunctionalSubsystems.MasterSynchronization;
 using System.Runtime.Serialization.Formatters.Binary;
 using JalraNia.TaskScheduler;
-using Utils.Paths;
 using CymeVel.DatabaseCommon.Schedule;
 using CymeVel.DatabaseCommon;
 using JalraNia.FunctionalSubsystems.DatabaseBackup;
+// Schedule also names 010's class in CymeVel.DatabaseCommon.Schedule: the schedules kept here are the scheduler's.
+using Schedule = JalraNia.TaskScheduler.Schedule;
 
 namespace WelvoDor
 {
@@ -30,7 +30,7 @@ namespace WelvoDor
     /// connection through the base helpers, so two calls from one caller are never one transaction
     /// unless a single Perform*Transaction* block wraps both.
     /// </summary>
-    class SQLiteActionsPerformer : SQLiteActionPerformerHelper
+    partial class SQLiteActionsPerformer : SQLiteActionPerformerHelper
     {
         private const string SQLAP_NoElementWithPath = "There is no element in database under path: {0}";
         /// <summary>
@@ -618,7 +618,7 @@ namespace WelvoDor
         }
 
 
-        public void AddToSynchronizationAsNonRoot(IBardLocalPath path, IBardVisualRemotePath remotePath, IFSInfo localInfo,
+        public void AddToSynchronizationAsNonRoot(IBardLocalPath path, IBardVisualRemotePath remotePath, LocalElementStatus localStatus,
             bool encrypted, bool compressPackages, bool forceVSS, LastTransferStatus transferStatus, DateTime modificationTime, long? databaseId)
         {
             ICollection<RootElementData> rootNodes = GetSynchronizationRootElements();
@@ -643,7 +643,7 @@ namespace WelvoDor
                 PerformTransactionVoidDatabaseAction(
                     delegate(SQLiteConnection connection, SQLiteTransaction transaction)
                     {
-                        AddNewElement(path, remotePath, localInfo, parentId, modificationTime, databaseId, transferStatus,
+                        AddNewElement(path, remotePath, localStatus, parentId, modificationTime, databaseId, transferStatus,
                             connection, transaction);
                     }
                 );
@@ -657,14 +657,14 @@ namespace WelvoDor
 
         public void AddToSynchronizationAsRoot(IBardLocalPath path, IBardVisualRemotePath remotePath, IFSInfo localInfo, bool encrypted,
             bool compressPackages, bool forceVSS, LastTransferStatus transferStatus, DateTime modificationTime, long? databaseId,
-            long scheduleId, int? credentialsId)
+            long? scheduleId, int? credentialsId, bool twoWaySync)
         {
             ICollection<RootElementData> rootNodes = GetSynchronizationRootElements();
 
             RootElementData parentRootNode = GetNearestRootNodeParent(rootNodes, path);
 
             RootElementData newRootNode = new RootElementData(path, remotePath, encrypted,
-                compressPackages, forceVSS, databaseId, scheduleId, credentialsId);
+                compressPackages, forceVSS, databaseId, scheduleId, credentialsId, twoWaySync);
 
             long? parentId = null;
 
@@ -680,7 +680,7 @@ namespace WelvoDor
                 {
                     // The element row and the root-node record are inserted in one transaction, so
                     // neither exists without the other.
-                    AddNewElement(path, remotePath, localInfo, parentId, modificationTime, databaseId, transferStatus,
+                    AddNewElement(path, remotePath, localInfo.Status, parentId, modificationTime, databaseId, transferStatus,
                         connection, transaction);
 
                     InsertRootNode(newRootNode, connection, transaction);
@@ -838,19 +838,19 @@ namespace WelvoDor
         }
 
 
-        private void AddNewElement(IBardLocalPath localPath, IBardVisualRemotePath remotePath, IFSInfo localInfo, long? parentId, DateTime modificationTime, long? databaseId,
+        private void AddNewElement(IBardLocalPath localPath, IBardVisualRemotePath remotePath, LocalElementStatus localStatus, long? parentId, DateTime modificationTime, long? databaseId,
             LastTransferStatus transferStatus, SQLiteConnection connection, SQLiteTransaction transaction)
         {
             SynchronizedElementData newElement = null;
 
             // Only an existing file or directory can be added. Any other local status throws
             // IOException, and the enclosing transaction inserts nothing.
-            if (localInfo.Status == LocalElementStatus.File)
+            if (localStatus == LocalElementStatus.File)
             {
                 newElement = new SynchronizedFileData(null, parentId, localPath, remotePath, SynchronizationStatus.Synchronized,
                     modificationTime, transferStatus);
             }
-            else if (localInfo.Status == LocalElementStatus.Directory)
+            else if (localStatus == LocalElementStatus.Directory)
             {
                 newElement = new SynchronizedFolderData(null, parentId, localPath, remotePath, SynchronizationStatus.Synchronized,
                     modificationTime, null, databaseId, transferStatus);
@@ -2314,7 +2314,7 @@ namespace WelvoDor
             // that case nothing is deleted.
             var descriptors = this.GetSchedulesDescriptors().Where(sd => sd.Type != ScheduleType.NotProfile);
             long defaultFilesId = descriptors.Where(sd => sd.Type == ScheduleType.File).First().ProfileId;
-            long defaultDbsId = descriptors.Where(sd => sd.Type == ScheduleType.File).First().ProfileId;
+            long defaultDbsId = descriptors.Where(sd => sd.Type == ScheduleType.DatabaseBackupDefault).First().ProfileId;
             PerformTransactionVoidDatabaseAction(
                 delegate (SQLiteConnection connection, SQLiteTransaction transaction)
                 {
@@ -2336,8 +2336,8 @@ namespace WelvoDor
                                     ScheduleNamesDBHelper.PerformDeleteCommand(scheduleRemoveCommand, scheduleId);
                                     RootNodeDBHelper.PrepareUpdateRootNodesScheduleIDCommand(rootNodesUpdate);
                                     RootNodeDBHelper.PerformUpdateRootNodesScheduleIDCommand(rootNodesUpdate, scheduleId, defaultFilesId);
-                                    DatabaseBackupDBH.PrepareUpdateRootNodesScheduleIDCommand(databasesUpdate);
-                                    DatabaseBackupDBH.PerformUpdateRootNodesScheduleIDCommand(databasesUpdate, scheduleId, defaultDbsId);
+                                    DatabaseBackupsScheduleDBHelper.PrepareUpdateRootNodesScheduleIDCommand(databasesUpdate);
+                                    DatabaseBackupsScheduleDBHelper.PerformUpdateRootNodesScheduleIDCommand(databasesUpdate, scheduleId, defaultDbsId);
                                 }
                             }
                         }

@@ -6,6 +6,9 @@ namespace OnlineBackup
     using RalvoRix.Paths;
     using IBardCore;
     using IBardCore.Communication.WebServices;
+    using IBardCore.CacheStructures;
+    using JalraNia.Configuration;
+    using JalraNia.RemoteCommunication.CSM;
     using JalraNia.FunctionalSubsystems.CachedFileSystem;
     using JalraNia.RemoteCommunication;
 
@@ -16,20 +19,21 @@ namespace OnlineBackup
     /// </summary>
     public sealed class OnlineBackupFeed : IRemoteDataProvider, IDisposable
     {
-        private readonly Consumer tunnel = new Consumer();
+        private readonly Consumer tunnel;
         private ICachedItem<IAccount> accountCache;
         private ICachedItem<IURLs> urlListCache;
         private ICachedItem<ICollection<string>> groupsCache;
         private ICachedItem<ICollection<string>> subusersCache;
-        private ICachedItem<IUserProfile> userProfileCache;
+        private ICachedItem<ICSMProfile> userProfileCache;
         /// <summary>
         /// Backing delegate for SessionForciblyClosed. It is written only through the
         /// compare-and-swap loops in the event accessors.
         /// </summary>
         private EventHandler<EventArgs> SessionForciblyClosedEvent;
 
-        public OnlineBackupFeed()
+        public OnlineBackupFeed(IServersAddressing serversAddressing, IIB24Profiles profiles)
         {
+            this.tunnel = new Consumer(serversAddressing, profiles);
             // The constructor subscribes to the tunnel before any call can close the session, so a
             // forced close is always re-raised.
             this.tunnel.SessionForciblyClosed += new EventHandler<EventArgs>(this.TunnelSessionForciblyClosed);
@@ -79,17 +83,17 @@ namespace OnlineBackup
         {
             // The URL cache is built once in the constructor and is not rebuilt on log-on or
             // log-off, so it is available before any user is authenticated.
-            this.urlListCache = new OnlineBackup.CacheStructures.BaseCacheItem<IURLs>(300000L, new OnlineBackup.CacheStructures.BaseCacheItem<IURLs>.GetItemDelegate(this.tunnel.GetUrlsByLang));
+            this.urlListCache = new BaseCacheItem<IURLs>(300000L, new BaseCacheItem<IURLs>.GetItemDelegate(this.tunnel.GetUrlsByLang));
         }
 
         private void CreateUserCaches()
         {
             // The account cache gets long.MaxValue as its first argument, where the URL cache gets
             // 300000. The other user caches use the constructor without that argument.
-            this.accountCache = new OnlineBackup.CacheStructures.BaseCacheItem<IAccount>(0x7fffffffffffffffL, new OnlineBackup.CacheStructures.BaseCacheItem<IAccount>.GetItemDelegate(this.tunnel.GetAccountDetails));
-            this.groupsCache = new OnlineBackup.CacheStructures.BaseCacheItem<ICollection<string>>(new OnlineBackup.CacheStructures.BaseCacheItem<ICollection<string>>.GetItemDelegate(this.tunnel.GetAccountGroups));
-            this.subusersCache = new OnlineBackup.CacheStructures.BaseCacheItem<ICollection<string>>(new OnlineBackup.CacheStructures.BaseCacheItem<ICollection<string>>.GetItemDelegate(this.tunnel.GetAccountSubusers));
-            this.userProfileCache = new OnlineBackup.CacheStructures.BaseCacheItem<IUserProfile>(new OnlineBackup.CacheStructures.BaseCacheItem<IUserProfile>.GetItemDelegate(this.tunnel.GetUserProfile));
+            this.accountCache = new BaseCacheItem<IAccount>(0x7fffffffffffffffL, new BaseCacheItem<IAccount>.GetItemDelegate(this.tunnel.GetAccountDetails));
+            this.groupsCache = new BaseCacheItem<ICollection<string>>(new BaseCacheItem<ICollection<string>>.GetItemDelegate(this.tunnel.GetAccountGroups));
+            this.subusersCache = new BaseCacheItem<ICollection<string>>(new BaseCacheItem<ICollection<string>>.GetItemDelegate(this.tunnel.GetAccountSubusers));
+            this.userProfileCache = new BaseCacheItem<ICSMProfile>(new BaseCacheItem<ICSMProfile>.GetItemDelegate(this.tunnel.GetUserProfile));
         }
 
         private void TunnelSessionForciblyClosed(object sender, EventArgs e)
@@ -107,11 +111,9 @@ namespace OnlineBackup
             return this.urlListCache.Value;
         }
 
-        public void ChangePassword(string oldPassword, string newPassword, ISidCredentials newCredentials, string loginPassHash, string emailPassHash)
+        public void ChangePassword(string oldPassword, string newPassword)
         {
-            // Throws InvalidCastException if newCredentials is some other ISidCredentials
-            // implementation.
-            this.tunnel.ChangePassword(oldPassword, newPassword, (IB24Credentials) newCredentials, loginPassHash, emailPassHash);
+            this.tunnel.ChangePassword(oldPassword, newPassword);
         }
 
         public string GetAutoLoginHash(UserProfileLinkTag? linkTag, string parameters)
@@ -134,7 +136,7 @@ namespace OnlineBackup
             }
         }
 
-        public IUserProfile GetUserProfile()
+        public ICSMProfile GetUserProfile()
         {
             return this.userProfileCache.Value;
         }
@@ -216,7 +218,7 @@ namespace OnlineBackup
 
         public ICollection<IRemoteFileData> FindFilesIncluding(long[] parentIds, string query)
         {
-            return this.tunnel.FindText(parentIds, query);
+            return this.tunnel.FindFilesIncluding(parentIds, query);
         }
 
         public IRemoteFileData GetSpecialFolder(SpecialFileType specialFile, string parameter)
@@ -226,7 +228,7 @@ namespace OnlineBackup
 
         public bool IsSharedWithWritePrivilege(long fileId)
         {
-            return this.tunnel.IsSharedToWrite(fileId);
+            return this.tunnel.IsSharedWithWritePrivilege(fileId);
         }
 
         public IUserMessage GetNextUserMessage()
@@ -236,7 +238,7 @@ namespace OnlineBackup
 
         public ICollection<ISharingPrivileges> GetSharingInfo(long fileId)
         {
-            return this.tunnel.GetFileSharingInfo(fileId);
+            return this.tunnel.GetSharingInfo(fileId);
         }
 
         public IFilePermissions GetFilePermissions(long fileId)
@@ -274,7 +276,7 @@ namespace OnlineBackup
 
         public IRemoteUserSettings GetRemoteUserSettings()
         {
-            return this.tunnel.GetUserSettings();
+            return this.tunnel.GetRemoteUserSettings();
         }
 
         public IRemoteFileData GetRootSharedByUser(string userName, string rootName)
@@ -284,7 +286,7 @@ namespace OnlineBackup
 
         public ICollection<IRemoteSynchronizedFileData> GetSynchronizedRoots()
         {
-            return this.tunnel.GetRootFiles();
+            return this.tunnel.GetSynchronizedRoots();
         }
 
         public IRemoteFileData GetRootDirectory()
@@ -347,7 +349,7 @@ namespace OnlineBackup
             return this.tunnel.GetFilesRevisionDifferences(fileRevisions);
         }
 
-        public LogOnReturnInformation LogOn(ISidCredentials credentials, string sidToLogout)
+        public LogOnReturnInformation LogOn(IAuthCredentials credentials, string sidToLogout)
         {
             // The per-user caches are replaced before the tunnel logs on, so values cached for a
             // previous user are never returned after a new log-on.
@@ -369,35 +371,15 @@ namespace OnlineBackup
             }
         }
 
-        public event EventHandler<RemoteAddressesChangesEventArgs> RemoteAddressesChanged
-        {
-            add
-            {
-                this.tunnel.RemoteAddressesChanged += value;
-            }
-            remove
-            {
-                this.tunnel.RemoteAddressesChanged -= value;
-            }
-        }
+        // The tunnel no longer has these events: it follows IServersAddressing for the addresses and
+        // holds the session itself (IUserSessionMaintainer), so nothing raises them.
+        public event EventHandler<RemoteAddressesChangesEventArgs> RemoteAddressesChanged;
 
-        public event EventHandler<SessionIdChangesEventArgs> SessionIdChanged
-        {
-            add
-            {
-                this.tunnel.SessionIdChanged += value;
-            }
-            remove
-            {
-                this.tunnel.SessionIdChanged -= value;
-            }
-        }
+        public event EventHandler<SessionIdChangesEventArgs> SessionIdChanged;
 
         public bool HasSynchronizedDescendant(IBardVisualRemotePath remotePath)
         {
-            // Only FullPath is sent to the tunnel, so a null remotePath throws
-            // NullReferenceException.
-            return this.tunnel.HasSynchronizedDescendant(remotePath.FullPath);
+            return this.tunnel.HasSynchronizedDescendant(remotePath);
         }
 
         public IEnumerable<IBardVisualRemotePath> GetDescendantSynchronizationRoots(IBardVisualRemotePath overwrittenElementRemotePath)
@@ -405,12 +387,10 @@ namespace OnlineBackup
             // The result is built eagerly into a list, so the tunnel call completes before the
             // caller enumerates.
             ICollection<IBardVisualRemotePath> roots = new List<IBardVisualRemotePath>();
-            foreach (string str in this.tunnel.GetDescendantSynchronizationRoots(overwrittenElementRemotePath.FullPath))
+            foreach (IBardVisualRemotePath root in this.tunnel.GetDescendantSynchronizationRoots(overwrittenElementRemotePath))
             {
-                // The first character of each returned path is dropped and FullPrefix is put in
-                // its place. With a prefix P, "xdocs" becomes P + "docs". An empty string throws
-                // ArgumentOutOfRangeException.
-                roots.Add(IBardVisualRemotePath.Wrap(IBardVisualRemotePath.FullPrefix + str.Substring(1)));
+                // The tunnel already wraps each returned path.
+                roots.Add(root);
             }
             return roots;
         }
@@ -425,9 +405,44 @@ namespace OnlineBackup
             this.tunnel.SendInvitation(eMail, type);
         }
 
+        public IAutoAuthCredentials NextLoginCredentials
+        {
+            get { return this.tunnel.NextLoginCredentials; }
+        }
+
+        public IAvatar GetUserAvatar(int avatarSize)
+        {
+            return this.tunnel.GetUserAvatar(avatarSize);
+        }
+
+        public IAvatar GetUserAvatar(int avatarSize, DateTime lastModified)
+        {
+            return this.tunnel.GetUserAvatar(avatarSize, lastModified);
+        }
+
+        public IAvatar GetAvatar(string ssoUserHash, int avatarSize)
+        {
+            return this.tunnel.GetAvatar(ssoUserHash, avatarSize);
+        }
+
+        public IAvatar GetAvatar(string ssoUserHash, int avatarSize, DateTime lastModified)
+        {
+            return this.tunnel.GetAvatar(ssoUserHash, avatarSize, lastModified);
+        }
+
+        public void SetUserAvatar(byte[] avatar)
+        {
+            this.tunnel.SetUserAvatar(avatar);
+        }
+
+        public void DeleteUserAvatar()
+        {
+            this.tunnel.DeleteUserAvatar();
+        }
+
         public bool IsAlive()
         {
-            return this.tunnel.IsWebServiceAlive();
+            return this.tunnel.IsAlive();
         }
 
         public void Dispose()

@@ -16,6 +16,12 @@ namespace JalvoMex
         private Nullable<Int64> fileId;
         private Nullable<Int32> revision;
 
+        public FileRevision(Nullable<Int64> fileId, Nullable<Int32> revision)
+        {
+            FileId = fileId;
+            Revision = revision;
+        }
+
         public Nullable<Int64> FileId
         {
             get

@@ -1,13 +1,10 @@
 using JalvoMex;
 using RalvoRix.Paths;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
-using JalraNia.FunctionalSubsystems.CommunicationManagement;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 using JalraNia.FunctionalSubsystems.WorkingCopies;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
-using JalraNia.Structures;
-using JalraNia.Structures.RandomIO;
 using JalraNia;
 
 namespace JalvoMex

@@ -71,6 +71,9 @@ namespace JalvoMex
 
         private bool m_IsActive;
 
+        public event EventHandler<SynchronizeNowChangedEventArgs> SynchronizeNowStarted;
+        public event EventHandler<SynchronizeNowChangedEventArgs> SynchronizeNowEnded;
+
         private bool IsActive
         {
             get
@@ -139,10 +142,10 @@ namespace JalvoMex
             System.Configuration.Configuration configuration =
                 System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
 
-            m_SynchronizationConfig = (SynchronizationConfig)configuration.GetSection("SynchronizationConfig")
+            m_SynchronizationConfig = (SynchronizationConfig)configuration.GetSection("SynchronizationConfiguration")
                                       ?? new SynchronizationConfig();
 
-            m_ExceptionNotifier.OperationFailed += DefinBgpContent;
+            m_ExceptionNotifier.FallbackHandler += DefinBgpContent;
 
             m_ChangeConverter = new ChangeConverter(m_CrashRecoveryFactory, m_CrashRecoveryManager, m_EventSink,
                 m_Statistics, m_Database, m_Jobs, m_LoggedUserContext);
@@ -288,7 +291,7 @@ namespace JalvoMex
             var returnSet = new HashSet<FileTransferTask>();
             // The job's tag lock is held only while tasks are sorted. Run is called after it is
             // released, so the lock is not held while tasks start.
-            lock (observerBacking.Tag())
+            lock (observerBacking.Tag)
             {
                 handle.TraceVerbose("Adding observers to transfer for {0}... observers count: {1}", ((IBardPath)localPath).FullPath, observerBacking.GetNodes().Count);
 
@@ -459,11 +462,12 @@ namespace JalvoMex
         /// Does nothing but log an error when no root covers the path or the root has no pending
         /// changes.
         /// </summary>
-        public void SynchronizeNow(IBardLocalPath localPath, GuiProviderContext guiCtx, SyncNowMode mode = SyncNowMode.Default)
+        public void SynchronizeNow(GuiProviderContext guiCtx, IBardLocalPath localPath, SyncNowMode mode = SyncNowMode.Default)
         {
             using (SmartTraceHandle handle = m_SmartTraceSource.CreateTraceContext(this, m_sign, EmbeddedStrings.LookupString(1673063008), EmbeddedStrings.LookupString(1673065719), localPath, mode))
             {
                 m_SmartTraceSource.TraceInformation("SynchronizeNow for {0} {1}", ((IBardPath)localPath).FullPath, mode);
+                SynchronizeNowStarted?.Invoke(this, new SynchronizeNowChangedEventArgs());
                 var observer = m_Jobs.FindClosestEntry(localPath);
                 if (observer != null && observer.HasPendingChanges())
                 {
@@ -504,6 +508,7 @@ namespace JalvoMex
                 }
                 else
                     handle.TraceEvent(TraceEventType.Error, "Observer not added for {0}", ((IBardPath)localPath).FullPath);
+                SynchronizeNowEnded?.Invoke(this, new SynchronizeNowChangedEventArgs());
                 m_SmartTraceSource.Flush();
             }
         }
@@ -528,7 +533,7 @@ namespace JalvoMex
                             if ((taskType & rootObserver.SyncType()) != rootObserver.SyncType())
                                 continue;
 
-                            SynchronizeNow(rootObserver.LocalPath(), guiCtx, mode);
+                            SynchronizeNow(guiCtx, rootObserver.LocalPath(), mode);
                         }
                     });
             });
@@ -886,11 +891,11 @@ namespace JalvoMex
                     if (observer == null)
                         return;
 
-                    lock (observer.Tag())
+                    lock (observer.Tag)
                     {
                         // The path is marked IgnorePath in the root's quick tree. A path that no
                         // root covers is silently ignored.
-                        observer.QuickTree().AddRootedPath(localPath, QuickTreeAction.IgnorePath, null);
+                        observer.QuickTree.AddRootedPath(localPath, QuickTreeAction.IgnorePath, null);
                     }
                 }
             }
@@ -906,11 +911,11 @@ namespace JalvoMex
                     if (observer == null)
                         return;
 
-                    lock (observer.Tag())
+                    lock (observer.Tag)
                     {
                         // Only the action is reset to None, and the node stays in the tree. A path
                         // that was never ignored is left unchanged.
-                        IQuickFSTree val2 = observer.QuickTree().Find(localPath);
+                        IQuickFSTree val2 = observer.QuickTree.Find(localPath);
                         if (val2 == null)
                             return;
                         val2.QuickAction = QuickTreeAction.None;
@@ -934,7 +939,7 @@ namespace JalvoMex
             var observer = m_Jobs.FindClosestEntry(localPathToElement);
             observer.ReportOutcome(m_ChangeConverter.CreateSynchronizationWalker(localPathToElement,
                 GuiProviderContext.InteractiveGui));
-            SynchronizeNow(localPathToElement, GuiProviderContext.InteractiveGui);
+            SynchronizeNow(GuiProviderContext.InteractiveGui, localPathToElement);
         }
 
         /// <summary>
@@ -945,7 +950,7 @@ namespace JalvoMex
         {
             Exception ex1;
             if (operation is FaultedOperationBase)
-                ex1 = new Exception(operation.GetLabel(), ((FaultedOperationBase)operation).Failure());
+                ex1 = new Exception(operation.GetLabel(), ((FaultedOperationBase)operation).Failure);
             else
                 ex1 = new Exception(operation.GetLabel());
             m_SmartTraceSource.TraceException(ex1);

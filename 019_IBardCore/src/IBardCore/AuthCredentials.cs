@@ -14,6 +14,12 @@ namespace IBardCore
         private string sid;
         private static global::Utils.EqualityHelper<AuthCredentials>.EqualityHelperComparer<AuthCredentials> comparer;
 
+        public AuthCredentials(string login, string sid)
+        {
+            SetLogin(login);
+            SetSid(sid);
+        }
+
         public string Login { get { return login; } }
 
         private void SetLogin(string value) { login = value; }

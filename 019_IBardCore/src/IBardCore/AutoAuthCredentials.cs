@@ -15,6 +15,14 @@ namespace IBardCore
         private string oldAlt;
         private static global::Utils.EqualityHelper<AutoAuthCredentials>.EqualityHelperComparer<AutoAuthCredentials> comparer;
 
+        public AutoAuthCredentials(string login, string sid, string ssoUserHash, string alt, string oldAlt)
+            : base(login, sid)
+        {
+            SetSSOUserHash(ssoUserHash);
+            Alt = alt;
+            OldAlt = oldAlt;
+        }
+
         public string SSOUserHash { get { return ssoUserHash; } }
 
         private void SetSSOUserHash(string value) { ssoUserHash = value; }

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Runtime.Serialization;
 using System.Security.Principal;
 using Utils;
-using Utils.Extensions;
 using Utils.Helpers;
 
 namespace IBardCore {

@@ -10,15 +10,11 @@ using System.Text;
 using System.Web.Services;
 using RalvoRix;
 using RalvoRix.Paths;
-using RalvoRix.Profiles;
 using IBardCore.Communication.Shell;
 using JalraNia;
-using JalraNia.Common;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 using JalraNia.HighLevelLogic.GUI;
-using JalraNia.HighLevelLogic.Logging;
-using JalraNia.Persistence;
 using Language;
 using Newtonsoft.Json;
 using Utils;
@@ -226,15 +222,21 @@ internal interface IFileItemData
     InternalPath GetInternalPath();
 
     FileSystemHandleReference GetHandleReference();
+
+    InternalPath GetPath();
+
+    InternalPath CorrespondingTargetFolderInternalPath { get; }
 }
 
 internal abstract class FileItemBase : BackupResponseBase
 {
+    protected FileItemBase(IBardCore.OnlineBackup.IBardWSError error) : base(error) { }
+
     public abstract long GetSizeInBytes();
 
     public abstract string GetName();
 
-    public abstract DateTime GetLastModified();
+    public abstract DateTime GetExpiryDate();
 
     public abstract string GetFullPath();
 
@@ -254,7 +256,7 @@ internal abstract class FileItemBase : BackupResponseBase
 
     public abstract bool CanWrite();
 
-    public abstract bool IsEncrypted();
+    public abstract bool IsPartner();
 
     public abstract bool IsShared();
 
@@ -264,7 +266,7 @@ internal abstract class FileItemBase : BackupResponseBase
 
     public abstract bool IsOnline();
 
-    public abstract bool IsTemporary();
+    public abstract bool IsApiEnabled();
 
     public abstract long GetRevision();
 
@@ -280,7 +282,7 @@ internal abstract class FileItemBase : BackupResponseBase
 
     public abstract string[] GetPathSegments();
 
-    public abstract IDictionary<string, string> GetProperties();
+    public abstract IDictionary<string, string> GetComputers();
 
     public abstract IBardVisualRemotePath GetRemotePath();
 }

@@ -17,6 +17,12 @@ namespace IBardCore
 
         #region Constructors
 
+        public PlainAuthCredentials(string login, string sid, char[] password)
+            : base(login, sid)
+        {
+            UpdatePassword(password);
+        }
+
         private void UpdatePassword(char[] pwd)
         {
             this.password = pwd;

@@ -48,7 +48,7 @@ namespace IBardCore
                     }
                     catch (Exception ex)
                     {
-                        Utils.Logger.WriteException(ex);
+                        global::Utils.Logger.WriteException(ex);
                     }
                 }
 

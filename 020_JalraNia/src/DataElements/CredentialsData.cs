@@ -20,7 +20,7 @@ namespace JalraNia.DataElements
             Id = id;
         }
 
-        public long? Id { get; set; }
+        public long Id { get; set; }
 
         public byte[] Credentials { get; set; }
     }

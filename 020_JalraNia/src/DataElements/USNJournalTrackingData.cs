@@ -23,7 +23,7 @@ namespace JalraNia.DataElements
             Id = id;
         }
 
-        public long? Id { get; set; }
+        public long Id { get; set; }
 
         public IBardVisualRemotePath SynchronizationRoot { get; set; }
 

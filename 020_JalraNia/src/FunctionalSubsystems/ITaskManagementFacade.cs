@@ -53,7 +53,7 @@ namespace JalraNia.FunctionalSubsystems
         Immediate = High,
         BecauseOfHighLevelRequest = High,
         ForceRefetch = High,
-        BackgroundLong = Low,
+        BackgroundLong = Normal,
         BackgroundContinuous = Low,
         Lowest = Low,
         PreferCachedData = Low,

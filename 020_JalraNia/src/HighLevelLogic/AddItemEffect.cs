@@ -5,6 +5,10 @@ namespace JalraNia.HighLevelLogic
     /// </summary>
     public enum AddItemEffect
     {
-        Copy, Move
+        Copy, Move,
+        // A recovered upload: the effect the user chose is not known any more.
+        None,
+        // 019's context-menu add: the source stays.
+        Insert = Copy
     }
 }

@@ -21,6 +21,19 @@ namespace JalraNia.HighLevelLogic
 
 		private static EqualityHelper<ChangedLocalizationPair>.EqualityHelperComparer<ChangedLocalizationPair> _equalsComparer;
 
+		public ChangedLocalizationPair()
+		{
+		}
+
+		/// <summary>
+		/// A synchronization root whose subtree is locked under the given handle while it moves.
+		/// </summary>
+		public ChangedLocalizationPair(IBardVisualRemotePath oldLocalizationPath, ISynchronizationDatabaseSubtreeHandle subtreeHandle)
+		{
+			this._oldLocalizationPath = oldLocalizationPath;
+			this._subtreeHandle = subtreeHandle;
+		}
+
 		public IBardVisualRemotePath OldLocalizationPath
 		{
 			get

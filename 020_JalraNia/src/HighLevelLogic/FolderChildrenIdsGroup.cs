@@ -26,6 +26,16 @@ namespace JalraNia.HighLevelLogic
             SetSingleFile(true);
         }
 
+        /// <summary>
+        /// A group of the given children of one folder (019's shell delete and move requests).
+        /// </summary>
+        public FolderChildrenIdsGroup(InternalPath idPath, List<ulong> childrenIds)
+        {
+            SetParentFolderIdPath(idPath);
+            SetChildrenIds(childrenIds);
+            SetSingleFile(false);
+        }
+
         public InternalPath ParentFolderIdPath
         {
             get

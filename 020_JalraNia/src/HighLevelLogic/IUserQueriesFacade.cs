@@ -191,6 +191,8 @@ namespace JalraNia.HighLevelLogic
         NotTwoWay, TwoWayRoot, TwoWayDescendant,
         // A state the callers name of its own, and their names for the same states.
         Error,
-        Off = NotTwoWay, RootOrDescendant = TwoWayDescendant
+        Off = NotTwoWay, RootOrDescendant = TwoWayDescendant,
+        // The shell's names for the root and for an element below it (019 TwoWayStatusCheck).
+        OnlyInDTK = TwoWayRoot, DTKAndCloud = TwoWayDescendant
     }
 }

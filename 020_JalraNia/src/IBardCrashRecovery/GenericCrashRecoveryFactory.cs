@@ -8,6 +8,11 @@ namespace IBardCrashRecovery
     /// </summary>
     public class GenericCrashRecoveryFactory<T> : IBardCrashRecoveryFactory
     {
+        public GenericCrashRecoveryFactory(IBardRecoveryConfiguration configuration, Utils.ILoggedUserContext loggedUserContext)
+            : base(configuration, loggedUserContext)
+        {
+        }
+
         #region Overrides of IBardCrashRecoveryFactory
 
         protected override Type SupportedType

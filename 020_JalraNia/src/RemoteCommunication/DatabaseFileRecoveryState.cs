@@ -31,6 +31,14 @@ namespace JalraNia.RemoteCommunication
         PartDamagedDatabaseFile = PartDamaged,
         PartDamagedDatabaseFileWithOldVersion = PartDamagedWithOldVersion,
         AbsentDatabaseFile = Absent,
-        Unrepairable = Absent
+        Unrepairable = Absent,
+        // The web API's codes (022 FileStateParser): how a stored database file is recovered.
+        // Each is a sound file (not damaged); "None" and an unknown state have no mechanism.
+        UsesVssService = Correct,
+        DirectCopy = Correct,
+        HandledByDBApi = Correct,
+        SmallSizedStorage = Correct,
+        DontNeedVssService = NotApplicable,
+        Undefined = NotApplicable
     }
 }

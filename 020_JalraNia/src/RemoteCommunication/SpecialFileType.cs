@@ -19,6 +19,15 @@ namespace JalraNia.RemoteCommunication {
 		SystemFolder = 7,
 		BackupFolder = 8,
 		Recycle = 9,
-		VirtualSharedWithMeRoot = 10
+		VirtualSharedWithMeRoot = 10,
+		// The kinds the web API names by code (022 FileStateParser); an unknown code is no
+		// special type.
+		WorkingCopy = 11,
+		UsesVssService = 12,
+		Storage = 13,
+		NoCopy = 14,
+		HandledByDBApi = 15,
+		NoSpecial = NotApplicable,
+		Undefined = NotApplicable
 	}
 }

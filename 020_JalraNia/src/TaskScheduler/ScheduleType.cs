@@ -14,6 +14,17 @@ namespace JalraNia.TaskScheduler
         DatabaseBackupDefault = (ushort)'D',
 
         [Description("F")]
-        FileBackupDefault = (ushort)'F'
+        FileBackupDefault = (ushort)'F',
+
+        // Names the callers use for the same types; NotProfile is a schedule kept outside the
+        // profiles (left out of the default-schedule lookup).
+        Custom = Normal,
+        File = FileBackupDefault,
+        LocalChanges = FileBackupDefault,
+        DBBackupSchedule = DatabaseBackupDefault,
+        DatabaseChanges = DatabaseBackupDefault,
+
+        [Description("X")]
+        NotProfile = (ushort)'X'
     }
 }

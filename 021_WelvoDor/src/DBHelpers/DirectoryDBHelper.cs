@@ -194,7 +194,7 @@ namespace WelvoDor.DBHelpers
         {
             var sql = "SELECT * FROM `Directories` WHERE `Status` = @Status";
             command.CommandText = sql;
-            command.Parameters.Add("@Status", DbType.Int64);
+            command.Parameters.Add("@Status", DbType.String);
         }
 
         internal static SQLiteDataReader PerformSelectByStatus(SQLiteCommand command, SynchronizationStatus status)
@@ -384,7 +384,9 @@ namespace WelvoDor.DBHelpers
             System.DateTime? lastChildRemovalDate = reader["LastChildRemovalDate"].ConvertDBValue<System.DateTime?>();
             long? databaseId = reader["DatabaseID"].ConvertDBValue<long?>();
 
-            return new SynchronizedFolderData(id, parentId, CymeVelLocalPath.Wrap(localPath), CymeVelVisualRemotePath.Wrap(remotePath), status, modificationDate, lastChildRemovalDate, databaseId, lastTransferStatus);
+            var folderData = new SynchronizedFolderData(id, parentId, CymeVelLocalPath.Wrap(localPath), CymeVelVisualRemotePath.Wrap(remotePath), status, modificationDate, lastChildRemovalDate, databaseId, lastTransferStatus);
+            folderData.Revision = (long)reader["Revision"];
+            return folderData;
         }
 
         #endregion

@@ -43,10 +43,10 @@ namespace WelvoDor.DBHelpers
             lastTransferStatus = (LastTransferStatus) (long)reader["LastTransferStatus"];
 
             string dbStatus = (string)reader["Status"];
-            // Only "I" maps to New; every other stored value becomes Unsynchronizable.
-            status = SynchronizationStatus.Unsynchronizable;
+            // Only "I" maps to Ignored; every other stored value becomes Synchronized.
+            status = SynchronizationStatus.Synchronized;
             if (dbStatus.Equals("I"))
-                status = SynchronizationStatus.New;
+                status = SynchronizationStatus.Ignored;
         }
 
         internal static int PerformUpdateRemotePathCommand(SQLiteCommand command, IBardVisualRemotePath oldRemotePath, IBardVisualRemotePath newRemotePath)

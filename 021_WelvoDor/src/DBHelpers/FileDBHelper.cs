@@ -237,6 +237,8 @@ namespace WelvoDor.DBHelpers
 
             var fileData = new SynchronizedFileData(id, parentId, IBardLocalPath.Wrap(localPath),
                 IBardVisualRemotePath.Wrap(remotePath), status, modificationDate, lastTransferStatus);
+            fileData.Revision = (long)reader["Revision"];
+            fileData.HashSum = CommonDBHelpers.ConvertDBValue<string>(reader["HashSum"]);
 
             return fileData;
         }

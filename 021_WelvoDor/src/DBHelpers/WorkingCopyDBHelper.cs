@@ -258,7 +258,7 @@ namespace WelvoDor.DBHelpers
         {
             // Only the journal and its next record position move. The synchronization root is
             // fixed for a row, so a new root needs a new row.
-            const string commandText = "UPDATE `TrackedUSNJournals` SET `JournalID` = @JournalID, `NextUSNRecord` = @NextUSNRecord WHERE `ID` = @ID";
+            const string commandText = "UPDATE `TrackedUSNJournals` SET `JournalID` = @JournalId, `NextUSNRecord` = @NextUSNRecord WHERE `ID` = @ID";
             command.CommandText = commandText;
             command.Parameters.Add("@ID", DbType.Int64);
             command.Parameters.Add("@JournalId", DbType.Int64);

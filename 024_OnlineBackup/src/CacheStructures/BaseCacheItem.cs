@@ -2,7 +2,7 @@ using System;
 using System.Web.Services.Protocols;
 using JalraNia.RemoteCommunication;
 
-namespace OnlineBackup.CacheStructures {
+namespace IBardCore.CacheStructures {
     public class BaseCacheItem<T> : ICachedItem<T>
         where T : class {
         public delegate T GetItemDelegate();

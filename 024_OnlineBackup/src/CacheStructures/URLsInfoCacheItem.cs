@@ -1,3 +1,4 @@
+using IBardCore.CacheStructures;
 using JalraNia.RemoteCommunication;
 
 namespace OnlineBackup.CacheStructures
@@ -12,5 +13,10 @@ namespace OnlineBackup.CacheStructures
         /// 300000 milliseconds is five minutes before URLs are fetched again.
         /// </summary>
         private static readonly long UPDATE_DELAY_TIME = 300000;
+
+        public URLsInfoCacheItem(GetItemDelegate retrieveDelegate)
+            : base(UPDATE_DELAY_TIME, retrieveDelegate)
+        {
+        }
     }
 }

@@ -12,6 +12,11 @@ namespace ServiceClientCommon
 
 		private int _port;
 
+		protected IBardChannelConfigurator(int port)
+		{
+			SetPort(port);
+		}
+
 		public static int GenerateGuiPort()
 		{
 			//port grater than 65535 is illegal
@@ -76,6 +81,9 @@ namespace ServiceClientCommon
 	}
 }
 
+// Left out of the build: a repeat of ServiceClientCommon.TcpChannelConfigurator (TcpChannelConfigurator.cs),
+// which has the port constructor the base class needs.
+#if FIRST_COMMIT_REPEAT
 internal sealed class TcpChannelConfigurator : ServiceClientCommon.IBardChannelConfigurator
 {
 	public override string GetChannelUri(int port)
@@ -109,3 +117,4 @@ internal sealed class TcpChannelConfigurator : ServiceClientCommon.IBardChannelC
 		return serverChannel;
 	}
 }
+#endif

@@ -3,6 +3,7 @@ namespace ServiceClientCommon
 	#region using directives
 
 	using System;
+	using System.Collections.Generic;
 	using IBardCore;
 	using JalraNia.Configuration;
 	using JalraNia.CrashRecovery;
@@ -48,13 +49,19 @@ namespace ServiceClientCommon
 
 		IAccount GetAccountInformation();
 
+		ICollection<IUser> FindUsers(string login, string name, string surname, string city);
+
+		void SavePassword(IB24Credentials newCredentials, bool setAsDefaultIfNoDefault);
+
+		void CheckProfileDuplicate(string loginString, string userName, string userEmail, string sid);
+
 		string GetNewestVersionNumber();
 
 		ILoggedUserContext LoggedUserContext { get; }
 
 		IGuiDispatcher GuiDispatcher { get; }
 
-		AuthCredentials Credentials { get; }
+		ISidCredentials Credentials { get; }
 
 		CryptingProperties CryptingProperties { get; }
 
@@ -107,8 +114,6 @@ namespace ServiceClientCommon
 		IUserActionsFacade UserActionsFacade { get; }
 
 		IUserQueriesFacade UserQueriesFacade { get; }
-
-		IUserProfile UserProfile { get; }
 
 		ISQLServerBackupFeature SQLServerBackup { get; }
 

@@ -3,6 +3,8 @@ namespace ServiceClientCommon
 	#region using directives
 
 	using System;
+	using System.Collections.Generic;
+	using IBardCore;
 	using JalraNia.Configuration;
 	using JalraNia.FunctionalSubsystems.Reporting;
 	using JalraNia.HighLevelLogic.GUI;
@@ -13,7 +15,18 @@ namespace ServiceClientCommon
 
 	public interface IServiceAdministrator
 	{
-		IIB24Profiles ProfilesManager { get; set; }
+		// The profiles of the logged Windows user (the service keeps them in its IB24Profiles).
+		IList<IB24Credentials> GetProfiles(string sid);
+
+		IB24Credentials GetDefaultProfile(string userSid);
+
+		bool RemoveProfile(string login, string sid);
+
+		void SetAutoLoginGUI(IB24Credentials profile, bool value);
+
+		void SetAutoLoginService(IB24Credentials profile, bool value);
+
+		IURLs GetUrlsByLang();
 
 		string CurrrentUserDirectory { get; }
 
@@ -21,22 +34,16 @@ namespace ServiceClientCommon
 
 		string TempDirectory { get; }
 
-		string SharedDataDirectory { get; }
-
-		IStaticDataProvider StaticDataProvider { get; }
-
 		IProxyProperties ProxyProperties { get; set; }
 
 		bool SingleProcess { get; }
 
 		IAutoUpdater AutoUpdaterService { get; }
 
-		IServersAddressing ServersAddressing { get; }
-
-		IAsyncResult BeginLogon(IAuthCredentials credentials, string sidToLogout, bool saveCredentials,
+		IAsyncResult BeginConnect(ISidCredentials credentials, string sidToLogout,
 								AsyncCallback callback, object state);
 
-		IServiceFacade EndLogin(IAsyncResult result);
+		IServiceFacade EndConnect(IAsyncResult result);
 
 		/// <summary>
 		///     Restart service - the only way to use profile configuration that was modified during session
@@ -53,12 +60,8 @@ namespace ServiceClientCommon
 		/// <param name="guiContext">context that includes method name, context assembly</param>
 		ApplicationTrustLevel CanUseApi(string pathProcessImage, GuiProviderContext guiContext);
 
-		IServiceFacade FindLoggedUser(string profileHash);
+		IServiceFacade FindServiceFacadeByProfileHash(string profileId);
 
-		IServiceFacade FindLoggedUserWithGUI(IAuthCredentials credentials);
-
-		IServiceFacade FindLoggedUserWithGUI(string sid);
-
-		void SendReport(string message, LogCollection logsCollection);
+		IServiceFacade FindServiceFacadeWithGui(string sid);
 	}
 }

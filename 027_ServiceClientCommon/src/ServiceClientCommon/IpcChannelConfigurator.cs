@@ -21,7 +21,7 @@ namespace ServiceClientCommon
         public override IChannel ConfigureClientChannel()
         {
             IDictionary props = new Hashtable();
-            props["name"] = Resource.AppName + "_" + Guid.NewGuid();
+            props["name"] = Language.Resource.AppName + "_" + Guid.NewGuid();
             props["priority"] = "1";
             props["portName"] = HostPort;
             props["exclusiveAddressUse"] = "false";

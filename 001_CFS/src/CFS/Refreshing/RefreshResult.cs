@@ -32,6 +32,14 @@ namespace CFS.Refreshing
         }
 
         /// <summary>
+        /// Ctor with an event of its own, not signalled.
+        /// </summary>
+        public RefreshResult()
+            : this(new ManualResetEvent(false))
+        {
+        }
+
+        /// <summary>
         /// Returns the associated event. 
         /// </summary>
         public ManualResetEvent Refreshed

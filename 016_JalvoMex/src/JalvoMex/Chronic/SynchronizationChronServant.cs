@@ -2,7 +2,6 @@ using System;
 using Utils.Chronic;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using Utils;
-using Utils.Misc;
 using JalraNia.HighLevelLogic.GUI;
 namespace JalvoMex.Chronic
 {

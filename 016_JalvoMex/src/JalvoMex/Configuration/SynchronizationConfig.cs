@@ -1,6 +1,4 @@
 using System.Configuration;
-using Utils.XmlSerializing;
-using Utils.XmlSerializing.XmlLoader;
 
 
 

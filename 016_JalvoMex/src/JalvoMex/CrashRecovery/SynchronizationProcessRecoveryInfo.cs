@@ -2,7 +2,6 @@ using System;
 using JalraNia.CrashRecovery;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
-using JalraNia.HighLevelLogic.TransferTasks;
 using UsnJorunalReader.Exceptions;
 using JalraNia.HighLevelLogic.GUI;
 using RalvoRix;

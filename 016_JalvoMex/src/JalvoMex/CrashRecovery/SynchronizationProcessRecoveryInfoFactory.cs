@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using JalraNia.CrashRecovery;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using JalraNia.HighLevelLogic.GUI;
-using JalraNia.HighLevelLogic.BGEventsAndStates;
 using JalvoMex.ObserversCommon;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 using RalvoRix.Paths;

@@ -1,6 +1,7 @@
 using System;
 
 using RalvoRix.Paths;
+using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 
 namespace JalvoMex.ObserversCommon
 {

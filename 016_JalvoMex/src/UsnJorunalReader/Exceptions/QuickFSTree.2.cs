@@ -4,8 +4,6 @@ using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using JalraNia.Structures;
-using RalvoRix.General.Strings;
 using JalvoMex;
 
 namespace UsnJorunalReader.Exceptions

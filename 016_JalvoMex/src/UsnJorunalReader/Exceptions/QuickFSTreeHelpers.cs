@@ -1,5 +1,4 @@
 using RalvoRix.Paths;
-using JalraNia.Structures;
 using System;
 using System.Text;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;

@@ -2,7 +2,7 @@ using System;
 
 namespace IBardCore.ClientVersion
 {
-    public class ProductClientVersion : JalraNia.RemoteCommunication.IProductClientVersion
+    public partial class ProductClientVersion : JalraNia.RemoteCommunication.IProductClientVersion
     {
         private System.Version versionNumber;
         private string productCodeString;

@@ -15,6 +15,6 @@ namespace JalraNia.FunctionalSubsystems.Crypt
         RemoteSystem = NoEncryption,
         Encrypted = Aes256,
         Enigma = Aes256,
-        DatabaseEncryption = Aes256
+        DatabaseEncryption = NoEncryption
     }
 }

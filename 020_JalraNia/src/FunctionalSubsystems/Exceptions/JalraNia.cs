@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 
 using RalvoRix;
 
@@ -19,6 +20,16 @@ namespace JalraNia.FunctionalSubsystems.Exceptions
 	[Serializable]
 	public class FileSystemElementIsNotDirectory : System.ArgumentException
 	{
+		public FileSystemElementIsNotDirectory(ulong internalId, Exception innerException)
+			: base(Resource(internalId), innerException)
+		{
+		}
+
+		protected FileSystemElementIsNotDirectory(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+
 		static string Resource(ulong resourceID)
 		{
 			return string.Format(Language.Resource.FSEIND_Error, resourceID);
@@ -34,6 +45,16 @@ namespace JalraNia.FunctionalSubsystems.Exceptions
 	[Serializable]
 	public class FileSystemElementIsNotFile : System.ArgumentException
 	{
+		public FileSystemElementIsNotFile(ulong internalId, Exception innerException)
+			: base(Resource(internalId), innerException)
+		{
+		}
+
+		protected FileSystemElementIsNotFile(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+
 		static string Resource(ulong resourceID)
 		{
 			return string.Format(Language.Resource.FSENFE_Error, resourceID);
@@ -49,6 +70,29 @@ namespace JalraNia.FunctionalSubsystems.Exceptions
 	[Serializable]
 	public class FileSystemElementNotFoundException : System.ArgumentException
 	{
+		public FileSystemElementNotFoundException(string message)
+			: base(message)
+		{
+		}
+
+		/// <summary>
+		/// The message names the path that was not found.
+		/// </summary>
+		public FileSystemElementNotFoundException(RalvoRix.Paths.IBardVisualRemotePath path)
+			: this(path, null)
+		{
+		}
+
+		public FileSystemElementNotFoundException(RalvoRix.Paths.IBardVisualRemotePath path, Exception innerException)
+			: base(string.Format(Language.Resource.FSENFE_Error, path), innerException)
+		{
+		}
+
+		protected FileSystemElementNotFoundException(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+
 		static string Resource(ulong resourceID)
 		{
 			return string.Format(Language.Resource.FSENFE_Error, resourceID);
@@ -75,6 +119,21 @@ namespace JalraNia.FunctionalSubsystems.TransferTaskMangement.WorkingCopies.Exce
 	[Serializable]
 	public class UnableToCreateWorkingCopyException : Exception
 	{
+		public UnableToCreateWorkingCopyException(string message)
+			: base(message)
+		{
+		}
+
+		public UnableToCreateWorkingCopyException(string message, Exception innerException)
+			: base(message, innerException)
+		{
+		}
+
+		protected UnableToCreateWorkingCopyException(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+
 		static string Resource(string path, string name)
 		{
 			return string.Format(Language.Resource.SCM_UnableToCreateWorkingCopy, path, name);

@@ -37,7 +37,19 @@ namespace JalraNia.FunctionalSubsystems.LocalDBManagement
 		public ElementNotFoundException(DBTable table, string condition, string message)
 			: base(message)
 		{
+			Table = table;
+			Details = condition;
 		}
+
+		/// <summary>
+		/// The table searched (Element when the exception was built from a message only).
+		/// </summary>
+		public DBTable Table { get; private set; }
+
+		/// <summary>
+		/// The condition of the lookup that found nothing.
+		/// </summary>
+		public string Details { get; private set; }
 
 		protected ElementNotFoundException(SerializationInfo info, StreamingContext context)
 			: base(info, context)

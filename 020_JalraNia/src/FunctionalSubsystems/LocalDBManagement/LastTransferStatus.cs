@@ -16,8 +16,10 @@ namespace JalraNia.FunctionalSubsystems.LocalDBManagement
         DeletedRemotelly = 0x04,
         CreatedRemotelly = 0x08,
         ModifiedRemotelly = 0x10,
-        // States the callers name: a failed transfer and an element not transferred yet.
-        Failed = 0x20,
+        // States the callers name: a failed transfer and an element not transferred yet. A failed
+        // transfer is stored as 1 (021's SQL selects failed rows with `LastTransferStatus = 1`): a
+        // local change still to upload.
+        Failed = ModifiedLocally,
         Failure = Failed,
         NotTransferredYet = 0x40,
         Undefined = NotTransferredYet,

@@ -18,7 +18,21 @@ namespace JalraNia.HighLevelLogic.BGSynchronizationManagement
 		DeletedRemotelly,
 		DeletedLocally,
 		SubtreeSuspected,
-		Forbidden
+		Forbidden,
+		// Names the callers use for the same actions.
+		NoAction = None,
+		IgnorePath = Forbidden,
+		ItemForPostUIIntegration = ModifiedLocally,
+		create_quick_tree_action_exists = ModifiedLocally,
+		CopyFrom = ModifiedLocally,
+		AddToFileContextInfo = ModifiedLocally,
+		Remove = ModifiedLocally,
+		RemoveFileOfHierarchy = DeletedLocally,
+		Update = ModifiedRemotelly,
+		Download = CreatedRemotelly,
+		Delete = DeletedRemotelly,
+		UploadFolder = SubtreeSuspected,
+		AddDirectory = SubtreeSuspected
 	}
 
 	/// <summary>

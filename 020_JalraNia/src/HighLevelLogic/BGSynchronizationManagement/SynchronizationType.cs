@@ -20,7 +20,11 @@ namespace JalraNia.HighLevelLogic.BGSynchronizationManagement
 		// Names the callers use for the same two kinds.
 		Upload = OneWay,
 		synchronization_type_1_way = OneWay,
-		Download = TwoWay
+		InitialUpload = OneWay,
+		Download = TwoWay,
+		JournalBased = TwoWay,
+		// A job that synchronizes one directory on its own; no root is registered with it.
+		StandardDirecory = 3
 	}
 
 	public enum SyncNowMode
@@ -28,10 +32,11 @@ namespace JalraNia.HighLevelLogic.BGSynchronizationManagement
 		Normal,
 		OnlyLocal,
 		OnlyRestart,
-		// Names the callers use for a normal synchronization.
+		// Names the callers use: a normal synchronization; only re-running the recovered and
+		// bound tasks (no rescan); the local-only pass that skips the remote comparison.
 		Default = Normal,
 		Regular = Normal,
-		SyncNow = Normal,
-		Unconditionally = Normal
+		SyncNow = OnlyRestart,
+		Unconditionally = OnlyLocal
 	}
 }

@@ -19,7 +19,17 @@ namespace JalraNia.HighLevelLogic.GUI
             None,
             Database,
             BackupSubsystem,
-            UserActions
+            UserActions,
+            // Names the callers use for the same subsystems (the client shows these four).
+            NotSet = None,
+            ApplicationDatabase = Database,
+            Backup = BackupSubsystem,
+            FileTransfers = BackupSubsystem,
+            Transfer = BackupSubsystem,
+            Synchronization = BackupSubsystem,
+            WorkingCopies = BackupSubsystem,
+            CymeVel = BackupSubsystem,
+            ClientAPI = UserActions
         }
 
         private Exception _exception = null;

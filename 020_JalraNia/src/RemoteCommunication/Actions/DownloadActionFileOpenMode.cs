@@ -6,6 +6,12 @@ namespace JalraNia.RemoteCommunication.Actions
     public enum DownloadActionFileOpenMode
     {
         CreateNew = 1,
-        CreateOrOverwrite = 2
+        CreateOrOverwrite = 2,
+        // Names the callers use: an existing file kept as the basis and overwritten, or a new
+        // (truncated) file.
+        ExistingNotTruncatedFile = CreateOrOverwrite,
+        Translate = CreateOrOverwrite,
+        TruncatedFile = CreateNew,
+        Create = CreateNew
     }
 }

@@ -13,6 +13,12 @@ namespace JalraNia.RemoteCommunication.CSM
 
 		private DateTime _last_modified;
 
+		public Avatar(byte[] data, DateTime lastModified)
+		{
+			SetData(data);
+			SetLastModified(lastModified);
+		}
+
 		public byte[] Data => _data;
 
 		private void SetData(byte[] new_data) => _data = new_data;

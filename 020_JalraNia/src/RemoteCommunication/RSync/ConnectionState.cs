@@ -7,6 +7,7 @@ namespace JalraNia.RemoteCommunication.RSync
     {
         NotStarted,
         Connected,
-        Disconnected
+        Disconnected,
+        DISCONNECTED = Disconnected
     }
 }

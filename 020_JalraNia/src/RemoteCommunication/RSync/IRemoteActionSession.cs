@@ -15,7 +15,11 @@ namespace JalraNia.RemoteCommunication.RSync
         Authenticating,
         Performing,
         Closing,
-        Closed
+        Closed,
+        // Names the callers use: the stream size is evaluated while preparing, the stream is sent
+        // while performing.
+        EvaluatingStreamSize = Preparing,
+        SendingStream = Performing
     }
 
 

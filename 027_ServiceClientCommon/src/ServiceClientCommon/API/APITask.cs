@@ -10,6 +10,11 @@ namespace ServiceClientCommon.API
 		private bool _showMb;
 		private object _tasResult;
 
+		protected APITask(DateTime bestBeforeDate)
+		{
+			SetBestBeforeDate(bestBeforeDate);
+		}
+
 		public abstract string Name { get; }
 
 		public DateTime BestBeforeDate

@@ -3,6 +3,8 @@ using System.IO;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using CFS.Nodes.Snapshots;
 using JalraNia.FunctionalSubsystems.Crypt;
+using JalraNia.RemoteCommunication;
+using RalvoRix.Paths;
 
 namespace CFS.Nodes.Snapshots
 {
@@ -45,6 +47,12 @@ namespace CFS.Nodes.Snapshots
 
         private bool _isVisible;
 
+        private readonly string _internalName;
+        private readonly ISharingInfo _sharedBy;
+        private readonly ISharedTo _sharedTo;
+        private readonly ISharedByLink _sharedByLink;
+        private readonly SpecialFileType _fileType;
+
 
         /// <summary>
         /// Primary constructor, to be called from inside the assembly only.
@@ -84,6 +92,11 @@ namespace CFS.Nodes.Snapshots
             this._isSharedWithMeElement = element.IsSharedWithMeElement;
             this._revision = element.Revision;
             this._isVisible = element.IsVisible;
+            this._internalName = element.InternalName;
+            this._sharedBy = element.SharedBy;
+            this._sharedTo = element.SharedTo;
+            this._sharedByLink = element.SharedByLink;
+            this._fileType = element.FileType;
         }
 
 
@@ -257,6 +270,45 @@ namespace CFS.Nodes.Snapshots
         public virtual bool IsVisible
         {
             get { return this._isVisible; }
+        }
+
+
+        public string InternalName
+        {
+            get { return this._internalName; }
+        }
+
+
+        public ISharingInfo SharedBy
+        {
+            get { return this._sharedBy; }
+        }
+
+
+        public ISharedTo SharedTo
+        {
+            get { return this._sharedTo; }
+        }
+
+
+        public ISharedByLink SharedByLink
+        {
+            get { return this._sharedByLink; }
+        }
+
+
+        public SpecialFileType FileType
+        {
+            get { return this._fileType; }
+        }
+
+
+        /// <summary>
+        /// The path of this element in the given parent directory.
+        /// </summary>
+        public IBardVisualRemotePath Combine(IBardVisualRemotePath parentDirectory)
+        {
+            return parentDirectory.Combine(this._name);
         }
     }
 }

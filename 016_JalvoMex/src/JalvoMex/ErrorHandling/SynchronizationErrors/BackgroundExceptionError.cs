@@ -1,6 +1,5 @@
 using System;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
-using RalvoRix.Synchronization;
 
 namespace JalvoMex.ErrorHandling.SynchronizationErrors
 {

@@ -1,4 +1,3 @@
-using RalvoRix.Synchronization;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.HighLevelLogic.ErrorHandling;
 

@@ -105,12 +105,12 @@ namespace JalvoMex.PassiveObservers.UsnReader
         /// <param name="type">A type in memory</param>
         public static void IncreasePointer(ref IntPtr currentPointer, Type type)
         {
-            currentPointer = new IntPtr(currentPointer.ToInt32() + Marshal.SizeOf(type));
+            currentPointer = new IntPtr(currentPointer.ToInt64() + Marshal.SizeOf(type));
         }
 
         public static void IncreasePointer(ref IntPtr currentPointer, int size)
         {
-            currentPointer = new IntPtr(currentPointer.ToInt32() + size);
+            currentPointer = new IntPtr(currentPointer.ToInt64() + size);
         }
 
         public static int PerformDeviceIOControl(IntPtr deviceHandle, UInt32 controlCode, Object bufferIn, IntPtr bufferOutPtr, int bufferOutSize, out int receivedBytes)

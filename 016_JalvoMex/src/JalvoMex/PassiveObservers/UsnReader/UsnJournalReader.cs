@@ -32,7 +32,7 @@ namespace JalvoMex.PassiveObservers.UsnReader
             _volumeHandle = NativeMethods.CreateFile(volumeName, FileAccess.ReadWrite, FileShare.ReadWrite, IntPtr.Zero, CreationDisposition.OpenExisting, 0, IntPtr.Zero);
 
             // volume handle is actually SIGNED, not unsigned, we check it here
-            if (_volumeHandle.ToInt32() < 0)
+            if (_volumeHandle.ToInt64() < 0)
             {
                 _volumeHandle = IntPtr.Zero;
                 int lastError = Marshal.GetLastWin32Error();
@@ -139,7 +139,7 @@ namespace JalvoMex.PassiveObservers.UsnReader
                     // como a documentacao da microsoft estah errada! http://msdn.microsoft.com/en-us/library/aa365736(VS.85).aspx
                     // os valores de MajorVersion e MinorVersion nao vem antes de FilenameOffset e
                     // portanto a condicao while adiante nao estah de acordo com a documentacao
-                    while ((bytesRead - (movingBuffer.ToInt32() - nativeBufferPtr.ToInt32()) + 1) > Marshal.SizeOf(typeof(USN_RECORD)))
+                    while ((bytesRead - (movingBuffer.ToInt64() - nativeBufferPtr.ToInt64()) + 1) > Marshal.SizeOf(typeof(USN_RECORD)))
                     {
                         epc++;
                         // apesar de chamarmos de "record" aqui, nem sempre eh uma mudança no fs, pode ser uma mudança no gde esta o record (pasta ou disco)

@@ -59,7 +59,7 @@ namespace JalvoMex.PassiveObservers.UsnReader
         #region INTERNAL METHODS ;INTERNAL METHODS ;INTERNAL METHODS ;INTERNAL METHODS ;INTERNAL METHODS ;
         protected string ReadFileName(IntPtr rawRecordPtr, ushort offset, ushort length)
         {
-            IntPtr fileNamePtr = new IntPtr(rawRecordPtr.ToInt32() + offset);
+            IntPtr fileNamePtr = new IntPtr(rawRecordPtr.ToInt64() + offset);
             return Marshal.PtrToStringUni(fileNamePtr, length / 2);
         }
 

@@ -5,7 +5,7 @@ namespace IBardCore.Communication.Pipes {
   /// <summary>
   /// Utility class encapsulating WINAPI pipes user library (P/Invoke).
   /// </summary>
-  internal static class NativeMethods {
+  internal static class NativePipeApi {
     /// <summary>
     /// CharSet.Unicode binds the wide-character entry point. SetLastError lets
     /// Marshal.GetLastWin32Error report why an invalid handle came back.
@@ -19,7 +19,7 @@ namespace IBardCore.Communication.Pipes {
       uint nOutBufferSize,
       uint nInBufferSize,
       uint nDefaultTimeOut,
-      SECURITY_ATTRIBUTES lpSecurityAttributes);
+      SecurityDescriptorBuffer lpSecurityAttributes);
 
     /// <summary>
     /// For a pipe created with FILE_FLAG_OVERLAPPED, false with ERROR_IO_PENDING means the wait has

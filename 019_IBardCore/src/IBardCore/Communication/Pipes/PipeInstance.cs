@@ -13,6 +13,11 @@ namespace IBardCore.Communication.Pipes
     public class PipeInstance : IDisposable
     {
         /// <summary>
+        /// Start of the context-menu handshake message, "ICR_HS:version:sid".
+        /// </summary>
+        public const string ICR_HS = "ICR_HS";
+
+        /// <summary>
         /// Pipe open mode: duplex access.
         /// </summary>
         private const uint PipeAccessDuplex = 0x00000003;
@@ -510,7 +515,7 @@ namespace IBardCore.Communication.Pipes
         /// Ititializes a new named pipe instance.
         /// </summary>
         private void InitializePipe() {
-            var securityAttrib = PipeSecurity.CreateDefault();
+            var securityAttrib = SecurityDescriptorBuffer.CreateDefault();
             
             // Each instance creates its own handle under the same name. The instance limit is the
             // server's total count, and the 5000 ms default timeout applies to clients waiting on

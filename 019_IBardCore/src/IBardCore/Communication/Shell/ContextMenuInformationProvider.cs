@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics.CodeAnalysis;
+using JetBrains.Annotations;
 using System.IO;
 using System.Text;
 using IBardCore.Communication.Pipes;

@@ -6,7 +6,7 @@ namespace IBardCore.Communication.Shell
     /// Value type holding the data for one shell item. The properties can be set only through the
     /// private constructor.
     /// </summary>
-    public struct PidlData
+    public partial struct PidlData
     {
         PidlData(ulong id, bool isSpecialItem, string name, ItemType type, IElementDescriptor descr)
             : this()

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using IBardCore.Communication.Pipes;
+using IBardCore.Communication.Shell.Messages;
 using Utils;
 using System.Text;
 using System.Threading;
@@ -93,7 +94,7 @@ namespace IBardCore.Communication.Shell
 					{
 						if ( requestType == 38 )
 						{
-							ResponseBuilder message = new ResponseBuilder( string.Empty );
+							GetGuiSidResponse message = new GetGuiSidResponse( string.Empty );
 							e.Source.SendMessage( new PipeMessage( message.OpenStream( ) ) );
 							message.OpenStream( ).Close( );
 						}
@@ -109,7 +110,7 @@ namespace IBardCore.Communication.Shell
 
 						if ( requestType == 38 )
 						{
-							ResponseBuilder message = new ResponseBuilder( string.Empty );
+							GetGuiSidResponse message = new GetGuiSidResponse( string.Empty );
 							e.Source.SendMessage( new PipeMessage( message.OpenStream( ) ) );
 							message.OpenStream( ).Close( );
 						}

@@ -19,10 +19,11 @@ using JalraNia.Configuration;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using RalvoRix.Paths;
 using JalraNia.RemoteCommunication.CSM;
-using Comarch.SSO.Client;
-using Comarch.SSO.Client.Communication.Responses.SSO;
+using Dalnerix.SSO.Client;
+using Dalnerix.SSO.Client.Communication.Responses.SSO;
 using Utils.Threading;
 using IBardCore.Communication.WebServices.Wrappers.SQLServerDatabaseBackup;
+using IBardCore.CacheStructures;
 
 namespace IBardCore.Communication.WebServices
 {
@@ -93,7 +94,7 @@ namespace IBardCore.Communication.WebServices
             this.wsRWClient = new OnlineBackupBean { Timeout = 200000 };
             this.wsClient = new OnlineBackupBean { Timeout = 200000 };
             this.serversAddressing = serversAddressing;
-            this.serversAddressing.AddressesChanged += (c, e) => { if (e.AddressName == AddressName.ServiceAddress) ChangeAddress(); };
+            this.serversAddressing.AddressesChanged += (c, e) => { if (e.AddressName == AddressName.ServiceAddress) wsClient.Url = serversAddressing.GetCurrentAddress(AddressName.ServiceAddress); };
             wsRWClient.Url = serversAddressing.GetCurrentAddress(AddressName.ServiceAddress);
             wsClient.Url = serversAddressing.GetCurrentAddress(AddressName.ServiceAddress);
             Logger.WriteText("Consumer initialized on {0}", wsRWClient.Url);
@@ -308,13 +309,13 @@ namespace IBardCore.Communication.WebServices
         /// runs at most twice. If both runs expire, InvalidOperationException is thrown.
         /// </summary>
         private TResponse WrapIntoSessionKeeper<TResponse>(System.Func<TResponse> wsCall) {
-            Comarch.SSO.Client.Exceptions.SessionExpiredException exception = null;
+            Dalnerix.SSO.Client.Exceptions.SessionExpiredException exception = null;
             int attempts = 1;
             while (attempts >= 0)
                 try {
                     return wsCall();
                 }
-                catch (Comarch.SSO.Client.Exceptions.SessionExpiredException e) {
+                catch (Dalnerix.SSO.Client.Exceptions.SessionExpiredException e) {
                     exception = e;
                     Logger.WriteException(exception);
                     RenewSSOSession();
@@ -417,7 +418,7 @@ namespace IBardCore.Communication.WebServices
                     token = newToken;
                     usedAlt = autoCredentials.Alt;
                 }
-                catch (Comarch.SSO.Client.Exceptions.SSO.UnauthorizedOperationException)
+                catch (Dalnerix.SSO.Client.Exceptions.SSO.UnauthorizedOperationException)
                 {
                     // If the current Alt is rejected, the code falls back to OldAlt. An Alt of
                     // length 0 or 1 is not retried, and the rejection is rethrown.
@@ -536,7 +537,7 @@ namespace IBardCore.Communication.WebServices
                 info.TwowaySyncAvailable = loginResult.IsSynchronized();
                 info.BackupAvailable = loginResult.IsLocked();
                 info.NetworkLocationAvailable = loginResult.IsOnline();
-                info.APIAvailable = loginResult.IsApiAvailable();
+                info.APIAvailable = loginResult.IsApiEnabled();
                 info.MaxFilesize = loginResult.GetRevision();
                 info.MaxScheduleAmount = loginResult.GetPriority();
                 info.VersionLimit = loginResult.GetFlags();
@@ -641,7 +642,7 @@ namespace IBardCore.Communication.WebServices
         {
             lock (addressChangeLock)
             {
-                wsClient.Url = serversAddressing.GetCurrentAddress(AddressName.ServiceAddress);
+                wsClient.Url = serversAddressing.NextAddress(AddressName.ServiceAddress);
                 Logger.WriteText(string.Format("Service address changed to {0}", wsClient.Url));
             }
         }
@@ -715,7 +716,7 @@ namespace IBardCore.Communication.WebServices
 
         public ICollection<IUser> FindUsers(string login, string name, string surname, string city) {
             return wrapIntoSessionKeeperRW(client => (FoundUsersResult)client.FindUsers(
-                (IBardCore.OnlineBackup.FindUsers)new FindUsersRequest(login, name, surname, city))).GetUsers();
+                (IBardCore.OnlineBackup.FindUsers)new FindUsersRequest(login, name, surname, city))).Users;
         }
 
         public ICachedItem<IAccount> AccountDetails { get; private set; }
@@ -804,28 +805,28 @@ namespace IBardCore.Communication.WebServices
 
         public JalraNia.RemoteCommunication.CSM.IAvatar GetUserAvatar(int avatarSize) {
             return WrapIntoSessionKeeper(new Func<Avatar>(() => {
-                Comarch.SSO.Client.Communication.Responses.CSM.IAvatar avatar = csmclient.GetAvatar(SSOSession, avatarSize);
+                Dalnerix.SSO.Client.Communication.Responses.CSM.IAvatar avatar = csmclient.GetAvatar(SSOSession, avatarSize);
                 return new Avatar(avatar.Data, avatar.LastModified);
             }));
         }
 
         public JalraNia.RemoteCommunication.CSM.IAvatar GetUserAvatar(int avatarSize, DateTime lastModified) {
             return WrapIntoSessionKeeper(new Func<Avatar>(() => {
-                Comarch.SSO.Client.Communication.Responses.CSM.IAvatar avatar = csmclient.GetAvatar(SSOSession, avatarSize, lastModified);
+                Dalnerix.SSO.Client.Communication.Responses.CSM.IAvatar avatar = csmclient.GetAvatar(SSOSession, avatarSize, lastModified);
                 return new Avatar(avatar.Data, avatar.LastModified);
             }));
         }
 
         public JalraNia.RemoteCommunication.CSM.IAvatar GetAvatar(string ssoUserHash, int avatarSize) {
             return WrapIntoSessionKeeper(new Func<Avatar>(() => {
-                Comarch.SSO.Client.Communication.Responses.CSM.IAvatar avatar = csmclient.GetAvatar(ssoUserHash, avatarSize);
+                Dalnerix.SSO.Client.Communication.Responses.CSM.IAvatar avatar = csmclient.GetAvatar(ssoUserHash, avatarSize);
                 return new Avatar(avatar.Data, avatar.LastModified);
             }));
         }
 
         public JalraNia.RemoteCommunication.CSM.IAvatar GetAvatar(string ssoUserHash, int avatarSize, DateTime lastModified) {
             return WrapIntoSessionKeeper(new Func<Avatar>(() => {
-                Comarch.SSO.Client.Communication.Responses.CSM.IAvatar avatar = csmclient.GetAvatar(ssoUserHash, avatarSize, lastModified);
+                Dalnerix.SSO.Client.Communication.Responses.CSM.IAvatar avatar = csmclient.GetAvatar(ssoUserHash, avatarSize, lastModified);
                 return new Avatar(avatar.Data, avatar.LastModified);
             }));
         }
@@ -840,7 +841,7 @@ namespace IBardCore.Communication.WebServices
 
         public ICSMProfile GetUserProfile() {
             return WrapIntoSessionKeeper(new Func<CSMProfile>(() => {
-                Comarch.SSO.Client.Communication.Responses.CSM.IProfile profile = csmclient.GetProfile(SSOSession, CSMSession.Rid);
+                Dalnerix.SSO.Client.Communication.Responses.CSM.IProfile profile = csmclient.GetProfile(SSOSession, CSMSession.Rid);
                 return new CSMProfile(profile);
             }));
         }

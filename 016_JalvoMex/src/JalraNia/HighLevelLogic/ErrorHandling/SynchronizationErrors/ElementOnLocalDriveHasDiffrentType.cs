@@ -1,6 +1,5 @@
 using System;
 using RalvoRix.Paths;
-using RalvoRix.Synchronization;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 
 namespace JalraNia.HighLevelLogic.ErrorHandling.SynchronizationErrors

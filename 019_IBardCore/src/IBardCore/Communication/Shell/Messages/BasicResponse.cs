@@ -2,7 +2,7 @@ using System.IO;
 
 namespace IBardCore.Communication.Shell.Messages
 {
-    internal class BasicResponse
+    internal class BasicResponse : PidlStreamHolder
     {
         private readonly ResponseStream _data;
 
@@ -27,9 +27,9 @@ namespace IBardCore.Communication.Shell.Messages
         /// Writes the message ID first, so derived constructors append their payload after it.
         /// </summary>
         public BasicResponse(byte messageID)
+            : base(messageID)
         {
-            _data = new ResponseStream();
-            _data.WriteMessageId(messageID);
+            _data = new ResponseStream(GetWriter().GetStream());
         }
     }
 }

@@ -7,7 +7,7 @@ using Utils;
 
 namespace IBardCore.Communication.Shell.RequestHandlers
 {
-    internal abstract class BasicRequestHandler
+    internal abstract class BasicRequestHandler : PipeRequestHandlerBase
     {
         private readonly IRequestStream _requestData;
         private readonly PipeHeaders _headers;
@@ -27,6 +27,11 @@ namespace IBardCore.Communication.Shell.RequestHandlers
         /// May return null or an empty array when the request takes no reply.
         /// </summary>
         public abstract BasicResponse[] Handle();
+
+        public override PidlStreamHolder[] Invoke()
+        {
+            return Handle();
+        }
 
         public BasicRequestHandler(PipeHeaders headers, IRequestStream requestData, ILoggedUserContext loggedUserContext)
         {

@@ -14,6 +14,11 @@ namespace IBardCore.Communication.Shell.RequestHandlers {
     /// <summary>
     /// User closed file browsing window, thus listing was terminated.
     /// </summary>
-    ListingTerminated
+    ListingTerminated,
+
+    /// <summary>
+    /// The shell has shown the listed path; its named handle is no longer needed.
+    /// </summary>
+    PathVisualised
   }
 }

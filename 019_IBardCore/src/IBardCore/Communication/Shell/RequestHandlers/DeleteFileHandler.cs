@@ -2,8 +2,6 @@ using IBardCore.Communication.Pipes;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.GUI;
-using JalraNia.HighLevelLogic.IBardNetwork;
-using JalraNia.Logging;
 using Utils;
 
 namespace IBardCore.Communication.Shell.RequestHandlers

@@ -1,6 +1,5 @@
 using IBardCore.Communication.Pipes;
 using IBardCore.Communication.Shell.Messages;
-using JalraNia.Logging;
 using Utils;
 
 namespace IBardCore.Communication.Shell.RequestHandlers {

@@ -2,7 +2,6 @@ using IBardCore.Communication.Pipes;
 using IBardCore.Communication.Shell.Messages;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.HighLevelLogic;
-using JalraNia.Logging;
 using Utils;
 
 namespace IBardCore.Communication.Shell.RequestHandlers

@@ -6,11 +6,11 @@ namespace IBardCore.Communication.WebServices.Wrappers
   /// <summary>
   /// Wrapper around owner's service FindUsersResponse container.
   /// </summary>
-  internal class FindUsersResponseWrapper : AbstractResponseWrapper
+  internal class FoundUsersResult : BackupResponseBase
   {
     private readonly ICollection<IUser> _users;
 
-    private FindUsersResponseWrapper(OnlineBackup.FindUsersResponse response) : base(response.err)
+    private FoundUsersResult(OnlineBackup.FindUsersResponse response) : base(response.err)
     {
       _users = new List<IUser>();
 
@@ -29,9 +29,9 @@ namespace IBardCore.Communication.WebServices.Wrappers
     /// </summary>
     /// <param name="response">Service's response container.</param>
     /// <returns>Wrapper around service's response.</returns>
-    public static implicit operator FindUsersResponseWrapper(OnlineBackup.FindUsersResponse response)
+    public static implicit operator FoundUsersResult(OnlineBackup.FindUsersResponse response)
     {
-      return new FindUsersResponseWrapper(response);
+      return new FoundUsersResult(response);
     }
 
     /// <summary>

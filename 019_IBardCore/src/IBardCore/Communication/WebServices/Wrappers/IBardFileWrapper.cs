@@ -449,7 +449,7 @@ namespace IBardCore.Communication.WebServices.Wrappers
                 case DatabaseFileStatus.Normal: //"N";
                     return NormalStatusString;
                 default:
-                    throw new NotSupportedException(Resource.FW_UnknownState);
+                    throw new NotSupportedException(Resource.FW_UnknownStatus);
             }
         }
 

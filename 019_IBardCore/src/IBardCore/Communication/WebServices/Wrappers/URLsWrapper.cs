@@ -8,6 +8,8 @@ using Language;
 
 namespace IBardCore.Communication.WebServices.Wrappers
 {
+    using Resource = Language.Resource;
+
     /// <summary>
     /// Wrapper around the web service reference to IBard's URL collection.
     /// As such, it is <see cref="Serializable"/>.
@@ -68,15 +70,15 @@ namespace IBardCore.Communication.WebServices.Wrappers
         {
             // Both agent downloads share one fallback, so without service values the x86 and x64
             // addresses are the same.
-            Agentx64DownloadURL = FallbackIfEmpty(Agentx64DownloadURL, Resource.URL_DownloadIBard);
-            Agentx86DownloadURL = FallbackIfEmpty(Agentx86DownloadURL, Resource.URL_DownloadIBard);
+            Agentx64DownloadURL = FallbackIfEmpty(Agentx64DownloadURL, Resource.URL_DownloadCymeVel);
+            Agentx86DownloadURL = FallbackIfEmpty(Agentx86DownloadURL, Resource.URL_DownloadCymeVel);
             AutoLoginURL = FallbackIfEmpty(AutoLoginURL, Resource.URL_AutoLogin);
             CreateAccountURL = FallbackIfEmpty(CreateAccountURL, Resource.URL_CreateAccount);
             FAQURL = FallbackIfEmpty(FAQURL, Resource.URL_FaqWebPage);
             HelpURL = FallbackIfEmpty(HelpURL, Resource.URL_HELP_MAIL);
             InvitationHelpURL = FallbackIfEmpty(InvitationHelpURL, Resource.URL_InvitationHelp);
-            MainPageURL = FallbackIfEmpty(MainPageURL, Resource.URL_IBardWebPage);
-            PasswordRecoveryURL = FallbackIfEmpty(PasswordRecoveryURL, Resource.URL_RecoverIBardPassword);
+            MainPageURL = FallbackIfEmpty(MainPageURL, Resource.URL_CymeVelWebPage);
+            PasswordRecoveryURL = FallbackIfEmpty(PasswordRecoveryURL, Resource.URL_RecoverCymeVelPassword);
             QuickRegisterURL = FallbackIfEmpty(QuickRegisterURL, Resource.URL_QuickRegister);
             ToSQLServerAdditionsLinksURL = FallbackIfEmpty(ToSQLServerAdditionsLinksURL, Resource.URL_SQLListEmptyFaqURL);
             InvitationInfoURL = FallbackIfEmpty(InvitationInfoURL, Resource.URL_InvitationInfo);

@@ -1,10 +1,10 @@
-using TalbeRen.Communication.Pipes;
-using TalbeRen.Communication.Shell.Messages;
+using IBardCore.Communication.Pipes;
+using IBardCore.Communication.Shell.Messages;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.GUI;
 
-namespace TalbeRen.Communication.Shell.RequestHandlers
+namespace IBardCore.Communication.Shell.RequestHandlers
 {
     /// <summary>
     /// Handles a shell request that selects one of four version control operations for a single
@@ -14,7 +14,7 @@ namespace TalbeRen.Communication.Shell.RequestHandlers
     {
         private readonly IUserActionsFacade _userActionsFacade;
 
-        public DoVersionControlOperationRequestHandler(PipeHeaders headers, IUserActionsFacade userActionsFacade, IRequestStream requestData, Utils.ILoggedUserContext loggedUserContext) :
+        public DoVersionControlOperationRequestHandler(PipeHeaders headers, IUserActionsFacade userActionsFacade, IRequestStream requestData, global::Utils.ILoggedUserContext loggedUserContext) :
             base(headers, requestData, loggedUserContext)
         {
             _userActionsFacade = userActionsFacade;

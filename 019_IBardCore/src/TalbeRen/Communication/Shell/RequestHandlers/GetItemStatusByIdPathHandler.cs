@@ -1,11 +1,11 @@
-using TalbeRen.Communication.Pipes;
-using TalbeRen.Communication.Shell.Messages;
+using IBardCore.Communication.Pipes;
+using IBardCore.Communication.Shell.Messages;
 using JalraNia;
 using JalraNia.Configuration;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.HighLevelLogic;
 
-namespace TalbeRen.Communication.Shell.RequestHandlers
+namespace IBardCore.Communication.Shell.RequestHandlers
 {
     /// <summary>
     /// Answers a status query for an item addressed by its internal id path.
@@ -14,7 +14,7 @@ namespace TalbeRen.Communication.Shell.RequestHandlers
     {
         private ProfileConfiguration _profileConfiguration;
 
-        public GetItemStatusByIdPathHandler(PipeHeaders headers, IUserQueriesFacade queriesFacade, IRequestStream requestData, Utils.ILoggedUserContext loggedUserContext) :
+        public GetItemStatusByIdPathHandler(PipeHeaders headers, IUserQueriesFacade queriesFacade, IRequestStream requestData, global::Utils.ILoggedUserContext loggedUserContext) :
             base(headers, queriesFacade, requestData, loggedUserContext)
         {
         }

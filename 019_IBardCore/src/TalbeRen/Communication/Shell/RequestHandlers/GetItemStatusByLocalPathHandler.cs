@@ -1,12 +1,12 @@
 using System;
 using RalvoRix.Paths;
-using TalbeRen.Communication.Pipes;
-using TalbeRen.Communication.Shell.Messages;
+using IBardCore.Communication.Pipes;
+using IBardCore.Communication.Shell.Messages;
 using JalraNia;
 using JalraNia.Configuration;
 using JalraNia.HighLevelLogic;
 
-namespace TalbeRen.Communication.Shell.RequestHandlers
+namespace IBardCore.Communication.Shell.RequestHandlers
 {
     /// <summary>
     /// Answers a status query for an item addressed by a local file system path.
@@ -15,7 +15,7 @@ namespace TalbeRen.Communication.Shell.RequestHandlers
     {
         private ProfileConfiguration _profileConfiguration;
 
-        public GetItemStatusByLocalPathHandler(PipeHeaders headers, IUserQueriesFacade queriesFacade, IRequestStream requestData, ProfileConfiguration profileConfiguration, Utils.ILoggedUserContext loggedUserContext) :
+        public GetItemStatusByLocalPathHandler(PipeHeaders headers, IUserQueriesFacade queriesFacade, IRequestStream requestData, ProfileConfiguration profileConfiguration, global::Utils.ILoggedUserContext loggedUserContext) :
             base(headers, queriesFacade, requestData, loggedUserContext)
         {
             _profileConfiguration = profileConfiguration;
@@ -29,7 +29,7 @@ namespace TalbeRen.Communication.Shell.RequestHandlers
             if (_profileConfiguration.UseRichVisualStyles)
             {
                 String pathString = RequestData.ReadString();
-                IExtendedFileStatus remoteStatus = UserQueriesFacade.GetItemLocalStatus(CymeVelLocalPath.Wrap(pathString));
+                IExtendedFileStatus remoteStatus = UserQueriesFacade.GetItemLocalStatus(IBardLocalPath.Wrap(pathString));
                 return WrapSingleResponse(new GetItemStatusResponse(remoteStatus));
             }
             else

@@ -1,12 +1,12 @@
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
-using TalbeRen.Communication.Pipes;
-using TalbeRen.Communication.Shell.Messages;
+using IBardCore.Communication.Pipes;
+using IBardCore.Communication.Shell.Messages;
 using JalraNia.HighLevelLogic;
 using System.Collections.Generic;
 using JalraNia.HighLevelLogic.GUI;
 using Utils;
 
-namespace TalbeRen.Communication.Shell.RequestHandlers
+namespace IBardCore.Communication.Shell.RequestHandlers
 {
     /// <summary>
     /// Base class for handlers whose requests carry one folder path followed by a counted list of
@@ -15,7 +15,7 @@ namespace TalbeRen.Communication.Shell.RequestHandlers
     internal abstract class IdsListHandler : ActionsHandler
     {
         public IdsListHandler(PipeHeaders headers, IUserActionsFacade userActionsFacade, IUserQueriesFacade userQueriesFacade,
-            IRequestStream requestData, IGuiDispatcher guiProvider, Utils.ILoggedUserContext loggedUserContext) :
+            IRequestStream requestData, IGuiDispatcher guiProvider, global::Utils.ILoggedUserContext loggedUserContext) :
             base(headers, userActionsFacade, userQueriesFacade, requestData, guiProvider, loggedUserContext)
         {
         }

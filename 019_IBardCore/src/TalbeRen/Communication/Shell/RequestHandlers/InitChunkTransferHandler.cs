@@ -1,11 +1,11 @@
 using System;
-using TalbeRen.Communication.Pipes;
-using TalbeRen.Communication.Shell.Messages;
+using IBardCore.Communication.Pipes;
+using IBardCore.Communication.Shell.Messages;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.GUI;
 
-namespace TalbeRen.Communication.Shell.RequestHandlers
+namespace IBardCore.Communication.Shell.RequestHandlers
 {
     /// <summary>
     /// Starts a chunk transfer for an item and reports either success or a typed failure to the
@@ -13,7 +13,7 @@ namespace TalbeRen.Communication.Shell.RequestHandlers
     /// </summary>
     internal sealed class InitChunkTransferHandler : ActionsWithResponseHandler
     {
-        public InitChunkTransferHandler(PipeHeaders headers, IUserActionsFacade userActionsFacade, IUserQueriesFacade userQueriesFacade, IRequestStream requestData, Utils.ILoggedUserContext loggedUserContext) :
+        public InitChunkTransferHandler(PipeHeaders headers, IUserActionsFacade userActionsFacade, IUserQueriesFacade userQueriesFacade, IRequestStream requestData, global::Utils.ILoggedUserContext loggedUserContext) :
             base(headers, userActionsFacade, userQueriesFacade, requestData, loggedUserContext)
         {
         }
@@ -33,7 +33,7 @@ namespace TalbeRen.Communication.Shell.RequestHandlers
             }
             catch (Exception e)
             {
-                Utils.Logger.WriteException(_loggedUserContext, e);
+                global::Utils.Logger.WriteException(_loggedUserContext, e);
                 return WrapSingleResponse(new ExceptionResponse(RequestErrorCodes.ChunkTransferFailed));
             }
         }

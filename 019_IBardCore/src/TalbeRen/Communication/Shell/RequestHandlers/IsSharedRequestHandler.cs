@@ -1,9 +1,9 @@
-using TalbeRen.Communication.Pipes;
-using TalbeRen.Communication.Shell.Messages;
+using IBardCore.Communication.Pipes;
+using IBardCore.Communication.Shell.Messages;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.HighLevelLogic;
 
-namespace TalbeRen.Communication.Shell.RequestHandlers
+namespace IBardCore.Communication.Shell.RequestHandlers
 {
     /// <summary>
     /// Reports whether the resolved element is shared. The base class reads the request and
@@ -11,7 +11,7 @@ namespace TalbeRen.Communication.Shell.RequestHandlers
     /// </summary>
     internal sealed class IsSharedRequestHandler : BasicElementDescriptorRequestHandler
     {
-        public IsSharedRequestHandler(PipeHeaders headers, IUserQueriesFacade userQueriesFacade, IRequestStream requestData, Utils.ILoggedUserContext loggedUserContext) :
+        public IsSharedRequestHandler(PipeHeaders headers, IUserQueriesFacade userQueriesFacade, IRequestStream requestData, global::Utils.ILoggedUserContext loggedUserContext) :
             base(headers, userQueriesFacade, requestData, loggedUserContext)
         {
         }

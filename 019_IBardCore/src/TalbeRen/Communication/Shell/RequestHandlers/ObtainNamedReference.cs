@@ -1,9 +1,9 @@
-using TalbeRen.Communication.Pipes;
-using TalbeRen.Communication.Shell.Messages;
+using IBardCore.Communication.Pipes;
+using IBardCore.Communication.Shell.Messages;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.HighLevelLogic;
 
-namespace TalbeRen.Communication.Shell.RequestHandlers
+namespace IBardCore.Communication.Shell.RequestHandlers
 {
     /// <summary>
     /// Binds a reference sent by the shell to the item at the given id path. The reference is read
@@ -11,7 +11,7 @@ namespace TalbeRen.Communication.Shell.RequestHandlers
     /// </summary>
     internal sealed class ObtainNamedReference : QueryHandler
     {
-        public ObtainNamedReference(PipeHeaders headers, IUserQueriesFacade userQueriesFacade, IRequestStream requestData, Utils.ILoggedUserContext loggedUserContext) :
+        public ObtainNamedReference(PipeHeaders headers, IUserQueriesFacade userQueriesFacade, IRequestStream requestData, global::Utils.ILoggedUserContext loggedUserContext) :
             base(headers, userQueriesFacade, requestData, loggedUserContext)
         {
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using RalvoRix.Paths;
-using TalbeRen.Communication.Pipes;
+using IBardCore.Communication.Pipes;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.HighLevelLogic;
 using Utils;
@@ -9,7 +9,7 @@ using JalraNia.HighLevelLogic.GUI;
 using RalvoRix.Paths.LocalPaths;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 
-namespace TalbeRen.Communication.Shell.RequestHandlers
+namespace IBardCore.Communication.Shell.RequestHandlers
 {
     /// <summary>
     /// Restores a list of items, either in place or into one folder chosen by the user through the
@@ -24,7 +24,7 @@ namespace TalbeRen.Communication.Shell.RequestHandlers
         private List<InternalPath> _items;
 
         public RecoverItemsHandler(PipeHeaders headers, IUserActionsFacade userActionsFacade, IUserQueriesFacade userQueriesFacade, IRequestStream requestStream,
-            IGuiDispatcher guiProvider, Utils.ILoggedUserContext loggedUserContext):
+            IGuiDispatcher guiProvider, global::Utils.ILoggedUserContext loggedUserContext):
             base(headers, userActionsFacade, userQueriesFacade, requestStream, guiProvider, loggedUserContext)
         {
            _guiProvider = guiProvider;

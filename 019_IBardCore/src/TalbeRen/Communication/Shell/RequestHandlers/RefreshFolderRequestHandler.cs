@@ -1,19 +1,19 @@
-using TalbeRen.Communication.Pipes;
-using TalbeRen.Communication.Shell.Messages;
+using IBardCore.Communication.Pipes;
+using IBardCore.Communication.Shell.Messages;
 using JalraNia.FunctionalSubsystems;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.CachedFileSystem.Exceptions;
 using JalraNia.HighLevelLogic;
 using Utils;
 
-namespace TalbeRen.Communication.Shell.RequestHandlers
+namespace IBardCore.Communication.Shell.RequestHandlers
 {
     /// <summary>
     /// Asks for a low-priority refresh of a folder given by its id path. No response is sent.
     /// </summary>
     internal sealed class RefreshFolderRequestHandler : QueryHandler
     {
-        public RefreshFolderRequestHandler(PipeHeaders headers, IUserQueriesFacade userQueriesFacade, IRequestStream requestData, Utils.ILoggedUserContext loggedUserContext) :
+        public RefreshFolderRequestHandler(PipeHeaders headers, IUserQueriesFacade userQueriesFacade, IRequestStream requestData, global::Utils.ILoggedUserContext loggedUserContext) :
             base(headers, userQueriesFacade, requestData, loggedUserContext)
         {
         }

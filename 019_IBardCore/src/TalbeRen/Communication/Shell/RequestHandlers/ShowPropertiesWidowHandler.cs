@@ -1,10 +1,10 @@
-using TalbeRen.Communication.Pipes;
-using TalbeRen.Communication.Shell.Messages;
+using IBardCore.Communication.Pipes;
+using IBardCore.Communication.Shell.Messages;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.GUI;
 
-namespace TalbeRen.Communication.Shell.RequestHandlers
+namespace IBardCore.Communication.Shell.RequestHandlers
 {
     /// <summary>
     /// Opens either the properties window or the permissions window for an item.
@@ -14,7 +14,7 @@ namespace TalbeRen.Communication.Shell.RequestHandlers
         IUserActionsFacade _userActionsFacade;
 
         public ShowPropertiesWidowHandler(PipeHeaders headers, IUserActionsFacade actionsFacade,
-            IRequestStream requestData, Utils.ILoggedUserContext loggedUserContext)
+            IRequestStream requestData, global::Utils.ILoggedUserContext loggedUserContext)
              : base(headers, requestData, loggedUserContext)
         {
             _userActionsFacade = actionsFacade;
