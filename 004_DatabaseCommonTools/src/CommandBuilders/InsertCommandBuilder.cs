@@ -41,7 +41,7 @@ namespace DatabaseCommonTools.CommandBuilders
 			bool first = true;
 			foreach( var parameter in _parameters )
 			{
-				string paramText    = string.Format( "{0}", parameter.ParameterName );
+				string paramText    = string.Format( "`{0}`", parameter.ParameterName );
 				string paramIDText  = GetParameterName( parameter.ParameterName, null );
 				if( first )
 				{

@@ -43,13 +43,13 @@ namespace DatabaseCommonTools.CommandBuilders
 
 				if( first )
 				{
-                    parameters = string.Format( "{0} = {1}", parameter.ParameterName, paramName );
+                    parameters = string.Format( "`{0}` = {1}", parameter.ParameterName, paramName );
 
 					first = false;
 				}
 				else
 				{
-					parameters = string.Format( "{0}, {1} = {2}", parameters, parameter.ParameterName, paramName );
+					parameters = string.Format( "{0}, `{1}` = {2}", parameters, parameter.ParameterName, paramName );
 				}
 				command.Parameters.Add( paramName, parameter.DbType );
 			}

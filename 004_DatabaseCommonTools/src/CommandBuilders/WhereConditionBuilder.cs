@@ -60,7 +60,7 @@ namespace DatabaseCommonTools.CommandBuilders
 							break;
 					}
 
-					string p = string.Format( sqlFormat, parameter.ParameterName, parameterName );
+					string p = string.Format( sqlFormat, "`" + parameter.ParameterName + "`", parameterName );
 
 					texts[i] = p;
 					_parameters.Add( new SQLiteParameter( parameterName, parameter.DbType ) );
