@@ -110,7 +110,7 @@ namespace Tests.DatabaseCommonTools
                     builder.AddParameter("Server", DbType.String).AddParameter("Name", DbType.String).AddParameter("Server", DbType.String);
                     Assert.Throws<ArgumentException>(() => builder.AddParameter("server", DbType.Int64));
                     builder.BuildCommand(insert);
-                    Assert.StartsWith("INSERT INTO Tasks ( Server, Name ) VALUES ( @Server, @Name )", insert.CommandText);
+                    Assert.StartsWith("INSERT INTO Tasks ( `Server`, `Name` ) VALUES ( @Server, @Name )", insert.CommandText);
                     foreach (var name in new[] { "a'; DROP TABLE Tasks; --", "b" })
                     {
                         CommandBuilder.GetParameter(insert, "Server").Value = "srv";
@@ -125,7 +125,7 @@ namespace Tests.DatabaseCommonTools
                     builder.AddParameter("IdOnServer", DbType.Int64);
                     builder.AddWhereCondition(new WhereConditionBuilder(SQLiteComparisonOperators.EQ, new WhereConditionComponent("Name", DbType.String)));
                     builder.BuildCommand(update);
-                    Assert.Equal("UPDATE Tasks SET IdOnServer = @IdOnServer WHERE Name = @Name", update.CommandText);
+                    Assert.Equal("UPDATE Tasks SET `IdOnServer` = @IdOnServer WHERE `Name` = @Name", update.CommandText);
                     update.Parameters["@IdOnServer"].Value = 7L;
                     update.Parameters["@Name"].Value = "b";
                     Assert.Equal(1, update.ExecuteNonQuery());
@@ -139,7 +139,7 @@ namespace Tests.DatabaseCommonTools
                         new WhereConditionComponent("Name", DbType.String, WhereConditionComponent.ComparsionType.LikeAfterValue, "start"),
                         new WhereConditionComponent("(IdOnServer IS NOT NULL)")));
                     builder.BuildCommand(select);
-                    Assert.Equal("SELECT Name FROM Tasks WHERE Server = @Server AND Name LIKE @Name_start || '%' AND (IdOnServer IS NOT NULL)", select.CommandText);
+                    Assert.Equal("SELECT Name FROM Tasks WHERE `Server` = @Server AND `Name` LIKE @Name_start || '%' AND (IdOnServer IS NOT NULL)", select.CommandText);
                     select.Parameters["@Server"].Value = "srv";
                     CommandBuilder.GetParameter(select, "Name", "start").Value = "b";
                     Assert.Equal("b", select.ExecuteScalar());
