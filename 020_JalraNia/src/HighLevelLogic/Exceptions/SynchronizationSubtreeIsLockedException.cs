@@ -9,8 +9,8 @@ namespace JalraNia.HighLevelLogic.Exceptions
 	[Serializable]
 	public class SynchronizationSubtreeIsLockedException : Exception
 	{
-		public SynchronizationSubtreeIsLockedException()
-			: base(Language.Resource.SSILE_SynchronizationSubtreeIsLockedExceptionMessage)
+		public SynchronizationSubtreeIsLockedException(string message)
+			: base(message)
 		{
 		}
 
