@@ -19,6 +19,12 @@ sealed class RemoveDatabaseBackupAction: RSyncRemoteAction, IRemoveDatabaseBacku
         }
     }
 
+    public RemoveDatabaseBackupAction(Utils.ILoggedUserContext context, ulong databaseBackupId)
+        : base(context)
+    {
+        DatabaseBackupId = databaseBackupId;
+    }
+
     /// <summary>
     /// Only the backup id is sent; the package carries nothing else from this action.
     /// </summary>

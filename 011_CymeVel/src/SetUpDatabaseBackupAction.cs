@@ -42,6 +42,20 @@ sealed class SetUpDatabaseBackupAction : RSyncRemoteAction, ISetUpDatabaseBackup
 
 	public long DatabaseBackupId { get; private set; }
 
+	/// <summary>
+	/// The comment carries the user's sid and the backup folder the schedule's name, in the order
+	/// the set-up package sends them.
+	/// </summary>
+	public SetUpDatabaseBackupAction(ILoggedUserContext context, string comment, string serverName, string databaseName, uint maxBackupsAmountOnServer, string backupFolder)
+		: base(context)
+	{
+		SetComment(comment);
+		ServerName = serverName;
+		DatabaseName = databaseName;
+		MaxBackupsAmountOnServer = maxBackupsAmountOnServer;
+		SetBackupFolder(backupFolder);
+	}
+
 	protected override void ProceedRequestInternal(RSyncLib.PackageOrientedStream stream)
 	{
 		// The comment and backup folder are sent as stored; nothing in the shown code sets them,

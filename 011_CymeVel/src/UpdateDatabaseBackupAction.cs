@@ -14,6 +14,13 @@ sealed class UpdateDatabaseBackupAction : RSyncRemoteAction, IUpdateDatabaseBack
 
 	public uint MaxBackupLimit { get; private set; }
 
+	public UpdateDatabaseBackupAction(ILoggedUserContext context, ulong databaseBackupId, uint maxBackupLimit)
+		: base(context)
+	{
+		DatabaseBackupId = databaseBackupId;
+		MaxBackupLimit = maxBackupLimit;
+	}
+
 	protected override void ProceedRequestInternal(RSyncLib.PackageOrientedStream stream)
 	{
 		ulong localBackupID = DatabaseBackupId;

@@ -412,14 +412,15 @@ namespace ElriDor
             {
                 ApplicationTrustLevel result = serviceFacade.CanUseApi(pathProcessImage, guiContext);
 
-                if (result == ApplicationTrustLevel.AcceptedManualyByUser || result == ApplicationTrustLevel.AcceptedAutomaticly
-                    || result == ApplicationTrustLevel.NotSpecified)
+                // 020's names: Permanent (was AcceptedManualyByUser), OnlyNow (AcceptedAutomaticly), Undecided (NotSpecified).
+                if (result == ApplicationTrustLevel.Permanent || result == ApplicationTrustLevel.OnlyNow
+                    || result == ApplicationTrustLevel.Undecided)
                 {
                     return result;
                 }
             }
 
-            return ApplicationTrustLevel.NotSpecified;
+            return ApplicationTrustLevel.Undecided;
         }
 
         private Action ZeroInteractiveGuiHandler { get; set; }

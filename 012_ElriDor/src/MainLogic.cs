@@ -24,7 +24,8 @@ using ServiceClientCommon;
 using Utils;
 using MiddleLayerSubsystems;
 using Language;
-using Resource = IBardCore.Resource;
+// AppName, the only member used here, is Language.Resource's (019's IBardCore.Resource has none).
+using Resource = Language.Resource;
 using JalraNia.RemoteCommunication;
 
 namespace ElriDor
@@ -154,9 +155,11 @@ namespace ElriDor
         {
             _currentDirectory = RegistryIBardSettingsProxy.InstallationPath;
             _userDataDirectory =
-                string.Format(@"{0}\{1}\", 
+                // The system's separator (a backslash on Windows, as before; Mono on Linux takes it
+                // as part of a file name).
+                string.Format("{0}{2}{1}{2}", 
                 Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                Resource.AppName);
+                Resource.AppName, Path.DirectorySeparatorChar);
            
 
             _tempDirectory = System.IO.Path.GetTempPath();

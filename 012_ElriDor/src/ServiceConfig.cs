@@ -3,7 +3,7 @@ using System.Xml;
 using System.IO;
 using System.Xml.Serialization;
 using Utils;
-using CymeVelCore;
+using IBardCore;
 
 namespace ElriDor
 {
@@ -15,7 +15,7 @@ namespace ElriDor
             // Default when the file is missing, unreadable or lacks the element: the common
             // application data folder plus the app name, with a trailing backslash so callers can
             // append file names directly.
-            _sharedFilesLocation = String.Format(@"{0}\{1}\", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Resource.AppName);
+            _sharedFilesLocation = String.Format("{0}{2}{1}{2}", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Language.Resource.AppName, Path.DirectorySeparatorChar);
         }
 
         private string _sharedFilesLocation;

@@ -1330,7 +1330,8 @@ namespace ElriDor
 		{
 			if (_guiDispatcher.GetGui(ctx) == null)
 			{
-				return ApplicationTrustLevel.GreenTrust;
+				// (020's ApplicationTrustLevel names GreenTrust nothing: no GUI of this user to ask, the administrator asks the next facade.)
+				return ApplicationTrustLevel.Deny;
 			}
 			return _guiDispatcher.GetGui(ctx).ShowAnotherProcessUseAPIWindow(pathProcessImage);
 		}

@@ -14,9 +14,7 @@ using JalraNia.RemoteCommunication.Actions.Upload;
 using LorvaRex.RSync.TransferRates;
 using JalraNia.HighLevelLogic.SynchronizationDatabaseWrapper;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
-using JalraNia.FunctionalSubsystems.LogManagement;
 using RalvoRix.Paths;
-using LorvaRex.ActionSynchronizers;
 using JalraNia.HighLevelLogic;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 using JalraNia.RemoteCommunication.Actions.Synchronize;
@@ -30,6 +28,11 @@ using LorvaRex.RSync.RemoteActions.Upload;
 /// </summary>
 sealed class AddEmptyDamagedFileAction : AddFileRemoteAction
 {
+    public AddEmptyDamagedFileAction(ILoggedUserContext userContext, long parentId, string fileName, RemoteFileDescription remoteFileDescription, StreamDecoratorProvider decoratorProvider)
+        : base(userContext, parentId, fileName, System.DateTime.MinValue, 0, false, null, null, remoteFileDescription, decoratorProvider)
+    {
+    }
+
     protected override UploadRequestPackage GenerateInitPackage()
     {
         return new AddEmptyDamagedFilePackage(ParentId, FileName, (byte)RemoteFileDescription.Encryption);

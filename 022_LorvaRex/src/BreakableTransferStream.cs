@@ -1,6 +1,6 @@
 using System.IO;
 
-internal sealed class BreakableTransferStream : TcpSessionBase
+internal sealed partial class BreakableTransferStream : TcpSessionBase
 {
 	protected override void HandleStream(Stream stream)
 	{

@@ -5,7 +5,6 @@ using RSyncLib;
 using RSyncLib.DataPackages.DataCommunicationPackages;
 using RSyncLib.DataPackages.InitTaskPackages.SynchronizationSatisfactionNeed;
 using Utils;
-using Utils.FileIO;
 
 sealed class DbSsnFulfillmentAction : SummaryTransferRemoteAction, ISSNFulfillmentRemoteAction {
     readonly Guid fileObjectID;

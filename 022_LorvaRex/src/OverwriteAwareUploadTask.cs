@@ -21,7 +21,6 @@ using RalvoRix.Paths;
 using LorvaRex;
 using LorvaRex.TransferTasks;
 using LorvaRex.TransferTasksResore;
-using LorvaRex.TransferTasksRestore;
 
 /// <summary>
 /// Upload that overwrites through a commit carrying revision numbers when the old protocol is used.
@@ -141,7 +140,7 @@ sealed class OverwriteAwareUploadTask : BaseUploadTransferTask
             .CreateAddRegularFileRemoteAction(parentId,
                                               RemotePath.GetFileName(),
                                               localElement.LastWriteTime,
-                                              (byte)localElement.Attributes.FileAttributesToSbyte(),//conversion
+                                              (byte)RalvoRix.Extensions.FileAttributesToSbyte(localElement.Attributes),//conversion
                                               wasWrittenWithProtocol12,
                                               TransferGroup.SourceConnection.GetMimeType(LocalPath),
                                               ObtainWorkingCopy(wasWrittenWithProtocol12, LocalPath, Token, TransferGroup.SourceConnection, DateTime.Now),
@@ -161,7 +160,7 @@ sealed class OverwriteAwareUploadTask : BaseUploadTransferTask
             return actionsFactory
                 .CreateOverwriteFileRemoteAction(remoteElement.DatabaseId.Value,
                                                  localElement.LastWriteTime,
-                                                 (byte)localElement.Attributes.FileAttributesToSbyte(),//conversion
+                                                 (byte)RalvoRix.Extensions.FileAttributesToSbyte(localElement.Attributes),//conversion
                                                  wasWrittenWithProtocol12,
                                                  TransferGroup.SourceConnection.GetMimeType(LocalPath),
                                                  ObtainWorkingCopy(wasWrittenWithProtocol12, LocalPath, Token, TransferGroup.SourceConnection, DateTime.Now),

@@ -21,7 +21,7 @@ using RSyncLib.Exceptions;
 using Utils;
 using Utils.Helpers;
 
-abstract class RSyncConnectionBase : ITransferRate, INetworkSession, IDisposable {
+abstract partial class RSyncConnectionBase : ITransferRate, INetworkSession, IDisposable {
 
     static readonly RemoteCertificateValidationCallback certificateValidator = CertificateValidator.Validate;
 
@@ -347,7 +347,7 @@ abstract class RSyncConnectionBase : ITransferRate, INetworkSession, IDisposable
             throw new ConnectionOpeningException(e);
         }
 
-        socketStreamWrapper = new RateLimitedStream(sslStream, readLimitProvider, writeLimitProvider);
+        socketStreamWrapper = new RateLimitedStream(sslStream, writeLimitProvider, readLimitProvider);
         InitializeStream(socketStreamWrapper);
 
         return true;

@@ -20,9 +20,9 @@ sealed class RateLimitedStream : Stream
         }
 
         this.baseStream = baseStream;
-        readLimiter = new BandwidthLimiter(GlobalTransferRates.asa);
+        readLimiter = new BandwidthLimiter(GlobalTransferRates.downloadNLogWrapper);
         readLimiter.SetTickSource(readRateProvider);
-        writeLimiter = new BandwidthLimiter(GlobalTransferRates.arz);
+        writeLimiter = new BandwidthLimiter(GlobalTransferRates.uploadNLogWrapper);
         writeLimiter.SetTickSource(writeRateProvider);
     }
 

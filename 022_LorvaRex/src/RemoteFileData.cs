@@ -6,6 +6,9 @@ using Newtonsoft.Json.Linq;
 using Utils;
 
 sealed class DownloadFileAction : FileDownloadRemoteAction {
+  public DownloadFileAction(ILoggedUserContext userContext, long fileId, string localPath, JalraNia.RemoteCommunication.Actions.DownloadActionFileOpenMode openMode, JalraNia.FunctionalSubsystems.Crypt.EncryptionType encryptionType, JalraNia.FunctionalSubsystems.Crypt.StreamDecoratorProvider decoratorProvider)
+    : base(userContext, fileId, localPath, openMode, encryptionType, decoratorProvider) {
+  }
   protected override void ProceedRequestInternal(RSyncLib.PackageOrientedStream stream) {
     stream.SendPackage(new RSyncLib.DataPackages.InitTaskPackages.DownloadFilePackage(GetFileId()));
     ReceiveFile(stream);

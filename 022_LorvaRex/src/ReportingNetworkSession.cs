@@ -7,7 +7,7 @@ using Utils;
 /// Session whose stream is wrapped for cancellation. It can run an action after naive
 /// authentication instead of a full sign-in.
 /// </summary>
-internal sealed class ReportingNetworkSession : RSyncConnectionBase, INetworkSession, IReportRSyncSession
+internal sealed partial class ReportingNetworkSession : RSyncConnectionBase, INetworkSession, IReportRSyncSession
 {
     protected override void InitializeStream(Stream stream)
     {

@@ -4,11 +4,9 @@ using RalvoRix;
 using Utils;
 using RalvoRix.Paths;
 using RalvoRix.Paths.LocalPaths;
-using RalvoRix.Paths.RemotePaths;
 using JalraNia.FunctionalSubsystems;
 using JalraNia.FunctionalSubsystems.CredentialsStore;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
-using JalraNia.FunctionalSubsystems.VSS;
 using JalraNia.FunctionalSubsystems.WorkingCopies;
 using RSyncLib;
 using LorvaRex.SourceAccess.WindowsNetworkConnections;
@@ -230,7 +228,7 @@ internal class SmbSourceConnection : MarshalByRefObject, ISourceConnection
                     var info = CreateNetworkFileSystemInfo(path);
                     return
                         new WorkingCopyHandle(
-                            new FileStreamUploadStream(this, queue, path, FileMode.Open,
+                            new SmbFileStream(this, queue, path, FileMode.Open,
                                 FileAccess.Read, FileShare.Read), info.LastWriteTime);
                 }, sourcePath, queue, credentials, false);
     }

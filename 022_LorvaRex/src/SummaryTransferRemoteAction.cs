@@ -3,14 +3,11 @@ using JalraNia;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 using JalraNia.FunctionalSubsystems.WorkingCopies;
 using JalraNia.HighLevelLogic.GUI;
-using JalraNia.LowLevelLogic;
 using JalraNia.RemoteCommunication.Actions;
-using JalraNia.RemoteCommunication.ErrorProcessing;
 using JalraNia.RemoteCommunication.RSync;
 using RSyncLib;
 using RSyncLib.DataPackages;
 using RSyncLib.DataPackages.InitTaskPackages.SynchronizationSatisfactionNeed;
-using RSyncLib.DataPackages.ServiceMessagesPackages;
 using RSyncLib.Exceptions;
 using Utils;
 

@@ -16,7 +16,7 @@ using Utils;
 /// Session over a TransferQueue processed on one background thread; tracks progress of the running
 /// task and connection state, and forwards queue failures to the GUI.
 /// </summary>
-internal abstract class TransferSessionBase : TransferSessionBase2
+internal abstract partial class TransferSessionBase : TransferSessionBase2
 {
     private readonly TransferQueue _transferHandler;
     private readonly IGuiDispatcher _guiDispatcher;

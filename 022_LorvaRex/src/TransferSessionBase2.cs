@@ -11,13 +11,11 @@ internal abstract class TransferSessionBase2 : System.MarshalByRefObject, JalraN
         get;
     }
     public abstract bool IsConnectionAlive {
-        get;
+        get; protected set;
     }
-    protected abstract void SetIsConnectionAlive(bool value);
     public abstract bool IsPaused {
-        get;
+        get; protected set;
     }
-    protected abstract void SetIsPaused(bool value);
     public abstract JalraNia.FunctionalSubsystems.TransferTasksManagement.IAvailableOperationsInfo GetAvailableOperations();
     public abstract void Pause();
     public abstract void Resume();

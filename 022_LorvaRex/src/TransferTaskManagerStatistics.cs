@@ -1,7 +1,6 @@
 using System;
 using JalraNia.RemoteCommunication;
 using LorvaRex.Layout.Resources;
-using LorvaRex.TransferTasksManagement.TransferGrouping.EventsAssistance;
 using Utils;
 using Utils.Chronic;
 
@@ -53,6 +52,9 @@ sealed class StatisticsMaintenanceServant : ChronServant {
 
 sealed class ReportFlagEventArgs : EventArgs {
   bool flag;
+  public ReportFlagEventArgs(bool flag) {
+    this.flag = flag;
+  }
   public bool GetFlag() {
     return flag;
   }

@@ -8,7 +8,7 @@ using System.IO;
 using System.Threading;
 using Utils;
 
-using CymeVelHighLevel;
+using IBardHighLevel;
 
 using System.ServiceModel;
 
@@ -145,8 +145,8 @@ namespace ElriDor.API
 
             TranslateExceptions(delegate
             {
-                var credentials = new CymeVelCore.IB24Credentials(user, tmpStringPasswd, _authenticationHandle.UserSid);
-                var asyncConnect = _serviceAdministrator.BeginConnect(credentials);
+                var credentials = new IBardCore.IB24Credentials(user, tmpStringPasswd, _authenticationHandle.UserSid, new object());
+                var asyncConnect = _serviceAdministrator.BeginConnect(credentials, null, null, null);
                 // The asynchronous connect is awaited synchronously, so this call blocks until the
                 // connection attempt completes.
                 asyncConnect.AsyncWaitHandle.WaitOne();
@@ -409,7 +409,7 @@ namespace ElriDor.API
             {
                 JalraNia.HighLevelLogic.AddItemEffect mode = task.BackupType == galraRix.Api.FileBackupType.Normal ? JalraNia.HighLevelLogic.AddItemEffect.Copy : JalraNia.HighLevelLogic.AddItemEffect.Move;
 
-                _serviceFacade.UserActionsFacade.CopyToCymeVel(cymeVelPath, localPath, localPath.GetFileName(), mode, new JalraNia.RemoteCommunication.RemoteFileDescription(enc, task.Compression, false), task.ForceVss, _guiProviderContext, null);
+                _serviceFacade.UserActionsFacade.CopyToIBard(cymeVelPath, localPath, localPath.GetFileName(), mode, new JalraNia.RemoteCommunication.RemoteFileDescription(enc, task.Compression, false), task.ForceVss, _guiProviderContext, null);
             }
             else if (task.BackupType == galraRix.Api.FileBackupType.Continuous)
             {
@@ -599,7 +599,7 @@ namespace ElriDor.API
                 // used elsewhere.
                 using (var handle = _serviceFacade.UserQueriesFacade.ObtainFileSystemHandle(parentR))
                 {
-                    _serviceFacade.UserActionsFacade.DeleteFromCymeVel(new JalraNia.HighLevelLogic.FolderChildrenIdsGroup(handle.GetInternalPath()), _guiProviderContext);
+                    _serviceFacade.UserActionsFacade.DeleteFromIBard(new JalraNia.HighLevelLogic.FolderChildrenIdsGroup(handle.GetInternalPath()), _guiProviderContext);
                 }
             });
         }
@@ -1218,7 +1218,7 @@ namespace ElriDor.API
             {
                 a.Invoke();
             }
-            catch (CymeVelCore.Communication.WebServices.WebServiceLogOnFailedException ex)
+            catch (IBardCore.Communication.WebServices.WebServiceLogOnFailedException ex)
             {
                 _traceSource.TraceEvent(TraceEventType.Error, 0, ex.ToString());
                 throw new System.Security.SecurityException("Nie powiodła się autoryzacja w usłudze galraRix. Sprawdź nazwę użytkownika i hasło.");
@@ -1232,7 +1232,7 @@ namespace ElriDor.API
             {
                 // An access-denied inner exception becomes UnauthorizedAccessException; any other
                 // folder-data failure is reported as a lost connection.
-                if (ex.InnerException is CymeVelCore.Communication.WebServices.WebServiceFileAccessDeniedException)
+                if (ex.InnerException is IBardCore.Communication.WebServices.WebServiceFileAccessDeniedException)
                 {
                     _traceSource.TraceEvent(TraceEventType.Error, 0, ex.ToString());
                     throw new System.UnauthorizedAccessException("Brak dostępu do zasobu galraRix.");
@@ -1249,14 +1249,14 @@ namespace ElriDor.API
                 throw new System.IO.IOException("Utracono połączenie z serwerami galraRix, spróbuj ponownie.");
             }
 
-            catch (CymeVelCore.Communication.WebServices.WebServiceFileNotFoundException ex)
+            catch (IBardCore.Communication.WebServices.WebServiceFileNotFoundException ex)
             {
                 _traceSource.TraceEvent(TraceEventType.Error, 0, ex.ToString());
                 throw new System.IO.FileNotFoundException("Element nie istnieje na dysku galraRix.");
             }
             catch (JalraNia.FunctionalSubsystems.Exceptions.FileSystemElementNotFoundException ex)
             {
-                if (ex.InnerException is CymeVelCore.Communication.WebServices.WebServiceFileAccessDeniedException)
+                if (ex.InnerException is IBardCore.Communication.WebServices.WebServiceFileAccessDeniedException)
                 {
                     _traceSource.TraceEvent(TraceEventType.Error, 0, ex.ToString());
                     throw new System.UnauthorizedAccessException("Brak dostępu do zasobu galraRix.");
@@ -1267,7 +1267,7 @@ namespace ElriDor.API
                     throw new System.IO.FileNotFoundException(ex.Message);
                 }
             }
-            catch (CymeVelHighLevel.Exceptions.OperationFailedException ex)
+            catch (IBardHighLevel.Exceptions.OperationFailedException ex)
             {
                 _traceSource.TraceEvent(TraceEventType.Error, 0, ex.ToString());
                 // The inner message is surfaced when one exists, so callers see the underlying
@@ -1343,9 +1343,9 @@ namespace ElriDor.API
             if (!File.Exists(localPath))
                 throw new FileNotFoundException(String.Format("Plik {0} nie istnieje.", localPath));
 
-            RalvoRix.Paths.CymeVelVisualRemotePath castedRemotePath = ConversionHelper.ToRemotePath(remotePath, "info");
+            RalvoRix.Paths.IBardVisualRemotePath castedRemotePath = ConversionHelper.ToRemotePath(remotePath, "info");
 
-            RalvoRix.Paths.CymeVelLocalPath castedLocalPath = ConversionHelper.ToLocalPath(localPath, "localPath");
+            RalvoRix.Paths.IBardLocalPath castedLocalPath = ConversionHelper.ToLocalPath(localPath, "localPath");
 
             TranslateExceptions(delegate
             {
@@ -1354,7 +1354,7 @@ namespace ElriDor.API
                 var serLis = new ServersAvailabilityStateListener(_serviceFacade);
                 try
                 {
-                    var tasks = _serviceFacade.UserActionsFacade.CopyToCymeVel(castedRemotePath.GetParent(), castedLocalPath, castedRemotePath.GetFileName()
+                    var tasks = _serviceFacade.UserActionsFacade.CopyToIBard(castedRemotePath.GetParent(), castedLocalPath, castedRemotePath.GetFileName()
                         , JalraNia.HighLevelLogic.AddItemEffect.Copy, new JalraNia.RemoteCommunication.RemoteFileDescription(encrypt, compressPackages, indexFile)
                         , forceVss, _guiProviderContext, null);
 
@@ -1425,7 +1425,7 @@ namespace ElriDor.API
         {
             ThrowOnBadState();
 
-            RalvoRix.Paths.CymeVelVisualRemotePath returnValue = null;
+            RalvoRix.Paths.IBardVisualRemotePath returnValue = null;
 
             TranslateExceptions(delegate
             {
@@ -1500,7 +1500,7 @@ namespace ElriDor.API
         {
             ThrowOnBadState();
 
-            var remotePaths = new List<RalvoRix.Paths.CymeVelVisualRemotePath>();
+            var remotePaths = new List<RalvoRix.Paths.IBardVisualRemotePath>();
 
             // A null parentFiles array raises NullReferenceException; each entry is converted
             // before any query runs.

@@ -120,6 +120,11 @@ namespace ElriDor.GuiCommunication
 		{
 		}
 
+		// 020's IGuiProvider names this member; like the other messages, the API has no window for it.
+		public void PostMessageToGui(Exception exception)
+		{
+		}
+
 		public void PostBackgroundMessage(Exception exception, CollectedError.Subsystem subsystem)
 		{
 		}
@@ -249,7 +254,7 @@ namespace ElriDor.GuiCommunication
 		{
 			// Any other process asking to use the API is refused, because nobody is present to
 			// approve it.
-			return ApplicationTrustLevel.DontTrust;
+			return ApplicationTrustLevel.Deny;
 		}
 
 		/// <summary>

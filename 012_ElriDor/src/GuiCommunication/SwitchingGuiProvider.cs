@@ -341,7 +341,7 @@ namespace ElriDor.GuiCommunication
                         retryMethod = () => method(clostureHack);
                     }
 
-                    retVal = retryMethod.RetryOnEvilRemotingException();
+                    retVal = Extensions.RetryOnEvilRemotingException(retryMethod);
                     applyed = true;
                 }
                 catch (NotSupportedException)
@@ -382,7 +382,7 @@ namespace ElriDor.GuiCommunication
                         retryMethod = () => method(clostureHack);
                     }
 
-                    retryMethod.RetryOnEvilRemotingException();
+                    Extensions.RetryOnEvilRemotingException(retryMethod);
                     applyed = true;
                 }
                 catch (NotSupportedException)
@@ -530,10 +530,10 @@ namespace ElriDor.GuiCommunication
                 (guiProvider) => guiProvider.ShowFileExceedsQuotaDialog(fileName));
         }
 
-        public virtual YesNoDialogResult ShowRemoveFromCymeVelConfirmation()
+        public virtual YesNoDialogResult ShowRemoveFromIBardConfirmation()
         {
             return CollectRemotingError(
-                (guiProvider) => guiProvider.ShowRemoveFromCymeVelConfirmation());
+                (guiProvider) => guiProvider.ShowRemoveFromIBardConfirmation());
         }
 
         public YesNoDialogResult ShowRemoveProfileConfirmation(string profileName)
@@ -558,6 +558,17 @@ namespace ElriDor.GuiCommunication
         {
             return CollectRemotingError(
                 (guiProvider) => guiProvider.GetPathToRestoreTo());
+        }
+
+        /// <summary>
+        /// 020's IGuiProvider names this member; forwarded like the background messages.
+        /// </summary>
+        public void PostMessageToGui(Exception exception)
+        {
+            var unserializedException = TransformNotSerializedException(exception, false);
+
+            CollectRemotingError(
+                (guiProvider) => HandleNotSerializedException(unserializedException, guiProvider.PostMessageToGui));
         }
 
         public virtual void PostBackgroundMessage(
@@ -700,10 +711,10 @@ namespace ElriDor.GuiCommunication
                 (guiProvider) => guiProvider.IsValidWindowsHandle(windowHandle));
         }
 
-        public void KillCymeVelWindows()
+        public void KillIBardWindows()
         {
             CollectRemotingError(
-                (guiProvider) => guiProvider.KillCymeVelWindows());
+                (guiProvider) => guiProvider.KillIBardWindows());
         }
 
         public void CloseGui()
@@ -718,10 +729,10 @@ namespace ElriDor.GuiCommunication
                 (guiProvider) => guiProvider.TryExternalGuiAlive());
         }
 
-        public void ForceRefreshCymeVelWindow(IntPtr windowHandle)
+        public void ForceRefreshIBardWindow(IntPtr windowHandle)
         {
             CollectRemotingError(
-                (guiProvider) => guiProvider.ForceRefreshCymeVelWindow(windowHandle));
+                (guiProvider) => guiProvider.ForceRefreshIBardWindow(windowHandle));
         }
 
         public void ShowDatabaseBackupWizardWindow(DBBackupData backupData)

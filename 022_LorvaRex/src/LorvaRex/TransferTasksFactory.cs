@@ -12,7 +12,7 @@ namespace LorvaRex
     using JalraNia.RemoteCommunication;
     using JalraNia.RemoteCommunication.Actions;
     using LorvaRex.TransferTasks;
-    using Utils;
+    using global::Utils;
     /// <summary>
     /// The transfer tasks factory.
     /// </summary>
@@ -21,11 +21,11 @@ namespace LorvaRex
         /// <summary>
         /// The file system.
         /// </summary> 
-        private readonly ISimplifiedUserQueriesFacade fileSystem;
+        private readonly IUserQueriesFacade fileSystem;
         /// <summary>
         /// The retryManager
         /// </summary> 
-        private readonly IInternetConnectionChronServant retryManager;
+        private readonly InternetConnectionChronServant retryManager;
         /// <summary>
         /// The database.
         /// </summary> 
@@ -86,7 +86,7 @@ namespace LorvaRex
         /// <param name="context">
         /// The context.
         /// </param>
-        public TransferTasksFactory(ISimplifiedUserQueriesFacade fileSystem, IInternetConnectionChronServant retryManager, ISynchronizationDatabase database, IGuiDispatcher provider, ISynchronizationDatabaseHandlesManager handlesManager, IActionsAbstractFactory actionsFactory, IUploadTasksStatistics transferTaskManagerStatistics, ILoggedUserContext context)
+        public TransferTasksFactory(IUserQueriesFacade fileSystem, InternetConnectionChronServant retryManager, ISynchronizationDatabase database, IGuiDispatcher provider, ISynchronizationDatabaseHandlesManager handlesManager, IActionsAbstractFactory actionsFactory, IUploadTasksStatistics transferTaskManagerStatistics, ILoggedUserContext context)
         {
             this.fileSystem = fileSystem;
             this.retryManager = retryManager;
@@ -221,7 +221,7 @@ namespace LorvaRex
         {
             // Restore tasks always use TransferAction.Restore whatever the caller wants, and they
             // are never attached to a group, so no group tracks their completion.
-            var result = new RestoreDownloadTask(versionData, remotePath, localTargetPath, this.fileSystem, downloadOverwriteDecisionProvider, this.retryManager, this.handlesManager, this.guiProvider, guiCtx, trialNumber, TransferAction.Restore, this.actionsFactory, this.transferTaskManagerStatistics, this.loggedUserContext);
+            var result = new DownloadPreviousVersionTransferTask(versionData, remotePath, localTargetPath, this.fileSystem, downloadOverwriteDecisionProvider, this.retryManager, this.handlesManager, this.guiProvider, guiCtx, trialNumber, TransferAction.Restore, this.actionsFactory, this.transferTaskManagerStatistics, this.loggedUserContext);
             return result;
         }
 

@@ -29,7 +29,7 @@ namespace LorvaRex
 
         public TransferTasksManager(ILoggedUserContext userContext, IGuiDispatcher guiProvider, ProfileConfiguration settings,
                                     ICrashRecoveryManager crashRecovery, IRSyncConnector rsyncConnector, 
-                                    IUploadTasksStatistics statistics, StreamWriter testWriter)
+                                    IUploadTasksStatistics statistics, StreamWriter testWriter = null)
         {
             _rsyncConnector = rsyncConnector;
             _activeTokens = new List<TransferToken>();

@@ -62,7 +62,7 @@ namespace LorvaRex.RSync
             }
             catch (Exception ex)
             {
-                Utils.Logger.WriteException(ex);
+                global::Utils.Logger.WriteException(ex);
                 throw;
             }
         }

@@ -15,6 +15,7 @@ using JalraNia.RemoteCommunication.Actions.Upload;
 using JalraNia.RemoteCommunication.Actions.VersionControl;
 using LorvaRex.RSync.RemoteActions.Reporting;
 using LorvaRex.RSync.RemoteActions.Synchronization;
+using LorvaRex.RSync.RemoteActions.Upload;
 using Utils;
 using RalvoRix.Paths;
 
@@ -178,7 +179,7 @@ namespace LorvaRex.ServerActions
 
 		public IAddRemoteAction CreateAddNewFolderAction(long parentId, string folderName, EncryptionType encryptionType)
 		{
-			return new AddDirectoryRemoteAction(m_UserContext,parentId, folderName, encryptionType);
+			return new AddDirectoryRemoteAction(m_UserContext,parentId, folderName, DateTime.UtcNow, 0, encryptionType);
 		}
 
 		public IAddRemoteAction CreateAddRegularFileRemoteAction(long parentId, string fileName, DateTime localModificationDate,
@@ -199,9 +200,9 @@ namespace LorvaRex.ServerActions
                                               folder,
                                               contentType,
                                               localFileStream, 
-                                              remoteFileDescription,
+                                              remoteFileDescription.Encryption,
                                               m_StreamDecoratorProviderFactory.GetProvider(
-                                                  remoteFileDescription.Encryption));
+                                                  remoteFileDescription.Encryption), remoteFileDescription.CompressPackages);
 		}
 
 		public IUploadRemoteAction CreateOverwriteFileRemoteAction(long overwrittenFileId, DateTime newFileLocalModificationDate,

@@ -31,14 +31,14 @@ namespace LorvaRex.SourceAccess
 
 		private readonly object syncRoot = new object();
 
-		public SourceAccessManager(ILoggedUserContext context, ICredentialsStore store, ProfileConfiguration configuration, ISynchronizationDatabase database, IFileSystemInfoCache fileSystemInfoCache)
+		public SourceAccessManager(ILoggedUserContext context, ICredentialsStore store, ProfileConfiguration configuration, ISynchronizationDatabase database, IFileSystemInfoCache fileSystemInfoCache = null)
 		{
 			this.shadowCopyManager = null;
 			this.credentialsStore = store;
 			this.configuration = configuration;
 			this.synchronizationDatabase = database;
 			this.context = context;
-			this.fileSystemInfoCache = fileSystemInfoCache;
+			this.fileSystemInfoCache = fileSystemInfoCache ?? new FileSystemInfoCache();
 		}
 
 		/// <summary>

@@ -9,7 +9,6 @@ using JalraNia.HighLevelLogic.GUI;
 using JalraNia.HighLevelLogic.SynchronizationDatabaseWrapper;
 using JalraNia.RemoteCommunication.Actions;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
-using LorvaRex.RSync.RemoteActions.Download;
 using Utils;
 
 namespace LorvaRex.TransferTasks
@@ -108,9 +107,9 @@ namespace LorvaRex.TransferTasks
                                         IDownloadOverwriteDecisionProvider downloadOverwriteDecisionProvider,
                                         IUserQueriesFacade fileSystem, InternetConnectionChronServant retryManager,
                                         ISynchronizationDatabaseHandlesManager dbManager,
-                                        IGuiDispatcher provider, GuiProviderContext guiCtx, TransferAction action,
+                                        IGuiDispatcher provider, GuiProviderContext guiCtx, TransferAction action, int trialNumber,
                                         IUploadTasksStatistics statistics, ILoggedUserContext context)
-            : base(localTargetPath, remotePath, action, retryManager, dbManager, statistics, context, guiCtx)
+            : base(localTargetPath, remotePath, action, retryManager, dbManager, statistics, context, trialNumber, guiCtx, LorvaRex.RSync.TransferRates.GlobalTransferRates.Download)
         {
             _fileSystem = fileSystem;
             _guiProvider = provider;

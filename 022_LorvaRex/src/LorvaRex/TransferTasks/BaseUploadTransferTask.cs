@@ -43,7 +43,7 @@ namespace LorvaRex.TransferTasks
         private int retriesAfterFileHashFail = 3;
 
         protected BaseUploadTransferTask(IFSInfo localElement, CymeVelVisualRemotePath remoteFolder, string remoteName, TransferAction transferAction, IUploadOverwriteDecisionProvider uploadOverwriteDecisionProvider, IInternetConnectionChronServant retryManager, ISimplifiedUserQueriesFacade queriesManager, ISynchronizationDatabase synchronizationDatabase, IGuiDispatcher guiProvider, ISynchronizationDatabaseHandlesManager synchDbHandlesManager, ITransferToken token, int trialNumber, RemoteFileDescription remoteFileDescription, bool forceVSS, ITransferGroup transferGroup, IUploadTasksStatistics statistics, ILoggedUserContext context) :
-            base(localElement.LocalPath, remoteFolder.Combine(remoteName), transferAction, retryManager, synchDbHandlesManager, statistics, context, trialNumber, guiProvider: transferGroup.GuiContext, rates: GlobalTransferRates.Upload)
+            base(localElement.LocalPath, remoteFolder.Combine(remoteName), transferAction, retryManager, synchDbHandlesManager, statistics, context, trialNumber, guiContext: transferGroup.GuiContext, transferRate: GlobalTransferRates.Upload)
         {
             if (localElement == null)
                 throw new ArgumentNullException("localElement");

@@ -49,11 +49,11 @@ namespace LorvaRex.TransferTasks
                                                    InternetConnectionChronServant internetConnRetryManager,
                                                    ISynchronizationDatabaseHandlesManager synchronizationDatabaseHandlesManager,
                                                    IGuiDispatcher provider, GuiProviderContext guiCtx,
-                                                   TransferAction action, IActionsAbstractFactory actionsFactory,
+                                                   int trialNumber, TransferAction action, IActionsAbstractFactory actionsFactory,
                                                    IUploadTasksStatistics statistics,
                                                    ILoggedUserContext context)
             : base(remotePath, localTargetPath, downloadOverwriteDecisionProvider, fileSystem, internetConnRetryManager,
-                   synchronizationDatabaseHandlesManager, provider, guiCtx, action, statistics, context)
+                   synchronizationDatabaseHandlesManager, provider, guiCtx, action, trialNumber, statistics, context)
         {
             _fileVersion = fileVersionData;
             _actionsFactory = actionsFactory;

@@ -57,10 +57,10 @@ namespace LorvaRex.TransferTasks
                                     IUserQueriesFacade fileSystem, InternetConnectionChronServant retryManager,
                                     ISynchronizationDatabaseHandlesManager dbManager,
                                     IGuiDispatcher provider, GuiProviderContext guiCtx,
-                                    TransferAction action, IActionsAbstractFactory actionsFactory,
+                                    TransferAction action, int trialNumber, IActionsAbstractFactory actionsFactory,
                                     IUploadTasksStatistics statistics, ILoggedUserContext context)
             : base(remotePath, localTargetPath,
-                   downloadOverwriteDecisionProvider, fileSystem, retryManager, dbManager, provider, guiCtx, action,
+                   downloadOverwriteDecisionProvider, fileSystem, retryManager, dbManager, provider, guiCtx, action, trialNumber,
                    statistics,
                    context)
         {

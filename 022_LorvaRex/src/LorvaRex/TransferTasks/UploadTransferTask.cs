@@ -6,6 +6,7 @@ using JalraNia.FunctionalSubsystems.Crypt;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.GUI;
 using JalraNia.HighLevelLogic.SynchronizationDatabaseWrapper;
+using JalraNia.RemoteCommunication;
 using JalraNia.RemoteCommunication.Actions;
 using JalraNia.RemoteCommunication.Actions.Upload;
 using JalraNia.CrashRecovery;
@@ -21,7 +22,7 @@ namespace LorvaRex.TransferTasks
     /// <summary>
     /// Zadanie uploadu
     /// </summary>
-    internal class UploadTransferTask : BaseUploadTransferTask
+    internal class UploadTransferTask2 : BaseUploadTransferTask
     {
         #region Składowe
 
@@ -36,16 +37,16 @@ namespace LorvaRex.TransferTasks
 
         private ISourceConnection _sourceConnection;
 
-        public UploadTransferTask(IFSInfo localElement, CymeVelVisualRemotePath remoteFolder, String remoteName,
+        public UploadTransferTask2(IFSInfo localElement, CymeVelVisualRemotePath remoteFolder, String remoteName,
                                   TransferAction transferAction,
                                   IUploadOverwriteDecisionProvider uploadOverwriteDecisionProvider,
                                   InternetConnectionChronServant retryManager, IUserQueriesFacade queriesManager,
                                   ISynchronizationDatabase synchronizationDatabase, IGuiDispatcher guiProvider,
                                   ISynchronizationDatabaseHandlesManager synchDbHandlesManager,
-                                  ITransferToken token, EncryptionType encryptionType, bool compressPackages, bool forceVSS, IActionsAbstractFactory actionsFactory,
+                                  ITransferToken token, int trialNumber, RemoteFileDescription remoteFileDescription, bool forceVSS, IActionsAbstractFactory actionsFactory,
                                   ITransferGroup transferGroup, DateTime originalCreationTime, ISourceConnection sourceConnection, IUploadTasksStatistics statistics, ILoggedUserContext context)
             : base(localElement, remoteFolder, remoteName, transferAction, uploadOverwriteDecisionProvider, retryManager,
-                   queriesManager, synchronizationDatabase, guiProvider, synchDbHandlesManager, token, encryptionType, compressPackages, forceVSS,
+                   queriesManager, synchronizationDatabase, guiProvider, synchDbHandlesManager, token, trialNumber, remoteFileDescription, forceVSS,
                    transferGroup, statistics, context)
         {
             _actionsFactory = actionsFactory;
@@ -55,19 +56,18 @@ namespace LorvaRex.TransferTasks
 
         #region abstract methods' implementation
 
-        protected override IUploadRemoteAction CreateAddNewElementUploadAction(IDirectory parentDir, IFSInfo info, bool isFolder)
+        protected override IUploadRemoteAction CreateAddNewElementUploadAction(long parentId, IFSInfo info, bool isFolder)
         {
             // A new element sends the local write time as it is, but an overwrite converts it to
             // UTC first.
-            return _actionsFactory.CreateAddRegularFileRemoteAction(parentDir.DatabaseId.Value, 
+            return _actionsFactory.CreateAddRegularFileRemoteAction(parentId, 
                 RemotePath.GetFileName(), 
                 info.LastWriteTime, 
-                (byte)info.Attributes.FileAttributesToSbyte(), 
+                (byte)RalvoRix.Extensions.FileAttributesToSbyte(info.Attributes), 
                 isFolder,
                 _sourceConnection.GetMimeType(LocalPath), 
                 ObtainWorkingCopy(isFolder, LocalPath, Token),
-                EncryptionType,
-                CompressPackages);
+                RemoteFileDescription);
         }
 
         protected override IUploadRemoteAction CreateOverwriteUploadAction(IFileSystemElement existingElement,
@@ -75,12 +75,11 @@ namespace LorvaRex.TransferTasks
         {
             return _actionsFactory.CreateOverwriteFileRemoteAction(existingElement.DatabaseId.Value, 
                 info.LastWriteTime.ToUniversalTime(), 
-                (byte)info.Attributes.FileAttributesToSbyte(), 
+                (byte)RalvoRix.Extensions.FileAttributesToSbyte(info.Attributes), 
                 isFolder,
                 _sourceConnection.GetMimeType(LocalPath), 
                 ObtainWorkingCopy(isFolder, LocalPath, Token),
-                EncryptionType,
-                CompressPackages);
+                RemoteFileDescription);
         }
 
         /// <summary>
@@ -92,7 +91,7 @@ namespace LorvaRex.TransferTasks
         {
             if (!isFolder)
             {
-                var result = _sourceConnection.GetFileStream(filePath, _originalCreationTime, ForceVSS, Id, TransferGroup, token);
+                var result = _sourceConnection.GetFileStream(filePath, ForceVSS ? VssUsageMode.UseOnly : VssUsageMode.FallbackOnOriginalOnInvalidVss, Id, TransferGroup, token);
                 // The time is taken from the opened stream so it matches the content that is
                 // actually sent.
                 LastModificationTime = result.LastModificationTime;

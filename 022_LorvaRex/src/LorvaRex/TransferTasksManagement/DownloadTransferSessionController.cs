@@ -5,7 +5,7 @@ namespace LorvaRex.TransferTasksManagement
     /// <summary>
     /// The download transfer session controller.
     /// </summary>
-    public class DownloadTransferSessionController : UniformTransferSessionController
+    public partial class DownloadTransferSessionController : UniformTransferSessionController
     {
         /// <summary>
         /// The GetTransferSession.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using JalraNia.CrashRecovery.RecoveryContexts;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using RalvoRix.Paths;
 using JalraNia.CrashRecovery;

@@ -6,7 +6,7 @@ namespace LorvaRex.TransferTasksResore
     /// <summary>
     /// Carries a download task created during recovery.
     /// </summary>
-    public class TaskCreatedEventArgs : EventArgs
+    public partial class TaskCreatedEventArgs : EventArgs
 	{
         public IDownloadTransferTask Task { get; private set; }
 	}

@@ -131,7 +131,7 @@ namespace LorvaRex.TransferTasksResore
                 {
                 return true;
                 }
-            if (t.Equals(typeof(TransferTasksRestore.CommitTransferTaskRecoveryInfo)))
+            if (t.Equals(typeof(CommitTransferTaskRecoveryInfo)))
                 {
                 return true;
                 }
@@ -153,9 +153,9 @@ namespace LorvaRex.TransferTasksResore
                 }
             else
                 {
-                if (crashRecoveryInfo is TransferTasksRestore.CommitTransferTaskRecoveryInfo)
+                if (crashRecoveryInfo is CommitTransferTaskRecoveryInfo)
                     {
-                    (crashRecoveryInfo as TransferTasksRestore.CommitTransferTaskRecoveryInfo).InitializeTask(_accessManager, _tasksFactory, _tasksManager, _uploadTasksStatistics, _uploadOverwriteDecisionProvider, synchronizationManager, _uploadToken);
+                    (crashRecoveryInfo as CommitTransferTaskRecoveryInfo).InitializeTask(_accessManager, _tasksFactory, _tasksManager, _uploadTasksStatistics, _uploadOverwriteDecisionProvider, synchronizationManager, _uploadToken);
                     }
                 else
                     {

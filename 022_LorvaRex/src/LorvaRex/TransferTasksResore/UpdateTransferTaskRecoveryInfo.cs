@@ -33,6 +33,13 @@ namespace LorvaRex.TransferTasksResore
 
         #endregion
 
+        public UpdateTransferTaskRecoveryInfo(IBardLocalPath tmpPath, IBardLocalPath localPath, bool isFirstUpdate)
+            {
+            TmpPath = tmpPath;
+            LocalPath = localPath;
+            IsFirstUpdate = isFirstUpdate;
+            }
+
         #region Public properties
 
         public IBardLocalPath TmpPath

@@ -8,7 +8,7 @@ using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using LorvaRex.TransferTasksResore;
 
 
-namespace LorvaRex.TransferTasksRestore
+namespace LorvaRex.TransferTasksResore
     {
     /// <summary>
     /// Describes a task of commitment of some data at server. It has generals informaton and independent from file properies

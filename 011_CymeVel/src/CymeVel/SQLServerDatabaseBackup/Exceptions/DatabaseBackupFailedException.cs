@@ -5,6 +5,12 @@ using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 namespace CymeVel.SQLServerDatabaseBackup.Exceptions {
 	[Serializable]
 	public class DatabaseBackupFailedException : SQLServerBackupException {
+		public DatabaseBackupFailedException(string message, Exception innerException) : base(message, innerException) {
+		}
+
+		protected DatabaseBackupFailedException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) {
+		}
+
 		public bool Equals(DatabaseBackupFailedException other) {
 			if (ReferenceEquals(null, other)) {
 				return false;

@@ -11,7 +11,7 @@ namespace LorvaRex.EventServer.Responses
     /// server's key names; the others are read under their own names when present.
     /// </summary>
     [Serializable]
-    public abstract class BaseRemoteFileData
+    public abstract partial class BaseRemoteFileData
     {
         [JsonProperty("fileId")]
         public long Id { get; set; }

@@ -9,7 +9,7 @@ namespace LorvaRex.EventServer.Responses
   /// Recipients kept as two parallel lists, user ids and emails.
   /// </summary>
   [Serializable]
-  public class RawSharedTo: IRawSharedTo
+  public partial class RawSharedTo: IRawSharedTo
   {
     [JsonProperty("userIds")]
     public List<long> UserIds { get; set; }

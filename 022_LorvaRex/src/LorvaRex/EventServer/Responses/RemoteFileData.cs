@@ -8,7 +8,7 @@ namespace LorvaRex.EventServer.Responses
   /// File data with resolved sharing recipients instead of raw lists.
   /// </summary>
   [Serializable]
-  public class RemoteFileData : BaseRemoteFileData, IRemoteFileData
+  public partial class RemoteFileData : BaseRemoteFileData, IRemoteFileData
   {
     public ISharedTo SharedTo { get; set; }
   }

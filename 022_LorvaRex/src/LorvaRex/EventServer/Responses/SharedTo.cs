@@ -9,7 +9,7 @@ namespace LorvaRex.EventServer.Responses
   /// Sharing recipients with full user info, plus the email list.
   /// </summary>
   [Serializable]
-  public class SharedTo : ISharedTo
+  public partial class SharedTo : ISharedTo
   {
     public List<ISharingInfo> SharedToInfos { get; set; }
     public List<string> Emails { get; set; }

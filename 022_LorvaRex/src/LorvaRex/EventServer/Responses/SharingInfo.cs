@@ -7,7 +7,7 @@ namespace LorvaRex.EventServer.Responses
   /// User details behind a share.
   /// </summary>
   [Serializable]
-  public class SharingInfo : ISharingInfo
+  public partial class SharingInfo : ISharingInfo
   {
     public long UserId { get; set; }
     public string SSOUserHash { get; set; }

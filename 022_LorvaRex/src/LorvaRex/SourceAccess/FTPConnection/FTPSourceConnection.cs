@@ -1,7 +1,6 @@
 using System;
 using JalraNia.FunctionalSubsystems.WorkingCopies;
 using RalvoRix.Paths;
-using RalvoRix.FileSystemAbstraction;
 using JalraNia.DataElements;
 using System.IO;
 
@@ -78,7 +77,7 @@ namespace LorvaRex.SourceAccess.FTPConnection
     /// Inner representation of FTP file system directory element entry.
     /// </summary>
     [Serializable]
-    sealed internal class FTPRawInfo
+    sealed internal partial class FTPRawInfo
     {
         string _name;
         bool _isDirectory;

@@ -9,7 +9,7 @@ namespace LorvaRex.SourceAccess.WindowsNetworkConnections
     /// SetConnection must be called before any member is used.
     /// </summary>
     [Serializable]
-    internal sealed class NetworkDirectoryInfo : NetworkFileSystemInfo, IFSDirectoryInfo
+    internal sealed partial class NetworkDirectoryInfo : NetworkFileSystemInfo, IFSDirectoryInfo
     {
         public IFSDirectoryInfo[] GetDirectories()
         {

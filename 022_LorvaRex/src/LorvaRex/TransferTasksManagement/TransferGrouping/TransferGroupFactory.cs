@@ -6,7 +6,6 @@ using JalraNia.RemoteCommunication.Actions;
 using JalraNia.RemoteCommunication.RSync;
 using LorvaRex.SourceAccess.Abstract;
 using LorvaRex.SourceAccess.WindowsNetworkConnections;
-using LorvaRex.VSS;
 using RSyncLib.DataPackages;
 using Utils;
 using Utils.Chronic;
@@ -139,6 +138,9 @@ namespace LorvaRex.TransferTasksManagement.TransferGrouping {
         }
     }
 
+#if REPEATED_PREPARING_HANDLE
+    // An older repeat of the global TransferGroupPreparingHandle (the one with tracing), which
+    // TransferGroup constructs; left out so that the class is compiled once.
     internal class TransferGroupPreparingHandle : ITransferGroupPreparingHandle {
         private readonly TransferGroup _group;
         
@@ -158,4 +160,5 @@ namespace LorvaRex.TransferTasksManagement.TransferGrouping {
 
         #endregion
     }
+#endif
 }

@@ -2,11 +2,8 @@ using System;
 using JalraNia.Configuration;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 using RSyncLib.DataPackages.InitTaskPackages;
-using RSyncLib.Streams;
 using Utils;
 using Language;
-using Language.Logging;
-using Utils.SerializingDeserializing;
 using Utils.Chronic;
 
 namespace LorvaRex.TransferTasksManagement.TransferGrouping {

@@ -5,9 +5,6 @@ using JalraNia.RemoteCommunication.Actions.Synchronize;
 using RSyncLib;
 using RSyncLib.DataPackages.InitTaskPackages.SynchronizationRootPackages;
 using Utils;
-using RSyncLib.DataPackages.InitTaskPackages.FileSystemPackages;
-using RSyncLib.DataPackages.ResponsePackages.SynchronizationRootPackages;
-using RSyncLib.DataPackages.ChannelPackages;
 
 // ReSharper disable once CheckNamespace
 namespace LorvaRex.RSync.RemoteActions.Synchronization

@@ -1,3 +1,4 @@
+using JalraNia.FunctionalSubsystems.TransferTaskMangement.WorkingCopies.Exceptions;
 namespace LorvaRex.SourceAccess.Exceptions.VSS
 {
     class ShadowCopyManipulationException: UnableToCreateWorkingCopyException

@@ -1,3 +1,4 @@
+using JalraNia.FunctionalSubsystems.TransferTaskMangement.WorkingCopies.Exceptions;
 using System;
 
 namespace LorvaRex.SourceAccess.Exceptions.VSS

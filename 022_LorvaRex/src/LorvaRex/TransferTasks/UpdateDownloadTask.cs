@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using JalraNia.CrashRecovery;
+using JalraNia.FunctionalSubsystems.Crypt;
+using JalraNia.FunctionalSubsystems.LocalDBManagement;
+using JalraNia.FunctionalSubsystems.TransferTasksManagement;
+using JalraNia.HighLevelLogic;
+using JalraNia.HighLevelLogic.BGSynchronizationManagement;
+using JalraNia.HighLevelLogic.GUI;
+using JalraNia.HighLevelLogic.SynchronizationDatabaseWrapper;
+using JalraNia.RemoteCommunication.Actions;
+using JalraNia.RemoteCommunication.Actions.Synchronize;
+using LorvaRex.TransferTasksResore;
+using RalvoRix.Paths;
+using Utils;
+
+namespace LorvaRex.TransferTasks
+{
+    /// <summary>
+    /// The update task of two-way synchronization (TransferTasksFactory.CreateUpdateTask): brings
+    /// the server's newer content of a synchronized file down to its local path. The content lands
+    /// in a temporary file beside the target first (a crash leaves a recovery record that removes
+    /// it), the background synchronization ignores the path meanwhile, and the file's revision in
+    /// the synchronization database becomes the server's.
+    /// </summary>
+    internal class UploadTransferTask : BaseDownloadTransferTask
+    {
+        private const string TemporaryFileSuffix = ".update.tmp";
+
+        private readonly ISynchronizationRoot _synchronizationRoot;
+        private readonly ISynchronizationDatabase _database;
+        private readonly IActionsAbstractFactory _actionsFactory;
+        private readonly ISynchronizationManager _synchronizationManager;
+        private readonly IBardLocalPath _tmpPath;
+        private readonly bool _isFirstUpdate;
+        private ITwoWaySynchronizationAction _updateAction;
+
+        public UploadTransferTask(IBardVisualRemotePath remotePath, IBardLocalPath localTargetPath, ISynchronizationRoot synchronizationRoot,
+            IDownloadOverwriteDecisionProvider downloadOverwriteDecisionProvider, IUserQueriesFacade fileSystem, InternetConnectionChronServant retryManager,
+            ISynchronizationDatabaseHandlesManager handlesManager, ITransferGroup transferGroup, IGuiDispatcher guiProvider, GuiProviderContext guiCtx,
+            TransferAction action, int trialNumber, IUploadTasksStatistics statistics, ILoggedUserContext context, ISynchronizationDatabase database,
+            IActionsAbstractFactory actionsFactory, ISynchronizationManager synchronizationManager)
+            : base(remotePath, localTargetPath, downloadOverwriteDecisionProvider, fileSystem, retryManager, handlesManager, guiProvider, guiCtx, action,
+                trialNumber, statistics, context)
+        {
+            _synchronizationRoot = synchronizationRoot;
+            _database = database;
+            _actionsFactory = actionsFactory;
+            _synchronizationManager = synchronizationManager;
+            _tmpPath = localTargetPath.GetParent().Combine(localTargetPath.GetFileName() + TemporaryFileSuffix);
+            _isFirstUpdate = !File.Exists(localTargetPath.FullPath);
+        }
+
+        public override long Size
+        {
+            get
+            {
+                var file = new FileInfo(LocalPath.FullPath);
+                return file.Exists ? file.Length : 0;
+            }
+        }
+
+        public override long SizeOnCreation
+        {
+            get { return Size; }
+        }
+
+        protected override IRemoteAction CreateDownloadFileRemoteAction(long databaseId, string localPathToElement, DownloadActionFileOpenMode mode, EncryptionType encryptionType)
+        {
+            DateTime lastTransferModificationDate = File.Exists(localPathToElement) ? File.GetLastWriteTime(localPathToElement) : DateTime.Now;
+            _updateAction = _actionsFactory.CreateUpdateAction(databaseId, localPathToElement, _tmpPath.FullPath, lastTransferModificationDate);
+            return _updateAction;
+        }
+
+        protected override bool DownloadFolder(string localPathToElement, ApproachToLocalFileOnDownload approach)
+        {
+            if (approach == ApproachToLocalFileOnDownload.Ignore)
+                return false;
+            Directory.CreateDirectory(localPathToElement);
+            return true;
+        }
+
+        protected override void TrySingleTransfer()
+        {
+            _synchronizationManager.StartIgnoringFile(LocalPath);
+            _synchronizationManager.StartIgnoringFile(_tmpPath);
+            try
+            {
+                base.TrySingleTransfer();
+            }
+            finally
+            {
+                _synchronizationManager.StopIgnoringFile(_tmpPath);
+                _synchronizationManager.StopIgnoringFile(LocalPath);
+            }
+        }
+
+        protected override void OnCompletedSuccessfully()
+        {
+            if (_updateAction != null && _database.FileExistsInDatabase(LocalPath))
+                _database.UpdateRevision(LocalPath, _updateAction.Revision);
+            base.OnCompletedSuccessfully();
+        }
+
+        public override ICrashRecoveryInfo CreateNewRecoveryInfo()
+        {
+            return new UpdateTransferTaskRecoveryInfo(_tmpPath, LocalPath, _isFirstUpdate);
+        }
+    }
+}
