@@ -30,7 +30,9 @@ namespace JalraNia.TaskScheduler
         public enum DBBackupDifferentialBackupNotPossibleAction
         {
             DoFull = 0,
-            Skip = 1
+            Skip = 1,
+            // The name 011's backup servant uses.
+            DoNotPerform = Skip
         }
 
         /// <summary>
