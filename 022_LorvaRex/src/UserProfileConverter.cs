@@ -11,13 +11,13 @@ internal sealed class UserProfileConverter : JsonConverter
 {
   public override bool CanConvert(Type objectType)
   {
-    return (objectType == typeof(LorvaRex.EventServer.Responses.UserProfile)) ;
+    return (objectType == typeof(JalraNia.RemoteCommunication.UserProfile)) ;
   }
 
   public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
   {
     var JsonObject = Newtonsoft.Json.Linq.JObject.Load(reader);
-    var userProfile = (LorvaRex.EventServer.Responses.UserProfile) JsonObject.SelectToken(StringLookup.GetString(-1084481539)).ToObject<LorvaRex.EventServer.Responses.UserProfile>();
+    var userProfile = (JalraNia.RemoteCommunication.UserProfile) JsonObject.SelectToken(StringLookup.GetString(-1084481539)).ToObject<JalraNia.RemoteCommunication.UserProfile>();
     return userProfile;
   }
 

@@ -23,6 +23,7 @@ namespace RSyncLib.DataPackages
         ConflictedPackage = 5011,
         UploadThumbPackage = 5012,
         ResponseQuerySSNPackage = 5013,
+        Revision = 5014,
 
         AUTHORIZE_USER_SID = 5101,
         AUTHORIZE_SESSION = 5102,
@@ -57,24 +58,37 @@ namespace RSyncLib.DataPackages
         DeleteAllPreviousVersions = 5410,
         TurnOnVersionControl = 5411,
         TurnOffVersionControl = 5412,
+        DeleteFiles = 5413,
+        RemoveFileVersion = 5414,
+        ShareFileWithUser = 5415,
+        UnshareFileWithAllUsers = 5416,
+        DeleteWithRevisionCheck = 5417,
+        CommitFile = 5418,
 
         UpdateOrCreateSchedule = 5501,
         RemoveSchedule = 5502,
         AddSuggestion = 5503,
         AddReportLogsV3 = 5504,
+        SetComputerName = 5505,
+        SetAllowRemoteLogout = 5506,
 
         AddSynchronizationRootV2 = 5601,
         MigrateSynchronizationRoot = 5602,
         RemoveSynchronizationRoot = 5603,
+        UpdateSynchronizationRoot = 5604,
+        AttachTwoWaySynchronizationRoot = 5605,
+        AddTwoWaySynchronizationRoot = 5606,
         FilesSSAct = 5611,
         DbSSAct = 5612,
         FilesSSNFulfillment = 5613,
         DbSSNFulfillment = 5614,
+        QuerySSN = 5615,
 
         DeflatedWriteFile = 5680,
 
         SetUpNewDatabaseBackupV2 = 5701,
         UpdateDatabaseBackup = 5702,
         RemoveDatabaseBackup = 5703,
+        UpdateDatabaseBackupSchedule = 5704,
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Text;
 using JalraNia.Configuration;
-using JalraNia.Exceptions;
+using IBardCore.CacheStructures;
 using JalraNia.HighLevelLogic;
 using JalraNia.RemoteCommunication;
 using LorvaRex.EventServer.Responses;

@@ -6,7 +6,7 @@ using Utils;
 
 namespace LorvaRex.RSync.RemoteActions.Reporting
 {
-	public class AddLoginReportRemoteAction : AddReportRemoteAction
+	public partial class AddLoginReportRemoteAction : AddReportRemoteAction
 	{
 		protected override void ProceedRequestInternal(PackageOrientedStream stream)
 		{

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.IO.Compression;
 using JalraNia.FunctionalSubsystems.Reporting;
 using RSyncLib;
 using RSyncLib.DataPackages;
@@ -37,24 +35,13 @@ namespace LorvaRex.RSync.RemoteActions.Reporting
             var sizes = new int[compressedLogs.Length];
             for (int i = 0; i < compressedLogs.Length; i++)
             {
-                compressedLogs[i] = CompressGZip(_logCollection.PathsLogFile[i]);
+                compressedLogs[i] = FileUtils.CompressSingleGZip(_logCollection.PathsLogFile[i]);
                 sizes[i] = compressedLogs[i].Length;
             }
             stream.SendPackage(new AddReportLogsPackageV3(_message, _logCollection.Names.ToArray(), sizes, _version, _language));
             foreach (var bytes in compressedLogs)
                 sendLogData(stream, bytes);
             new OperationSuccessfulPackage(stream.ReadPackage());
-        }
-
-        private static byte[] CompressGZip(string path)
-        {
-            using (var result = new MemoryStream())
-            {
-                using (var source = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                using (var gzip = new GZipStream(result, CompressionMode.Compress, true))
-                    source.CopyTo(gzip);
-                return result.ToArray();
-            }
         }
 
         /// <summary>

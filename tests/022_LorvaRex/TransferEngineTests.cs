@@ -1,0 +1,476 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
+using System.Threading.Tasks;
+using JalraNia.CrashRecovery;
+using JalraNia.DataElements;
+using JalraNia.FunctionalSubsystems;
+using JalraNia.FunctionalSubsystems.CachedFileSystem;
+using JalraNia.FunctionalSubsystems.CredentialsStore;
+using JalraNia.FunctionalSubsystems.Crypt;
+using JalraNia.FunctionalSubsystems.Crypt.Exceptions;
+using JalraNia.FunctionalSubsystems.Crypt.MiddleLayerSubsystems.Crypt;
+using JalraNia.FunctionalSubsystems.LocalDBManagement;
+using JalraNia.FunctionalSubsystems.TransferTasksManagement;
+using JalraNia.FunctionalSubsystems.WorkingCopies;
+using JalraNia.HighLevelLogic;
+using JalraNia.HighLevelLogic.GUI;
+using JalraNia.HighLevelLogic.SynchronizationDatabaseWrapper;
+using JalraNia.RemoteCommunication;
+using JalraNia.RemoteCommunication.Actions;
+using JalraNia.RemoteCommunication.Exceptions;
+using JalraNia.RemoteCommunication.Exceptions.CriticalExceptions;
+using JalraNia.RemoteCommunication.Exceptions.RSyncExceptions;
+using JalraNia.RemoteCommunication.RSync;
+using LorvaRex;
+using LorvaRex.RSync.TransferRates;
+using LorvaRex.ServerActions;
+using LorvaRex.SourceAccess.CredentialsStoring;
+using LorvaRex.TransferTasks;
+using LorvaRex.TransferTasksResore;
+using Moq;
+using RalvoRix.Paths;
+using RalvoRix.Paths.LocalPaths;
+using RSyncLib;
+using RSyncLib.Actions;
+using RSyncLib.DataPackages;
+using RSyncLib.DataPackages.InitTaskPackages;
+using Utils;
+using Xunit;
+
+namespace Tests.TransferEngine
+{
+    /// <summary>
+    /// Two package streams joined over a loopback TCP connection: the client side is what the
+    /// transfer engine writes to, the server side plays the RSync server.
+    /// </summary>
+    internal sealed class Loopback : IDisposable
+    {
+        private readonly TcpListener _listener;
+        private readonly TcpClient _client;
+        private readonly TcpClient _server;
+
+        public Loopback()
+        {
+            _listener = new TcpListener(IPAddress.Loopback, 0);
+            _listener.Start();
+            Task<TcpClient> accept = _listener.AcceptTcpClientAsync();
+            _client = new TcpClient();
+            _client.Connect(IPAddress.Loopback, ((IPEndPoint)_listener.LocalEndpoint).Port);
+            _server = accept.Result;
+            Client = new PackageOrientedStream(_client.GetStream());
+            Server = new PackageOrientedStream(_server.GetStream());
+        }
+
+        public PackageOrientedStream Client { get; private set; }
+        public PackageOrientedStream Server { get; private set; }
+
+        public void CloseServer()
+        {
+            _server.Close();
+        }
+
+        public void Dispose()
+        {
+            _client.Close();
+            _server.Close();
+            _listener.Stop();
+        }
+    }
+
+    /// <summary>
+    /// A session over the loopback's client stream, with the error handling of every RSync session.
+    /// </summary>
+    internal sealed class LoopbackSession : RSyncConnectionBase, IRemoteActionSession
+    {
+        public LoopbackSession(PackageOrientedStream stream)
+            : base(new Mock<ILoggedUserContext>().Object, null, null, null, () => 0, () => 0)
+        {
+            SetBaseStream(stream);
+        }
+
+        public void PerformAction(IRemoteAction remoteAction)
+        {
+            RunWithErrorHandling(() =>
+            {
+                remoteAction.ExecuteAction(this);
+                return true;
+            });
+        }
+
+        public RemoteActionSessionState ActionState { get { return RemoteActionSessionState.Performing; } }
+        public event EventHandler<EventArgs> ActionStateChanged { add { } remove { } }
+        public ConnectionState ConnectionState { get { return ConnectionState.Connected; } }
+    }
+
+    /// <summary>
+    /// A transfer task whose attempts are counted and may fail.
+    /// </summary>
+    internal sealed class ProbeTask : RsyncTransferTask
+    {
+        private readonly Func<int, Exception> _failure;
+
+        public ProbeTask(IUploadTasksStatistics statistics, Func<int, Exception> failure)
+            : base(MountedLocalPath.Wrap(Path.Combine(Path.GetTempPath(), "probe.bin")), new IBardVisualRemotePath("galraRix://probe.bin"),
+                TransferAction.Download, null, null, statistics, new Mock<ILoggedUserContext>().Object, 0, GuiProviderContext.Empty, GlobalTransferRates.Download)
+        {
+            _failure = failure;
+        }
+
+        public int Attempts;
+        public readonly ManualResetEvent Ran = new ManualResetEvent(false);
+
+        public override long Size { get { return 0; } }
+        public override long SizeOnCreation { get { return 0; } }
+        public override ITransferToken Token { get { return null; } }
+        public override bool NeedsNewSession { get { return false; } }
+        public override ICrashRecoveryInfo CreateNewRecoveryInfo() { return null; }
+        protected override bool UserCancelled { get { return false; } }
+        protected override IDisposable AcquireVirtualFilesystemLock() { return new MemoryStream(); }
+
+        protected override void TrySingleTransfer()
+        {
+            Exception failure = _failure(++Attempts);
+            Ran.Set();
+            if (failure != null)
+                throw failure;
+            OnCompletedSuccessfully();
+        }
+    }
+
+    public class TransferEngineTests
+    {
+        private static Mock<IUploadTasksStatistics> Statistics()
+        {
+            var statistics = new Mock<IUploadTasksStatistics>();
+            statistics.Setup(s => s.GenerateNewTaskGuid()).Returns(Guid.NewGuid);
+            return statistics;
+        }
+
+        private static RemoteActionsFactory ActionsFactory()
+        {
+            var providers = new Mock<IStreamDecoratorProviderFactory>();
+            providers.Setup(p => p.GetProvider(It.IsAny<EncryptionType>())).Returns(new IdentityStreamDecoratorProvider());
+            var compression = new Mock<AbstractPackageCompressionFeature>();
+            compression.Setup(c => c.IsEnabled).Returns(false);
+            return new RemoteActionsFactory(new Mock<ILoggedUserContext>().Object, providers.Object, compression.Object);
+        }
+
+        /// <summary>
+        /// The upload task that the factory builds asks the server to add the file under the remote
+        /// folder, sends the content as a delta transfer, and completes on the server's OK.
+        /// </summary>
+        [Fact]
+        public void UploadTaskSendsRequestAndContentAndCompletesOnServersOk()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "lorvarex-upload-" + Guid.NewGuid() + ".bin");
+            var content = new byte[300 * 1024];
+            new Random(7).NextBytes(content);
+            File.WriteAllBytes(file, content);
+            try
+            {
+                using (var loopback = new Loopback())
+                {
+                    IBardLocalPath localPath = MountedLocalPath.Wrap(file);
+                    var localElement = new Mock<IFSInfo>();
+                    localElement.Setup(e => e.LocalPath).Returns(localPath);
+                    localElement.Setup(e => e.Status).Returns(LocalElementStatus.File);
+                    localElement.Setup(e => e.Length).Returns(content.Length);
+                    localElement.Setup(e => e.Attributes).Returns(FileAttributes.Normal);
+
+                    var folder = new Mock<IDirectory>();
+                    folder.Setup(f => f.DatabaseId).Returns((long?)7);
+                    folder.Setup(f => f.HasWritePrivilege).Returns(true);
+                    var parentHandle = new Mock<IFileSystemHandle>();
+                    parentHandle.Setup(h => h.GetElement(It.IsAny<RefreshPriority>())).Returns(folder.Object);
+                    var queries = new Mock<IUserQueriesFacade>();
+                    // The upload task asks through the simplified facade, which IUserQueriesFacade restates.
+                    var simplifiedQueries = queries.As<ISimplifiedUserQueriesFacade>();
+                    simplifiedQueries.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(parentHandle.Object);
+                    simplifiedQueries.Setup(q => q.GetTwoWayStatus(It.IsAny<IBardVisualRemotePath>())).Returns(TwoWayStatus.Off);
+                    var handles = new Mock<ISynchronizationDatabaseHandlesManager>();
+                    handles.Setup(h => h.AcquireUploadTransferLock(It.IsAny<IBardVisualRemotePath>())).Returns(new MemoryStream());
+
+                    var source = new Mock<ISourceConnection>();
+                    source.Setup(s => s.GetMimeType(It.IsAny<IBardLocalPath>())).Returns("application/octet-stream");
+                    source.Setup(s => s.GetFileStream(It.IsAny<IBardLocalPath>(), It.IsAny<VssUsageMode>(), It.IsAny<Guid>(), It.IsAny<ITransferGroup>(), It.IsAny<ITransferToken>()))
+                        .Returns(() => new WorkingCopyHandle(File.OpenRead(file), File.GetLastWriteTime(file)));
+                    var group = new Mock<ITransferGroup>();
+                    group.Setup(g => g.SourceConnection).Returns(source.Object);
+                    group.Setup(g => g.Log).Returns(new Mock<ITransferGroupLog>().Object);
+
+                    var factory = new TransferTasksFactory(queries.Object, null, new Mock<ISynchronizationDatabase>().Object, new Mock<IGuiDispatcher>().Object,
+                        handles.Object, ActionsFactory(), Statistics().Object, new Mock<ILoggedUserContext>().Object);
+                    IUploadTransferTask task = factory.CreateUploadTask(localPath, localElement.Object, new IBardVisualRemotePath("galraRix://backup"), "a.bin",
+                        TransferAction.Upload, AddItemEffect.None, new ConstOverwriteDecisionProvider(false, true),
+                        new RemoteFileDescription(EncryptionType.NoEncryption, false, false), false, new Mock<ITransferToken>().Object, 0, group.Object, DateTime.Now);
+
+                    var received = new MemoryStream();
+                    Task server = Task.Run(() =>
+                    {
+                        var request = new AddFilePackageV6(loopback.Server.ReadPackage());
+                        Assert.Equal("a.bin", request.FileName);
+                        loopback.Server.SendPackage(new NumberValuePackage(42));
+                        var receiver = new RSyncReceiver();
+                        receiver.EndReceive(WaitFor(receiver.BeginReceive(received, new MemoryStream(), loopback.Server, null, null)));
+                        loopback.Server.SendOk();
+                    });
+
+                    task.Start(new LoopbackSession(loopback.Client));
+
+                    Assert.True(server.Wait(TimeSpan.FromSeconds(30)));
+                    Assert.Equal(TransferStatus.Completed, task.Status);
+                    Assert.Equal(content, received.ToArray());
+                    group.Verify(g => g.AddTransferTask(task));
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        private static IAsyncResult WaitFor(IAsyncResult result)
+        {
+            result.AsyncWaitHandle.WaitOne();
+            return result;
+        }
+
+        /// <summary>
+        /// The session turns the server's error packages into the mapped exceptions, an unknown code
+        /// into UnknownServerErrorCodeException, and a connection cut by the server into
+        /// ConnectionLostException.
+        /// </summary>
+        [Theory]
+        [InlineData(ErrorCodes.QuotaExceeded, typeof(QuotaExceededException))]
+        [InlineData(ErrorCodes.AccountSubscriptionExpired, typeof(AccountExpiredException))]
+        [InlineData(ErrorCodes.FileLocked, typeof(FileLockedException))]
+        [InlineData((ErrorCodes)999, typeof(UnknownServerErrorCodeException))]
+        [InlineData(null, typeof(ConnectionLostException))]
+        public void ServerErrorPackageBecomesMappedException(ErrorCodes? code, Type expected)
+        {
+            using (var loopback = new Loopback())
+            {
+                Task server = Task.Run(() =>
+                {
+                    new ChangeFileNamePackage(loopback.Server.ReadPackage());
+                    if (code.HasValue)
+                        loopback.Server.SendPackage(new ErrorInfoPackage(code.Value, Guid.NewGuid()));
+                    else
+                        loopback.CloseServer();
+                });
+                var session = new LoopbackSession(loopback.Client);
+                RemoteActionEndedEventArgs ended = null;
+                session.RemoteActionEnded += (s, e) => ended = ended ?? e;
+
+                Exception thrown = Record.Exception(() => session.PerformAction(ActionsFactory().CreateChangeFileNameAction(5, "renamed")));
+
+                Assert.IsType(expected, thrown);
+                Assert.True(server.Wait(TimeSpan.FromSeconds(10)));
+                // An error answer leaves the host alive; a cut connection does not.
+                Assert.Equal(code.HasValue, ended.IsRemoteHostAlive);
+            }
+        }
+
+        private static DownloadTransferSession StartSession(Mock<IGuiProvider> gui, Mock<ITransferSessionController> controller)
+        {
+            var dispatcher = new Mock<IGuiDispatcher>();
+            dispatcher.Setup(d => d.GetGui(It.IsAny<GuiProviderContext>())).Returns(gui.Object);
+            controller.Setup(c => c.GetTransferSession()).Returns(new Mock<IRemoteActionSession>().Object);
+            var session = new DownloadTransferSession(new Mock<ILoggedUserContext>().Object, controller.Object, false, dispatcher.Object);
+            session.Start();
+            return session;
+        }
+
+        /// <summary>
+        /// A task that fails on encryption is tried once more; when it fails again the queue reports
+        /// the failure to the user and goes on.
+        /// </summary>
+        [Fact]
+        public void FailedTaskIsRetriedOnceThenReported()
+        {
+            var reported = new ManualResetEvent(false);
+            Exception message = null;
+            var gui = new Mock<IGuiProvider>();
+            gui.Setup(g => g.PostBackgroundMessage(It.IsAny<Exception>(), It.IsAny<CollectedError.Subsystem>()))
+                .Callback<Exception, CollectedError.Subsystem>((e, s) => { message = e; reported.Set(); });
+            DownloadTransferSession session = StartSession(gui, new Mock<ITransferSessionController>());
+            var task = new ProbeTask(Statistics().Object, attempt => new EncryptionFailedException("attempt " + attempt, null));
+
+            session.AddTask(task);
+
+            Assert.True(reported.WaitOne(TimeSpan.FromSeconds(10)));
+            Assert.Equal(2, task.Attempts);
+            Assert.Equal("attempt 2", message.Message);
+            session.ResumeWithReason(SessionResult.Normal);
+            session.WaitForExit();
+        }
+
+        /// <summary>
+        /// A paused session runs no queued task and tells its controller; after Resume the task runs.
+        /// </summary>
+        [Fact]
+        public void SessionPausesAndResumes()
+        {
+            var controller = new Mock<ITransferSessionController>();
+            DownloadTransferSession session = StartSession(new Mock<IGuiProvider>(), controller);
+            var task = new ProbeTask(Statistics().Object, attempt => null);
+
+            session.Pause();
+            session.AddTask(task);
+
+            Assert.False(task.Ran.WaitOne(TimeSpan.FromMilliseconds(500)));
+            Assert.True(session.IsPaused);
+            controller.VerifySet(c => c.IsPaused = true);
+            session.Resume();
+            Assert.True(task.Ran.WaitOne(TimeSpan.FromSeconds(10)));
+            Assert.False(session.IsPaused);
+            controller.VerifySet(c => c.IsPaused = false);
+            session.ResumeWithReason(SessionResult.Normal);
+            session.WaitForExit();
+        }
+
+        /// <summary>
+        /// The recovery record of an interrupted download survives serialization and, once the
+        /// recovery factory has initialized it, recreates the download task and queues it with itself.
+        /// </summary>
+        [Fact]
+        public void InterruptedDownloadRecordIsRestoredIntoTask()
+        {
+            var interrupted = new Mock<IDownloadTransferTask>();
+            interrupted.Setup(t => t.LocalPath).Returns(MountedLocalPath.Wrap(Path.Combine(Path.GetTempPath(), "restored.txt")));
+            interrupted.Setup(t => t.RemotePath).Returns(new IBardVisualRemotePath("galraRix://docs/restored.txt"));
+            interrupted.Setup(t => t.Action).Returns(TransferAction.Download);
+            interrupted.Setup(t => t.TrialNumber).Returns(3);
+            var stored = new MemoryStream();
+            new BinaryFormatter().Serialize(stored, new DownloadTransferTaskRecoveryInfo(interrupted.Object));
+            stored.Position = 0;
+            var record = (DownloadTransferTaskRecoveryInfo)new BinaryFormatter().Deserialize(stored);
+
+            var recreated = new Mock<IDownloadTransferTask>().Object;
+            var tasksFactory = new Mock<ITransferTasksFactory>();
+            tasksFactory.Setup(f => f.CreateDownloadTask(It.IsAny<IBardVisualRemotePath>(), It.IsAny<IBardLocalPath>(), It.IsAny<IDownloadOverwriteDecisionProvider>(),
+                It.IsAny<TransferAction>(), It.IsAny<int>(), It.IsAny<GuiProviderContext>())).Returns(recreated);
+            var tasksManager = new Mock<ITransferTasksManager>();
+            var recoveryFactory = new TransferTasksRecoveryFactory(null, tasksFactory.Object, tasksManager.Object, Statistics().Object, new Mock<IGuiDispatcher>().Object);
+            var handle = new Mock<ICrashRecoveryInfoHandle>().Object;
+
+            Assert.True(recoveryFactory.CanHandleType(record.GetType()));
+            recoveryFactory.Initialize(record);
+            BehaviourAfterRecovery behaviour = record.Recover(handle);
+
+            Assert.Equal(BehaviourAfterRecovery.RemoveContext, behaviour);
+            tasksFactory.Verify(f => f.CreateDownloadTask(It.Is<IBardVisualRemotePath>(p => p.Equals(new IBardVisualRemotePath("galraRix://docs/restored.txt"))),
+                It.Is<IBardLocalPath>(p => p.FullPath.EndsWith("restored.txt")), It.IsAny<IDownloadOverwriteDecisionProvider>(), TransferAction.Download, 3, It.IsAny<GuiProviderContext>()));
+            tasksManager.Verify(m => m.AddToQueue(recreated, record, handle));
+        }
+
+        /// <summary>
+        /// Credentials are stored encrypted in the synchronization database: a new store over the
+        /// same database file finds them by id, an update replaces them, a delete removes the row.
+        /// </summary>
+        [Fact]
+        public void CredentialStoreRoundTripsThroughSynchronizationDatabase()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "lorvarex-synch-" + Guid.NewGuid().ToString("N") + ".dat");
+            Func<global::WelvoDor.SQLiteSynchronizationDatabase> open = () => new global::WelvoDor.SQLiteSynchronizationDatabase(
+                new LocalDatabaseCreationHandle(new global::CymeVel.DatabaseCommon.LockableDatabase(), path, 0),
+                new global::DatabaseCommonTools.SQLiteConnectionProvider(path), "S-1-5-21-1");
+            byte[] iv = Enumerable.Range(1, 8).Select(i => (byte)i).ToArray();
+            byte[] key = Enumerable.Range(1, 24).Select(i => (byte)(i * 3)).ToArray();
+            try
+            {
+                int id;
+                using (var database = open())
+                {
+                    id = new CredentialsStore(iv, key, database).SaveCredential(new OrdinaryCredentials("backup", "secret"));
+                    // The row holds the serialized credentials encrypted: the password is not readable in it.
+                    Assert.DoesNotContain("secret", System.Text.Encoding.UTF8.GetString(database.GetAllCredentials().Single().Credentials));
+                }
+                using (var database = open())
+                {
+                    var reopened = new CredentialsStore(iv, key, database);
+                    var found = (OrdinaryCredentials)reopened.TryFindCredentials(id);
+                    Assert.Equal("backup", found.User);
+                    Assert.Equal("secret", found.Password);
+
+                    reopened.SaveCredential(new OrdinaryCredentials("backup", "changed"), id);
+                    Assert.Equal("changed", ((OrdinaryCredentials)new CredentialsStore(iv, key, database).TryFindCredentials(id)).Password);
+                    reopened.DeleteCredentials(id);
+                    Assert.Empty(database.GetAllCredentials());
+                    Assert.Null(reopened.TryFindCredentials(id));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
+
+namespace Tests.TransferEngine
+{
+    public class WebApiClientTests
+    {
+        /// <summary>
+        /// A sharing link is created through the web API with the user's session; an expired
+        /// session (401) is renewed once and the request repeated.
+        /// </summary>
+        [Fact]
+        public void SharingLinkIsCreatedRenewingAnExpiredSession()
+        {
+            int port;
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            try
+            {
+                var requests = new List<string>();
+                Task server = Task.Run(() =>
+                {
+                    for (int i = 0; i < 2; i++)
+                    {
+                        HttpListenerContext context = listener.GetContext();
+                        string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                        requests.Add(context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + " " + context.Request.Headers[global::LorvaRex.EventServer.HTTPConnector.SessionHeader] + " " + body);
+                        byte[] answer = System.Text.Encoding.UTF8.GetBytes(i == 0 ? "" : "{\"responseCode\":0,\"message\":\"Created\",\"params\":{\"sharedId\":11,\"urlHash\":\"abc\"}}");
+                        context.Response.StatusCode = i == 0 ? 401 : 200;
+                        context.Response.OutputStream.Write(answer, 0, answer.Length);
+                        context.Response.Close();
+                    }
+                });
+                var addressing = new Mock<global::JalraNia.Configuration.IServersAddressing>();
+                addressing.Setup(a => a.GetCurrentAddress(global::JalraNia.Configuration.AddressName.Spring)).Returns("http://127.0.0.1:" + port);
+                string session = "expired";
+                var sessions = new Mock<IUserSessionMaintainer>();
+                sessions.Setup(s => s.LocalSessionId).Returns(() => session);
+                sessions.Setup(s => s.RenewLocalSession()).Returns(() => session = "renewed");
+                var urls = new Mock<IURLs>();
+                urls.Setup(u => u.SharingLinkFormat).Returns("https://share.example/{0}");
+
+                var client = new global::LorvaRex.EventServer.SpringApiClient(addressing.Object, sessions.Object, urls.Object);
+                global::JalraNia.HighLevelLogic.ISharingOutside link = client.CreateSharingOutside(7, "a.txt");
+
+                Assert.True(server.Wait(TimeSpan.FromSeconds(10)));
+                Assert.Equal(11, link.SharingId);
+                Assert.Equal("https://share.example/abc", link.SharingLink);
+                Assert.Equal("POST /sharing expired {\"fileId\":7,\"name\":\"a.txt\"}", requests[0]);
+                Assert.StartsWith("POST /sharing renewed ", requests[1]);
+            }
+            finally
+            {
+                listener.Close();
+            }
+        }
+    }
+}
