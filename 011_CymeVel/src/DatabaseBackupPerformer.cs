@@ -14,6 +14,9 @@ using JalraNia.FunctionalSubsystems.DatabaseBackup;
 using JalraNia.FunctionalSubsystems.DatabaseBackup.Interfaces;
 using JalraNia.TaskScheduler;
 using CymeVel.SQLServerDatabaseBackup.DatabaseBackup;
+// The names this set gives the exceptions that the namespaced set calls MissingFullBackupException and OutOfTempSpaceException.
+using BackupConnectionException = CymeVel.SQLServerDatabaseBackup.Exceptions.MissingFullBackupException;
+using BackupRestrictionException = CymeVel.SQLServerDatabaseBackup.Exceptions.OutOfTempSpaceException;
 
 sealed class DatabaseBackupPerformer : IDatabaseBackupPerformer
 {
@@ -117,14 +120,14 @@ sealed class DatabaseBackupPerformer : IDatabaseBackupPerformer
 		}
 		catch (Exception e)
 		{
-			// Server messages two levels deep are matched by text; a matching low-memory message
-			// becomes a connection error.
-			if (e.InnerException != null && e.InnerException.InnerException != null && e.InnerException.InnerException.Message.Contains("недостаточно памяти"))
+			// Server messages two levels deep are matched by text: a differential backup without a
+			// full one (SQL Server's error 3035) means a full backup is needed.
+			if (e.InnerException != null && e.InnerException.InnerException != null && e.InnerException.InnerException.Message.Contains("Perform a full database backup by reissuing BACKUP DATABASE, omitting the WITH DIFFERENTIAL option"))
 			    throw new BackupConnectionException(e.InnerException);
 
-			// A corrupt compress-buffer message from the server becomes a restriction error.
-			if (e.InnerException != null && e.InnerException.InnerException != null && e.InnerException.InnerException.Message.Contains("compress input buffer")
-			    && e.InnerException.InnerException.Message.Contains("corrupt"))
+			// An I/O error with code 112 (disk full) means the temporary folder has no room.
+			if (e.InnerException != null && e.InnerException.InnerException != null && e.InnerException.InnerException.Message.Contains("A nonrecoverable I/O error occurred on file")
+			    && e.InnerException.InnerException.Message.Contains("112"))
 			    throw new BackupRestrictionException(e.InnerException);
 
 			throw new DatabaseBackupFailedException(e.Message, e);

@@ -3,7 +3,6 @@ using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 using JalraNia.FunctionalSubsystems.WorkingCopies;
 using RalvoRix.Paths;
 using JalraNia.RemoteCommunication.Actions.Upload;
-using JalraNia.RemoteCommunication.Actions.Overwrite;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.HighLevelLogic;
@@ -15,7 +14,6 @@ using JalraNia.CrashRecovery;
 using JalraNia.FunctionalSubsystems.DatabaseBackup;
 using JalraNia.RemoteCommunication.Exceptions.RSyncExceptions;
 using LorvaRex.TransferTasks;
-using JalraNia.RemoteCommunication.Exceptions.Common;
 using System.IO;
 using CymeVel.DatabaseCommon;
 using JalraNia.RemoteCommunication;
@@ -40,7 +38,7 @@ sealed class DatabaseBackupUploadTransferTask : BaseUploadTransferTask, IDatabas
 	readonly DateTime backupDate;
 
 	public DatabaseBackupUploadTransferTask(IFSInfo parentFSRootInfo, CymeVelVisualRemotePath remotePath, TransferAction action, IUploadOverwriteDecisionProvider overwriteHandler, InternetConnectionChronServant internetConnectionMonitoringServant, IUserQueriesFacade userQueriesFacade, ISynchronizationDatabase database, IGuiDispatcher guiDispatcher, ISynchronizationDatabaseHandlesManager databaseHandlesManager, ITransferToken transferToken, RemoteFileDescription remoteFileDescription, IDBBackupRemoteActionsFactory dbBackupRemoteActionsFactory, IActionsAbstractFactory remoteActionsAbstractFactory, SQLServerBackupFeature feature, string localPath, long backupInfoID, string backupComment, DBBackupType dBBackupType, ITransferGroup transferGroup, IUploadTasksStatistics uploadTasksStatistics, ILoggedUserContext context)
-		: base(parentFSRootInfo, remotePath, localPath, action, overwriteHandler, internetConnectionMonitoringServant, userQueriesFacade, database, guiDispatcher, databaseHandlesManager, transferToken, remoteFileDescription, false, transferGroup, uploadTasksStatistics, context)
+		: base(parentFSRootInfo, remotePath, localPath, action, overwriteHandler, internetConnectionMonitoringServant, userQueriesFacade, database, guiDispatcher, databaseHandlesManager, transferToken, 0, remoteFileDescription, false, transferGroup, uploadTasksStatistics, context)
 	{
 		if (dbBackupRemoteActionsFactory == null)
 			throw new ArgumentNullException(StringsResource.ctorParameterCannotBeNull("remoteFSActionsFactory"));

@@ -12,6 +12,7 @@ using CymeVel.SQLServerDatabaseBackup.BackupConfiguration;
 using CymeVel.SQLServerDatabaseBackup.Exceptions;
 using JalraNia.DataElements;
 using JalraNia.FunctionalSubsystems.DatabaseBackup;
+using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using WelvoDor.DBHelpers;
 using Language;
 
@@ -24,6 +25,11 @@ return scheduleActionPerformer_;
 private void setScheduleActionPerformer(ScheduleActionPerformer<DBBackupScheduleData> value) {
 scheduleActionPerformer_ = value;
 }private ScheduleActionPerformer<DBBackupScheduleData> scheduleActionPerformer_;
+
+    public BackupTaskRepository(ISQLiteConnectionProvider connectionProvider) : base(connectionProvider)
+    {
+        setScheduleActionPerformer(new ScheduleActionPerformer<DBBackupScheduleData>(connectionProvider, new DBBackupScheduleDBHelper()));
+    }
 
     #region Select statements
 
@@ -384,6 +390,10 @@ internal sealed class DBBackupScheduleDBHelper : BaseScheduleDBHelper<DBBackupSc
     /// </summary>
     private static IDictionary<DBBackupScheduleAttribute, TableAttributeData> attributeMap = new Dictionary<DBBackupScheduleAttribute, TableAttributeData>();
 
+    public DBBackupScheduleDBHelper() : base(SQLStatementCategory.DatabaseBackup.Database_Backup_Schedule_Table)
+    {
+    }
+
     /// <summary>
     /// Initializes the <see cref="DBBackupScheduleDBHelper"/> class.
     /// Fills the attribute map with database relations.
@@ -426,6 +436,6 @@ DBBackupScheduleAttribute current = default(DBBackupScheduleAttribute);
     /// <param name="attribute">The attribute.</param>
     /// <returns>The parameter of the attribute</returns>
     private SQLiteParameter getParameter(SQLiteCommand command, DBBackupScheduleAttribute attribute) {
-return command.GetParameter(attributeMap[attribute].Name);
+return CommandBuilder.GetParameter(command, attributeMap[attribute].Name);
 	}
 }

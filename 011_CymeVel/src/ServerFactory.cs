@@ -22,7 +22,7 @@ internal static class ServerFactory
     public static Server CreateServerForTask(IDatabaseBackupTask task)
     {
         if (null == task) { throw new ArgumentNullException(LocalizationKeys.Implementation.SqlServerDBBackup.DatabaseBackupTaskShouldntBeNull); }
-        if (AuthenticationType.SQL != task.AuthenticationType)
+        if (AuthenticationType.SQL == task.AuthenticationType)
         {
             return CreateServerWithLogin(task.Server, task.Login, task.Password);
         }

@@ -1,9 +1,7 @@
 using LorvaRex.RSync.RemoteActions;
 using JalraNia.RemoteCommunication.Actions;
-using LorvaRex.DatabaseRemoteActions;
 using RSyncLib.DataPackages.InitTaskPackages.SQLBackupPackages;
 using JalraNia.RemoteCommunication.Exceptions.RSyncExceptions;
-using JalraNia.RemoteCommunication.Exceptions.Common;
 using CymeVel.SQLServerDatabaseBackup.Remote.Actions;
 using Utils;
 

@@ -1,4 +1,3 @@
-using CymeVel.DatabaseCommon.Exceptions;
 using CymeVel.SQLServerDatabaseBackup.Remote.Actions;
 using JalraNia.RemoteCommunication.Actions;
 using LorvaRex.RSync.RemoteActions;

@@ -16,6 +16,8 @@ using System.IO;
 using LorvaRex.Utils;
 using RalvoRix.Paths;
 using System.Management;
+// This set's name of the exception the performer throws when no full backup exists for a differential one.
+using BackupConnectionException = CymeVel.SQLServerDatabaseBackup.Exceptions.MissingFullBackupException;
 
 
 namespace CymeVel.SQLServerDatabaseBackup {

@@ -8,7 +8,6 @@ using CymeVel.SQLServerDatabaseBackup.BackupConfiguration;
 using CymeVel.SQLServerDatabaseBackup.CrashRecovery.Infos;
 using CymeVel.SQLServerDatabaseBackup.Exceptions;
 using CymeVel.SQLServerDatabaseBackup.Remote;
-using CymeVel.SQLServerDatabaseBackup.UI;
 using JalraNia;
 using JalraNia.CrashRecovery;
 using JalraNia.Configuration;

@@ -9,6 +9,13 @@ namespace CymeVel.SQLServerDatabaseBackup
 {
     public class SQLServerBackupMigration
     {
+        public SQLServerBackupMigration(IDatabaseBackupConfiguration backupConfiguration, ProfileConfiguration profileConfiguration, ISynchronizationDatabase synchronizationDatabase)
+        {
+            BackupConfiguration = backupConfiguration;
+            ProfileConfiguration = profileConfiguration;
+            SynchronizationDatabase = synchronizationDatabase;
+        }
+
         public IDatabaseBackupConfiguration BackupConfiguration { get; private set; }
 
         public ProfileConfiguration ProfileConfiguration { get; private set; }
@@ -25,7 +32,7 @@ namespace CymeVel.SQLServerDatabaseBackup
             {
                 // Every new task takes the profile's default backup folder and the default
                 // synchronization filter, regardless of the settings of the tasks it replaces.
-                task = this.BackupConfiguration.ServerBackupTask.CreateNewBackupTask(server, AuthenticationType.ServerAuthentication, null, null, CymeVelVisualRemotePath.Wrap(this.ProfileConfiguration.DefaultBackupFolder), 0, false, false, false, 1, null, this.SynchronizationDatabase.GetDefaultFilter().Id);
+                task = SQLServerDatabaseBackup.BackupConfiguration.ServerBackupTask.CreateNewBackupTask(server, AuthenticationType.ServerAuthentication, null, null, CymeVelVisualRemotePath.Wrap(this.ProfileConfiguration.DefaultBackupFolder), 0, false, false, false, 1, null, this.SynchronizationDatabase.GetDefaultFilter().Id);
 
                 this.BackupConfiguration.AddServerBackup(task);
             }

@@ -15,9 +15,7 @@ using JalraNia.FunctionalSubsystems.DatabaseBackup;
 using JalraNia.FunctionalSubsystems.CredentialsStore;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using CymeVel.DatabaseCommon.Schedule;
-using JalraNia.RemoteCommunication.Exceptions.RSyncExceptions;
 using JalraNia.FunctionalSubsystems.DatabaseBackup.Interfaces;
-using JalraNia.FunctionalSubsystems.LocalDBManagement.Exceptions;
 
 namespace CymeVel.SQLServerDatabaseBackup.BackupConfiguration
 {
@@ -144,7 +142,7 @@ namespace CymeVel.SQLServerDatabaseBackup.BackupConfiguration
 		
 		public ICollection<IDatabaseBackupTask> GetAllTasksFromServer(string serverName)
 		{
-			return Database.GetBackupTasksByServer(serverName).TransformCollection<IDatabaseBackupTask, DatabaseBackupTask>();
+			return Extensions.TransformCollection<IDatabaseBackupTask, DatabaseBackupTask>(Database.GetBackupTasksByServer(serverName));
 		}
 		
 		public void UpdateTaskData(IDatabaseBackupTask task)

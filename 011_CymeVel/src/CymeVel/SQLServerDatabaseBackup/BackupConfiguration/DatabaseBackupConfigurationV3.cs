@@ -7,7 +7,6 @@ using System.IO;
 using JalraNia.FunctionalSubsystems.DatabaseBackup;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.FunctionalSubsystems.CredentialsStore;
-using JalraNia.RemoteCommunication.Exceptions.RSyncExceptions;
 using JalraNia.DataElements;
 
 using DatabaseCommonTools;
