@@ -66,7 +66,8 @@ namespace ElriDor
 
         public IURLs GetUrlsByLang()
         {
-            using (OnlineBackup.OnlineBackupFeed feed = new OnlineBackup.OnlineBackupFeed())
+            using (OnlineBackup.OnlineBackupFeed feed = new OnlineBackup.OnlineBackupFeed(
+                new IBardCore.Communication.RSWSServersAddressing(IBardCore.Communication.ServersConfigurationSection.GetConfiguration()), _profileManager))
             {
                 return feed.GetUrlsByLang();
             }

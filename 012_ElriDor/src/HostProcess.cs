@@ -95,7 +95,7 @@ namespace ElriDor
             get
             {
                 String path = null;
-                ServiceOperation(() => path = _service.MajorUpgradePath);
+                ServiceOperation(() => path = _service.get_MajorUpgradePath());
                 return path;
             }
         }
@@ -105,12 +105,12 @@ namespace ElriDor
             get
             {
                 bool autoDownload = false;
-                ServiceOperation(() => autoDownload = _service.AutoDownload);
+                ServiceOperation(() => autoDownload = _service.get_AutoDownload());
                 return autoDownload;
             }
             set 
             { 
-                ServiceOperation(()=> _service.AutoDownload = value);
+                ServiceOperation(()=> _service.set_AutoDownload(value));
             }
         }
 

@@ -8,6 +8,8 @@ namespace ElriDor
         /// </summary>
         Logout,
         LogonAborted,
-        LoggedIn
+        LoggedIn,
+        // The name ElriDorAdministrator uses for the same status.
+        SignedOut = Logout
     }
 }

@@ -8,7 +8,7 @@ namespace ElriDor
     /// Serializable so the flag can be copied across remoting; the value is fixed at construction.
     /// </summary>
     [Serializable]
-    public class PackageCompressionFeature : IPackageCompressionFeature
+    public class PackageCompressionFeature : AbstractPackageCompressionFeature
     {
         readonly bool _isEnabled;
 

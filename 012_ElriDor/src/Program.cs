@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using Core;
 using RalvoRix;
 using ServiceClientCommon;
 using Utils;

@@ -18,6 +18,7 @@ using JalvoMex;
 using JalvoMex.CrashRecovery;
 using RalvoRix.Paths;
 using IBardCore;
+using IBardCore.Communication;
 using IBardCore.Communication.Shell;
 using IBardCore.Communication.WebServices;
 using JalraNia;
@@ -60,9 +61,8 @@ using LorvaRex.ServerActions;
 using LorvaRex.SourceAccess;
 using LorvaRex.SourceAccess.CredentialsStoring;
 using LorvaRex.SourceAccess.VSS;
-using LorvaRex.TransferTasksFactory;
 using LorvaRex.TransferTasksManagement.TransferGrouping;
-using LorvaRex.TransferTasksResore.TransferTaskTypes;
+using LorvaRex.TransferTasksResore;
 using LorvaRex.UserActionsFactory;
 using LorvaRex.UserQueriesFacade;
 using LorvaRex.Utils;
@@ -76,14 +76,8 @@ using ServiceClientCommon;
 using Utils;
 using Utils.Chronic;
 using Utils.Collections;
-using Utils.Exceptions;
 using Utils.Helpers;
 using Utils.HotTesting;
-using Utils.Info;
-using Utils.LocalSettings;
-using Utils.Logging;
-using Utils.Performance.Timers;
-using Utils.Policy;
 using OnlineBackup;
 
 namespace ElriDor
@@ -106,7 +100,10 @@ namespace ElriDor
 
 		private readonly ProfilesMappingManager _profilesMappingManager;
 
-		private readonly IRemoteDataProvider _webServices;
+		private readonly OnlineBackupFeed _webServices;
+
+		// The server addresses the web services and the RSync connector follow (020's IServersAddressing).
+		private readonly IServersAddressing _serversAddressing;
 
 		private SourceAccessManager _accessManager;
 		private ISynchronizationManager _backgroundSynchronization;
@@ -162,7 +159,8 @@ namespace ElriDor
 
 			_guiProvider = new SwitchingGuiProvider(new DummyGuiProvider(autoDecision));
 			_guiDispatcher = new GuiDispatcher(_guiProvider);
-			_webServices = CreateOnlineBackupFeed();
+			_serversAddressing = new RSWSServersAddressing(ServersConfigurationSection.GetConfiguration());
+			_webServices = CreateOnlineBackupFeed(_serversAddressing, profilesManager);
 			_webServices.RemoteConnectionStateChanged += RemoteConnectionStateChanged;
 			_webServices.SessionForciblyClosed += SessionForciblyClosed;
 			_guiProvider.GuiStatusChanged += SwitchingGuiProviderStatusChanged;
@@ -170,11 +168,11 @@ namespace ElriDor
 			_profilesMappingManager = mapping;
 		}
 
-		private static OnlineBackupFeed CreateOnlineBackupFeed()
+		private static OnlineBackupFeed CreateOnlineBackupFeed(IServersAddressing serversAddressing, IIB24Profiles profiles)
 		{
 			try
 			{
-				return new OnlineBackupFeed();
+				return new OnlineBackupFeed(serversAddressing, profiles);
 			}
 			catch (UnauthorizedAccessException)
 			{
@@ -184,6 +182,20 @@ namespace ElriDor
 		}
 
 		public bool ShowMigrationException { get; set; }
+
+		/// <summary>
+		/// The account's features, as the log-on returned them (027's IServiceFacade).
+		/// </summary>
+		public Features AvailableFeatures { get; private set; }
+
+		/// <summary>
+		/// The service's regulations text, from the web service (027's IServiceFacade).
+		/// </summary>
+		public string CheckRegulations()
+		{
+			// 024's OnlineBackupFeed does not pass on its Consumer's CheckRegulations yet.
+			throw new NotSupportedException("The regulations text is not available from the web service feed");
+		}
 
 		public IServersAvaliabilityStateProvider ServersAvaliability { get; set; }
 
@@ -520,25 +532,23 @@ namespace ElriDor
 			set { _rsyncConnector.DownloadLimitInBytesPerSecond = value; }
 		}
 
-		public IPackageCompressionFeature PackageCompressionFeature { get; private set; }
+		public AbstractPackageCompressionFeature PackageCompressionFeature { get; private set; }
 
 		private void PrepareRSync(LogOnReturnInformation ri, ISidCredentials credentials)
 		{
 			Logger.WriteText("Logged to rsync: " + credentials.Login);
-			_rsyncCredentials = new IB24Credentials(ri.UserHash, ri.PasswordHash, WindowsPrincipalHelper.MachineSid,
-			                                        _passwordChangeLock);
 			if (_rsyncConnector != null)
 			{
 				_rsyncConnector.RemoteConnectionStateChanged -= RemoteConnectionStateChanged;
 			}
-			_rsyncConnector = new ThrottledRSyncConnector(LoggedUserContext, _rsyncCredentials, new TcpClientFactory(), ri.RSyncAddresses,
-			                                              ri.SessionId);
+			// 022's connector signs in with the web service's session (IUserSessionMaintainer) at the RSync
+			// addresses the log-on put into the servers addressing; no RSync password any more.
+			_rsyncConnector = new ThrottledRSyncConnector(LoggedUserContext, credentials.Sid, new TcpClientFactory(), _serversAddressing,
+			                                              (IRemoteDataProvider)_webServices as IUserSessionMaintainer);
 			_rsyncConnector.RemoteConnectionStateChanged += RemoteConnectionStateChanged;
 			_retryManager = new InternetConnectionChronServant(_rsyncConnector, _webServices);
-			_webServices.RemoteAddressesChanged +=
-				delegate(object sender, RemoteAddressesChangesEventArgs args) { _rsyncConnector.OnAddressesChanged(args.RSyncAddresses, true); };
-			_webServices.SessionIdChanged +=
-				delegate(object sender, SessionIdChangesEventArgs args) { _rsyncConnector.OnSessionChanged(args.SessionId); };
+			// (The feed's RemoteAddressesChanged and SessionIdChanged are no longer raised: the connector
+			// follows the servers addressing and the session itself.)
 		}
 
 		private void PrepareCrashRecoveryManager(ICrashRecoveryManager crashRecoveryManager,
@@ -579,7 +589,7 @@ namespace ElriDor
 
 		private LogOnReturnInformation LoginToServer(ISidCredentials rawCredentials, string sidToLogout)
 		{
-			var ri = _webServices.LogOn(rawCredentials, sidToLogout);
+			var ri = _webServices.LogOn(new PlainAuthCredentials(rawCredentials.Login, rawCredentials.Sid, rawCredentials.Password.ToCharArray()), sidToLogout);
 			PrepareRSync(ri, rawCredentials);
 			return ri;
 		}
@@ -613,6 +623,17 @@ namespace ElriDor
 						Logger.WriteText("Login: {0}, SID: {1}", credentials.Login, credentials.Sid);
 
 						var logOnReturnInformation = LoginToServer(credentials, sidToLogout);
+						AvailableFeatures = new Features
+						{
+							EncryptionAvailable = logOnReturnInformation.EncryptionAvailable,
+							TwowaySyncAvailable = logOnReturnInformation.TwowaySyncAvailable,
+							BackupAvailable = logOnReturnInformation.BackupAvailable,
+							NetworkLocationAvailable = logOnReturnInformation.NetworkLocationAvailable,
+							APIAvailable = logOnReturnInformation.APIAvailable,
+							MaxFilesize = logOnReturnInformation.MaxFilesize,
+							MaxScheduleAmount = logOnReturnInformation.MaxScheduleAmount,
+							VersionLimit = logOnReturnInformation.VersionLimit
+						};
 
 						Credentials = credentials;
 						_loggedUserContext = new LoggedUserContext(
@@ -769,7 +790,7 @@ namespace ElriDor
 							_crashRecoveryManager.RegisterFactory(editSQLServerDatabaseBackupRecoveryFactory);
 							_crashRecoveryManager.RegisterFactory(addSQLServerDatabaseBackupRecoveryFactory);
 						}
-						_synchronizationRemovalManager = new RemovedSynchronizationChronServant(LoggedUserContext, _webServices, _synchronizationDatabase, Credentials,
+						_synchronizationRemovalManager = new RemovedSynchronizationChronServant(LoggedUserContext, _webServices, _synchronizationDatabase,
 						                                                                   _guiDispatcher, _taskManagementFacade, 
 						                                                                   _userQueriesFacade, synchronizationHandlesManager, 
 						                                                                   _backgroundSynchronization);
@@ -1223,12 +1244,12 @@ namespace ElriDor
 					var p = sh.ComputeMessageHash(userCredentials.Login.ToLower() + newPassword);
 					var pFromEmail = sh.ComputeMessageHash(userCredentials.Email.ToLower() + newPassword);
 					IB24Credentials newCredentials = new IB24Credentials(Credentials, newPassword);
-					_webServices.ChangePassword(oldPassword, newPassword, newCredentials, p, pFromEmail);
+					// 020's form: the server keeps the password hashes (p, pFromEmail) itself.
+					_webServices.ChangePassword(oldPassword, newPassword);
 					if (_profileManager.GetProfile(newCredentials.Login, newCredentials.Sid) != null)
 					{
 						_profileManager.AddOrUpdateCredentials(newCredentials);
 					}
-					_rsyncCredentials.Password = Credentials.Login == userCredentials.Login ? p : pFromEmail;
 				}
 				catch (Exception e)
 				{

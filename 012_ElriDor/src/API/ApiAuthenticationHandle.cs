@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Security;
 using JalraNia.HighLevelLogic.GUI;
-using MiddleLayerSubsystems;
+
 
 namespace ElriDor.API
 {

@@ -2,10 +2,7 @@ using System;
 using System.Threading;
 using galraRix.Api;
 using JalraNia.Configuration;
-using JalraNia.FunctionalSubsystems.FileStatistic;
-using JalraNia.FunctionalSubsystems.FilesSystem;
 using ElriDor.GuiCommunication;
-using Utils.Debug;
 
 namespace ElriDor.API
 {

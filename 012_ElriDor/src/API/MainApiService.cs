@@ -312,7 +312,7 @@ namespace ElriDor.API
                 var serLis = new ServersAvailabilityStateListener(_serviceFacade);
 
 
-                var tasks = _serviceFacade.UserActionsFacade.Restore(rPath, mountdPath.GetParent(), mountdPath.GetFileName(), _guiProviderContext,
+                var tasks = _serviceFacade.UserActionsFacade.Restore(rPath, (RalvoRix.Paths.LocalPaths.MountedLocalPath)mountdPath.GetParent(), mountdPath.GetFileName(), _guiProviderContext,
                         new JalraNia.FunctionalSubsystems.TransferTasksManagement.ConstDownloadOverwriteDecisionProvider(JalraNia.FunctionalSubsystems.TransferTasksManagement.ApproachToLocalFileOnDownload.OverwriteRemote, JalraNia.FunctionalSubsystems.TransferTasksManagement.ApproachToLocalFileOnDownload.OverwriteRemote));
 
 
@@ -939,7 +939,7 @@ namespace ElriDor.API
                         // marks a file with no modification time and never matches.
                         if (remoteModTime != DateTime.MinValue && (long)(remoteModTime - new DateTime(1970, 1, 1)).TotalSeconds == version)
                         {
-                            var tasks = _serviceFacade.UserActionsFacade.Restore(castedRemotePath, castedLocalPath.GetParent(), castedLocalPath.GetFileName(), _guiProviderContext,
+                            var tasks = _serviceFacade.UserActionsFacade.Restore(castedRemotePath, (RalvoRix.Paths.LocalPaths.MountedLocalPath)castedLocalPath.GetParent(), castedLocalPath.GetFileName(), _guiProviderContext,
                                                                                       new JalraNia.FunctionalSubsystems.TransferTasksManagement.ConstDownloadOverwriteDecisionProvider(JalraNia.FunctionalSubsystems.TransferTasksManagement.ApproachToLocalFileOnDownload.OverwriteRemote, JalraNia.FunctionalSubsystems.TransferTasksManagement.ApproachToLocalFileOnDownload.OverwriteRemote));
 
                             task = tasks.Single();
@@ -971,7 +971,7 @@ namespace ElriDor.API
                         // result as a plain download.
                         if (version2.IsMainVersion)
                         {
-                            var tasks = _serviceFacade.UserActionsFacade.Restore(castedRemotePath, castedLocalPath.GetParent(), castedLocalPath.GetFileName(), _guiProviderContext,
+                            var tasks = _serviceFacade.UserActionsFacade.Restore(castedRemotePath, (RalvoRix.Paths.LocalPaths.MountedLocalPath)castedLocalPath.GetParent(), castedLocalPath.GetFileName(), _guiProviderContext,
                                                                                       new JalraNia.FunctionalSubsystems.TransferTasksManagement.ConstDownloadOverwriteDecisionProvider(JalraNia.FunctionalSubsystems.TransferTasksManagement.ApproachToLocalFileOnDownload.OverwriteRemote, JalraNia.FunctionalSubsystems.TransferTasksManagement.ApproachToLocalFileOnDownload.OverwriteRemote));
 
                             task = tasks.Single();
@@ -1491,7 +1491,7 @@ namespace ElriDor.API
 
             // The task is started and not awaited, and overwrite decisions are left to the
             // interactive GUI instead of the API context.
-            TranslateExceptions(() => _serviceFacade.UserActionsFacade.Restore(rPath, mPath.GetParent(), mPath.GetFileName(), JalraNia.HighLevelLogic.GUI.GuiProviderContext.InteractiveGui,
+            TranslateExceptions(() => _serviceFacade.UserActionsFacade.Restore(rPath, (RalvoRix.Paths.LocalPaths.MountedLocalPath)mPath.GetParent(), mPath.GetFileName(), JalraNia.HighLevelLogic.GUI.GuiProviderContext.InteractiveGui,
                 new JalraNia.FunctionalSubsystems.TransferTasksManagement.ConstDownloadOverwriteDecisionProvider(JalraNia.FunctionalSubsystems.TransferTasksManagement.ApproachToLocalFileOnDownload.AskUser, JalraNia.FunctionalSubsystems.TransferTasksManagement.ApproachToLocalFileOnDownload.AskUser))
                 );
         }

@@ -10,7 +10,9 @@ namespace ElriDor.GuiCommunication
         /// </summary>
         Registred,
         UnRegistred,
-        RegistrationFailed
+        RegistrationFailed,
+        // The name ElriDorAdministrator uses for the same change.
+        Registered = Registred
     }
 
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
 using IBardCore;
+using JalraNia.RemoteCommunication;
 using Utils;
 
 namespace MiddleLayerSubsystems
@@ -15,13 +16,16 @@ namespace MiddleLayerSubsystems
     /// (login, lower case) for one Windows user (sid). Its AutoLoginGui flag marks the profile the
     /// client of that Windows user logs on with by itself (at most one per sid: the "default
     /// user" of the sid); its AutoLoginByService flag makes the service log it on by itself (the
-    /// "default users" of the auto-logon timer).
+    /// "default users" of the auto-logon timer). Through IIB24Profiles the web service (019's
+    /// Consumer) reads them as log-on credentials and keeps the single sign-on tokens (Alt) of an
+    /// account here.
     /// </summary>
-    public class IB24Profiles
+    public class IB24Profiles : IIB24Profiles
     {
         private readonly object _lock = new object();
         private readonly string _filePath;
         private List<IB24Credentials> _profiles;
+        private Dictionary<string, string[]> _alts;
 
         /// <summary>
         /// Raised after a profile was removed; the argument says whether its folder goes too.
@@ -36,7 +40,9 @@ namespace MiddleLayerSubsystems
         public IB24Profiles(string filePath)
         {
             _filePath = filePath;
-            _profiles = Load(filePath);
+            ProfilesData data = Load(filePath);
+            _profiles = data.Profiles;
+            _alts = data.Alts;
         }
 
         public IList<IB24Credentials> GetProfiles(string sid)
@@ -199,6 +205,111 @@ namespace MiddleLayerSubsystems
             }
         }
 
+        #region IIB24Profiles (the web service's view)
+
+        IList<IAuthCredentials> IIB24Profiles.GetProfiles(string guiSid)
+        {
+            return GetProfiles(guiSid).Select(ToAuthCredentials).ToList();
+        }
+
+        void IIB24Profiles.SetAutoLoginGUI(string userLogin, string sid, bool value)
+        {
+            IB24Credentials profile = GetProfile(userLogin, sid);
+            if (profile != null)
+            {
+                SetAutoLoginGUI(profile, value);
+            }
+        }
+
+        void IIB24Profiles.SetAutoLoginService(string userLogin, bool value)
+        {
+            lock (_lock)
+            {
+                string lower = userLogin.ToLower();
+                foreach (IB24Credentials p in _profiles.Where(p => p.Login == lower))
+                {
+                    p.AutoLoginByService = value;
+                }
+                Save();
+            }
+        }
+
+        IAuthCredentials[] IIB24Profiles.GetDefaultUsers()
+        {
+            return GetDefaultUsers().Select(ToAuthCredentials).ToArray();
+        }
+
+        IAuthCredentials IIB24Profiles.GetDefaultUser(string userSid)
+        {
+            IB24Credentials profile = GetDefaultUser(userSid);
+            return profile == null ? null : ToAuthCredentials(profile);
+        }
+
+        /// <summary>
+        /// Credentials with a password are saved as a profile (under alternativeLogin when given);
+        /// single sign-on credentials keep their tokens.
+        /// </summary>
+        void IIB24Profiles.AddOrUpdateCredentials(IAuthCredentials credentials, string alternativeLogin)
+        {
+            var plain = credentials as IPlainAuthCredentials;
+            if (plain != null)
+            {
+                var profile = new IB24Credentials(alternativeLogin ?? plain.Login, new string(plain.Password), plain.Sid, new object());
+                IB24Credentials old = GetProfile(profile.Login, profile.Sid);
+                if (old != null)
+                {
+                    profile.AutoLoginGui = old.AutoLoginGui;
+                    profile.AutoLoginByService = old.AutoLoginByService;
+                    profile.Email = old.Email;
+                    profile.SystemLogin = old.SystemLogin;
+                }
+                AddOrUpdateCredentials(profile);
+                return;
+            }
+            var auto = credentials as IAutoAuthCredentials;
+            if (auto != null)
+            {
+                SaveAlt(alternativeLogin ?? auto.Login, auto.SSOUserHash, auto.Alt, auto.OldAlt);
+            }
+        }
+
+        IAuthCredentials IIB24Profiles.GetProfile(string login, string sid)
+        {
+            IB24Credentials profile = GetProfile(login, sid);
+            return profile == null ? null : ToAuthCredentials(profile);
+        }
+
+        /// <summary>
+        /// The single sign-on token of the account for its next log-on (and the one before it).
+        /// </summary>
+        public void SaveAlt(string login, string ssoUserHash, string alt, string oldAlt)
+        {
+            lock (_lock)
+            {
+                _alts[login.ToLower()] = new[] { ssoUserHash, alt, oldAlt };
+                Save();
+            }
+        }
+
+        /// <summary>
+        /// A profile with a password logs on with it; one without, with its saved token.
+        /// </summary>
+        private IAuthCredentials ToAuthCredentials(IB24Credentials profile)
+        {
+            string[] alt;
+            lock (_lock)
+            {
+                _alts.TryGetValue(profile.Login, out alt);
+            }
+            if (String.IsNullOrEmpty(profile.Password) && alt != null)
+            {
+                return new AutoAuthCredentials(profile.Login, profile.Sid, alt[0], alt[1], alt[2]);
+            }
+            return new PlainAuthCredentials(profile.Login, profile.Sid, (profile.Password ?? String.Empty).ToCharArray());
+        }
+
+        #endregion
+
         private IB24Credentials Find(string login, string sid)
         {
             if (login == null)
@@ -217,18 +328,18 @@ namespace MiddleLayerSubsystems
             }
         }
 
-        private static List<IB24Credentials> Load(string filePath)
+        private static ProfilesData Load(string filePath)
         {
             if (!File.Exists(filePath))
             {
-                return new List<IB24Credentials>();
+                return new ProfilesData();
             }
             try
             {
                 byte[] data = ProtectedData.Unprotect(File.ReadAllBytes(filePath), null, DataProtectionScope.LocalMachine);
                 using (var stream = new MemoryStream(data))
                 {
-                    return (List<IB24Credentials>)new BinaryFormatter().Deserialize(stream);
+                    return (ProfilesData)new BinaryFormatter().Deserialize(stream);
                 }
             }
             catch (Exception ex)
@@ -236,7 +347,7 @@ namespace MiddleLayerSubsystems
                 // An unreadable file (another machine's, damaged) loses the saved profiles only.
                 Logger.WriteText("Profiles file {0} cannot be read", filePath);
                 Logger.WriteException(ex);
-                return new List<IB24Credentials>();
+                return new ProfilesData();
             }
         }
 
@@ -244,10 +355,21 @@ namespace MiddleLayerSubsystems
         {
             using (var stream = new MemoryStream())
             {
-                new BinaryFormatter().Serialize(stream, _profiles);
+                new BinaryFormatter().Serialize(stream, new ProfilesData { Profiles = _profiles, Alts = _alts });
                 File.WriteAllBytes(_filePath, ProtectedData.Protect(stream.ToArray(), null, DataProtectionScope.LocalMachine));
             }
         }
+    }
+
+    /// <summary>
+    /// The content of the profiles file.
+    /// </summary>
+    [Serializable]
+    internal class ProfilesData
+    {
+        public List<IB24Credentials> Profiles = new List<IB24Credentials>();
+
+        public Dictionary<string, string[]> Alts = new Dictionary<string, string[]>();
     }
 
     public class ProfileRemovedEventArgs : EventArgs

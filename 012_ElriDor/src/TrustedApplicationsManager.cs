@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using JalraNia.HighLevelLogic.GUI;
 using ServiceClientCommon;
 
-namespace MiddleLayerSubsystems
+namespace ElriDor
 {
     /// <summary>
     /// Which programs may use the API for which Windows user. A program the user has trusted for
