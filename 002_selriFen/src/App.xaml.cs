@@ -1,6 +1,5 @@
 using System.Windows;
-using selriFen.Themes.Styles;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace selriFen
 {

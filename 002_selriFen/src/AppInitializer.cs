@@ -3,7 +3,7 @@ using selriFen.WPF_Model.Services;
 using selriFen.WPF_View.Assemblers;
 using selriFen.WPF_View.Views.Assemblers;
 using selriFen.WPF_ViewModels.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using selriFen.MODEL.Standard;
 

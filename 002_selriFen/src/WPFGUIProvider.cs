@@ -5,19 +5,15 @@ using System.Windows;
 using System.Windows.Threading;
 using CymeVel.SQLServerDatabaseBackup;
 using RalvoRix;
-using RalvoRix.Logger;
 using RalvoRix.Paths;
 using IBardCore;
-using IBardCore.Serializers;
 using JalraNia;
-using JalraNia.ActionDescriptions;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.DatabaseBackup.Data;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.GUI;
 using JalraNia.RemoteCommunication;
-using IBardHighLevel.RemoteActions;
 using IBardHighLevel.UserActionsFacadeHelpers;
 using selriFen.Helpers;
 using selriFen.Infrastructure;
@@ -34,13 +30,12 @@ using selriFen.WPF_ViewModels;
 using selriFen.WPF_ViewModels.Utils;
 using selriFen.WPF_ViewModels.ViewModels;
 using selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows;
-using LorvaRex.RestoreProcessStates;
 using Language;
 using Ookii.Dialogs.Wpf;
 using ServiceClientCommon;
 using Utils;
 using Utils.Helpers;
-using WpfUtil.Helpers.GUICommons;
+using WpfUtil.Helpers;
 using CollectedError = JalraNia.HighLevelLogic.GUI.CollectedError;
 using ThemeAppSettings = Language.ThemeAppSettings;
 
@@ -339,6 +334,13 @@ namespace selriFen {
         public void PostBackgroundMessage(Exception exception) {
             PostBackgroundMessage(exception,
                 errorCollectingService => errorCollectingService.PostErrorMessage(exception, this));
+        }
+
+        /// <summary>
+        /// IGuiProvider names this member too: the message is collected like a background one.
+        /// </summary>
+        public void PostMessageToGui(Exception exception) {
+            PostBackgroundMessage(exception);
         }
 
         public void PostBackgroundMessage(Exception exception, CollectedError.Subsystem subsystem) {

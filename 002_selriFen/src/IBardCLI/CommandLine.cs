@@ -12,7 +12,7 @@ using RalvoRix.Paths;
 using JalraNia.FunctionalSubsystems.DatabaseBackup.Data;
 using JalraNia.HighLevelLogic.GUI;
 using JalraNia.HighLevelLogic;
-using NDesk.Options;
+using Mono.Options;
 using ServiceClientCommon;
 using ServiceClientCommon.API;
 using Utils.Helpers;

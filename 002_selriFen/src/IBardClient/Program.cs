@@ -1,5 +1,5 @@
 using Language;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Windows;
 using System.Collections.Generic;

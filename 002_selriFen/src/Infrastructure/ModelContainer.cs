@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using selriFen.WPF_Model.Services;
 
 namespace selriFen.Infrastructure

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using selriFen.WPF_ViewModels.ViewModels;
 using System;
 using selriFen.WPF_ViewModels.ViewModels.General;

@@ -4,7 +4,7 @@ using selriFen.WPF_View.Assemblers;
 using selriFen.WPF_View.Views.Assemblers;
 using selriFen.WPF_ViewModels.ViewModels;
 using selriFen.WPF_ViewModels.ViewModels.General;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace selriFen.Infrastructure
 {

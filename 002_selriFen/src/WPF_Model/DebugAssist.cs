@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace selriFen.WPF_Model
 {
@@ -49,7 +49,7 @@ namespace selriFen.WPF_Model
 
             foreach (var item in callerNames)
             {
-                if (item == "Microsoft.Practices.Unity.dll")
+                if (item == "Unity.Container.dll")
                 {
                     throw new InvalidOperationException("This type shouldn\'t be constructed by unity container in BuildUp process.\nIt should be created in proper container\'s Register[xxx] method.");
                 }

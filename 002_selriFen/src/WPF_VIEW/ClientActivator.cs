@@ -1,6 +1,6 @@
 using System.Windows;
 using ServiceClientCommon.API;
-using WpfUtil.Helpers.GUICommons;
+using WpfUtil.Helpers;
 using selriFen.WPF_ViewModels.ViewModels;
 
 namespace selriFen.WPF_View

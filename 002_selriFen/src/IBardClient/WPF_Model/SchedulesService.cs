@@ -9,7 +9,7 @@ using JalraNia.TaskScheduler;
 using JalraNia.TaskScheduler.Enums;
 using selriFen.WPF_Model.Services;
 using Language;
-using Microsoft.Practices.Unity;
+using Unity;
 using ServiceClientCommon;
 using Utils;
 using Utils.Helpers;

@@ -4,7 +4,7 @@ using System.Threading;
 using IBardClient.WPF_Model;
 using selriFen.Infrastructure;
 using selriFen.WPF_ViewModels.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using ServiceClientCommon;
 using Utils;
 

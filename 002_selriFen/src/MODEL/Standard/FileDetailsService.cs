@@ -3,7 +3,7 @@ using IBardClient.WPF_Model;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.HighLevelLogic;
 using JalraNia.RemoteCommunication;
-using Microsoft.Practices.Unity;
+using Unity;
 using ServiceClientCommon;
 
 namespace selriFen.MODEL.Standard

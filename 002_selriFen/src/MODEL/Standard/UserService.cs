@@ -1,14 +1,11 @@
 using IBardClient.WPF_Model;
-using IBardClient.WPF_Model.Infrastructure;
 using selriFen.WPF_Model.Services;
 using RalvoRix.Paths;
-using JalraNia.CommunicationContracts;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.RemoteCommunication;
 using JalraNia.HighLevelLogic;
 using System.Collections.Concurrent;
-using Helper;
-using Microsoft.Practices.Unity;
+using Unity;
 using ServiceClientCommon;
 
 namespace selriFen.MODEL.Standard

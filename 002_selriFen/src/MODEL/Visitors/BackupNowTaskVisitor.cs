@@ -1,7 +1,6 @@
 using JalraNia.FunctionalSubsystems.DatabaseBackup;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
-using selriFen.WPF_Model.Context;
 
 namespace selriFen.MODEL.Visitors
 {

@@ -5,7 +5,7 @@ using JalraNia.HighLevelLogic.GUI;
 using System.Windows.Input;
 using selriFen.WPF_ViewModels.Utils;
 using JalraNia.RemoteCommunication;
-using Microsoft.Practices.Unity;
+using Unity;
 using WpfUtil.Translation;
 using ServiceClientCommon;
 

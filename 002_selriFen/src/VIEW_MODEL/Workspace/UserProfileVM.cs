@@ -22,7 +22,7 @@ using ServiceClientCommon;
 using JalraNia.RemoteCommunication.WWW;
 using System.Text.RegularExpressions;
 using JalraNia.RemoteCommunication;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Controls;
 using RalvoRix.Paths;
 using WpfUtil.LongBindingCache;

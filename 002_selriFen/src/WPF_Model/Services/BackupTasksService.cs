@@ -9,7 +9,7 @@ using JalraNia.TaskScheduler;
 using selriFen.WPF_ViewModels.ViewModels.TaskList;
 using selriFen.VIEW_MODEL.Workspace.Items;
 using Utils;
-using Microsoft.Practices.Unity;
+using Unity;
 using ServiceClientCommon;
 using selriFen.MODEL.Visitors;
 

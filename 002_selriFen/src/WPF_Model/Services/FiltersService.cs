@@ -4,9 +4,8 @@ using JalraNia.DataElements;
 using selriFen.WPF_Model.ObjectLists;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using selriFen.WPF_Model.Objects;
-using selriFen.WPF_Model.DataElements;
 using JalraNia.FunctionalSubsystems.DatabaseBackup;
-using Microsoft.Practices.Unity;
+using Unity;
 using ServiceClientCommon;
 using selriFen.Properties;
 

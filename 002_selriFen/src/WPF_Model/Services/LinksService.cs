@@ -5,7 +5,7 @@ using selriFen.Helpers;
 using selriFen.Properties;
 using JalraNia.RemoteCommunication.Exceptions;
 using ServiceClientCommon;
-using Microsoft.Practices.Unity;
+using Unity;
 using Utils;
 using IBardCore.Communication.WebServices;
 

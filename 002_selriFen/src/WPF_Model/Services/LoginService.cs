@@ -19,7 +19,7 @@ using Utils;
 using Utils.Helpers;
 using selriFen.WPF_Model.Objects;
 using selriFen.WPF_ViewModels.ViewModels.Workspace.Items.Lists;
-using Microsoft.Practices.Unity;
+using Unity;
 using File = System.IO.File;
 
 namespace selriFen.WPF_Model.Services

@@ -3,7 +3,7 @@ using System.Diagnostics;
 using IBardClient.WPF_Model;
 using IBardHighLevel.UserActionsFacadeHelpers;
 using Language;
-using Microsoft.Practices.Unity;
+using Unity;
 using ServiceClientCommon;
 using Utils;
 

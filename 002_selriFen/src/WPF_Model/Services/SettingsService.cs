@@ -7,7 +7,7 @@ using JalraNia.FunctionalSubsystems.WorkingCopies;
 using IBardHighLevel.UserActionsFacadeHelpers;
 using selriFen.Infrastructure;
 using Language;
-using Microsoft.Practices.Unity;
+using Unity;
 using ServiceClientCommon;
 using Utils;
 using Utils.Helpers;

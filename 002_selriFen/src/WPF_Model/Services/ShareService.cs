@@ -1,14 +1,12 @@
 using RalvoRix;
-using RalvoRix.Errors;
 using RalvoRix.Paths;
 using JalraNia.HighLevelLogic;
 using JalraNia.RemoteCommunication;
-using JalraNia.HighLevelLogic.BackgroundRemoteActions;
 using IBardHighLevel.UserActionsFacadeHelpers;
 using ServiceClientCommon;
 using selriFen.WPF_ViewModels.ViewModels.Workspace;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace selriFen.WPF_Model.Services
 {

@@ -2,7 +2,6 @@ using System;
 using RalvoRix;
 using RalvoRix.Paths;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
-using JalraNia.FunctionalSubsystems.TransferTasksManagement.GUIHelpers;
 using JalraNia.HighLevelLogic.GUI;
 using JalraNia.RemoteCommunication.RSync;
 
@@ -177,6 +176,17 @@ namespace selriFen.WPF_Model.Services
 		}
 
 		public ExtendedTTState ExtendedState { get; private set; }
+
+		public System.IO.StreamWriter TestWriter
+		{
+			get { throw new InvalidOperationException(); }
+			set { throw new InvalidOperationException(); }
+		}
+
+		public int TrialNumber
+		{
+			get { return _iTransferTask.TrialNumber; }
+		}
 
 		public GuiProviderContext GuiContext
 		{

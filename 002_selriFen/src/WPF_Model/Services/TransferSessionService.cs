@@ -1,9 +1,7 @@
 using System;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
-using JalraNia.FunctionalSubsystems.TransferTasksManagement.GUIHelpers;
 using JalraNia.HighLevelLogic;
 using RalvoRix;
-using RalvoRix.Logging;
 using JalraNia.RemoteCommunication.RSync;
 using IBardHighLevel.UserActionsFacadeHelpers;
 using Utils;

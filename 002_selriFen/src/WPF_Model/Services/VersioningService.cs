@@ -9,7 +9,7 @@ using IBardHighLevel.UserActionsFacadeHelpers;
 using ServiceClientCommon;
 using Utils;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace selriFen.WPF_Model.Services
 {

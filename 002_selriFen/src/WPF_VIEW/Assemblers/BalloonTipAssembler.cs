@@ -3,7 +3,7 @@ using System.Windows.Controls.Primitives;
 using selriFen.Infrastructure;
 using selriFen.WPF_View.Icons.Resources;
 using selriFen.WPF_ViewModels.ViewModels.Icons;
-using Microsoft.Practices.Unity;
+using Unity;
 using WpfUtil.Helpers;
 
 namespace selriFen.WPF_View.Assemblers

@@ -10,7 +10,7 @@ using selriFen.WPF_View.Icons;
 using selriFen.WPF_View.Icons.Asemblers;
 using selriFen.WPF_ViewModels.Utils;
 using selriFen.WPF_ViewModels.ViewModels.Icons;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace selriFen.WPF_View.Assemblers
 {

@@ -6,7 +6,7 @@ using IBard.Controls;
 using selriFen.Infrastructure;
 using selriFen.WPF_View.Views;
 using selriFen.WPF_ViewModels.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using WpfUtil.Helpers;
 using System.Windows;
 using Utils;

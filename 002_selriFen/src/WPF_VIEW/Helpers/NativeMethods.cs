@@ -37,6 +37,12 @@ namespace selriFen.WPF_VIEW.Helpers
 
         [DllImport("kernel32.dll", ExactSpelling = true, CharSet = CharSet.Auto)]
 	    public static extern uint GetTickCount();
+
+        [DllImport("shell32.dll", CharSet = CharSet.Auto)]
+        public static extern uint ExtractIconEx(string lpszFile, int nIconIndex, IntPtr[] phiconLarge, IntPtr[] phiconSmall, uint nIcons);
+
+        [DllImport("user32.dll", SetLastError = true)]
+        public static extern bool DestroyIcon(IntPtr hIcon);
         
     }
 }

@@ -1,15 +1,10 @@
 using System;
 using System.Windows;
-using System.Windows.Effects;
-using JalraNia.BaseModel;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using RalvoRix.Paths;
 using selriFen.Infrastructure;
 using selriFen.WPF_VIEW.Helpers.Icons;
 using selriFen.WPF_ViewModels.Utils;
-using JalraNia.BaseModel.IconInformations;
-using JalraNia.RemoteCommunication.Files;
-using JalraNia.RemoteCommunication.RemoteAccess;
 
 namespace selriFen.WPF_VIEW.Helpers
 {

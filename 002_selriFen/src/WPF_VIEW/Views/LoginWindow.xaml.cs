@@ -5,30 +5,13 @@ using System.Windows.Media.Animation;
 using selriFen.WPF_ViewModels.ViewModels;
 using System.Windows.Resources;
 using System.ServiceModel;
-using WpfUtil.Converters;
 using Language;
-using iBard;
-using RalvoRix.ServiceClient;
 using JalraNia;
-using IBardValueConverters;
-using PersistentPropertyChanged;
-using WpfUtil.WpfUtil;
-using WpfUtil.WPF_View.Windows;
 using RalvoRix;
-using WpfUtil.WPF_View.UserControls;
-using ThemesCommon.Base;
 using selriFen.WPF_ViewModels;
 using IBardHighLevel;
 using Utils;
-using MiddleLayerSubsystems.AutoUpdate;
 using WpfUtil.MoreConverters;
-using Migration;
-using RalvoRix.Utils;
-using RalvoRix.Utils.WebsitesDownload;
-using WpfUtil.UserNotification;
-using WpfUtil.WPF_PersistSettings;
-using IBardLocalDatabase.DataAccess;
-using WpfUtil.WPF_Support;
 
 using selriFen.WPF_Model.Objects;
 
@@ -84,6 +67,14 @@ namespace selriFen.WPF_View.Views
         private void Button_MouseLeave(object sender, MouseEventArgs e)
         {
             ((sender as FrameworkElement).DataContext as IB24CredentialsVM).HasFocus = false;
+        }
+
+        /// <summary>
+        /// A PasswordBox does not bind its password: it is handed to the view model as typed.
+        /// </summary>
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((LoginVM)DataContext).Password = ((PasswordBox)sender).Password;
         }
 
     }

@@ -8,7 +8,7 @@ using selriFen.WPF_ViewModels.ViewModels.Workspace;
 using selriFen.WPF_ViewModels.ViewModels.Workspace.Items.Lists;
 using selriFen.WPF_ViewModels.ViewModels.Workspace.Action;
 using selriFen.WPF_Model.Services;
-using Microsoft.Practices.Unity;
+using Unity;
 using ServiceClientCommon;
 using Utils;
 using selriFen.WPF_VIEW.Helpers;

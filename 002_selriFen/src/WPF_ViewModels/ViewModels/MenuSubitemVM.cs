@@ -8,7 +8,6 @@ using System.Windows.Threading;
 using JalraNia.HighLevelLogic.Exceptions;
 using ThemesCommon.ViewModels.Menu;
 using selriFen.VIEW_MODEL;
-using selriFen.VIEW_MODEL.Controls;
 using Utils;
 
 #endregion

@@ -2,7 +2,7 @@
 
 using System;
 using JalraNia.HighLevelLogic.Exceptions;
-using Microsoft.Practices.Unity;
+using Unity;
 using selriFen.Infrastructure;
 using selriFen.VIEW_MODEL;
 using selriFen.VIEW_MODEL.Windows;

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Input;
-using cymeVel.Domain;
-using cymeVel.Domain.MultimediaDB;
 using selriFen.WPF_ViewModels.Utils;
-using selriFen.WPF_ViewModels.Shell;
 using Utils;
 
 namespace selriFen.WPF_ViewModels.ViewModels

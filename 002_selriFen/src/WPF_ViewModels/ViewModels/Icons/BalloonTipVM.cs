@@ -1,6 +1,5 @@
 using selriFen.Infrastructure;
 using selriFen.WPF_Model;
-using selriFen.WPF_View_Interfaces.MainWindow_Interfaces;
 
 namespace selriFen.WPF_ViewModels.ViewModels.Icons
 {

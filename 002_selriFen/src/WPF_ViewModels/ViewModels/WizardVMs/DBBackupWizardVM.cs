@@ -15,7 +15,7 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Windows.Input;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace selriFen.WPF_ViewModels.ViewModels.WizardVMs
 {

@@ -13,7 +13,7 @@ using System.Windows;
 using Language;
 using ServiceClientCommon;
 using AutoEllipsis;
-using Microsoft.Practices.Unity;
+using Unity;
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace
 {
     class BackupSettingsVM : BaseViewModel

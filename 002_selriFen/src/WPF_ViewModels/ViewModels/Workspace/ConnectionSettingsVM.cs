@@ -16,7 +16,7 @@ using BroadcastPolicy = RalvoRix.Paths.BroadcastPolicy;
 using Path = RalvoRix.Paths.IBardVisualRemotePath;
 using WpfUtil.LongBindingCache;
 using selriFen.WPF_ViewModels.Utils.Views;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace
 {

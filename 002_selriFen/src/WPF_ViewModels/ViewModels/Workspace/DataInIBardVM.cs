@@ -15,7 +15,7 @@ using selriFen.Commands;
 using selriFen.Infrastructure;
 using selriFen.VIEW_MODEL.Parts;
 using selriFen.WPF_VIEW.Items.Tree;
-using Microsoft.Practices.Unity;
+using Unity;
 using ServiceClientCommon;
 using Utils.ExternalIO;
 using Utils.ExternalIO.DeviceProvider;

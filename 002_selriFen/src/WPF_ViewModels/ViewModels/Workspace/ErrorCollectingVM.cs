@@ -4,7 +4,7 @@ using selriFen.WPF_ViewModels.Utils;
 using selriFen.WPF_Model.Services;
 
 using JalraNia.HighLevelLogic.GUI;
-using Microsoft.Practices.Unity;
+using Unity;
 using WpfUtil.Collections;
 
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace

@@ -23,7 +23,7 @@ using Utils;
 using RalvoRix.Paths;
 using JalraNia.FunctionalSubsystems.WorkingCopies;
 using LorvaRex.SourceAccess.MountedDriveConnections;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace
 {

@@ -9,7 +9,7 @@ using selriFen.WPF_Model.Services;
 using selriFen.WPF_ViewModels.Utils;
 using selriFen.WPF_ViewModels.ViewModels.Workspace.Items;
 using selriFen.WPF_ViewModels.ViewModels.Workspace.Items.Lists;
-using Microsoft.Practices.Unity;
+using Unity;
 using JalraNia.DataElements;
 using System.Windows.Controls;
 

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Ookii.Dialogs.Wpf;
 
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace

@@ -1,5 +1,5 @@
 using WpfUtil.Interactiviti;
-using Microsoft.Practices.Unity;
+using Unity;
 using ServiceClientCommon;
 using Language;
 using selriFen.WPF_Model.Services;

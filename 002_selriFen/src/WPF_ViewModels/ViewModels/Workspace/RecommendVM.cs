@@ -5,7 +5,7 @@ using System.Windows.Input;
 using WpfUtil.Interactiviti;
 
 using selriFen.WPF_ViewModels.Utils;
-using Microsoft.Practices.Unity;
+using Unity;
 using ServiceClientCommon;
 using Language;
 using selriFen.Windows.ShowInvitationWindow;

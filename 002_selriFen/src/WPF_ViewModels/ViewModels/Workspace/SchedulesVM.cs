@@ -5,7 +5,7 @@ using Utils.ThreadManager;
 using selriFen.VIEW_MODEL.Items.TaskScheduler;
 using selriFen.VIEW_MODEL.Windows;
 
-using Microsoft.Practices.Unity; 
+using Unity; 
 using selriFen.WPF_ViewModels.ViewModels.Windows;
 using ServiceClientCommon;
 using Language;

@@ -15,7 +15,7 @@ using Language;
 using WpfUtil.Helpers.ValidationSupport;
 using JalraNia.FunctionalSubsystems.CypherNodesManagement.Exceptions;
 using selriFen.VIEW_MODEL;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Utils;
 using selriFen.WPF_VIEW._Views_.ListViews.PrivateKeys;

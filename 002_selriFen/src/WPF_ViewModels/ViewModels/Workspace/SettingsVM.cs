@@ -16,7 +16,7 @@ using JalraNia.HighLevelLogic.GUI;
 using WpfUtil.Helpers;
 
 using selriFen.Extensions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Utils;
 using JalraNia.RemoteCommunication.Exceptions;
 using ServiceClientCommon;

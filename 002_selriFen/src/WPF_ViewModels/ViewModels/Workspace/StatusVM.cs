@@ -1,5 +1,5 @@
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
-using selriFen.Commands.Helpers;
+using WpfUtil.Interactiviti;
 using selriFen.MODEL.Standard;
 using selriFen.WPF_Model.Services;
 using selriFen.WPF_VIEW.Helpers;
@@ -7,7 +7,7 @@ using selriFen.WPF_ViewModels.Utils;
 using selriFen.WPF_ViewModels.ViewModels.Workspace.Action;
 using selriFen.WPF_ViewModels.ViewModels.Workspace.Items.Lists;
 using Language;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,7 +1,7 @@
 using System.Windows;
 using selriFen.Infrastructure;
 using selriFen.WPF_ViewModels.Utils;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace
 {

@@ -14,7 +14,7 @@ using selriFen.WPF_ViewModels.ViewModels.WizardVMs;
 using selriFen.Infrastructure;
 using selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs;
 using System.Threading;
-using Microsoft.Practices.Unity;
+using Unity;
 using Utils;
 using IBardClient.WPF_Model;
 using selriFen.WPF_ViewModels.ViewModels.Workspace.Action;

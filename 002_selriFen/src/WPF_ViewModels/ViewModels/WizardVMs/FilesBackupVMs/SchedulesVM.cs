@@ -142,7 +142,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs
 
         #region DI methode
 
-        [Microsoft.Practices.Unity.InjectionMethod]
+        [Unity.InjectionMethod]
         public void Inject(SchedulesService schedulesService)
         {
             _schedulesService = schedulesService;

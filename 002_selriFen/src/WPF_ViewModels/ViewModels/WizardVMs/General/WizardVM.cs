@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using selriFen.Infrastructure;
 using selriFen.WPF_ViewModels.Utils;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Input;
 
 namespace selriFen.WPF_ViewModels.ViewModels.WizardVMs.General

@@ -4,8 +4,7 @@ using selriFen.WPF_Model;
 using System;
 using System.Collections.ObjectModel;
 using selriFen.WPF_ViewModels.Utils;
-using JalraNia.Paths;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace.Items
 {

@@ -3,7 +3,6 @@ using selriFen.MODEL;
 using LorvaRex.CoreStructure.RemoteServices.Receivers;
 using LorvaRex.ReceivedInformation;
 using MiddleLayer.Recyclers;
-using Microsoft.Practices.ServiceLocation;
 using selriFen.WPF_ViewModels.ViewModels.Remote;
 using selriFen.WPF_ViewModels.ViewModels.Workspace;
 using RalvoRix;

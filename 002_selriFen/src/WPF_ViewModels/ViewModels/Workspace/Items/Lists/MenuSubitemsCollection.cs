@@ -5,7 +5,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace.Items.Lists
     /// <summary>
     /// An ObservableCollection, so a bound menu follows adds and removes of subitems.
     /// </summary>
-    internal class MenuSubitemsCollection : ObservableCollection<MenuSubitemVM>
+    public class MenuSubitemsCollection : ObservableCollection<MenuSubitemVM>
     {
     }
 }

@@ -1,0 +1,7 @@
+namespace selriFen
+{
+    /// <summary>
+    /// Work handed to the main thread (WpfGuiProvider.InvokeIfRequired).
+    /// </summary>
+    public delegate void VoidAction();
+}
