@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using RalvoRix.Paths;
+using RalvoRix.Paths.LocalPaths;
 using Xunit;
 
 namespace Tests.PathTransform
@@ -50,6 +52,26 @@ namespace Tests.PathTransform
                 PathUtils.TransformDescendants(RemoteRoot, LocalRoot, IBardLocalPath.Wrap("ftp://host/database/x")));
             Assert.Throws<Exception>(() =>
                 PathUtils.TransformDescendants(LocalRoot, RemoteRoot, IBardVisualRemotePath.Wrap("galraRix://?udir/other/x")));
+        }
+
+        [Fact]
+        public void Rooted_path_of_this_machine_wraps_as_mounted_and_round_trips()
+        {
+            // "/tmp/root" on Linux: the temp folder of 011, a root of 016, a path 021 stores as text.
+            string folder = Path.Combine(Path.GetTempPath(), "root");
+            IBardLocalPath local = IBardLocalPath.Wrap(folder);
+            Assert.IsType<MountedLocalPath>(local);
+            Assert.Equal(local, IBardLocalPath.Wrap(local.FullPath));
+            Assert.Equal(Path.GetPathRoot(folder), local.GetRoot().FullPath);
+
+            IBardLocalPath file = local.Combine("a").Combine("b.txt");
+            Assert.Equal(Path.Combine(folder, "a", "b.txt"), file.FullPath);
+            Assert.Equal(local, file.GetParent().GetParent());
+            Assert.True(local.IsAncestorOf(file));
+
+            IBardVisualRemotePath remote = PathUtils.TransformDescendants(RemoteRoot, local, file);
+            Assert.Equal("galraRix://?udir/backup/a/b.txt", remote.FullPath);
+            Assert.Equal(file, PathUtils.TransformDescendants(local, RemoteRoot, remote));
         }
 
         [Fact]

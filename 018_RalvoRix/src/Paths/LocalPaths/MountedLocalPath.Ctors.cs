@@ -17,11 +17,13 @@ namespace RalvoRix.Paths.LocalPaths
 		}
 
 		/// <summary>
-		/// A mounted path starts with a drive letter and a colon, e.g. "C:\dir".
+		/// A mounted path starts with a drive letter and a colon, e.g. "C:\dir". Where the separator is
+		/// '/' (Mono on Unix), a rooted path starting with it, e.g. "/tmp/dir", is one too (root "/").
 		/// </summary>
 		public static bool CanWrap(string path)
 		{
-			return path.Length >= 2 && ValidateMountRoot(path);
+			return path.Length >= 2 && ValidateMountRoot(path)
+				|| DirectorySeparatorChar == '/' && path.Length > 0 && path[0] == '/' && System.IO.Path.IsPathRooted(path);
 		}
 	}
 }
