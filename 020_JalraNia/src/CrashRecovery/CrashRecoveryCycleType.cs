@@ -29,7 +29,9 @@ namespace JalraNia.CrashRecovery
         Draw = 0x10,
         Immediately = 0x20,
         Finally = 0x40,
-        RepetingOnFail = 0x80,
-        Permanent = 0x100
+        // The synchronization's records (016): resumed at startup and again when the connection
+        // comes back; the two-way record also in the background cycles.
+        RepetingOnFail = INITIALIZATION | RECONNECT,
+        Permanent = INITIALIZATION | RECONNECT | PERIODIC
     }
 }

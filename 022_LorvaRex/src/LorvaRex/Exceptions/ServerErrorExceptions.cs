@@ -101,24 +101,6 @@ namespace JalraNia.RemoteCommunication.Exceptions.RSyncExceptions
     }
 
     [Serializable]
-    public class FileAlreadyExistsException : RSyncException
-    {
-        public FileAlreadyExistsException(ErrorPackageRecievedException innerException)
-            : base(innerException.Message, innerException)
-        {
-            ErrorPackage = innerException.RecievedPackage;
-        }
-
-        protected FileAlreadyExistsException(SerializationInfo info, StreamingContext context)
-            : base(info, context)
-        {
-        }
-
-        [field: NonSerialized]
-        public ErrorInfoPackage ErrorPackage { get; private set; }
-    }
-
-    [Serializable]
     public class ConcurrentSharingAndSynchronizationException : RSyncException
     {
         public ConcurrentSharingAndSynchronizationException(ErrorPackageRecievedException innerException)

@@ -225,6 +225,10 @@ namespace LorvaRex.TransferTasks
             return TransferDirection.Download;
           case TransferAction.Upload:
           case TransferAction.UploadSingleFile:
+          // The background synchronization's uploads and updates (016) and the database backup's
+          // upload (011) are uploads too.
+          case TransferAction.Resynchronize:
+          case TransferAction.Update:
             // An UploadTransferTask reports Download for upload actions, so Direction is not
             // always the same as the action's own direction.
             return this is UploadTransferTask ? TransferDirection.Download : TransferDirection.Upload;

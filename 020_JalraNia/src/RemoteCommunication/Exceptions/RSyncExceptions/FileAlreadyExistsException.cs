@@ -7,8 +7,7 @@ namespace JalraNia.RemoteCommunication.Exceptions.RSyncExceptions
 {
     /// <summary>
     /// The RSync server's answer that the file already exists: 022's RSyncConnectionBase throws it,
-    /// 019's create-folder shell command catches it, so it stands here, below both (the same class as
-    /// 022's ServerErrorExceptions.cs has).
+    /// 019's create-folder shell command catches it, so it stands here, below both.
     /// </summary>
     [Serializable]
     public class FileAlreadyExistsException : RSyncException
