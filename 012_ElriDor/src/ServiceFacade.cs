@@ -193,8 +193,7 @@ namespace ElriDor
 		/// </summary>
 		public string CheckRegulations()
 		{
-			// 024's OnlineBackupFeed does not pass on its Consumer's CheckRegulations yet.
-			throw new NotSupportedException("The regulations text is not available from the web service feed");
+			return _webServices.CheckRegulations();
 		}
 
 		public IServersAvaliabilityStateProvider ServersAvaliability { get; set; }
@@ -544,7 +543,7 @@ namespace ElriDor
 			// 022's connector signs in with the web service's session (IUserSessionMaintainer) at the RSync
 			// addresses the log-on put into the servers addressing; no RSync password any more.
 			_rsyncConnector = new ThrottledRSyncConnector(LoggedUserContext, credentials.Sid, new TcpClientFactory(), _serversAddressing,
-			                                              (IRemoteDataProvider)_webServices as IUserSessionMaintainer);
+			                                              _webServices);
 			_rsyncConnector.RemoteConnectionStateChanged += RemoteConnectionStateChanged;
 			_retryManager = new InternetConnectionChronServant(_rsyncConnector, _webServices);
 			// (The feed's RemoteAddressesChanged and SessionIdChanged are no longer raised: the connector

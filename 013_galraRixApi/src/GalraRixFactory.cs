@@ -7,6 +7,7 @@ using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.Serialization.Formatters;
 using galraRix.Api.Helpers;
+using ServiceClientCommon;
 
 namespace galraRix.Api
 {
@@ -21,7 +22,8 @@ namespace galraRix.Api
     [ClassInterface(ClassInterfaceType.None)]
     public class GalraRixFactory : IGalraRixFactory, IGalraRixFactoryV2
     {
-        private const string ApiProviderUri = "ipc://localhost:9091/ApiProvider";
+        // Built through 027's channel configurator, whose port name the service's server channel takes.
+        private static readonly string ApiProviderUri = IBardChannelConfigurator.GetCurrentConfigurator(9091).GetChannelUri(9091) + "/ApiProvider";
 
         private static readonly object ChannelLock = new object();
 

@@ -11,13 +11,14 @@ namespace OnlineBackup
     using JalraNia.RemoteCommunication.CSM;
     using JalraNia.FunctionalSubsystems.CachedFileSystem;
     using JalraNia.RemoteCommunication;
+    using Dalnerix.SSO.Client.Communication.Responses.SSO;
 
     /// <summary>
     /// Client-side facade over a single Consumer tunnel. It caches the URL list, account, groups,
     /// subusers and profile, and forwards all other queries straight to the tunnel. The per-user
     /// caches stay null until LogOn or Logout first runs CreateUserCaches.
     /// </summary>
-    public sealed class OnlineBackupFeed : IRemoteDataProvider, IDisposable
+    public sealed class OnlineBackupFeed : IRemoteDataProvider, IUserSessionMaintainer, IDisposable
     {
         private readonly Consumer tunnel;
         private ICachedItem<IAccount> accountCache;
@@ -443,6 +444,37 @@ namespace OnlineBackup
         public bool IsAlive()
         {
             return this.tunnel.IsAlive();
+        }
+
+        public string CheckRegulations()
+        {
+            return this.tunnel.CheckRegulations();
+        }
+
+        // The session the tunnel holds (022's RSync sessions sign in with it).
+        public string LocalSessionId
+        {
+            get { return this.tunnel.LocalSessionId; }
+        }
+
+        public string RenewLocalSession()
+        {
+            return this.tunnel.RenewLocalSession();
+        }
+
+        public ISSOSessionParameters SSOSession
+        {
+            get { return this.tunnel.SSOSession; }
+        }
+
+        public ISSOSessionParameters CSMSession
+        {
+            get { return this.tunnel.CSMSession; }
+        }
+
+        public void RenewSSOSession()
+        {
+            this.tunnel.RenewSSOSession();
         }
 
         public void Dispose()

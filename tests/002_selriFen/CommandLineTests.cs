@@ -50,7 +50,7 @@ namespace Tests.CommandLine
 
         public CommandLineTests()
         {
-            var props = new Dictionary<string, string> { { "portName", "localhost:9091" }, { "name", "test service " + Guid.NewGuid() } };
+            var props = new Dictionary<string, string> { { "portName", IBardChannelConfigurator.GetCurrentConfigurator(9091).GetChannelUri(9091).Substring("ipc://".Length) }, { "name", "test service " + Guid.NewGuid() } };
             var provider = new BinaryServerFormatterSinkProvider { TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full };
             ChannelServices.RegisterChannel(new IpcServerChannel(props, provider), false);
             RemotingServices.Marshal(_service, "ServiceAPI");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using JalraNia.HighLevelLogic;
 using JalraNia.RemoteCommunication.Exceptions.CryptoExceptions;
@@ -12,32 +13,44 @@ using Xunit;
 
 namespace Tests.ServiceClientCommon
 {
+    // Channels are process-wide and the port name is a token (the same for every port): the
+    // remoting tests of the command line (002) run in this collection too, never beside these.
+    [Collection("IBardCLI remoting")]
     public class ServiceClientCommonTests
     {
         [Fact]
-        public void ChannelConfiguratorRegistersAndUnregistersItsChannels()
+        public void ChannelConfiguratorRegistersItsChannelsAndAClientReachesTheServer()
         {
             IChannelConfigurator configurator = IBardChannelConfigurator.GetCurrentConfigurator(9091);
-            Assert.Equal("ipc://localhost:9091", configurator.GetChannelUri(9091));
 
             IChannel client = configurator.ConfigureClientChannel();
             ChannelServices.RegisterChannel(client, false);
             Assert.Contains(client, ChannelServices.RegisteredChannels);
-            ChannelServices.UnregisterChannel(client);
-            Assert.DoesNotContain(client, ChannelServices.RegisteredChannels);
 
-            // The server channel is an IPC pipe with a Windows security descriptor, a constructor
-            // that Mono lacks: there the service's endpoint cannot be opened.
-            if (Type.GetType("Mono.Runtime") != null)
-            {
-                Assert.Throws<MissingMethodException>(() => configurator.ConfigureServerChannel("test server"));
-                return;
-            }
+            // Under Mono the server channel has no Windows security descriptor, but it opens.
             IChannel server = configurator.ConfigureServerChannel("test server");
             ChannelServices.RegisterChannel(server, false);
             Assert.Contains(server, ChannelServices.RegisteredChannels);
-            ChannelServices.UnregisterChannel(server);
+
+            // A client's address (GetChannelUri) names the pipe the server channel listens on.
+            var served = new CryptingProperties(new UserContext(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))), null);
+            string uri = "CryptingProperties" + Guid.NewGuid().ToString("N");
+            RemotingServices.Marshal(served, uri);
+            try
+            {
+                var reached = (CryptingProperties)Activator.GetObject(typeof(CryptingProperties), configurator.GetChannelUri(9091) + "/" + uri);
+                Assert.True(RemotingServices.IsTransparentProxy(reached));
+                Assert.False(reached.IsKeySet);
+                Assert.False(reached.IsPathRemembered);
+            }
+            finally
+            {
+                RemotingServices.Disconnect(served);
+                ChannelServices.UnregisterChannel(server);
+                ChannelServices.UnregisterChannel(client);
+            }
             Assert.DoesNotContain(server, ChannelServices.RegisteredChannels);
+            Assert.DoesNotContain(client, ChannelServices.RegisteredChannels);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Runtime.Remoting.Channels;
+using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Security.AccessControl;
 using System.Security.Principal;
@@ -13,7 +14,8 @@ namespace ServiceClientCommon
     {
         public override string GetChannelUri(int port)
         {
-            return "ipc://localhost:" + port;
+            // The port name the server channel takes (HostPort), so both ends name the same pipe.
+            return "ipc://" + PortFormatter.FormatHostPort(port);
         }
 
         public IpcChannelConfigurator(int port) : base(port) { }
@@ -48,6 +50,18 @@ namespace ServiceClientCommon
             props["portName"] = HostPort;
             props["exclusiveAddressUse"] = "false";
 
+            // Mono lacks the constructor with a security descriptor (and Windows SIDs): there the
+            // pipe gets no descriptor. Kept in its own method so Mono never compiles that call.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return new IpcServerChannel(props, ServerChannelSinkProvider);
+            }
+            return CreateSecuredServerChannel(props);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private IChannel CreateSecuredServerChannel(IDictionary props)
+        {
             CommonSecurityDescriptor cds = GetCDS();
 
             var c = new IpcServerChannel(props, ServerChannelSinkProvider, cds);

@@ -30,22 +30,11 @@ namespace MiddleLayerSubsystems.Crypt
         }
 
         /// <summary>
-        /// The key file in use. 027's CryptingProperties keeps its path private (it has no KeyPath
-        /// member yet), so it is read from its field.
-        /// </summary>
-        private static string GetKeyPath(CryptingProperties cryptingProperties)
-        {
-            System.Reflection.FieldInfo field = typeof(CryptingProperties).GetField("_keyPath",
-                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            return (string)field.GetValue(cryptingProperties);
-        }
-
-        /// <summary>
         /// The AES-256 key is the SHA-256 hash of the key file's content.
         /// </summary>
         private byte[] ReadKey()
         {
-            string keyPath = GetKeyPath(_cryptingProperties);
+            string keyPath = _cryptingProperties.KeyPath;
             if (keyPath == null || !File.Exists(keyPath))
             {
                 throw new JalraNia.RemoteCommunication.Exceptions.CryptoExceptions.CryptoException(Language.Resource.CRE_EncryptionKeyNotFound);

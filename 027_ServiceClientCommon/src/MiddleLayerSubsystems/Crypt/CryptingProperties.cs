@@ -27,6 +27,14 @@ namespace MiddleLayerSubsystems.Crypt
             get { return _keyPath != null; }
         }
 
+        /// <summary>
+        /// The key file in use (null when no key is set).
+        /// </summary>
+        public string KeyPath
+        {
+            get { return _keyPath; }
+        }
+
         public bool IsPathRemembered
         {
             get { return File.Exists(_loggedUserContext.CryptingStoreKeyFilePath); }
