@@ -8,7 +8,7 @@ using JalraNia.HighLevelLogic;
 using JalraNia.RemoteCommunication;
 using selriFen.Helpers;
 using selriFen.Infrastructure;
-using selriFen.VIEW_MODEL.RemoteContentVMs;
+using selriFen.WPF_VIEW.Items.Tree;
 using selriFen.VIEW_MODEL.Wizards.NetworkBackupVMs;
 using selriFen.WPF_Model;
 using selriFen.WPF_ViewModels.ViewModels;
@@ -138,7 +138,7 @@ namespace selriFen.MODEL.Standard
 
                 //clear tree
                 if (treeContext != null)
-                    treeContext.TreeModel.RemoveAllRoots(TreeModel.NodeColor.Green);
+                    treeContext.TreeModel.RemoveAllRoots(WPF_Model.TreeModel.NodeColor.Green);
                 return;
             }
 

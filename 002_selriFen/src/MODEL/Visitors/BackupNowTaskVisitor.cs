@@ -28,7 +28,7 @@ namespace selriFen.MODEL.Visitors
         public bool Visit(ISynchronizationRoot task)
         {
             // A synchronization root is started by its local path, not by a remote path.
-            BackgroudSynchronization.SynchronizeNow(task.LocalPath, WpfGuiProvider.CurrentContext);
+            BackgroudSynchronization.SynchronizeNow(WpfGuiProvider.CurrentContext, task.LocalPath);
             return true;
         }
     }

@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using JalraNia;
 using selriFen.WPF_View.Views.Parts;
 using WpfUtil.MoreConverters;
-using selriFen.WPF_VIEW.Parts.TreeViewItem;
-using WpfUtil.WPF_PersistSettings;
 
 namespace selriFen.WPF_View.Views
 {

@@ -17,6 +17,11 @@ namespace selriFen.WPF_ViewModels.Utils
         {
         }
 
+        public RelayCommand(Action<object> execute, bool canExecute)
+            : this(execute, param => canExecute)
+        {
+        }
+
         public RelayCommand(Action<object> execute, Predicate<object> canExecute)
         {
             if (execute == null)

@@ -14,7 +14,7 @@ namespace selriFen.WPF_ViewModels.ViewModels
     /// (LongBindingSet). AllDataLoaded is raised when an open leaves nothing loading, or later when
     /// the last long value has arrived.
     /// </summary>
-    public class BaseViewModel : INotifyPropertyChanged
+    public class BaseViewModel : INotifyPropertyChanged, IDataErrorInfo
     {
         private readonly LongBindingSet _longBindingSet;
         private bool _firstOpenDone;
@@ -138,6 +138,66 @@ namespace selriFen.WPF_ViewModels.ViewModels
         /// The view model of the type, as the container gives it (the registered one, or a new one
         /// built up with its injections); null for a null type.
         /// </summary>
+        private readonly ErrorCollection _errorCollection = new ErrorCollection();
+        private bool _errorVisibility;
+
+        public event EventHandler<EventArgs> Validated;
+
+        /// <summary>
+        /// Errors recorded by the validation indexer of the derived view model.
+        /// </summary>
+        public ErrorCollection ErrorCollection
+        {
+            get { return _errorCollection; }
+        }
+
+        /// <summary>
+        /// Whether the view shows validation messages.
+        /// </summary>
+        public bool ErrorVisibility
+        {
+            get { return _errorVisibility; }
+            set
+            {
+                _errorVisibility = value;
+                OnPropertyChanged("ErrorVisibility");
+            }
+        }
+
+        public virtual string this[string columnName]
+        {
+            get { return null; }
+        }
+
+        public string Error
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// Asks the validation indexer for every public property; true when no error is recorded.
+        /// </summary>
+        public virtual bool Validate()
+        {
+            foreach (PropertyInfo property in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (property.GetIndexParameters().Length == 0 && property.Name != "Error")
+                {
+                    string dummy = this[property.Name];
+                }
+            }
+            return !_errorCollection.HasError;
+        }
+
+        protected void OnValidated(EventArgs e)
+        {
+            EventHandler<EventArgs> handler = Validated;
+            if (handler != null)
+            {
+                handler(this, e ?? EventArgs.Empty);
+            }
+        }
+
         public static BaseViewModel InstantiateAndBuildVMByType(Type type)
         {
             if (type == null)
@@ -145,6 +205,43 @@ namespace selriFen.WPF_ViewModels.ViewModels
                 return null;
             }
             return (BaseViewModel)VMContainer.Instance.Resolve(type, null);
+        }
+    }
+
+    /// <summary>
+    /// Validation errors of a view model, by property name.
+    /// </summary>
+    public class ErrorCollection
+    {
+        private readonly System.Collections.Generic.Dictionary<string, string> _errors = new System.Collections.Generic.Dictionary<string, string>();
+
+        public bool HasError
+        {
+            get { return _errors.Count > 0; }
+        }
+
+        public string this[string propertyName]
+        {
+            get
+            {
+                string message;
+                return _errors.TryGetValue(propertyName, out message) ? message : null;
+            }
+        }
+
+        public void AddError(string propertyName, string message)
+        {
+            _errors[propertyName] = message;
+        }
+
+        public void RemoveError(string propertyName)
+        {
+            _errors.Remove(propertyName);
+        }
+
+        public bool ContainsError(string propertyName)
+        {
+            return _errors.ContainsKey(propertyName);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace WpfUtil.Collections
         }
 
         /// <summary>Adds an item at the end (for use while the list is being built).</summary>
-        protected void AddInternal(T item)
+        public void AddInternal(T item)
         {
             Add(item);
         }

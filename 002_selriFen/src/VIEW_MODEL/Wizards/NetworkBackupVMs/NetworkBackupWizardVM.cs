@@ -10,7 +10,6 @@ using Language;
 using System.Threading;
 using selriFen.Helpers;
 using RalvoRix.Paths;
-using selriFen.WPF_ViewModels.ViewModels.WizardVMs.NetworkBackupVMs;
 using selriFen.VIEW_MODEL.Wizards.NetworkBackupVMs;
 using Utils;
 

@@ -13,7 +13,6 @@ using RalvoRix.Paths;
 using selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs;
 using selriFen.Properties;
 using System.ServiceModel;
-using iBardWPF.ViewModels;
 
 namespace selriFen.VIEW_MODEL.Wizards.NetworkBackupVMs
 {

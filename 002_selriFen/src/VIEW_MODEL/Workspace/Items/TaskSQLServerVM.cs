@@ -465,9 +465,8 @@ namespace selriFen.VIEW_MODEL.Workspace.Items
             {
                // Updates the stored entry in place under the same id; the cast assumes the entry
                // is OrdinaryCredentials.
-               var credentinals = ((OrdinaryCredentials)_credentialsStore.TryFindCredentials((int)serverTask.CredentialsId.Value));
-               credentinals.User = Login;
-               credentinals.Password = Password;
+               // OrdinaryCredentials is immutable: the stored entry is replaced under the same id.
+               var credentinals = new OrdinaryCredentials(Login, Password);
 
                _credentialsStore.SaveCredential(credentinals, (int)serverTask.CredentialsId.Value);
             }

@@ -1,4 +1,3 @@
-using IBardClient.Utils;
 using selriFen.Infrastructure;
 using selriFen.VIEW_MODEL.Items.TaskScheduler;
 using selriFen.WPF_Model;

@@ -1,7 +1,6 @@
 using WpfUtil.Interactiviti;
 using IBardClient.WPF_Model;
 using System.ComponentModel;
-using Utils.ThreadManager;
 using selriFen.VIEW_MODEL.Items.TaskScheduler;
 using selriFen.VIEW_MODEL.Windows;
 

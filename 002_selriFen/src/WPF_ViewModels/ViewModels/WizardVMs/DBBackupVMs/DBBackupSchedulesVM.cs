@@ -1,4 +1,3 @@
-using IBardClient.Utils;
 using IBardClient.WPF_Model;
 using JalraNia.FunctionalSubsystems.Crypt;
 using JalraNia.TaskScheduler;

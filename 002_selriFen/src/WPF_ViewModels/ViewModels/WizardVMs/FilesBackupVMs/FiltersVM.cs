@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 
 
-using IBardClient.Utils;
 using IBardClient.WPF_Model;
 using IBardClient.WPF_Model.Objects;
 using selriFen.Infrastructure;

@@ -1,12 +1,10 @@
 using System.ComponentModel;
 
-using IBardClient.Utils;
 using IBardClient.WPF_Model;
 using selriFen.Infrastructure;
 using selriFen.VIEW_MODEL.Items.TaskScheduler;
 using selriFen.WPF_ViewModels.ViewModels.Workspace;
 using selriFen.WPF_ViewModels.ViewModels.WizardVMs.General;
-using JalraNia.FunctionalSubsystems.Plain;
 using JalraNia.TaskScheduler;
 using System.Windows.Input;
 

@@ -1,0 +1,85 @@
+using System.Windows.Input;
+using JalraNia.FunctionalSubsystems.Crypt;
+using JalraNia.HighLevelLogic.GUI;
+using selriFen.Infrastructure;
+using selriFen.WPF_ViewModels.Utils;
+using selriFen.WPF_ViewModels.ViewModels;
+using selriFen.WPF_ViewModels.ViewModels.Workspace;
+
+namespace selriFen.VIEW_MODEL.Windows
+{
+    /// <summary>
+    /// The window in which the user picks the remote folder, schedule and filter for files the
+    /// service is asked to add (RemoteContentWindow).
+    /// </summary>
+    public class RemoteContentWindowVM : WindowViewModel
+    {
+        private RemoteContentPanelVM _panel;
+
+        public RemoteContentAction RemoteAction { get; set; }
+
+        public new OkCancelDialogResult DialogResult { get; set; }
+
+        public RemoteContentPanelVM Panel
+        {
+            get { return _panel; }
+        }
+
+        public long SelectedScheduleId { get; set; }
+
+        public long SelectedFilterId { get; set; }
+
+        public bool ForceVSS { get; set; }
+
+        public string SelectedPath
+        {
+            get { return _panel != null ? _panel.SelectedPath : null; }
+        }
+
+        public EncryptionType EncryptionType
+        {
+            get { return _panel != null ? _panel.EncryptionType : default(EncryptionType); }
+        }
+
+        public bool CompressPackages
+        {
+            get { return _panel != null && _panel.CompressPackages; }
+        }
+
+        protected override void OnOpen()
+        {
+            DialogResult = OkCancelDialogResult.Cancel;
+            if (_panel == null)
+            {
+                _panel = VMContainer.BuildUpNew<RemoteContentPanelVM>();
+            }
+            _panel.RemoteAction = RemoteAction;
+            _panel.Open();
+            OnPropertyChanged("Panel");
+        }
+
+        public ICommand OKCommand
+        {
+            get
+            {
+                return new RelayCommand(param =>
+                {
+                    DialogResult = OkCancelDialogResult.OK;
+                    Close();
+                }, param => SelectedPath != null);
+            }
+        }
+
+        public ICommand CancelCommand
+        {
+            get
+            {
+                return new RelayCommand(param =>
+                {
+                    DialogResult = OkCancelDialogResult.Cancel;
+                    Close();
+                });
+            }
+        }
+    }
+}

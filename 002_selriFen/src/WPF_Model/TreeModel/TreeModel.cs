@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace selriFen.WPF_Model.TreeModel
+{
+    /// <summary>
+    /// Marks of the local file tree: Black marks a root the user picked, Green a root that is
+    /// waiting to be copied.
+    /// </summary>
+    public enum NodeColor
+    {
+        Black,
+        Green
+    }
+
+    /// <summary>
+    /// The roots marked in a local file tree, with their color, in the order they were marked.
+    /// </summary>
+    public class TreeModel
+    {
+        private readonly List<KeyValuePair<string, NodeColor>> _roots = new List<KeyValuePair<string, NodeColor>>();
+
+        public event EventHandler<EventArgs> RootsChanged;
+
+        public void AddRoot(string path, NodeColor color)
+        {
+            _roots.RemoveAll(r => String.Equals(r.Key, path, StringComparison.OrdinalIgnoreCase));
+            _roots.Add(new KeyValuePair<string, NodeColor>(path, color));
+            OnRootsChanged();
+        }
+
+        public string[] GetRootFoldres()
+        {
+            return _roots.Select(r => r.Key).ToArray();
+        }
+
+        public string[] GetRootFoldres(NodeColor color)
+        {
+            return _roots.Where(r => r.Value == color).Select(r => r.Key).ToArray();
+        }
+
+        public void RemoveGreenRoot(string path)
+        {
+            _roots.RemoveAll(r => r.Value == NodeColor.Green && String.Equals(r.Key, path, StringComparison.OrdinalIgnoreCase));
+            OnRootsChanged();
+        }
+
+        public void RemoveAllRoots()
+        {
+            _roots.Clear();
+            OnRootsChanged();
+        }
+
+        public void RemoveAllRoots(NodeColor color)
+        {
+            _roots.RemoveAll(r => r.Value == color);
+            OnRootsChanged();
+        }
+
+        private void OnRootsChanged()
+        {
+            EventHandler<EventArgs> handler = RootsChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+    }
+}
