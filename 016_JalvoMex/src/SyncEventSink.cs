@@ -490,9 +490,10 @@ internal sealed class SyncEventSink
 
         ISynchronizationRoot root = job.SyncRoot();
         m_TraceSource.TraceVerbose(EmbeddedStrings.LookupString(1673061723), localPath);
+        // A resynchronization: it overwrites the stored file without asking and records the file in the database.
         m_TasksManager.AddToQueue(m_TasksFactory.CreateUploadTask(localPath, info, remotePath.GetParent(), remotePath.GetFileName(),
-            TransferAction.Upload, AddItemEffect.Copy, null, new RemoteFileDescription(root.Encrypted != 0, root.Compression, false),
-            root.ForceVSS, token, 0, transferGroup, info.CreationTime));
+            TransferAction.Resynchronize, AddItemEffect.Copy, new ConstOverwriteDecisionProvider(false, true),
+            new RemoteFileDescription(root.Encrypted != 0, root.Compression, false), root.ForceVSS, token, 0, transferGroup, info.CreationTime));
     }
 
     private void EnqueueDownload(SyncJob job, QuickTreeAction action, IBardLocalPath localPath, IBardVisualRemotePath remotePath,
@@ -501,11 +502,14 @@ internal sealed class SyncEventSink
         if (remotePath == null)
             return;
 
+        // The server's version replaces the local element (a locally changed one is uploaded by the local side).
+        IDownloadOverwriteDecisionProvider overwrite = new ConstDownloadOverwriteDecisionProvider(ApproachToLocalFileOnDownload.Overwrite,
+            ApproachToLocalFileOnDownload.Overwrite);
         if (action == QuickTreeAction.CreatedRemotelly)
-            m_TasksManager.AddToQueue(m_TasksFactory.CreateDownloadTask(remotePath, localPath, null, TransferAction.Download, 0,
+            m_TasksManager.AddToQueue(m_TasksFactory.CreateDownloadTask(remotePath, localPath, overwrite, TransferAction.Download, 0,
                 transferGroup.GuiContext));
         else
-            m_TasksManager.AddToQueue(m_TasksFactory.CreateUpdateTask(remotePath, localPath, job.SyncRoot(), transferGroup, null,
+            m_TasksManager.AddToQueue(m_TasksFactory.CreateUpdateTask(remotePath, localPath, job.SyncRoot(), transferGroup, overwrite,
                 TransferAction.Update, 0, transferGroup.GuiContext));
     }
 

@@ -1,7 +1,10 @@
 // Stand-in for the sign-in (SSO) client library, which cannot be had here. It keeps the names and the
-// members the first commit calls and signs in only the user that a setting names: appSettings key
+// members the first commit calls and signs in the user that a setting names: appSettings key
 // "SsoStandIn.User" (or the environment variable SSO_STANDIN_USER), with the password of
-// "SsoStandIn.Password" / SSO_STANDIN_PASSWORD when that is set. No network is used.
+// "SsoStandIn.Password" / SSO_STANDIN_PASSWORD when that is set. When "SsoStandIn.Accounts" /
+// SSO_STANDIN_ACCOUNTS names the settings file of the backup server stand-in (stubs/BackupServer), it
+// also signs in the accounts of that file, with their passwords. The ticket (Tgt) it hands out names
+// the login, so that the backup server stand-in knows whom a log-on is for. No network is used.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -35,8 +38,40 @@ namespace Dalnerix.SSO.Client
             get { return Setting("SsoStandIn.User", "SSO_STANDIN_USER"); }
         }
 
+        private static string AccountsFile
+        {
+            get { return Setting("SsoStandIn.Accounts", "SSO_STANDIN_ACCOUNTS"); }
+        }
+
+        /// <summary>The password of that login in the accounts file, or null when the file has no such account.</summary>
+        private static string AccountPassword(string login)
+        {
+            var document = new System.Xml.XmlDocument();
+            // A relative path is taken from the program's folder.
+            document.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AccountsFile));
+            foreach (System.Xml.XmlElement account in document.GetElementsByTagName("account"))
+            {
+                if (string.Equals(account.GetAttribute("login"), login, StringComparison.OrdinalIgnoreCase))
+                    return account.GetAttribute("password");
+            }
+            return null;
+        }
+
+        private static bool IsKnown(string login)
+        {
+            if (!string.IsNullOrEmpty(AccountsFile) && login != null && AccountPassword(login) != null)
+                return true;
+            return string.Equals(SignedInUser, login, StringComparison.OrdinalIgnoreCase);
+        }
+
         private static bool IsAccepted(string login, char[] password)
         {
+            if (!string.IsNullOrEmpty(AccountsFile))
+            {
+                string known = login == null ? null : AccountPassword(login);
+                if (known != null && password != null && known == new string(password))
+                    return true;
+            }
             string user = SignedInUser;
             if (string.IsNullOrEmpty(user) || !string.Equals(user, login, StringComparison.OrdinalIgnoreCase))
                 return false;
@@ -49,7 +84,8 @@ namespace Dalnerix.SSO.Client
             return Convert.ToBase64String(System.Security.Cryptography.SHA1.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(login.ToLowerInvariant())));
         }
 
-        // An autologon token names its login, so a token saved in a profile still works after a restart.
+        // An autologon token (and a ticket) names its login, so a token saved in a profile still works after a
+        // restart, and the backup server stand-in reads the login of a ticket.
         private static string NewToken(string login)
         {
             return Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(login)) + ":" + Guid.NewGuid().ToString("N");
@@ -75,12 +111,12 @@ namespace Dalnerix.SSO.Client
         {
             if (!IsAccepted(login, password))
                 throw new UnauthorizedOperationException("Sign-in refused for " + login + ".");
-            return new AuthResult(new SSOSessionParameters(rid, Guid.NewGuid().ToString("N"), UserHash(login)), NewToken(login));
+            return new AuthResult(new SSOSessionParameters(rid, NewToken(login), UserHash(login)), NewToken(login));
         }
 
         public string PreAuthenticateFromTokenEx(string rid, string login, string alt)
         {
-            if (!string.Equals(LoginOfToken(alt), login, StringComparison.OrdinalIgnoreCase) || !string.Equals(SignedInUser, login, StringComparison.OrdinalIgnoreCase))
+            if (!string.Equals(LoginOfToken(alt), login, StringComparison.OrdinalIgnoreCase) || !IsKnown(login))
                 throw new UnauthorizedOperationException("Autologon refused for " + login + ".");
             return NewToken(login);
         }
@@ -88,7 +124,7 @@ namespace Dalnerix.SSO.Client
         public IAuthResult AuthenticateFromTokenEx(string rid, string alt, string token)
         {
             string login = LoginOfToken(token);
-            return new AuthResult(new SSOSessionParameters(rid, Guid.NewGuid().ToString("N"), UserHash(login)), token);
+            return new AuthResult(new SSOSessionParameters(rid, NewToken(login), UserHash(login)), token);
         }
 
         public ISSOSessionParameters AttachRidToSession(ISSOSessionParameters session, string rid)

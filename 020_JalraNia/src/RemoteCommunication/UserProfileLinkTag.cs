@@ -15,6 +15,16 @@ namespace JalraNia.RemoteCommunication
         ManageSubaccounts, 
         InviteByFaceBook,
         EditInvitation,
-        ShowInvitation
+        ShowInvitation,
+
+        // The client's names for the same tags (the number is what goes to the server).
+        SendInvitation = EditInvitation,
+        Invitation = ShowInvitation,
+        InviteFacebook = InviteByFaceBook,
+        ChangeEmail = ChangeEMail,
+        ChooseLogin = SetLogin,
+        AccountPreferenceChange = ChangeAccountType,
+        PersonalDataChange = ChangeUserData,
+        ChangeUsers = ManageSubaccounts
     }
 }

@@ -155,7 +155,7 @@ namespace LorvaRex.UserActionsFactory
             {
                 info = connection.GetInfo(sourcePath);
             }
-            IUploadTransferTask task = _tasksFactory.CreateUploadTask(sourcePath, info, targetPath, remoteName ?? info.Name, TransferAction.Copy, addItemEffect,
+            IUploadTransferTask task = _tasksFactory.CreateUploadTask(sourcePath, info, targetPath, remoteName ?? info.Name, TransferAction.Upload, addItemEffect,
                                                                       uploadOverwriteProvider, remoteFileDescription, forceVSS, _tasksManager.GetUploadToken(), 0,
                                                                       null, info.CreationTime);
             _tasksManager.AddToQueue(task);

@@ -222,6 +222,7 @@ namespace LorvaRex.TransferTasks
         {
           case TransferAction.Download:
           case TransferAction.DownloadSingleFile:
+          case TransferAction.Restore:
             return TransferDirection.Download;
           case TransferAction.Upload:
           case TransferAction.UploadSingleFile:

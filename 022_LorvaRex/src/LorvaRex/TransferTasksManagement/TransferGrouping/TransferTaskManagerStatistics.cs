@@ -101,7 +101,7 @@ namespace LorvaRex.TransferTasksManagement.TransferGrouping
 
         public ITransferGroup CreateTransferGroup(Guid transferGroup, ISourceConnection connection, GuiProviderContext guiCtx)
         {
-            return Register(new TransferGroup(_userContext, transferGroup, this, _transferLogsDir, CreateLog(transferGroup), connection, guiCtx));
+            return Recreated(transferGroup) ?? Register(new TransferGroup(_userContext, transferGroup, this, _transferLogsDir, CreateLog(transferGroup), connection, guiCtx));
         }
 
         public ITransferGroup CreateDbTransferGroup(long backupId, ISourceConnection connection, GuiProviderContext guiCtx)
@@ -111,7 +111,7 @@ namespace LorvaRex.TransferTasksManagement.TransferGrouping
 
         public ITransferGroup CreateDbTransferGroup(Guid transferGroup, long backupId, ISourceConnection connection, GuiProviderContext guiCtx)
         {
-            return Register(new DbTransferGroup(_userContext, transferGroup, this, _transferLogsDir, backupId, CreateLog(transferGroup), connection,
+            return Recreated(transferGroup) ?? Register(new DbTransferGroup(_userContext, transferGroup, this, _transferLogsDir, backupId, CreateLog(transferGroup), connection,
                 _rsyncConnector, _actionsFactory, guiCtx));
         }
 
@@ -122,7 +122,7 @@ namespace LorvaRex.TransferTasksManagement.TransferGrouping
 
         public ITransferGroup CreateFilesTransferGroup(Guid transferGroup, long fileId, ISourceConnection connection, GuiProviderContext guiCtx)
         {
-            return Register(new FilesTransferGroup(_userContext, transferGroup, this, _transferLogsDir, fileId, CreateLog(transferGroup), connection,
+            return Recreated(transferGroup) ?? Register(new FilesTransferGroup(_userContext, transferGroup, this, _transferLogsDir, fileId, CreateLog(transferGroup), connection,
                 _rsyncConnector, _actionsFactory, guiCtx));
         }
 
@@ -158,6 +158,19 @@ namespace LorvaRex.TransferTasksManagement.TransferGrouping
         private ITransferGroupLog CreateLog(Guid transferGroup)
         {
             return new TransferGroupLog(_userContext, this, _transferLogsDir, transferGroup);
+        }
+
+        /// <summary>
+        /// The live group of that id: the recovery records of one interrupted group each recreate it
+        /// under its saved id, and they share one group (and its log file).
+        /// </summary>
+        private ITransferGroup Recreated(Guid transferGroup)
+        {
+            lock (_groupsSync)
+            {
+                TransferGroup group;
+                return _groups.TryGetValue(transferGroup, out group) ? group : null;
+            }
         }
 
         private ITransferGroup Register(TransferGroup group)

@@ -1,0 +1,383 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using CrashRecovery;
+using CymeVel.DatabaseCommon;
+using DatabaseCommonTools;
+using IBardHighLevel.SynchronizationDatabaseWrapper;
+using JalraNia.Configuration;
+using JalraNia.CrashRecovery;
+using JalraNia.FunctionalSubsystems;
+using JalraNia.FunctionalSubsystems.CachedFileSystem;
+using JalraNia.FunctionalSubsystems.Crypt;
+using JalraNia.FunctionalSubsystems.Crypt.MiddleLayerSubsystems.Crypt;
+using JalraNia.FunctionalSubsystems.LocalDBManagement;
+using JalraNia.HighLevelLogic;
+using JalraNia.HighLevelLogic.BGSynchronizationManagement;
+using JalraNia.HighLevelLogic.GUI;
+using JalraNia.RemoteCommunication;
+using JalraNia.RemoteCommunication.RSync;
+using JalvoMex;
+using JalvoMex.CrashRecovery;
+using LorvaRex;
+using LorvaRex.ServerActions;
+using LorvaRex.SourceAccess;
+using LorvaRex.SourceAccess.CredentialsStoring;
+using LorvaRex.SourceAccess.MountedDriveConnections;
+using LorvaRex.TransferTasksManagement.TransferGrouping;
+using LorvaRex.TransferTasksResore;
+using Moq;
+using RalvoRix.Paths;
+using RSyncLib;
+using RSyncLib.Actions;
+using RSyncLib.DataPackages;
+using RSyncLib.DataPackages.InitTaskPackages;
+using RSyncLib.DataPackages.InitTaskPackages.UploadElementPackages.OverwriteFilePackages;
+using Tests.TransferEngine;
+using Utils;
+using Utils.Chronic;
+using WelvoDor;
+using Xunit;
+
+namespace Tests.SynchronizationEngine
+{
+    /// <summary>
+    /// Plays the RSync server for the upload session of 022's transfer manager: each session the
+    /// connector opens is a loopback connection whose server side stores uploads under new ids
+    /// and overwrites by id, and records what it was asked and the content it got.
+    /// </summary>
+    internal sealed class RSyncPeer : IDisposable
+    {
+        private readonly List<Loopback> _loopbacks = new List<Loopback>();
+        private long _nextId = 100;
+        public readonly Dictionary<string, long> Files = new Dictionary<string, long>();
+        public readonly List<string> Requests = new List<string>();
+
+        public IRemoteActionSession Open()
+        {
+            var loopback = new Loopback();
+            lock (_loopbacks)
+                _loopbacks.Add(loopback);
+            Task.Run(() => Serve(loopback.Server));
+            return new LoopbackSession(loopback.Client);
+        }
+
+        private void Serve(PackageOrientedStream stream)
+        {
+            try
+            {
+                while (true)
+                {
+                    RawPackage package = stream.ReadPackage();
+                    string request;
+                    long id;
+                    if (package.PackageType == (ushort)PackageTypes.AddFilePackageV6)
+                    {
+                        var add = new AddFilePackageV6(package);
+                        id = Interlocked.Increment(ref _nextId);
+                        lock (Files)
+                            Files[add.FileName] = id;
+                        request = "add " + add.FileName;
+                    }
+                    else
+                    {
+                        id = new OverwriteFilePackageV6(package).FileId;
+                        lock (Files)
+                            request = "overwrite " + Files.Single(f => f.Value == id).Key;
+                    }
+                    stream.SendPackage(new NumberValuePackage(id));
+                    var receiver = new RSyncReceiver();
+                    var content = new MemoryStream();
+                    IAsyncResult received = receiver.BeginReceive(content, new MemoryStream(), stream, null, null);
+                    received.AsyncWaitHandle.WaitOne();
+                    receiver.EndReceive(received);
+                    stream.SendOk();
+                    lock (Requests)
+                        Requests.Add(request + " " + Encoding.UTF8.GetString(content.ToArray()));
+                }
+            }
+            catch (Exception)
+            {
+                // The connection was closed.
+            }
+        }
+
+        public void Dispose()
+        {
+            lock (_loopbacks)
+                _loopbacks.ForEach(l => l.Dispose());
+        }
+    }
+
+    /// <summary>
+    /// The background synchronization as 012's ServiceFacade assembles it: the manager over 021's
+    /// database, 022's transfer manager, task factory, statistics and source access, 003's crash
+    /// recovery (all on files in the test's folder); the remote folder is a mock of the queries
+    /// facade that knows what the peer stored, and remote deletions are recorded.
+    /// </summary>
+    internal sealed class Engine : IDisposable
+    {
+        private readonly string _folder;
+        private bool _transfersStarted;
+        public readonly SQLiteSynchronizationDatabase Database;
+        public readonly CrashRecoveryManager Recovery;
+        public readonly TransferTasksManager Transfers;
+        public readonly SynchronizationManager Manager;
+        public readonly RSyncPeer Peer;
+        public readonly List<string> RemoteDeletions = new List<string>();
+
+        public Engine(string folder, RSyncPeer peer)
+        {
+            _folder = folder;
+            Peer = peer;
+            var context = new Mock<ILoggedUserContext>().Object;
+            string databasePath = Path.Combine(folder, "synch.dat");
+            Database = new SQLiteSynchronizationDatabase(new LocalDatabaseCreationHandle(new LockableDatabase(), databasePath, 0),
+                new SQLiteConnectionProvider(databasePath), "S-1-5-21-1");
+            Recovery = new CrashRecoveryManager(new LocalDatabaseCreationHandle(new LockableDatabase(), Path.Combine(folder, "recovery.dat"), 0), context);
+
+            var connector = new Mock<IRSyncConnector>();
+            connector.Setup(c => c.CreateIBardUploadRSyncSession()).Returns(peer.Open);
+            var providers = new Mock<IStreamDecoratorProviderFactory>();
+            providers.Setup(p => p.GetProvider(It.IsAny<EncryptionType>())).Returns(new IdentityStreamDecoratorProvider());
+            var actions = new RemoteActionsFactory(context, providers.Object, new Mock<AbstractPackageCompressionFeature>().Object);
+            var statistics = new TransferTaskManagerStatistics(context, Path.Combine(folder, "logs-" + Guid.NewGuid().ToString("N")), connector.Object, actions,
+                new Mock<ISidCredentials>().Object);
+            statistics.Start();
+            var gui = new Mock<IGuiDispatcher>();
+            gui.Setup(g => g.GetGui(It.IsAny<GuiProviderContext>())).Returns(new Mock<IGuiProvider>().Object);
+            var profile = new ProfileConfiguration();
+            Transfers = new TransferTasksManager(context, gui.Object, profile, Recovery, connector.Object, statistics);
+            var handles = new SynchronizationDatabaseHandlesManager(Database);
+            var tasksFactory = new TransferTasksFactory(RemoteFolder(peer), null, Database, gui.Object, handles, actions, statistics, context);
+            var credentials = new CredentialsStore(Enumerable.Range(1, 8).Select(i => (byte)i).ToArray(),
+                Enumerable.Range(1, 24).Select(i => (byte)(i * 3)).ToArray(), Database);
+            var sources = new SourceAccessManager(context, credentials, profile, Database);
+            var transfersRecovery = new TransferTasksRecoveryFactory(sources, tasksFactory, Transfers, statistics, gui.Object);
+            var recoveryFactory = new SynchronizationProcessRecoveryInfoFactory();
+            Recovery.RegisterFactory(transfersRecovery);
+            Recovery.RegisterFactory(recoveryFactory);
+            Manager = new SynchronizationManager(sources, credentials, Database, Transfers, tasksFactory, statistics, handles, gui.Object,
+                Recovery, recoveryFactory, new ChronMaster(), profile,
+                new RemoteActionsStub(path => null, revisions => new IFileRevision[0], (path, revision) => RemoteDeletions.Add(path.GetFileName()),
+                    path => ""), context, providers.Object);
+            tasksFactory.Initialize(Manager);
+            recoveryFactory.SynchronizationManager = Manager;
+            transfersRecovery.SynchronizationManager = Manager;
+        }
+
+        /// <summary>
+        /// The remote folder (id 7) of every root, holding the files the peer has stored.
+        /// </summary>
+        private static IUserQueriesFacade RemoteFolder(RSyncPeer peer)
+        {
+            var folder = new Mock<IDirectory>();
+            folder.Setup(f => f.DatabaseId).Returns((long?)7);
+            folder.Setup(f => f.HasWritePrivilege).Returns(true);
+            var handle = new Mock<IFileSystemHandle>();
+            handle.Setup(h => h.GetElement(It.IsAny<RefreshPriority>())).Returns(folder.Object);
+            handle.Setup(h => h.GetChildIfExists(It.IsAny<string>())).Returns((string name) =>
+            {
+                long id;
+                lock (peer.Files)
+                    if (!peer.Files.TryGetValue(name, out id))
+                        return null;
+                var file = new Mock<IFile>();
+                file.Setup(f => f.DatabaseId).Returns((long?)id);
+                return file.Object;
+            });
+            var queries = new Mock<IUserQueriesFacade>();
+            var simplified = queries.As<ISimplifiedUserQueriesFacade>();
+            simplified.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(handle.Object);
+            simplified.Setup(q => q.GetTwoWayStatus(It.IsAny<IBardVisualRemotePath>())).Returns(TwoWayStatus.Off);
+            return queries.Object;
+        }
+
+        /// <summary>
+        /// A backup root as the service stores it: a folder of the test's folder backed up into a
+        /// remote folder of the same name.
+        /// </summary>
+        public IBardLocalPath AddRoot(string name, bool twoWay = false)
+        {
+            IBardLocalPath root = IBardLocalPath.Wrap(Path.Combine(_folder, name));
+            Directory.CreateDirectory(root.FullPath);
+            Database.AddToSynchronizationAsRoot(root, IBardVisualRemotePath.Wrap("galraRix://?udir/" + name), new MountedDriveConnection().GetInfo(root),
+                new RemoteFileDescription(false, false, false), false, LastTransferStatus.Synchronized, DateTime.Now, null, null, null, twoWay);
+            return root;
+        }
+
+        public void Start()
+        {
+            Manager.Start();
+            Transfers.StartTransferSessions();
+            _transfersStarted = true;
+        }
+
+        public static IBardLocalPath Write(IBardLocalPath root, string name, string content, int minutesAgo = 10)
+        {
+            string path = Path.Combine(root.FullPath, name);
+            File.WriteAllText(path, content);
+            File.SetLastWriteTime(path, DateTime.Now.AddMinutes(-minutesAgo));
+            return IBardLocalPath.Wrap(path);
+        }
+
+        /// <summary>
+        /// Synchronizes the root now and waits until the uploads it queued have been sent (at
+        /// least the given number of requests in all); returns the peer's requests.
+        /// </summary>
+        public string[] SynchronizeNow(IBardLocalPath root, int requests, SyncNowMode mode = SyncNowMode.Default)
+        {
+            Manager.SynchronizeNow(GuiProviderContext.InteractiveGui, root, mode);
+            return WaitForRequests(requests);
+        }
+
+        public string[] WaitForRequests(int requests)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (DateTime.Now < end && (Peer.Requests.Count < requests || Transfers.Exists(t => t != null)))
+                Thread.Sleep(50);
+            lock (Peer.Requests)
+                return Peer.Requests.ToArray();
+        }
+
+        public void Dispose()
+        {
+            Manager.Stop();
+            if (_transfersStarted)
+                Transfers.Shutdown();
+            Recovery.Dispose();
+            Database.Dispose();
+        }
+    }
+
+    public class SynchronizationEngineTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "jalvomex-" + Guid.NewGuid().ToString("N"));
+        private readonly RSyncPeer _peer = new RSyncPeer();
+
+        public SynchronizationEngineTests()
+        {
+            Directory.CreateDirectory(_folder);
+        }
+
+        public void Dispose()
+        {
+            _peer.Dispose();
+            try { Directory.Delete(_folder, true); } catch (IOException) { }
+        }
+
+        /// <summary>
+        /// A root stored in the database is taken up at Start without a walk; synchronizing it now
+        /// searches it: a new file is uploaded and recorded, a pass without changes sends nothing, a
+        /// changed file overwrites the stored one. A second root is left alone.
+        /// </summary>
+        [Fact]
+        public void SynchronizeNowUploadsNewAndUpdatesChangedFilesOfThatRoot()
+        {
+            using (var engine = new Engine(_folder, _peer))
+            {
+                IBardLocalPath root = engine.AddRoot("docs");
+                IBardLocalPath other = engine.AddRoot("other");
+                IBardLocalPath file = Engine.Write(root, "a.txt", "one");
+                Engine.Write(other, "b.txt", "two");
+                engine.Start();
+
+                Assert.Equal(new[] { "add a.txt one" }, engine.SynchronizeNow(root, 1));
+                Assert.Equal(LastTransferStatus.Synchronized, engine.Database.GetFileData(file).LastTransferStatus);
+                Assert.Equal(new[] { "add a.txt one" }, engine.SynchronizeNow(root, 1));
+
+                Engine.Write(root, "a.txt", "three", 5);
+                Assert.Equal(new[] { "add a.txt one", "overwrite a.txt three" }, engine.SynchronizeNow(root, 2));
+            }
+        }
+
+        /// <summary>
+        /// A file deleted here keeps its backup on a one-way root (the database marks it deleted
+        /// locally) and is deleted on the server with the revision known on a two-way root.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void DeletedFileFollowsTheRootsRule(bool twoWay)
+        {
+            using (var engine = new Engine(_folder, _peer))
+            {
+                engine.Start();
+                IBardLocalPath root = engine.AddRoot("docs", twoWay);
+                engine.Manager.AddSynchronizationRoot(root, true, twoWay ? SynchronizationType.TwoWay : SynchronizationType.OneWay);
+                IBardLocalPath file = Engine.Write(root, "a.txt", "one");
+                engine.SynchronizeNow(root, 1);
+
+                File.Delete(file.FullPath);
+                Assert.Equal(new[] { "add a.txt one" }, engine.SynchronizeNow(root, 1));
+
+                if (twoWay)
+                {
+                    Assert.Equal(new[] { "a.txt" }, engine.RemoteDeletions);
+                    Assert.False(engine.Database.FileExistsInDatabase(file));
+                }
+                else
+                {
+                    Assert.Empty(engine.RemoteDeletions);
+                    Assert.Equal(LastTransferStatus.DeletedLocally, engine.Database.GetFileData(file).LastTransferStatus);
+                }
+            }
+        }
+
+        /// <summary>
+        /// An ignored file is neither uploaded nor recorded; once no longer ignored it is.
+        /// </summary>
+        [Fact]
+        public void IgnoredFileProducesNothingUntilUnignored()
+        {
+            using (var engine = new Engine(_folder, _peer))
+            {
+                engine.Start();
+                IBardLocalPath root = engine.AddRoot("docs");
+                engine.Manager.AddSynchronizationRoot(root, true, SynchronizationType.Upload);
+                IBardLocalPath ignored = Engine.Write(root, "a.tmp", "one");
+                Engine.Write(root, "b.txt", "two");
+
+                engine.Manager.StartIgnoringFile(ignored);
+                Assert.Equal(new[] { "add b.txt two" }, engine.SynchronizeNow(root, 1));
+                Assert.False(engine.Database.FileExistsInDatabase(ignored));
+
+                engine.Manager.StopIgnoringFile(ignored);
+                Assert.Equal(new[] { "add b.txt two", "add a.tmp one" }, engine.SynchronizeNow(root, 2));
+            }
+        }
+
+        /// <summary>
+        /// A pass cut off before its upload ran leaves its changes tree in the crash recovery
+        /// database. After a restart the startup recovery cycle hands it back to the manager, and
+        /// the restart pass (which searches nothing) uploads exactly what it lists.
+        /// </summary>
+        [Fact]
+        public void InterruptedPassIsResumedFromItsRecoveryRecord()
+        {
+            IBardLocalPath root;
+            using (var interrupted = new Engine(_folder, _peer))
+            {
+                root = interrupted.AddRoot("docs");
+                Engine.Write(root, "a.txt", "one");
+                interrupted.Manager.Start();
+                interrupted.Manager.SynchronizeNow(GuiProviderContext.InteractiveGui, root);
+            }
+            Engine.Write(root, "b.txt", "two");
+
+            using (var restarted = new Engine(_folder, _peer))
+            {
+                restarted.Recovery.Load();
+                restarted.Recovery.DoRecovery(CrashRecoveryCycleType.Startup);
+                restarted.Start();
+
+                Assert.Equal(new[] { "add a.txt one" }, restarted.SynchronizeNow(root, 1, SyncNowMode.SyncNow));
+                Assert.Equal(new[] { "add a.txt one", "add b.txt two" }, restarted.SynchronizeNow(root, 2));
+            }
+        }
+    }
+}

@@ -1,0 +1,323 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Security.Cryptography;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Xml.Serialization;
+using BackupServer;
+using Dalnerix.SSO.Client;
+using IBardCore;
+using IBardCore.ClientVersion;
+using IBardCore.Communication;
+using IBardCore.Communication.WebServices;
+using IBardCore.OnlineBackup;
+using JalraNia.FunctionalSubsystems;
+using JalraNia.FunctionalSubsystems.CachedFileSystem;
+using JalraNia.FunctionalSubsystems.Crypt;
+using JalraNia.FunctionalSubsystems.Crypt.MiddleLayerSubsystems.Crypt;
+using JalraNia.FunctionalSubsystems.LocalDBManagement;
+using JalraNia.FunctionalSubsystems.TransferTasksManagement;
+using JalraNia.FunctionalSubsystems.WorkingCopies;
+using JalraNia.Configuration;
+using JalraNia.HighLevelLogic;
+using JalraNia.HighLevelLogic.GUI;
+using JalraNia.HighLevelLogic.SynchronizationDatabaseWrapper;
+using JalraNia.RemoteCommunication;
+using JalraNia.RemoteCommunication.Actions;
+using JalraNia.RemoteCommunication.Actions.Synchronize;
+using JalraNia.RemoteCommunication.Actions.Upload;
+using JalraNia.RemoteCommunication.RSync;
+using LorvaRex;
+using LorvaRex.RSync;
+using LorvaRex.ServerActions;
+using LorvaRex.TransferTasks;
+using Moq;
+using OnlineBackup;
+using RalvoRix.Paths;
+using RalvoRix.Paths.LocalPaths;
+using Utils;
+using Xunit;
+
+namespace Tests.ServerRoundTrip
+{
+    /// <summary>
+    /// The backup server stand-in (stubs/BackupServer), run in-process on free loopback ports with a
+    /// store in the temp folder; the sign-in stand-in checks the passwords of its settings file.
+    /// </summary>
+    public sealed class ServerFixture : IDisposable
+    {
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "backup-server-" + Guid.NewGuid().ToString("N"));
+        public readonly Server Server;
+        public readonly int WebServicePort, RSyncPort;
+        private readonly string previousAccounts = Environment.GetEnvironmentVariable("SSO_STANDIN_ACCOUNTS");
+
+        public ServerFixture()
+        {
+            Directory.CreateDirectory(Folder);
+            var settings = new ServerSettings
+            {
+                WebServicePort = FreePort(), RSyncPort = FreePort(), VersionServicePort = FreePort(),
+                Accounts =
+                {
+                    new AccountSettings { Login = "anna@example.com", Password = "secret", Quota = 100 * 1024 * 1024 },
+                    new AccountSettings { Login = "old@example.com", Password = "secret", Expired = true },
+                }
+            };
+            string file = Path.Combine(Folder, "BackupServer.settings.xml");
+            using (var stream = File.Create(file))
+                new XmlSerializer(typeof(ServerSettings)).Serialize(stream, settings);
+            Environment.SetEnvironmentVariable("SSO_STANDIN_ACCOUNTS", file);
+            settings = ServerSettings.Load(file);
+            WebServicePort = settings.WebServicePort;
+            RSyncPort = settings.RSyncPort;
+            Server = new Server(settings);
+            Server.Start();
+        }
+
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            Server.Dispose();
+            Environment.SetEnvironmentVariable("SSO_STANDIN_ACCOUNTS", previousAccounts);
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+
+    /// <summary>
+    /// Opens the connections of the RSync connector through a relay that counts the bytes the client
+    /// sends, so a test can see how much an upload put on the wire.
+    /// </summary>
+    internal sealed class CountingTcpClientFactory : ITcpClientFactory
+    {
+        private long sent;
+
+        public long Sent { get { return Interlocked.Read(ref sent); } }
+
+        public void Reset() { Interlocked.Exchange(ref sent, 0); }
+
+        public TcpClient CreateTcpClient(string destAddress, int destPort)
+        {
+            var relay = new TcpListener(IPAddress.Loopback, 0);
+            relay.Start();
+            var client = new TcpClient();
+            client.Connect(IPAddress.Loopback, ((IPEndPoint)relay.LocalEndpoint).Port);
+            TcpClient inner = relay.AcceptTcpClient();
+            relay.Stop();
+            var server = new TcpClient(destAddress, destPort);
+            Pump(inner.GetStream(), server.GetStream(), true, inner, server);
+            Pump(server.GetStream(), inner.GetStream(), false, inner, server);
+            return client;
+        }
+
+        private void Pump(NetworkStream from, NetworkStream to, bool count, TcpClient a, TcpClient b)
+        {
+            Task.Run(() =>
+            {
+                var buffer = new byte[64 * 1024];
+                try
+                {
+                    int read;
+                    while ((read = from.Read(buffer, 0, buffer.Length)) > 0)
+                    {
+                        if (count)
+                            Interlocked.Add(ref sent, read);
+                        to.Write(buffer, 0, read);
+                    }
+                }
+                catch (IOException) { }
+                catch (ObjectDisposedException) { }
+                a.Close();
+                b.Close();
+            });
+        }
+    }
+
+    public class ServerRoundTripTests : IClassFixture<ServerFixture>
+    {
+        private const string Sid = "S-1-5-21-1000-2000-3000";
+        private readonly ServerFixture fixture;
+
+        public ServerRoundTripTests(ServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+        }
+
+        /// <summary>
+        /// The service's log-on stack: OnlineBackupFeed over a Consumer on the addresses of the
+        /// configuration section. The Consumer's constructor cannot run (it stops at the application
+        /// certificate, a placeholder, and under the test host there is no entry assembly for the client
+        /// version), so its fields are set as its body sets them, as 019's tests do.
+        /// </summary>
+        private OnlineBackupFeed NewFeed(out Consumer tunnel, out IServersAddressing addressing)
+        {
+            var section = new ServersConfigurationSection { WsAddress = "http://127.0.0.1:" + fixture.WebServicePort + "/backup/OnlineBackup" };
+            var serversAddressing = new RSWSServersAddressing(section);
+            var consumer = (Consumer)FormatterServices.GetUninitializedObject(typeof(Consumer));
+            var constructor = typeof(Consumer).GetConstructor(new[] { typeof(IServersAddressing), typeof(IIB24Profiles) });
+            var profiles = new Mock<IIB24Profiles>().Object;
+            Assert.Throws<TargetInvocationException>(() => constructor.Invoke(consumer, new object[] { serversAddressing, profiles }));
+            var version = (ProductClientVersion)FormatterServices.GetUninitializedObject(typeof(ProductClientVersion));
+            Set(version, "versionNumber", new Version(1, 0, 0, 0));
+            Set(version, "productCodeString", "Client");
+            Set(version, "operatingSystemString", "Unix");
+            string url = serversAddressing.GetCurrentAddress(AddressName.ServiceAddress);
+            Set(consumer, "clientVersion", version);
+            Set(consumer, "wsRWClient", new OnlineBackupBean { Url = url });
+            Set(consumer, "wsClient", new OnlineBackupBean { Url = url });
+            Set(consumer, "serversAddressing", serversAddressing);
+            Set(consumer, "addressCheckLock", new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion));
+            Set(consumer, "isScheduledCheckScheduled", true);
+            Set(consumer, "csmclient", new CSMClient(new Uri(url), new Uri(url)));
+            Set(consumer, "profiles", profiles);
+            var feed = (OnlineBackupFeed)FormatterServices.GetUninitializedObject(typeof(OnlineBackupFeed));
+            Set(feed, "tunnel", consumer);
+            addressing = serversAddressing;
+            tunnel = consumer;
+            return feed;
+        }
+
+        private static RemoteActionsFactory Actions()
+        {
+            var providers = new Mock<IStreamDecoratorProviderFactory>();
+            providers.Setup(p => p.GetProvider(It.IsAny<EncryptionType>())).Returns(new IdentityStreamDecoratorProvider());
+            var compression = new Mock<AbstractPackageCompressionFeature>();
+            compression.Setup(c => c.IsEnabled).Returns(false);
+            return new RemoteActionsFactory(new Mock<ILoggedUserContext>().Object, providers.Object, compression.Object);
+        }
+
+        private static string Md5(byte[] content)
+        {
+            using (var md5 = MD5.Create())
+                return BitConverter.ToString(md5.ComputeHash(content)).Replace("-", string.Empty).ToLowerInvariant();
+        }
+
+        [Fact]
+        public void LogOnGivesSessionAndServersAndRefusesExpiredAccount()
+        {
+            Consumer consumer;
+            IServersAddressing addressing;
+            OnlineBackupFeed feed = NewFeed(out consumer, out addressing);
+
+            LogOnReturnInformation info = feed.LogOn(new PlainAuthCredentials("anna@example.com", Sid, "secret".ToCharArray()), null);
+
+            Assert.Equal(consumer.LocalSessionId, info.SessionId);
+            Assert.Equal(new[] { "127.0.0.1:" + fixture.RSyncPort }, info.RSyncAddresses);
+            Assert.True(info.VersioningAvailable);
+            Assert.Equal("anna@example.com", feed.GetRootDirectory().Name);
+            // The RSync connector signs its connection in with that session.
+            var connector = new ThrottledRSyncConnector(Sid, new CountingTcpClientFactory(), addressing, consumer);
+            IRemoteActionSession session = connector.CreateSingleActionSession();
+            IAddRemoteAction folder = Actions().CreateAddNewFolderAction(feed.GetRootDirectory().Id, "logged", EncryptionType.NoEncryption);
+            session.PerformAction(folder);
+            Assert.Equal(folder.Id, feed.GetChild(feed.GetRootDirectory().Id, "logged", true).Id);
+
+            OnlineBackupFeed expired = NewFeed(out consumer, out addressing);
+            Assert.Throws<IBardCore.Communication.WebServices.AccountExpiredException>(
+                () => expired.LogOn(new PlainAuthCredentials("old@example.com", Sid, "secret".ToCharArray()), null));
+        }
+
+        /// <summary>
+        /// An upload task of 022 stores the file, a download brings the same bytes back, and a changed
+        /// file sent over it goes as a delta (a fraction of its size on the wire) and makes a new version.
+        /// </summary>
+        [Fact]
+        public void UploadDownloadAndDeltaUploadMakeVersions()
+        {
+            Consumer consumer;
+            IServersAddressing addressing;
+            OnlineBackupFeed feed = NewFeed(out consumer, out addressing);
+            feed.LogOn(new PlainAuthCredentials("anna@example.com", Sid, "secret".ToCharArray()), null);
+            var tcp = new CountingTcpClientFactory();
+            var connector = new ThrottledRSyncConnector(Sid, tcp, addressing, consumer);
+            IRemoteActionSession session = connector.CreateIBardUploadRSyncSession();
+            RemoteActionsFactory actions = Actions();
+            IAddRemoteAction addFolder = actions.CreateAddNewFolderAction(feed.GetRootDirectory().Id, "backup", EncryptionType.NoEncryption);
+            session.PerformAction(addFolder);
+
+            string file = Path.Combine(fixture.Folder, "a.bin");
+            var content = new byte[1024 * 1024];
+            new Random(3).NextBytes(content);
+            File.WriteAllBytes(file, content);
+
+            // The upload task as 022's transfer task factory builds it, for the folder just made.
+            IBardLocalPath localPath = MountedLocalPath.Wrap(file);
+            var localElement = new Mock<IFSInfo>();
+            localElement.Setup(e => e.LocalPath).Returns(localPath);
+            localElement.Setup(e => e.Status).Returns(LocalElementStatus.File);
+            localElement.Setup(e => e.Length).Returns(content.Length);
+            localElement.Setup(e => e.Attributes).Returns(FileAttributes.Normal);
+            var folder = new Mock<IDirectory>();
+            folder.Setup(f => f.DatabaseId).Returns((long?)addFolder.Id);
+            folder.Setup(f => f.HasWritePrivilege).Returns(true);
+            var parentHandle = new Mock<IFileSystemHandle>();
+            parentHandle.Setup(h => h.GetElement(It.IsAny<RefreshPriority>())).Returns(folder.Object);
+            var queries = new Mock<IUserQueriesFacade>();
+            var simplifiedQueries = queries.As<ISimplifiedUserQueriesFacade>();
+            simplifiedQueries.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(parentHandle.Object);
+            simplifiedQueries.Setup(q => q.GetTwoWayStatus(It.IsAny<IBardVisualRemotePath>())).Returns(TwoWayStatus.Off);
+            var handles = new Mock<ISynchronizationDatabaseHandlesManager>();
+            handles.Setup(h => h.AcquireUploadTransferLock(It.IsAny<IBardVisualRemotePath>())).Returns(new MemoryStream());
+            var source = new Mock<ISourceConnection>();
+            source.Setup(s => s.GetMimeType(It.IsAny<IBardLocalPath>())).Returns("application/octet-stream");
+            source.Setup(s => s.GetFileStream(It.IsAny<IBardLocalPath>(), It.IsAny<VssUsageMode>(), It.IsAny<Guid>(), It.IsAny<ITransferGroup>(), It.IsAny<ITransferToken>()))
+                .Returns(() => new WorkingCopyHandle(File.OpenRead(file), File.GetLastWriteTime(file)));
+            var group = new Mock<ITransferGroup>();
+            group.Setup(g => g.SourceConnection).Returns(source.Object);
+            group.Setup(g => g.Log).Returns(new Mock<ITransferGroupLog>().Object);
+            var statistics = new Mock<IUploadTasksStatistics>();
+            statistics.Setup(s => s.GenerateNewTaskGuid()).Returns(Guid.NewGuid);
+            var factory = new TransferTasksFactory(queries.Object, null, new Mock<ISynchronizationDatabase>().Object, new Mock<IGuiDispatcher>().Object,
+                handles.Object, actions, statistics.Object, new Mock<ILoggedUserContext>().Object);
+            IUploadTransferTask task = factory.CreateUploadTask(localPath, localElement.Object, new IBardVisualRemotePath("galraRix://anna@example.com/backup"), "a.bin",
+                TransferAction.Upload, AddItemEffect.None, new ConstOverwriteDecisionProvider(false, true),
+                new RemoteFileDescription(EncryptionType.NoEncryption, false, false), false, new Mock<ITransferToken>().Object, 0, group.Object, DateTime.Now);
+
+            task.Start(session);
+
+            Assert.Equal(TransferStatus.Completed, task.Status);
+            IRemoteFileData stored = feed.GetChild(addFolder.Id, "a.bin", true);
+            Assert.Equal(content.Length, stored.Size);
+            IGetFileChecksumAction checksum = actions.CreateGetFileChecksumAction(stored.Id);
+            session.PerformAction(checksum);
+            Assert.Equal(Md5(content), checksum.FileHash);
+
+            string downloaded = Path.Combine(fixture.Folder, "a.copy");
+            session.PerformAction(actions.CreateDownloadRemoteAction(stored.Id, downloaded, DownloadActionFileOpenMode.CreateNew, EncryptionType.NoEncryption));
+            Assert.Equal(content, File.ReadAllBytes(downloaded));
+
+            // A few bytes change in the middle: the upload sends the rest as copies of the stored blocks.
+            for (int i = 0; i < 100; i++)
+                content[500000 + i] ^= 0xff;
+            File.WriteAllBytes(file, content);
+            tcp.Reset();
+            IUploadRemoteAction overwrite = actions.CreateOverwriteFileRemoteAction(stored.Id, DateTime.Now, 0, false, "application/octet-stream",
+                File.OpenRead(file), new RemoteFileDescription(EncryptionType.NoEncryption, false, false));
+            session.PerformAction(overwrite);
+
+            Assert.True(tcp.Sent < content.Length / 10, "the changed file went whole: " + tcp.Sent + " bytes");
+            Assert.Equal(2, feed.GetFileVersions(stored.Id).Count);
+            File.Delete(downloaded);
+            session.PerformAction(actions.CreateDownloadRemoteAction(stored.Id, downloaded, DownloadActionFileOpenMode.CreateNew, EncryptionType.NoEncryption));
+            Assert.Equal(content, File.ReadAllBytes(downloaded));
+        }
+    }
+}
