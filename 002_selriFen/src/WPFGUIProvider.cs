@@ -31,6 +31,7 @@ using selriFen.WPF_ViewModels.Utils;
 using selriFen.WPF_ViewModels.ViewModels;
 using selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows;
 using Language;
+using Resource = Language.Resource;
 using Ookii.Dialogs.Wpf;
 using ServiceClientCommon;
 using Utils;

@@ -164,7 +164,7 @@ namespace RalvoRix
         /// Matches the same messages as RetryOnEvilRemotingException, but runs methodOnFail (which
         /// may be null) and swallows the exception instead of retrying.
         /// </summary>
-        public static void CatchEvilRemotingException(Action method, Action methodOnFail)
+        public static void CatchEvilRemotingException(this Action method, Action methodOnFail = null)
         {
             try
             {

@@ -16,7 +16,7 @@ namespace selriFen.WPF_Model
         {
             var registrationsList = this_.Registrations;
 
-            ContainerRegistration result = registrationsList.FirstOrDefault(item => item.RegisteredType != null && item.RegisteredType == typeof(S));
+            IContainerRegistration result = registrationsList.FirstOrDefault(item => item.RegisteredType != null && item.RegisteredType == typeof(S));
 
             return result != null;
         }
@@ -25,7 +25,7 @@ namespace selriFen.WPF_Model
         {
             var registrationsList = this_.Registrations;
 
-            ContainerRegistration result = registrationsList.FirstOrDefault(item => item.RegisteredType != null && item.RegisteredType == type);
+            IContainerRegistration result = registrationsList.FirstOrDefault(item => item.RegisteredType != null && item.RegisteredType == type);
 
             return result != null;
         }

@@ -166,7 +166,7 @@ namespace JalraNia.HighLevelLogic
         /// Raising runs under the same lock, so handlers run one raise at a time and block
         /// subscribe and unsubscribe until they return.
         /// </summary>
-        public void OnEventHappened(T e)
+        public void OnEventHappened(T e = null)
         {
             lock (observersCountLocker)
             {

@@ -8,6 +8,16 @@ namespace JalraNia.HighLevelLogic
     /// </summary>
     public class ValueChangedEventArgs<T> : EventArgs
     {
+        public ValueChangedEventArgs()
+        {
+        }
+
+        public ValueChangedEventArgs(T oldValue, T newValue)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
         public T OldValue { get; set; }
         public T NewValue { get; set; }
     }

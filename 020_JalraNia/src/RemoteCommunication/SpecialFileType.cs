@@ -18,7 +18,8 @@ namespace JalraNia.RemoteCommunication {
 		MobileFolder = MobileDir,
 		SystemFolder = 7,
 		BackupFolder = 8,
-		Recycle = 9,
+		// The recycle bin: the type the web service's special folder request sends for 5 (019 SpecialFolderRequest).
+		Recycle = AppDataDir,
 		VirtualSharedWithMeRoot = 10,
 		// The kinds the web API names by code (022 FileStateParser); an unknown code is no
 		// special type.

@@ -11,6 +11,11 @@ namespace ServiceClientCommon
 		VActivated,
 		MActivated,
 		VersionAvaliable,
+
+		// The client's names for the same states (012 converts by the names above).
+		Running = Downloading,
+		RestartRequired = VersionAvaliable,
+		MajorVersionAvailable = MActivated,
 	}
 
 	[Serializable]

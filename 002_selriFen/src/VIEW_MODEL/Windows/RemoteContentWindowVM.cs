@@ -31,6 +31,11 @@ namespace selriFen.VIEW_MODEL.Windows
 
         public bool ForceVSS { get; set; }
 
+        /// <summary>
+        /// The folder the picker starts at (the panel's own default when null).
+        /// </summary>
+        public string InitSelectedPath { get; set; }
+
         public string SelectedPath
         {
             get { return _panel != null ? _panel.SelectedPath : null; }
@@ -54,6 +59,10 @@ namespace selriFen.VIEW_MODEL.Windows
                 _panel = VMContainer.BuildUpNew<RemoteContentPanelVM>();
             }
             _panel.RemoteAction = RemoteAction;
+            if (InitSelectedPath != null)
+            {
+                _panel.InitSelectedPath = InitSelectedPath;
+            }
             _panel.Open();
             OnPropertyChanged("Panel");
         }

@@ -39,15 +39,15 @@ namespace selriFen.WPF_Model.Services
                 this._linkUrls = links;
                 this._loadedFromWS = true;
             }
+            catch (LinkURLsNotFoundException ex)
+            {
+                Logger.WriteException(ex);
+            }
             catch (RemoteException ex)
             {
                 Logger.WriteException(ex);
             }
             catch (SocketException ex)
-            {
-                Logger.WriteException(ex);
-            }
-            catch (LinkURLsNotFoundException ex)
             {
                 Logger.WriteException(ex);
             }

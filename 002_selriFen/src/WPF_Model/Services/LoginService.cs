@@ -13,6 +13,8 @@ using JalraNia.HighLevelLogic.GUI;
 using JalraNia.RemoteCommunication;
 using IWshRuntimeLibrary;
 using Language;
+using Resource = Language.Resource;
+using galraRix.Bootstrapper.Client.ServiceStarting;
 using ServiceClientCommon;
 using ServiceClientCommon.Exceptions;
 using Utils;

@@ -86,6 +86,25 @@ namespace selriFen.WPF_Model.Services
 
 		public bool Closed { get; private set; }
 
+		/// <summary>
+		/// Pauses a running session or resumes a paused one on a worker thread.
+		/// </summary>
+		public void PauseOrResumeAsLongTask()
+		{
+			_longOperationWorker.DoLongOperation(() =>
+			{
+				if (UnderlyingSesssion.IsPaused)
+					UnderlyingSesssion.Resume();
+				else
+					UnderlyingSesssion.Pause();
+			});
+		}
+
+		public void StopAsLongTask()
+		{
+			_longOperationWorker.DoLongOperation(() => UnderlyingSesssion.Stop());
+		}
+
 
 		public event EventHandler<EventArgs> SessionParamsChanged
 		{

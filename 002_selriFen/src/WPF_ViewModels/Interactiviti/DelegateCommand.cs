@@ -71,3 +71,17 @@ namespace WpfUtil.Interactiviti
         }
     }
 }
+
+namespace WpfUtil.Interactiviti
+{
+    /// <summary>
+    /// A command over a delegate that takes no parameter.
+    /// </summary>
+    public class DelegateCommand : DelegateCommand<object>
+    {
+        public DelegateCommand(System.Action execute)
+            : base(_ => execute())
+        {
+        }
+    }
+}

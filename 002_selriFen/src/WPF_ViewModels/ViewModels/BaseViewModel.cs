@@ -164,9 +164,111 @@ namespace selriFen.WPF_ViewModels.ViewModels
             }
         }
 
+        private readonly System.Collections.Generic.Dictionary<string, Func<string>> _validationRules = new System.Collections.Generic.Dictionary<string, Func<string>>();
+        private readonly System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>> _validationGroups = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>();
+        private bool _validationInitialized;
+
+        /// <summary>
+        /// Where a view model adds its validation rules; run once, before the first check.
+        /// </summary>
+        protected virtual void InitValidation()
+        {
+        }
+
+        /// <summary>
+        /// A named check that returns an error message, or null when the value is valid.
+        /// </summary>
+        protected void AddValidationRule(string name, Func<string> rule)
+        {
+            _validationRules[name] = rule;
+        }
+
+        /// <summary>
+        /// A rule in a named group, so that the group can be checked alone (Validate(group)).
+        /// </summary>
+        protected void AddValidationRule(string group, string name, Func<string> rule)
+        {
+            AddValidationGroup(group);
+            _validationGroups[group].Add(name);
+            AddValidationRule(name, rule);
+        }
+
+        /// <summary>
+        /// As above; the rule is told whether this is its first check.
+        /// </summary>
+        protected void AddValidationRule(string group, string name, Func<bool, string> rule)
+        {
+            bool first = true;
+            AddValidationRule(group, name, () =>
+            {
+                bool wasFirst = first;
+                first = false;
+                return rule(wasFirst);
+            });
+        }
+
+        protected void AddValidationGroup(string group)
+        {
+            if (!_validationGroups.ContainsKey(group))
+            {
+                _validationGroups[group] = new System.Collections.Generic.List<string>();
+            }
+        }
+
+        /// <summary>
+        /// Checks the rules of one group; true when none of them reports an error.
+        /// </summary>
+        public bool Validate(string group)
+        {
+            EnsureValidation();
+            bool valid = true;
+            System.Collections.Generic.List<string> names;
+            if (_validationGroups.TryGetValue(group, out names))
+            {
+                foreach (string name in names)
+                {
+                    if (!string.IsNullOrEmpty(this[name]))
+                    {
+                        valid = false;
+                    }
+                }
+            }
+            return valid;
+        }
+
+        private void EnsureValidation()
+        {
+            if (!_validationInitialized)
+            {
+                _validationInitialized = true;
+                InitValidation();
+            }
+        }
+
+        /// <summary>
+        /// Runs the property's rule and records or clears its error; null when it has none.
+        /// </summary>
         public virtual string this[string columnName]
         {
-            get { return null; }
+            get
+            {
+                EnsureValidation();
+                Func<string> rule;
+                if (!_validationRules.TryGetValue(columnName, out rule))
+                {
+                    return null;
+                }
+                string message = rule();
+                if (message != null)
+                {
+                    _errorCollection.AddError(columnName, message);
+                }
+                else
+                {
+                    _errorCollection.RemoveError(columnName);
+                }
+                return message;
+            }
         }
 
         public string Error
@@ -179,6 +281,11 @@ namespace selriFen.WPF_ViewModels.ViewModels
         /// </summary>
         public virtual bool Validate()
         {
+            EnsureValidation();
+            foreach (string name in new System.Collections.Generic.List<string>(_validationRules.Keys))
+            {
+                string dummy = this[name];
+            }
             foreach (PropertyInfo property in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (property.GetIndexParameters().Length == 0 && property.Name != "Error")

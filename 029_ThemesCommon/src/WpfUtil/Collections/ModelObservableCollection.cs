@@ -30,6 +30,22 @@ namespace WpfUtil.Collections
             Add(item);
         }
 
+        /// <summary>Removes an item (the counterpart of AddInternal).</summary>
+        public bool RemoveInternal(T item)
+        {
+            return Remove(item);
+        }
+
+        /// <summary>Fills the list anew with one item made from each source element.</summary>
+        public void Populate<TSource>(IEnumerable<TSource> source, System.Func<TSource, T> create)
+        {
+            Clear();
+            foreach (TSource element in source)
+            {
+                Add(create(element));
+            }
+        }
+
         protected override void InsertItem(int index, T item)
         {
             base.InsertItem(index, item);

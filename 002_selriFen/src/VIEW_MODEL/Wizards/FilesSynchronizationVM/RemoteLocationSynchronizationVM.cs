@@ -9,7 +9,6 @@ using selriFen.WPF_VIEW.Items.Tree;
 using selriFen.WPF_ViewModels.ViewModels.WizardVMs.General;
 using Language;
 using selriFen.WPF_Model.Services;
-using RalvoRix.Paths.RemotePaths;
 using Hardcodet.Wpf.GenericTreeView;
 using RalvoRix.Paths;
 

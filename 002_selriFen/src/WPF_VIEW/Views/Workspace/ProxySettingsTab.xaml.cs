@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using WpfUtil.MoreConverters;
-using IBardValueConverters;
 
 namespace selriFen.WPF_View.Views.Workspace
 {

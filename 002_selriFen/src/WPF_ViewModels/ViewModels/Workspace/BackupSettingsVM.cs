@@ -1,18 +1,16 @@
 using System;
 using System.Windows.Input;
 using RalvoRix.Paths;
-using RalvoRix.Settings;
 using JalraNia.HighLevelLogic.GUI;
 using selriFen.WPF_Model.Services;
 using selriFen.WPF_ViewModels.Utils;
+using selriFen.VIEW_MODEL.Windows;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
-using JalraNia.FunctionalSubsystems.ExceptionAnalyze;
 using selriFen.Infrastructure;
 using WpfUtil.Interactiviti;
 using System.Windows;
 using Language;
 using ServiceClientCommon;
-using AutoEllipsis;
 using Unity;
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace
 {

@@ -12,10 +12,8 @@ using WpfUtil.Interactiviti;
 using RalvoRix;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.CachedFileSystem.Exceptions;
-using BroadcastPolicy = RalvoRix.Paths.BroadcastPolicy;
 using Path = RalvoRix.Paths.IBardVisualRemotePath;
 using WpfUtil.LongBindingCache;
-using selriFen.WPF_ViewModels.Utils.Views;
 using Unity;
 
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace

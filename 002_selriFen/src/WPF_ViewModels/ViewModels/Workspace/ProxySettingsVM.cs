@@ -5,7 +5,6 @@ using Language;
 using selriFen.WPF_Model.Services;
 using selriFen.Infrastructure;
 using System.Windows;
-using WpfUtil.Interactiviti.Attributes;
 
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace
 {

@@ -8,7 +8,6 @@ using selriFen.WPF_ViewModels.Utils;
 using Unity;
 using ServiceClientCommon;
 using Language;
-using selriFen.Windows.ShowInvitationWindow;
 using selriFen.WPF_Model.Services;
 using selriFen.WPF_ViewModels.ViewModels.Windows;
 using JalraNia.RemoteCommunication;
@@ -19,7 +18,6 @@ using selriFen.Infrastructure;
 using WpfUtil.LongBindingCache;
 
 using Utils.Text;
-using WpfUtil.Windows.Dialogs;
 
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace
 {

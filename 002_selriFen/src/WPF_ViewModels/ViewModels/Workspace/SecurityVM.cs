@@ -1,24 +1,19 @@
 using System;
 using System.Windows.Input;
 
-using iBardCoreLogic;
 using selriFen.WPF_Model.Services;
 using RalvoRix;
 using JalraNia.HighLevelLogic.Exceptions;
-using selriFen.Commands.Helpers;
 using selriFen.Infrastructure;
 using selriFen.Properties;
 using selriFen.WPF_ViewModels.Utils;
 using selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows;
 
 using Language;
-using WpfUtil.Helpers.ValidationSupport;
-using JalraNia.FunctionalSubsystems.CypherNodesManagement.Exceptions;
 using selriFen.VIEW_MODEL;
 using Unity;
 
 using Utils;
-using selriFen.WPF_VIEW._Views_.ListViews.PrivateKeys;
 using Ookii.Dialogs.Wpf;
 
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace

@@ -3,9 +3,8 @@ using System.IO;
 using System.Threading;
 using System.Windows;
 using System.Windows.Input;
-using iBardCoreLogic;
 using selriFen.Infrastructure;
-using selriFen.MODEL.Governors;
+using selriFen.WPF_Model.Services;
 using selriFen.MODEL.Standard;
 
 using selriFen.WPF_VIEW;
@@ -15,25 +14,17 @@ using RalvoRix.Paths;
 using JalraNia.HighLevelLogic.GUI;
 using WpfUtil.Helpers;
 
-using selriFen.Extensions;
 using Unity;
 using Utils;
 using JalraNia.RemoteCommunication.Exceptions;
 using ServiceClientCommon;
-using JalraNia.Helpers;
-using iBardHighLevel;
 using WpfUtil.Interactiviti;
 using Ookii.Dialogs.Wpf;
 using System.Windows.Forms;
 using Language;
-using WpfUtil.Helpers.ValidationSupport;
-using JalraNia.FunctionalSubsystems.SynchronizationCommon;
-using JalraNia.FunctionalSubsystems.AccountManagement;
 using selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows;
 using selriFen.VIEW_MODEL;
 
-using JalraNia.FunctionalSubsystems.SynchronizationCommon.SynchronizationAutoUpdater;
-using selriFen.MODEL.ExternalHelpClasses;
 using selriFen.MODEL.Helpers;
 using selriFen.Properties;
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace

@@ -19,8 +19,6 @@ namespace selriFen.WPF_ViewModels.ViewModels.WizardVMs.General
     /// </summary>
     public abstract class WizardStepVM : BaseViewModel
     {
-        private readonly Dictionary<string, Func<string>> _validationRules = new Dictionary<string, Func<string>>();
-        private bool _validationInitialized;
 
         public abstract string Title { get; }
 
@@ -36,54 +34,8 @@ namespace selriFen.WPF_ViewModels.ViewModels.WizardVMs.General
             return NextStepEffect.Proceed;
         }
 
-        protected virtual void InitValidation()
-        {
-        }
-
-        protected void AddValidationRule(string name, Func<string> rule)
-        {
-            _validationRules[name] = rule;
-        }
-
-        private void EnsureValidation()
-        {
-            if (!_validationInitialized)
-            {
-                _validationInitialized = true;
-                InitValidation();
-            }
-        }
-
-        public override string this[string columnName]
-        {
-            get
-            {
-                EnsureValidation();
-                Func<string> rule;
-                if (!_validationRules.TryGetValue(columnName, out rule))
-                {
-                    return null;
-                }
-                string message = rule();
-                if (message != null)
-                {
-                    ErrorCollection.AddError(columnName, message);
-                }
-                else
-                {
-                    ErrorCollection.RemoveError(columnName);
-                }
-                return message;
-            }
-        }
-
         public override bool Validate()
         {
-            EnsureValidation();
-            foreach (string name in new List<string>(_validationRules.Keys))
-            {
-                string dummy = this[name];
-            }
             bool result = base.Validate();
             OnValidated(null);
             return result;
