@@ -1,14 +1,23 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Security;
 using System.Threading;
 using ElriDor;
 using ElriDor.API;
+using IBardCore;
+using IBardCore.Communication.WebServices;
 using JalraNia.HighLevelLogic;
+using JalraNia.RemoteCommunication;
+using JalraNia.RemoteCommunication.Exceptions;
 using MiddleLayerSubsystems;
 using ServiceClientCommon;
 using ServiceClientCommon.API;
+using Moq;
 using Xunit;
 
 namespace Tests.ServiceProgram
@@ -94,6 +103,87 @@ namespace Tests.ServiceProgram
         public void AuthenticationMustBeStartedBeforeItEnds()
         {
             Assert.Throws<InvalidOperationException>(() => NewHandle().EndAuthentication());
+        }
+    }
+
+    public class AutoLogonTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "galraRix-autologon-" + Guid.NewGuid().ToString("N"));
+
+        public AutoLogonTests()
+        {
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        /// <summary>
+        /// The administrator's one-minute auto-logon timer, its callback run here minute by minute, for
+        /// a profile the service logs on by itself. The administrator already holds a facade for the
+        /// account, so every attempt is that facade's Start (no new facade, no connection); the
+        /// facade's credentials count the attempts and give each its outcome.
+        /// </summary>
+        [Fact]
+        public void AutoLogonBacksOffAfterLogOnVersionOrAccountErrorsAndRetriesOtherErrorsEveryMinute()
+        {
+            var profiles = new IB24Profiles(Path.Combine(_dir, "profiles"));
+            var profile = new IB24Credentials("anna@example.com", "secret", "S-1-5-21-1-2-3-1001", new object()) { AutoLoginByService = true };
+            profiles.AddOrUpdateCredentials(profile);
+            var administrator = new ElriDorAdministrator(profiles, new ProfilesMappingManager(profiles, _dir), false);
+
+            int minute = 0;
+            Exception failure = null;
+            var attempts = new List<int>();
+            var credentials = new Mock<ISidCredentials>();
+            credentials.Setup(c => c.SystemLogin).Returns(profile.Login);
+            credentials.Setup(c => c.Password).Returns(profile.Password);
+            credentials.Setup(c => c.Email).Returns(() =>
+            {
+                attempts.Add(minute);
+                if (failure != null)
+                    throw failure;
+                return profile.Login;
+            });
+            var facade = (ServiceFacade)FormatterServices.GetUninitializedObject(typeof(ServiceFacade));
+            typeof(ServiceFacade).GetField("_loginLock", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(facade, new object());
+            typeof(ServiceFacade).GetProperty("Credentials").SetValue(facade, credentials.Object);
+            facade.IsLogged = true;
+            ((List<ServiceFacade>)typeof(ElriDorAdministrator).GetField("_loggedFacades", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(administrator)).Add(facade);
+            MethodInfo timerCallback = typeof(ElriDorAdministrator).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance).Single(m => m.Name.StartsWith("<Start>"));
+            Func<int, int[]> attemptsUntil = end =>
+            {
+                attempts.Clear();
+                for (; minute < end; minute++)
+                    timerCallback.Invoke(administrator, new object[] { null });
+                return attempts.ToArray();
+            };
+            var refused = new Mock<IResponseWrapper>();
+            refused.Setup(r => r.ErrorCode).Returns((int)ExceptionCode.IncorrectPassword);
+
+            failure = new WebServiceLogOnFailedException(refused.Object);
+            Assert.Equal(new[] { 0, 15, 45, 105, 225, 345 }, attemptsUntil(350));
+
+            // A log-on ends the back-off; the next account or version error starts it again at 15 minutes.
+            failure = null;
+            Assert.Equal(new[] { 465, 466, 467 }, attemptsUntil(468));
+            failure = new AccountExpiredException();
+            Assert.Equal(new[] { 468, 483 }, attemptsUntil(484));
+
+            // A profile no longer logged on by the service loses its back-off.
+            profiles.SetAutoLoginService(profile, false);
+            Assert.Empty(attemptsUntil(485));
+            profiles.SetAutoLoginService(profile, true);
+            failure = new ClientVersionInvalidException("old");
+            Assert.Equal(new[] { 485, 500 }, attemptsUntil(501));
+
+            // A lost connection or any other error is tried again the next minute.
+            failure = new ConnectionLostException(new IOException());
+            Assert.Equal(new[] { 530, 531 }, attemptsUntil(532));
+            failure = new InvalidOperationException();
+            Assert.Equal(new[] { 532, 533 }, attemptsUntil(534));
         }
     }
 

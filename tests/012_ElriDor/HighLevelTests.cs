@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
+using CrashRecovery;
+using CymeVel.DatabaseCommon;
+using DatabaseCommonTools;
+using ElriDor;
+using IBardHighLevel;
+using IBardHighLevel.Actions;
+using IBardHighLevel.AgentFacadeHelpers;
+using IBardHighLevel.CrashRecovery.Factories;
+using IBardHighLevel.RecoveryInfo;
+using IBardHighLevel.SynchronizationDatabaseWrapper;
+using IBardHighLevel.TaskScheduler;
+using JalraNia.Configuration;
+using JalraNia.CrashRecovery;
+using JalraNia.FunctionalSubsystems;
+using JalraNia.FunctionalSubsystems.CachedFileSystem;
+using JalraNia.FunctionalSubsystems.Crypt;
+using JalraNia.FunctionalSubsystems.Crypt.MiddleLayerSubsystems.Crypt;
+using JalraNia.FunctionalSubsystems.LocalDBManagement;
+using JalraNia.HighLevelLogic;
+using JalraNia.HighLevelLogic.BGSynchronizationManagement;
+using JalraNia.HighLevelLogic.GUI;
+using JalraNia.RemoteCommunication.Actions;
+using JalraNia.RemoteCommunication.Actions.Synchronize;
+using JalraNia.RemoteCommunication.Exceptions;
+using JalraNia.RemoteCommunication.RSync;
+using JalraNia.TaskScheduler;
+using LorvaRex.ServerActions;
+using LorvaRex.SourceAccess;
+using Moq;
+using RalvoRix.Paths;
+using WelvoDor;
+using Xunit;
+using Host = WindowsTaskScheduler;
+
+namespace Tests.HighLevel
+{
+    /// <summary>
+    /// The per-user stack of a logged-on user as ServiceFacade.Start joins it, on a temporary
+    /// profile: the real synchronization database, crash recovery, schedule stores (system tasks in
+    /// the task scheduler stand-in's folder) and task facade. The server is a connector whose
+    /// sessions record the actions (or fail them), and the synchronization engine a mock.
+    /// </summary>
+    internal sealed class UserStack : IDisposable
+    {
+        public const string Login = "anna@example.com";
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "galraRix-user-" + Guid.NewGuid().ToString("N"));
+        public readonly string Hash = Guid.NewGuid().ToString("N");
+        public readonly LoggedUserContext Context;
+        public readonly SQLiteSynchronizationDatabase Database;
+        public readonly Host.TaskService TaskHost;
+        public readonly List<IRemoteAction> Performed = new List<IRemoteAction>();
+        public Func<IRemoteAction, Exception> Failure = a => null;
+        private readonly Mock<IRSyncConnector> _connector = new Mock<IRSyncConnector>();
+        private readonly RemoteActionsFactory _actions;
+
+        public CrashRecoveryManager CrashRecovery;
+        public ScheduleFacade Schedules;
+        public TaskManagementFacade Tasks;
+        public Mock<ISynchronizationManager> Synchronization;
+
+        public UserStack()
+        {
+            Context = new LoggedUserContext(Path.Combine(Folder, "profile"), Hash, null);
+            var handle = new LocalDatabaseCreationHandle(new LockableDatabase(), Context.SynchronizationDatabaseFilename, 0);
+            Database = new SQLiteSynchronizationDatabase(handle, new SQLiteConnectionProvider(handle.PathToDatabase), "S-1-5-21-1");
+            TaskHost = new Host.TaskService(Path.Combine(Folder, "tasks"));
+            var session = new Mock<IRemoteActionSession>();
+            session.Setup(s => s.PerformAction(It.IsAny<IRemoteAction>())).Callback<IRemoteAction>(a =>
+            {
+                Exception failure = Failure(a);
+                if (failure != null)
+                    throw failure;
+                Performed.Add(a);
+            });
+            _connector.Setup(c => c.Sid).Returns("S-1-5-21-1");
+            _connector.Setup(c => c.CreateSingleActionSession()).Returns(session.Object);
+            var providers = new Mock<IStreamDecoratorProviderFactory>();
+            providers.Setup(p => p.GetProvider(It.IsAny<EncryptionType>())).Returns(new IdentityStreamDecoratorProvider());
+            _actions = new RemoteActionsFactory(Context, providers.Object, new Mock<AbstractPackageCompressionFeature>().Object);
+            Start();
+            Database.InitializeDefaultValues(Schedules);
+        }
+
+        /// <summary>
+        /// What a log-on builds over the profile's files: crash recovery with the program's
+        /// factories (ServiceFacade.PrepareSchedulesFacade and PrepareCrashRecoveryManager), the
+        /// schedules and the task facade.
+        /// </summary>
+        public void Start()
+        {
+            if (CrashRecovery != null)
+                CrashRecovery.Dispose();
+            CrashRecovery = new CrashRecoveryManager(new LocalDatabaseCreationHandle(new LockableDatabase(), Context.CrashRecoveryFilePath, 0), Context);
+            Synchronization = new Mock<ISynchronizationManager>();
+            var naming = new TriggerNamingService(Hash);
+            var localStore = new WindowsTasksPersistance(Database, null, new TriggersConverter(naming), naming, Login, Hash, TaskHost);
+            var remoteStore = new RsyncSchedulesPersistance(_actions, _connector.Object);
+            Schedules = new ScheduleFacade(Database, localStore, remoteStore, CrashRecovery, null);
+            CrashRecovery.RegisterFactory(new ScheduleDeleteCrashRecoveryFactory(localStore, remoteStore, Schedules, Context));
+            var handles = new SynchronizationDatabaseHandlesManager(Database);
+            var access = new SourceAccessManager(Context, null, null, Database);
+            var service = (ServiceFacade)FormatterServices.GetUninitializedObject(typeof(ServiceFacade));
+            typeof(ServiceFacade).GetField("_loggedUserContext", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(service, Context);
+            typeof(ServiceFacade).GetMethod("PrepareCrashRecoveryManager", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[]
+                { CrashRecovery, Database, new Mock<IUserQueriesFacade>().Object, handles, _connector.Object, null, _actions, Schedules, access, Synchronization.Object });
+            Tasks = new TaskManagementFacade(null, null, null, null, Schedules, null, Database, CrashRecovery, handles, _connector.Object, _actions,
+                                             Synchronization.Object, access, null, Context);
+        }
+
+        public IBardLocalPath LocalFolder(string name)
+        {
+            string path = Path.Combine(Folder, name);
+            Directory.CreateDirectory(path);
+            return IBardLocalPath.Wrap(path);
+        }
+
+        /// <summary>The user's remote backup folder, which holds a folder of that name and id.</summary>
+        public IFileSystemHandle RemoteFolder(long id, string name)
+        {
+            var child = new Mock<IDirectory>();
+            child.Setup(c => c.Name).Returns(name);
+            child.Setup(c => c.DatabaseId).Returns(id);
+            var parent = new Mock<IFileSystemHandle>();
+            parent.Setup(p => p.GetRemotePath()).Returns(IBardVisualRemotePath.Wrap("galraRix://?udir/backup"));
+            parent.Setup(p => p.GetChildIfExists(name)).Returns(child.Object);
+            return parent.Object;
+        }
+
+        public void AddBackup(IBardLocalPath localPath, long remoteId, long? scheduleId = null)
+        {
+            Tasks.AddFilesBackupTasks(RemoteFolder(remoteId, localPath.GetFileName()),
+                                      new NewFilesBackupParams(EncryptionType.None, false, false, scheduleId, false), GuiProviderContext.Empty, localPath);
+        }
+
+        public void Dispose()
+        {
+            CrashRecovery.Dispose();
+            Database.Dispose();
+            Directory.Delete(Folder, true);
+            Directory.Delete(Context.UserTemporaryDir, true);
+        }
+    }
+
+    public class HighLevelTests
+    {
+        [Fact]
+        public void AddedFileBackupIsStoredAndHandedToTheSynchronization()
+        {
+            using (var stack = new UserStack())
+            {
+                IBardLocalPath documents = stack.LocalFolder("Documents");
+
+                stack.AddBackup(documents, 42);
+
+                ISynchronizationRoot root = stack.Database.GetRootNode(documents);
+                Assert.Equal(42, root.DatabaseID);
+                Assert.Equal("galraRix://?udir/backup/Documents", root.TargetRemotePath.FullPath);
+                Assert.Equal(stack.Schedules.GetDefaultSchedule(ScheduleType.FileBackupDefault).ProfileId, root.ScheduleID);
+                Assert.Single(stack.Performed.FindAll(a => a is IAddSynchronizationRootAction));
+                stack.Synchronization.Verify(s => s.AddSynchronizationRoot(documents, false, SynchronizationType.OneWay), Times.Once());
+                Assert.Empty(stack.CrashRecovery.GetInfoCollection());
+            }
+        }
+
+        [Fact]
+        public void ScheduledTaskOfATriggerSynchronizesTheRootsOfItsSchedule()
+        {
+            using (var stack = new UserStack())
+            {
+                var nightly = new Schedule { Name = "nightly", Type = ScheduleType.Normal };
+                nightly.Triggers.Add(new DailyTrigger { DaysInterval = 1, BeginTime = TimeSpan.FromHours(2), RepeatInterval = new RepeatInterval() });
+                stack.Schedules.Persist(nightly);
+                IBardLocalPath photos = stack.LocalFolder("Photos"), documents = stack.LocalFolder("Documents");
+                stack.AddBackup(photos, 7, nightly.Id);
+                stack.AddBackup(documents, 8);
+
+                // The system task of the trigger runs the client's command line with the trigger's id at 2:00.
+                long triggerId = nightly.Triggers[0].Id.Value;
+                Host.RegisteredTask task = stack.TaskHost.GetTask(new TriggerNamingService(stack.Hash).GetTaskName(triggerId));
+                Assert.Equal("--triggerId=" + triggerId + " --user=\"" + UserStack.Login + "\"", task.Definition.Arguments);
+                Assert.Equal(TimeSpan.FromHours(2), task.NextRunTime.Value.TimeOfDay);
+
+                stack.Schedules.RunTrigger(triggerId, stack.Synchronization.Object, null);
+
+                stack.Synchronization.Verify(s => s.SynchronizeNow(It.IsAny<GuiProviderContext>(), photos, It.IsAny<SyncNowMode>()), Times.Once());
+                stack.Synchronization.Verify(s => s.SynchronizeNow(It.IsAny<GuiProviderContext>(), documents, It.IsAny<SyncNowMode>()), Times.Never());
+            }
+        }
+
+        [Fact]
+        public void BackupInterruptedAfterItsRecoveryInfoIsCompletedOnTheNextStart()
+        {
+            using (var stack = new UserStack())
+            {
+                IBardLocalPath documents = stack.LocalFolder("Documents");
+                stack.Failure = a => a is IAddSynchronizationRootAction ? new ConnectionLostException(new IOException("server gone")) : null;
+
+                Assert.Throws<ConnectionLostException>(() => stack.AddBackup(documents, 42));
+                Assert.Equal(42, stack.Database.GetRootNode(documents).DatabaseID);
+                Assert.IsType<BackupToIBardRecoveryInfo>(Assert.Single(stack.CrashRecovery.GetInfoCollection()).Key);
+
+                // The next start: a new manager over the same file, its infos loaded, the start-up cycle run.
+                stack.Failure = a => null;
+                stack.Start();
+                stack.CrashRecovery.Load();
+                new CrashRecoveryChronServant(stack.CrashRecovery).DoImmediateWork(CrashRecoveryCycleType.Startup);
+
+                Assert.Single(stack.Performed.FindAll(a => a is IAddSynchronizationRootAction));
+                stack.Synchronization.Verify(s => s.AddSynchronizationRoot(documents, true, SynchronizationType.OneWay), Times.Once());
+                Assert.Empty(stack.CrashRecovery.GetInfoCollection());
+            }
+        }
+
+        [Fact]
+        public void ChangedTransferLimitsAreKeptAcrossAReopen()
+        {
+            using (var stack = new UserStack())
+            {
+                ProfileConfiguration configuration = ProfileConfiguration.Open(stack.Context.ProfileConfigurationFilePath, UserStack.Login);
+                int changes = 0;
+                configuration.TransferLimitsChanged += (s, e) => changes++;
+
+                configuration.UploadLimit = 256;
+                configuration.DownloadLimit = 1024;
+
+                Assert.Equal(2, changes);
+                ProfileConfiguration reopened = ProfileConfiguration.Open(stack.Context.ProfileConfigurationFilePath, UserStack.Login);
+                Assert.Equal(256, reopened.UploadLimit);
+                Assert.Equal(1024, reopened.DownloadLimit);
+            }
+        }
+    }
+}
