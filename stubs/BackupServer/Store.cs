@@ -115,6 +115,7 @@ namespace BackupServer
         public List<AccountState> Accounts = new List<AccountState>();
         public List<Node> Nodes = new List<Node>();
         public List<DatabaseBackup> DatabaseBackups = new List<DatabaseBackup>();
+        public RestData Rest = new RestData(); // links and notification settings of the REST API (RestApi.cs)
     }
 
     public sealed class Session

@@ -35,6 +35,7 @@ namespace BackupServer
         private readonly Dictionary<string, Operation> operations = new Dictionary<string, Operation>();
         private readonly HttpListener listener = new HttpListener();
         private readonly WebServiceOperations handlers;
+        private readonly RestApi restApi;
         private readonly Store store;
         private Thread thread;
 
@@ -42,6 +43,7 @@ namespace BackupServer
         {
             this.store = store;
             handlers = new WebServiceOperations(store);
+            restApi = new RestApi(store);
             var importer = new XmlReflectionImporter();
             foreach (MethodInfo method in typeof(OnlineBackupBean).GetMethods())
             {
@@ -93,6 +95,8 @@ namespace BackupServer
         {
             try
             {
+                if (restApi.Serve(context))
+                    return;
                 if (context.Request.HttpMethod == "GET")
                     ServeVersionFile(context);
                 else

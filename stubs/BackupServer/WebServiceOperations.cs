@@ -704,7 +704,7 @@ namespace BackupServer
             Session session = RequireSession();
             DatabaseBackup backup = FindBackup(session.Login, b => string.Equals(b.Server, request.servName, StringComparison.OrdinalIgnoreCase) && string.Equals(b.Database, request.dbName, StringComparison.OrdinalIgnoreCase));
             // No backup of that database: the id is left unspecified.
-            return new GetDatabaseBackupIdByNamesResponse { BackupId = backup == null ? 0 : backup.Id };
+            return new GetDatabaseBackupIdByNamesResponse { BackupId = backup == null ? 0 : backup.Id, detSpecified = backup != null };
         }
 
         public GetDatabaseBackupDetailsListResponse GetDatabaseBackupDetailsList(GetDatabaseBackupDetailsList request)

@@ -319,5 +319,35 @@ namespace Tests.ServerRoundTrip
             session.PerformAction(actions.CreateDownloadRemoteAction(stored.Id, downloaded, DownloadActionFileOpenMode.CreateNew, EncryptionType.NoEncryption));
             Assert.Equal(content, File.ReadAllBytes(downloaded));
         }
+
+        /// <summary>
+        /// A sharing link made through 022's REST client, at the address the log-on gave, comes back in
+        /// the shared-by-me listing, and is gone from it once deleted.
+        /// </summary>
+        [Fact]
+        public void SharingLinkIsListedAmongSharedFilesUntilDeleted()
+        {
+            Consumer consumer;
+            IServersAddressing addressing;
+            OnlineBackupFeed feed = NewFeed(out consumer, out addressing);
+            feed.LogOn(new PlainAuthCredentials("anna@example.com", Sid, "secret".ToCharArray()), null);
+            IAddRemoteAction folder = Actions().CreateAddNewFolderAction(feed.GetRootDirectory().Id, "linked", EncryptionType.NoEncryption);
+            new ThrottledRSyncConnector(Sid, new CountingTcpClientFactory(), addressing, consumer).CreateSingleActionSession().PerformAction(folder);
+            // The log-on's REST address list (`sa`) is stored under NotificationAddress, while the client reads
+            // AddressName.Spring, which 020 does not join to it yet: the test hands it over.
+            var spring = new Mock<IServersAddressing>();
+            spring.Setup(a => a.GetCurrentAddress(AddressName.Spring)).Returns(() => addressing.GetCurrentAddress(AddressName.NotificationAddress));
+            var urls = new Mock<IURLs>();
+            urls.Setup(u => u.SharingLinkFormat).Returns("https://share.example/{0}");
+            var client = new LorvaRex.EventServer.SpringApiClient(spring.Object, consumer, urls.Object);
+
+            ISharingOutside link = client.CreateSharingOutside(folder.Id, "linked");
+
+            IRemoteFileData listed = client.GetSharedByMe().Single(f => f.Id == folder.Id);
+            Assert.Equal(link.SharingId, listed.SharedByLink.SharedId);
+            Assert.Equal(link.SharingLink, "https://share.example/" + listed.SharedByLink.UrlHash);
+            client.DeleteSharingOutside(link.SharingId);
+            Assert.DoesNotContain(client.GetSharedByMe(), f => f.Id == folder.Id);
+        }
     }
 }

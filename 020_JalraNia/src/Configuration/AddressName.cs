@@ -23,12 +23,13 @@ namespace JalraNia.Configuration
         /// </summary>
         WWWApi = 3,
         // Names the callers use: RS is the RepreService, WS the web service layer, ES the event
-        // (notification) server; the RSync and changes-service lists come with the log-on result.
+        // (notification) server, whose list (the log-on's sa) also serves the REST API (Spring); the RSync
+        // and changes-service lists come with the log-on result.
         RepreService = Rs,
         ServiceAddress = Ws,
         DalnerixServices = Ws,
         NotificationAddress = Es,
-        Spring = WWWApi,
+        Spring = Es,
         ChangesServiceAddress = 4,
         RSyncAddress = 5,
         RSync = RSyncAddress
