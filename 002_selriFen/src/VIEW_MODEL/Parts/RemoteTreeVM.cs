@@ -1,3 +1,6 @@
+using System.Linq;
+using selriFen.Infrastructure;
+using selriFen.WPF_Model.Services;
 using selriFen.WPF_ViewModels.ViewModels;
 using selriFen.WPF_VIEW.Items.Tree;
 
@@ -27,6 +30,24 @@ namespace selriFen.VIEW_MODEL.Parts
             {
                 ITreeNode node = _helper.SelectedNode;
                 return node != null ? node.GetPath().FullPath : null;
+            }
+        }
+
+        /// <summary>
+        /// The user's root node of the tree (set by the view model that fills it).
+        /// </summary>
+        public ITreeNode UserRootNode { get; set; }
+
+        /// <summary>
+        /// True when the selected folder is already the target of a two-way synchronization.
+        /// </summary>
+        public bool IsTwoWaySynchronization
+        {
+            get
+            {
+                ITreeNode node = _helper.SelectedNode;
+                return node != null && ModelContainer.Resolve<BackupTasksService>().TwoWaySynchronizationTasks
+                    .Any(t => t.TargetRemotePath != null && t.TargetRemotePath.Equals(node.GetPath()));
             }
         }
 

@@ -51,6 +51,8 @@ namespace selriFen.WPF_View.Assemblers
             ViewContainer.AssemblyWindowAndVM<RegistrationWindow, RegistrationWindowVM>();
             ViewContainer.AssemblyWindowAndVM<RemoteLogoutWindow, RemoteLogoutVM>();
             ViewContainer.AssemblyWindowAndVM<AnotherProcessUseAPIWindow, AnotherProcessUseAPIVM>();
+            ViewContainer.AssemblyWindowAndVM<GenerateCypherKeyWindow, selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows.GenerateCypherKeyVM>();
+            ViewContainer.AssemblyWindowAndVM<LoadCypherKeyWindow, selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows.LoadCypherKeyVM>();
             RegisterCategoriesList();
         }
 

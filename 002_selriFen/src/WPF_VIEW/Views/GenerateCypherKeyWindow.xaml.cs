@@ -5,12 +5,8 @@ namespace selriFen.WPF_View.Views
     using IBardClient;
     using IBardClient.WPF_Model.Objects;
     using selriFen.UserControls;
-    using selriFen.WPF_Control;
-    using selriFen.WPF_View.CSS.ValidationRule;
-    using selriFen.WPF_ViewModels.Classes;
     using selriFen.WPF_ViewModels.ViewModels;
     using selriFen.WPF_ViewModels.ViewModels.Windows;
-    using IBardHighLevel.LogicLow;
     using Language;
     using Microsoft.Win32;
     using WpfUtil;

@@ -3,12 +3,8 @@ namespace selriFen.WPF_View.Views
     using System.Windows;
     using System.Windows.Controls;
     using IBardClient;
-    using selriFen.WPF_Control;
-    using selriFen.WPF_View.CSS.ValidationRule;
-    using selriFen.WPF_ViewModels.Classes;
     using selriFen.WPF_ViewModels.ViewModels;
     using selriFen.WPF_ViewModels.ViewModels.Windows;
-    using IBardHighLevel.LogicLow;
     using Language;
     using Microsoft.Win32;
     using WpfUtil;

@@ -1,9 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using WpfUtil.MoreConverters;
-using ThemesCommon.Language;
-using IBardValueConverters;
-using PersistentPropertyChanged;
 
 namespace selriFen.WPF_View.Views.Workspace
 {
@@ -18,6 +15,16 @@ namespace selriFen.WPF_View.Views.Workspace
         public SecurityTab()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// A PasswordBox can't bind its Password: each box hands its text to the view model's
+        /// property named in its Tag.
+        /// </summary>
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            var box = (PasswordBox)sender;
+            DataContext.GetType().GetProperty((string)box.Tag).SetValue(DataContext, box.Password, null);
         }
 
     }

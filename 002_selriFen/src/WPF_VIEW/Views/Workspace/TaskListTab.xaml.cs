@@ -1,19 +1,9 @@
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls.Primitives;
-using WpfUtil.WPF_PersistSettings;
-using WpfUtil.WPF_UXconsistency;
 using System.Windows.Controls;
-using MiddleLayerSubsystems.Tasks;
-using WpfUtil.MoreConverters;
-using System.Windows.Controls.DataVisualization;
-using WpfUtil.UserNotification;
-using Migration;
-using ThemesCommon.Language;
-using RalvoRix.Utils;
 using System.Collections.Generic;
 
-using selriFen.WPF_VIEW.Parts.TreeViewItem;
 using selriFen.WPF_ViewModels.ViewModels.TaskList;
 using selriFen.WPF_ViewModels.ViewModels.Workspace;
 using selriFen.VIEW_MODEL.Workspace.Items;
@@ -63,7 +53,7 @@ namespace selriFen.WPF_View.Views.Workspace
         private void AddTask_MouseUp(object sender, MouseButtonEventArgs e)
         {
             // Lookup the contextmenu
-            ContextMenu menu = AddTask.ContextMenu;
+            System.Windows.Controls.ContextMenu menu = AddTask.ContextMenu;
 
             // Configure position
             menu.PlacementTarget = (UIElement)sender;

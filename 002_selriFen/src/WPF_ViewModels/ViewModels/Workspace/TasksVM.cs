@@ -27,7 +27,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
     /// View model for the task list in the workspace; its items are tasks or groups of tasks, any
     /// of which may be null.
     /// </summary>
-    internal class TasksVM : TaskNode
+    internal partial class TasksVM : TaskNode
     {
         IServiceFacade _serviceFacade;
         FiltersService _filtersService;

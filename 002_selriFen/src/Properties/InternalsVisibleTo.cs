@@ -1,0 +1,2 @@
+// The tabs' view models (TasksVM, SecurityVM, ...) are internal; the tests drive them.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
