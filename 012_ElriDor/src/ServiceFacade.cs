@@ -761,7 +761,8 @@ namespace ElriDor
 						                                              _synchronizationDatabase, _rsyncConnector, TasksManager, _statistics, queriesFacade,
 						                                              transferTasksFactory, remoteActionsFactory, _webServices, _backgroundSynchronization,
 						                                              _executionManager, new StreamDecoratorProviderFactory(CryptingProperties),
-						                                              logOnReturnInformation, _accessManager, LoggedUserContext);
+						                                              logOnReturnInformation, _accessManager, LoggedUserContext,
+						                                              new LorvaRex.EventServer.SpringApiClient(_serversAddressing, _webServices, _webServices.GetUrlsByLang()));
 						_userActionsFacade = userActionsFacade;
 
 						_userQueriesFacade = queriesFacade;

@@ -236,6 +236,63 @@ namespace Tests.ServerRoundTrip
         }
 
         /// <summary>
+        /// A folder that an upload task sends (022's UploadRemoteAction) gets only its id back, as
+        /// AddDirectoryRemoteAction's; the session then goes on with the next action.
+        /// </summary>
+        [Fact]
+        public void FolderUploadAndOverwriteTakeTheIdOnly()
+        {
+            Consumer consumer;
+            IServersAddressing addressing;
+            OnlineBackupFeed feed = NewFeed(out consumer, out addressing);
+            feed.LogOn(new PlainAuthCredentials("anna@example.com", Sid, "secret".ToCharArray()), null);
+            IRemoteActionSession session = new ThrottledRSyncConnector(Sid, new CountingTcpClientFactory(), addressing, consumer).CreateIBardUploadRSyncSession();
+            RemoteActionsFactory actions = Actions();
+            var description = new RemoteFileDescription(EncryptionType.NoEncryption, false, false);
+            IAddRemoteAction add = actions.CreateAddRegularFileRemoteAction(feed.GetRootDirectory().Id, "photos", DateTime.UtcNow, 0, true, null, null, description);
+            session.PerformAction(add);
+            IUploadRemoteAction overwrite = actions.CreateOverwriteFileRemoteAction(add.Id, DateTime.UtcNow, 0, true, null, null, description);
+            session.PerformAction(overwrite);
+
+            Assert.Equal(add.Id, overwrite.Id);
+            IAddRemoteAction inside = actions.CreateAddNewFolderAction(add.Id, "2024", EncryptionType.NoEncryption);
+            session.PerformAction(inside);
+            Assert.Equal(inside.Id, feed.GetChild(add.Id, "2024", true).Id);
+        }
+
+        /// <summary>
+        /// In a two-way synchronization root a download (DownloadFileAction) and a two-way update
+        /// (FileDownloadAction) send the same request and get the same answer, the content only.
+        /// </summary>
+        [Fact]
+        public void DownloadsInATwoWayRootBringTheContentOnly()
+        {
+            Consumer consumer;
+            IServersAddressing addressing;
+            OnlineBackupFeed feed = NewFeed(out consumer, out addressing);
+            feed.LogOn(new PlainAuthCredentials("anna@example.com", Sid, "secret".ToCharArray()), null);
+            IRemoteActionSession session = new ThrottledRSyncConnector(Sid, new CountingTcpClientFactory(), addressing, consumer).CreateIBardUploadRSyncSession();
+            RemoteActionsFactory actions = Actions();
+            IAddRemoteAction root = actions.CreateAddNewFolderAction(feed.GetRootDirectory().Id, "shared-sync", EncryptionType.NoEncryption);
+            session.PerformAction(root);
+            session.PerformAction(actions.CreateAddTwoWaySynchronizationRootAction(root.Id));
+            byte[] content = { 1, 2, 3, 4, 5 };
+            IAddRemoteAction add = actions.CreateAddRegularFileRemoteAction(root.Id, "n.txt", DateTime.UtcNow, 0, false, "text/plain",
+                new MemoryStream(content), new RemoteFileDescription(EncryptionType.NoEncryption, false, false));
+            session.PerformAction(add);
+
+            string downloaded = Path.Combine(fixture.Folder, "n.copy"), updated = Path.Combine(fixture.Folder, "n.updated");
+            session.PerformAction(actions.CreateDownloadRemoteAction(add.Id, downloaded, DownloadActionFileOpenMode.CreateNew, EncryptionType.NoEncryption));
+            session.PerformAction(actions.CreateUpdateAction(add.Id, updated, updated + ".tmp", DateTime.Now));
+            IGetFileChecksumAction checksum = actions.CreateGetFileChecksumAction(add.Id);
+            session.PerformAction(checksum);
+
+            Assert.Equal(content, File.ReadAllBytes(downloaded));
+            Assert.Equal(content, File.ReadAllBytes(updated));
+            Assert.Equal(Md5(content), checksum.FileHash);
+        }
+
+        /// <summary>
         /// An upload task of 022 stores the file, a download brings the same bytes back, and a changed
         /// file sent over it goes as a delta (a fraction of its size on the wire) and makes a new version.
         /// </summary>
@@ -333,13 +390,9 @@ namespace Tests.ServerRoundTrip
             feed.LogOn(new PlainAuthCredentials("anna@example.com", Sid, "secret".ToCharArray()), null);
             IAddRemoteAction folder = Actions().CreateAddNewFolderAction(feed.GetRootDirectory().Id, "linked", EncryptionType.NoEncryption);
             new ThrottledRSyncConnector(Sid, new CountingTcpClientFactory(), addressing, consumer).CreateSingleActionSession().PerformAction(folder);
-            // The log-on's REST address list (`sa`) is stored under NotificationAddress, while the client reads
-            // AddressName.Spring, which 020 does not join to it yet: the test hands it over.
-            var spring = new Mock<IServersAddressing>();
-            spring.Setup(a => a.GetCurrentAddress(AddressName.Spring)).Returns(() => addressing.GetCurrentAddress(AddressName.NotificationAddress));
             var urls = new Mock<IURLs>();
             urls.Setup(u => u.SharingLinkFormat).Returns("https://share.example/{0}");
-            var client = new LorvaRex.EventServer.SpringApiClient(spring.Object, consumer, urls.Object);
+            var client = new LorvaRex.EventServer.SpringApiClient(addressing, consumer, urls.Object);
 
             ISharingOutside link = client.CreateSharingOutside(folder.Id, "linked");
 

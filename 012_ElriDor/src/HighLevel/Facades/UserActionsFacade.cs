@@ -21,6 +21,7 @@ using JalraNia.RemoteCommunication;
 using JalraNia.RemoteCommunication.Actions;
 using JalraNia.RemoteCommunication.CSM;
 using JalraNia.RemoteCommunication.RSync;
+using LorvaRex.EventServer;
 using RalvoRix.Paths;
 using RalvoRix.Paths.LocalPaths;
 using Utils;
@@ -36,8 +37,6 @@ namespace LorvaRex.UserActionsFactory
     /// </summary>
     public class UserActionsFacade : MarshalByRefObject, IUserActionsFacade
     {
-        private const string RestClientMissing = "The server's REST API client (022 SpringApiClient) is not in the build";
-
         private readonly IGuiDispatcher _guiDispatcher;
         private readonly ICrashRecoveryManager _crashRecoveryManager;
         private readonly ISynchronizationDatabaseHandlesManager _handlesManager;
@@ -55,6 +54,7 @@ namespace LorvaRex.UserActionsFactory
         private readonly LogOnReturnInformation _logOnInformation;
         private readonly ISourceAccessManager _accessManager;
         private readonly ILoggedUserContext _loggedUserContext;
+        private readonly SpringApiClient _springApiClient;
         private readonly Dictionary<uint, IGetFileChunkRSyncSession> _chunkSessions = new Dictionary<uint, IGetFileChunkRSyncSession>();
 
         public UserActionsFacade(IGuiDispatcher guiDispatcher, ICrashRecoveryManager crashRecoveryManager, ISynchronizationDatabaseHandlesManager handlesManager,
@@ -62,7 +62,8 @@ namespace LorvaRex.UserActionsFactory
                                  IUploadTasksStatistics statistics, IUserQueriesFacade queriesFacade, ITransferTasksFactory tasksFactory,
                                  IActionsAbstractFactory actionsFactory, IRemoteDataProvider webServices, ISynchronizationManager synchronizationManager,
                                  IBardFilesExecutionManager executionManager, IStreamDecoratorProviderFactory streamDecoratorProviderFactory,
-                                 LogOnReturnInformation logOnInformation, ISourceAccessManager accessManager, ILoggedUserContext loggedUserContext)
+                                 LogOnReturnInformation logOnInformation, ISourceAccessManager accessManager, ILoggedUserContext loggedUserContext,
+                                 SpringApiClient springApiClient)
         {
             _guiDispatcher = guiDispatcher;
             _crashRecoveryManager = crashRecoveryManager;
@@ -81,6 +82,7 @@ namespace LorvaRex.UserActionsFactory
             _logOnInformation = logOnInformation;
             _accessManager = accessManager;
             _loggedUserContext = loggedUserContext;
+            _springApiClient = springApiClient;
         }
 
         public override object InitializeLifetimeService()
@@ -461,17 +463,17 @@ namespace LorvaRex.UserActionsFactory
 
         public ISharingOutside ShareFileOutside(IBardVisualRemotePath remotePath)
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.CreateSharingOutside(IdOf(remotePath), remotePath.GetFileName());
         }
 
         public ISharingOutside EditSharingOutside(ISharingOutside sharingParameter)
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.EditSharingOutside(sharingParameter);
         }
 
         public void DeleteFileSharing(long sharingOutsideId)
         {
-            throw new NotSupportedException(RestClientMissing);
+            _springApiClient.DeleteSharingOutside(sharingOutsideId);
         }
 
         public List<ISharingPrivileges> GetSharingInsideUsers(IBardVisualRemotePath remotePath)
@@ -481,7 +483,7 @@ namespace LorvaRex.UserActionsFactory
 
         public ISharingOutside GetSharingOutside(IBardVisualRemotePath iBardPath)
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.GetSharingOutside(IdOf(iBardPath));
         }
 
         /// <summary>
@@ -751,17 +753,17 @@ namespace LorvaRex.UserActionsFactory
 
         public void SetLogo(string fileName, byte[] bytes)
         {
-            throw new NotSupportedException(RestClientMissing);
+            _springApiClient.SetLogo(fileName, bytes);
         }
 
         public byte[] GetLogo()
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.GetLogo();
         }
 
         public void DeletLogo()
         {
-            throw new NotSupportedException(RestClientMissing);
+            _springApiClient.DeleteLogo();
         }
 
         public void SendInvitation(string eMail, int type)
@@ -776,17 +778,18 @@ namespace LorvaRex.UserActionsFactory
 
         public IUserProfile GetUserProfile()
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.GetUserProfile();
         }
 
         public IPartnerProfile GetPartnerProfile()
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.GetPartnerProfile();
         }
 
         public void RefreshUserProfile()
         {
             _webServices.RefreshUserProfile();
+            _springApiClient.RefreshUserProfile();
         }
 
         public IRemoteUserSettings GetRemoteUserSettings()
@@ -806,42 +809,42 @@ namespace LorvaRex.UserActionsFactory
 
         public IList<IBackupNotificationsSetting> GetDatabaseBackupNotifications(long taskId)
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.GetDatabaseBackupNotifications(taskId);
         }
 
         public bool UpdateDatabaseBackupNotifications(long taskId, IEnumerable<IBackupNotificationsSetting> taskSettings)
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.UpdateDatabaseBackupNotifications(taskId, taskSettings);
         }
 
         public IList<IBackupNotificationsSetting> GetFileBackupNotifications(long taskId)
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.GetFileBackupNotifications(taskId);
         }
 
         public bool UpdateFileBackupNotifications(long taskId, IEnumerable<IBackupNotificationsSetting> taskSettings)
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.UpdateFileBackupNotifications(taskId, taskSettings);
         }
 
         public IDailyNotificationsSetting GetDailyNotifications()
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.GetDailyNotifications();
         }
 
         public bool UpdateDailyNotifications(IDailyNotificationsSetting notificationsSetting)
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.UpdateDailyNotifications(notificationsSetting);
         }
 
         public IList<IBackupLog> GetDatabaseBackupLogs(long taskId)
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.GetDatabaseBackupLogs(taskId);
         }
 
         public IList<IBackupLog> GetFileBackupsLogs(long taskId)
         {
-            throw new NotSupportedException(RestClientMissing);
+            return _springApiClient.GetFileBackupsLogs(taskId);
         }
 
         #endregion
