@@ -41,17 +41,18 @@ sealed class SetUpDatabaseBackupAction : RSyncRemoteAction, ISetUpDatabaseBackup
 	public long DatabaseBackupId { get; private set; }
 
 	/// <summary>
-	/// The comment carries the user's sid and the backup folder the schedule's name, in the order
-	/// the set-up package sends them.
+	/// Takes the set-up package's values in its order (sid, server, database, limit, schedule name), as
+	/// the factory passes them (IDBBackupRemoteActionsFactory.CreateSetUpDatabaseBackup); the first-commit
+	/// fields named comment and backup folder are the ones the package sends as sid and schedule name.
 	/// </summary>
-	public SetUpDatabaseBackupAction(ILoggedUserContext context, string comment, string serverName, string databaseName, uint maxBackupsAmountOnServer, string backupFolder)
+	public SetUpDatabaseBackupAction(ILoggedUserContext context, string sid, string serverName, string databaseName, uint maxBackupsAmountOnServer, string scheduleName)
 		: base(context)
 	{
-		SetComment(comment);
+		SetComment(sid);
 		ServerName = serverName;
 		DatabaseName = databaseName;
 		MaxBackupsAmountOnServer = maxBackupsAmountOnServer;
-		SetBackupFolder(backupFolder);
+		SetBackupFolder(scheduleName);
 	}
 
 	protected override void ProceedRequestInternal(RSyncLib.PackageOrientedStream stream)

@@ -18,8 +18,6 @@ namespace RSyncLib
 
         private readonly object writeLock = new object();
 
-        private IAsyncResult pendingWrite;
-
         public PackageOrientedStream(Stream baseStream)
         {
             if (baseStream == null) throw new ArgumentNullException(nameof(baseStream));
@@ -41,34 +39,21 @@ namespace RSyncLib
         {
             lock (writeLock)
             {
-                EndPendingWrite();
                 baseStream.Write(data, 0, data.Length);
                 baseStream.Flush();
             }
         }
 
         /// <summary>
-        /// Starts writing the frame and returns without waiting for it. The next send waits for
-        /// this write to end first, so frames keep their order, and a failed write is raised there.
+        /// Writes the frame through the stream's asynchronous write and ends that write before it
+        /// returns (a failed write is raised here): a stream whose reads and writes share one lock
+        /// until EndWrite, as Stream's own BeginWrite (Mono's SslStream), would otherwise hold the next read.
         /// </summary>
         public void SendPackageAsync(DataPackage package)
         {
             byte[] data = package.GetRawPackage().GetBytesToSend();
             lock (writeLock)
-            {
-                EndPendingWrite();
-                pendingWrite = baseStream.BeginWrite(data, 0, data.Length, null, null);
-            }
-        }
-
-        private void EndPendingWrite()
-        {
-            if (pendingWrite != null)
-            {
-                var write = pendingWrite;
-                pendingWrite = null;
-                baseStream.EndWrite(write);
-            }
+                baseStream.EndWrite(baseStream.BeginWrite(data, 0, data.Length, null, null));
         }
 
         public void SendOk()

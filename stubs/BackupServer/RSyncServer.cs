@@ -77,7 +77,7 @@ namespace BackupServer
                 using (var ssl = new SslStream(client.GetStream(), false))
                 {
                     ssl.AuthenticateAsServer(certificate, false, SslProtocols.Tls | SslProtocols.Tls11 | SslProtocols.Tls12, false);
-                    new RSyncConnection(store, new PackageOrientedStream(new DuplexStream(ssl))).Run();
+                    new RSyncConnection(store, new PackageOrientedStream(ssl)).Run();
                 }
             }
             catch (Exception ex)
@@ -85,63 +85,6 @@ namespace BackupServer
                 if (!(ex is IOException || ex is StreamEndedUnexpectedlyException || ex is ObjectDisposedException || ex is AuthenticationException || ex is ThreadAbortException))
                     Log.Write("RSync connection error: {0}", ex);
             }
-        }
-    }
-
-    /// <summary>
-    /// Mono's SslStream has no BeginRead/BeginWrite of its own: Stream's default ones share one lock that
-    /// only EndWrite releases, while 026's SendPackageAsync ends a write only at the next send, so the
-    /// receiver (a send of its checksums, then a read) would wait for ever. This wrapper writes at once and
-    /// reads on a pool thread, through SslStream's synchronous calls, which may run at the same time.
-    /// </summary>
-    internal sealed class DuplexStream : Stream
-    {
-        private readonly Stream inner;
-
-        public DuplexStream(Stream inner) { this.inner = inner; }
-
-        public override bool CanRead { get { return true; } }
-        public override bool CanSeek { get { return false; } }
-        public override bool CanWrite { get { return true; } }
-        public override long Length { get { throw new NotSupportedException(); } }
-        public override long Position { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-        public override void Flush() { inner.Flush(); }
-        public override int Read(byte[] buffer, int offset, int count) { return inner.Read(buffer, offset, count); }
-        public override void Write(byte[] buffer, int offset, int count) { inner.Write(buffer, offset, count); }
-        public override long Seek(long offset, SeekOrigin origin) { throw new NotSupportedException(); }
-        public override void SetLength(long value) { throw new NotSupportedException(); }
-
-        public override IAsyncResult BeginRead(byte[] buffer, int offset, int count, AsyncCallback callback, object state)
-        {
-            var completion = new System.Threading.Tasks.TaskCompletionSource<int>(state);
-            ThreadPool.QueueUserWorkItem(_ =>
-            {
-                try { completion.SetResult(inner.Read(buffer, offset, count)); }
-                catch (Exception ex) { completion.SetException(ex); }
-                if (callback != null)
-                    callback(completion.Task);
-            });
-            return completion.Task;
-        }
-
-        public override int EndRead(IAsyncResult asyncResult)
-        {
-            return ((System.Threading.Tasks.Task<int>)asyncResult).GetAwaiter().GetResult();
-        }
-
-        public override IAsyncResult BeginWrite(byte[] buffer, int offset, int count, AsyncCallback callback, object state)
-        {
-            var completion = new System.Threading.Tasks.TaskCompletionSource<int>(state);
-            try { inner.Write(buffer, offset, count); completion.SetResult(count); }
-            catch (Exception ex) { completion.SetException(ex); }
-            if (callback != null)
-                callback(completion.Task);
-            return completion.Task;
-        }
-
-        public override void EndWrite(IAsyncResult asyncResult)
-        {
-            ((System.Threading.Tasks.Task<int>)asyncResult).GetAwaiter().GetResult();
         }
     }
 
@@ -299,11 +242,9 @@ namespace BackupServer
                 case PackageTypes.DownloadFile:
                 {
                     Node node = Readable(new DownloadFilePackage(package).FileId);
+                    // The content only, in a two-way synchronization root too (022's DownloadFileAction
+                    // and FileDownloadAction): the client has the revision from the web service's data.
                     SendContent(node, node.Current);
-                    // In a two-way synchronization root the client then reads the element's revisions.
-                    Node root = store.SyncRootOf(node);
-                    if (root != null && root.SyncRoot.TwoWay)
-                        stream.SendPackage(Revisions(node, null));
                     return true;
                 }
                 case PackageTypes.DownloadPreviousFileVersion:
@@ -859,13 +800,14 @@ namespace BackupServer
 
         /// <summary>
         /// Sends the element's id, then (when the client sends content) takes the content as a delta
-        /// against the current version into a new version, and confirms.
+        /// against the current version into a new version, and confirms it (022's UploadRemoteAction).
         /// </summary>
         private void Upload(Node node, DateTime modified, bool withContent)
         {
             stream.SendPackage(new NumberValuePackage(node.Id));
-            if (withContent)
-                ReceiveVersion(node, modified);
+            if (!withContent)
+                return;
+            ReceiveVersion(node, modified);
             stream.SendOk();
         }
 

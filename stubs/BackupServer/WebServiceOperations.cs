@@ -332,6 +332,7 @@ namespace BackupServer
                 shr = node.Shares.Count > 0,
                 syncRoot = node.SyncRoot != null,
                 rev = node.Revision,
+                revSpecified = true,
                 ft = node.SpecialType,
             };
         }

@@ -133,7 +133,7 @@ namespace Tests.WebServices
                 var element = method.ReturnParameter.GetCustomAttributes<XmlElementAttribute>().First();
                 var text = new StringBuilder();
                 using (var writer = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
-                    new XmlSerializer(response.GetType(), new XmlRootAttribute(element.ElementName) { Namespace = element.Namespace }).Serialize(writer, response);
+                    new XmlSerializer(response.GetType(), null, new[] { typeof(FileV2) }, new XmlRootAttribute(element.ElementName) { Namespace = element.Namespace }, null).Serialize(writer, response);
                 return "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Header>" +
                        "<session xmlns=\"http://session.ejb.ws.galrarix.dalnerix.com/\">session-1</session></soap:Header>" +
                        "<soap:Body>" + text + "</soap:Body></soap:Envelope>";
@@ -193,6 +193,35 @@ namespace Tests.WebServices
                 Assert.Equal(new[] { "sales" }, consumer.GetAccountGroups());
                 Assert.Equal(server.Url, addressing.GetCurrentAddress(AddressName.ServiceAddress));
                 Assert.Equal(new[] { "GetAccountGroups" }, server.Calls);
+            }
+        }
+
+        [Fact]
+        public void DatabaseBackupIdIsNullOnlyWhenTheServerSendsNone()
+        {
+            long? id = 42;
+            using (var server = new SoapStub(operation => new GetDatabaseBackupIdByNamesResponse { Error = Ok, BackupId = id ?? 0, detSpecified = id.HasValue }))
+            {
+                var addressing = new ServersAddressing();
+                addressing.ConfigureAddresses(AddressName.ServiceAddress, new[] { server.Url });
+                var consumer = NewConsumer(addressing, Fake<IIB24Profiles>.Of());
+                // The set-up of a database backup task asks first, and registers it only when there is none.
+                Assert.Equal(42L, consumer.GetDatabaseBackupId("SQL1", "sales"));
+                id = null;
+                Assert.Null(consumer.GetDatabaseBackupId("SQL1", "sales"));
+            }
+        }
+
+        [Fact]
+        public void RecycleBinIsAskedForAsASpecialFolder()
+        {
+            using (var server = new SoapStub(operation => new GetSpecialFolderResponse { err = Ok, file = new FileV2 { id = 9, n = "bin", f = true } }))
+            {
+                var addressing = new ServersAddressing();
+                addressing.ConfigureAddresses(AddressName.ServiceAddress, new[] { server.Url });
+                // The remote tree's top level (001 RootFolder) asks for it on every load.
+                Assert.Equal(9, NewConsumer(addressing, Fake<IIB24Profiles>.Of()).GetSpecialFolder(SpecialFileType.Recycle, null).Id);
+                Assert.Equal(new[] { "GetSpecialFolder" }, server.Calls);
             }
         }
 

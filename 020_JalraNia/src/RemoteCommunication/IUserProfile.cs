@@ -24,6 +24,8 @@ namespace JalraNia.RemoteCommunication
         String Country { get; set; }
 		String Area { get; set; }
 		String Address { get; set; }
+		String Street { get; set; }
+		String HouseNumber { get; set; }
 		String Phone { get; set; }
 		DateTime BirthDate { get; set; }
 		String AccountTypeName { get; set; }

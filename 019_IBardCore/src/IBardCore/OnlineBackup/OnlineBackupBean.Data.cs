@@ -3561,6 +3561,10 @@ namespace IBardCore.OnlineBackup {
             }
         }
         
+        /// <remarks>The serializer pairs the flag with the member by its name.</remarks>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool BackupIdSpecified { get { return this.detSpecifiedField; } set { this.detSpecifiedField = value; } }
+        
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute("err", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public IBardWSError Error {

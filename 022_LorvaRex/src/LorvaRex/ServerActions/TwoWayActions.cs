@@ -15,7 +15,8 @@ namespace LorvaRex.ServerActions
 {
     /// <summary>
     /// Two-way synchronization: fetches the server's content of an element into the temporary
-    /// path, reads the server's revision, then puts the file in place of the target and gives it
+    /// path (the same request and answer as DownloadFileAction: no revision follows; the update
+    /// task records the element's), then puts the file in place of the target and gives it
     /// the last transfer modification date, the time the synchronization database records for it.
     /// </summary>
     internal sealed class FileDownloadAction : FileDownloadRemoteAction, ITwoWaySynchronizationAction
@@ -32,13 +33,13 @@ namespace LorvaRex.ServerActions
             _lastTransferModificationDate = lastTransferModificationDate;
         }
 
+        /// <summary>The server sends no revision with a download: 0 (UploadTransferTask takes the element's).</summary>
         public long Revision { get; private set; }
 
         protected override void ProceedRequestInternal(PackageOrientedStream stream)
         {
             stream.SendPackage(new DownloadFilePackage(GetFileId()));
             ReceiveFile(stream, _tmpLocalPath);
-            Revision = new RevisionPackage(stream.ReadPackage()).Revision;
             if (File.Exists(_targetLocalPath))
                 File.Delete(_targetLocalPath);
             File.Move(_tmpLocalPath, _targetLocalPath);

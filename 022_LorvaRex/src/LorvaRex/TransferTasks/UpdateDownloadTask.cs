@@ -34,6 +34,7 @@ namespace LorvaRex.TransferTasks
         private readonly IBardLocalPath _tmpPath;
         private readonly bool _isFirstUpdate;
         private ITwoWaySynchronizationAction _updateAction;
+        private long _revision;
 
         public UploadTransferTask(IBardVisualRemotePath remotePath, IBardLocalPath localTargetPath, ISynchronizationRoot synchronizationRoot,
             IDownloadOverwriteDecisionProvider downloadOverwriteDecisionProvider, IUserQueriesFacade fileSystem, InternetConnectionChronServant retryManager,
@@ -68,6 +69,9 @@ namespace LorvaRex.TransferTasks
         protected override IRemoteAction CreateDownloadFileRemoteAction(long databaseId, string localPathToElement, DownloadActionFileOpenMode mode, EncryptionType encryptionType)
         {
             DateTime lastTransferModificationDate = File.Exists(localPathToElement) ? File.GetLastWriteTime(localPathToElement) : DateTime.Now;
+            // The revision of the element the base task has just read (a download brings none).
+            using (var handle = FileSystem.ObtainFileSystemHandle(RemotePath))
+                _revision = handle.GetElement().Revision;
             _updateAction = _actionsFactory.CreateUpdateAction(databaseId, localPathToElement, _tmpPath.FullPath, lastTransferModificationDate);
             return _updateAction;
         }
@@ -98,7 +102,7 @@ namespace LorvaRex.TransferTasks
         protected override void OnCompletedSuccessfully()
         {
             if (_updateAction != null && _database.FileExistsInDatabase(LocalPath))
-                _database.UpdateRevision(LocalPath, _updateAction.Revision);
+                _database.UpdateRevision(LocalPath, _revision);
             base.OnCompletedSuccessfully();
         }
 

@@ -14,9 +14,10 @@ namespace LorvaRex.RSync.RemoteActions.Upload
     /// <summary>
     /// Sends one file or folder: the init package that GenerateInitPackage builds, then the id the
     /// server assigns (a number package), then for a file its content as a delta transfer against
-    /// the server's copy (RSyncSender; compressed when the description asks for it), and finally
-    /// the server's operation-successful package. The content goes through the encryption
-    /// provider's upload decoration; SentHashSum is the MD5 of what was sent.
+    /// the server's copy (RSyncSender; compressed when the description asks for it) and then the
+    /// server's operation-successful package (without content the id is the whole answer, as for
+    /// AddDirectoryRemoteAction). The content goes through the encryption provider's upload
+    /// decoration; SentHashSum is the MD5 of what was sent.
     /// </summary>
     public abstract class UploadRemoteAction : RSyncRemoteAction, IUploadRemoteAction
     {
@@ -112,8 +113,8 @@ namespace LorvaRex.RSync.RemoteActions.Upload
             {
                 HandleUploadStarted(packageOrientedStream);
                 SendContent(packageOrientedStream);
+                new OperationSuccessfulPackage(packageOrientedStream.ReadPackage());
             }
-            new OperationSuccessfulPackage(packageOrientedStream.ReadPackage());
         }
 
         private void SendContent(PackageOrientedStream packageOrientedStream)
