@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using RalvoRix.Paths;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
-using selriFen.Commands.Helpers;
+using WpfUtil.Interactiviti;
 using Utils;
 using Utils.Threading;
 

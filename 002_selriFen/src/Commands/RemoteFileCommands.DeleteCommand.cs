@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using selriFen.Commands.Helpers;
 using JalraNia.FunctionalSubsystems;
 using JalraNia.HighLevelLogic.GUI;
 using JalraNia.HighLevelLogic;
@@ -10,7 +9,6 @@ using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.Exceptions;
 using Language;
 using Utils;
-using JalraNia.HighLevelLogic.SynchronizationDatabaseWrapper.SynchronizationDatabase;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 
 namespace selriFen.Commands{

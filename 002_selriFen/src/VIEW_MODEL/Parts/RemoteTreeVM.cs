@@ -36,7 +36,7 @@ namespace selriFen.VIEW_MODEL.Parts
         /// <summary>
         /// The user's root node of the tree (set by the view model that fills it).
         /// </summary>
-        public ITreeNode UserRootNode { get; set; }
+        public RemoteNode UserRootNode { get; set; }
 
         /// <summary>
         /// True when the selected folder is already the target of a two-way synchronization.

@@ -12,7 +12,7 @@ namespace selriFen.VIEW_MODEL.Windows
     /// The window in which the user picks the remote folder, schedule and filter for files the
     /// service is asked to add (RemoteContentWindow).
     /// </summary>
-    public class RemoteContentWindowVM : WindowViewModel
+    public class RemoteContentWindowVM : WindowViewModel, IRemoteActionInfo
     {
         private RemoteContentPanelVM _panel;
 
@@ -44,12 +44,31 @@ namespace selriFen.VIEW_MODEL.Windows
         public EncryptionType EncryptionType
         {
             get { return _panel != null ? _panel.EncryptionType : default(EncryptionType); }
+            set { if (_panel != null) _panel.EncryptionType = value; }
         }
 
         public bool CompressPackages
         {
             get { return _panel != null && _panel.CompressPackages; }
+            set { if (_panel != null) _panel.CompressPackages = value; }
         }
+
+        /// <summary>
+        /// The local roots the chosen action is for (set by the files backup tab).
+        /// </summary>
+        public string[] LocalPaths { get; set; }
+
+        /// <summary>
+        /// For a two-way synchronization: whether the folder's content is synchronized as well.
+        /// </summary>
+        public bool IsSynchronizeContent { get; set; }
+
+        public string ResultSelectedPath
+        {
+            get { return SelectedPath; }
+        }
+
+        public string SelectedScheduleName { get; set; }
 
         protected override void OnOpen()
         {

@@ -21,7 +21,23 @@ namespace selriFen.WPF_Model.TreeModel
     {
         private readonly List<KeyValuePair<string, NodeColor>> _roots = new List<KeyValuePair<string, NodeColor>>();
 
+        private readonly List<selriFen.WPF_VIEW.Items.Tree.BackupTreeNodeVM> _nodes = new List<selriFen.WPF_VIEW.Items.Tree.BackupTreeNodeVM>();
+
         public event EventHandler<EventArgs> RootsChanged;
+
+        /// <summary>
+        /// A node shown for the tree: it is told when the marked roots change.
+        /// </summary>
+        public void Attach(selriFen.WPF_VIEW.Items.Tree.BackupTreeNodeVM node)
+        {
+            if (!_nodes.Contains(node))
+                _nodes.Add(node);
+        }
+
+        public void Detach(selriFen.WPF_VIEW.Items.Tree.BackupTreeNodeVM node)
+        {
+            _nodes.Remove(node);
+        }
 
         public void AddRoot(string path, NodeColor color)
         {
@@ -60,6 +76,8 @@ namespace selriFen.WPF_Model.TreeModel
 
         private void OnRootsChanged()
         {
+            foreach (var node in _nodes.ToList())
+                node.RequestChangeState();
             EventHandler<EventArgs> handler = RootsChanged;
             if (handler != null)
             {

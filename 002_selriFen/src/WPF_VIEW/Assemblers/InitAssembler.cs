@@ -53,6 +53,11 @@ namespace selriFen.WPF_View.Assemblers
             ViewContainer.AssemblyWindowAndVM<AnotherProcessUseAPIWindow, AnotherProcessUseAPIVM>();
             ViewContainer.AssemblyWindowAndVM<GenerateCypherKeyWindow, selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows.GenerateCypherKeyVM>();
             ViewContainer.AssemblyWindowAndVM<LoadCypherKeyWindow, selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows.LoadCypherKeyVM>();
+            ViewContainer.AssemblyWindowAndVM<ScheduleEditWindow, selriFen.VIEW_MODEL.Windows.ScheduleEditVM>();
+            ViewContainer.AssemblyWindowAndVM<selriFen.WPF_View.Views.Wizards.WizardWindow, selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs.FilesBackupWizardVM>();
+            ViewContainer.AssemblyWindowAndVM<selriFen.WPF_View.Views.Wizards.WizardWindow, selriFen.VIEW_MODEL.Wizards.NetworkBackupVMs.NetworkBackupWizardVM>();
+            ViewContainer.AssemblyWindowAndVM<selriFen.WPF_View.Views.Wizards.WizardWindow, selriFen.VIEW_MODEL.Wizards.FilesSynchronizationVM.FilesSynchronizationWizardVM>();
+            ViewContainer.AssemblyWindowAndVM<selriFen.WPF_View.Views.Wizards.DBBackupWizard.DBBackupWizardWindow, selriFen.WPF_ViewModels.ViewModels.WizardVMs.DBBackupWizardVM>();
             RegisterCategoriesList();
         }
 

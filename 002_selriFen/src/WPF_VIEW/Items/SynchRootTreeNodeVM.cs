@@ -36,6 +36,17 @@ namespace selriFen.WPF_VIEW.Items.Tree
                 : IconCache.Instance.GetFileIcon(localPath);
         }
 
+        /// <summary>
+        /// A node that stands for no file (such as "My Computer"): its children are given.
+        /// </summary>
+        protected SynchRootTreeNodeVM(ITreeNode parent, TreeContext context, string name)
+        {
+            _parent = parent;
+            Context = context;
+            IsDirectory = true;
+            _name = name;
+        }
+
         public TreeContext Context { get; private set; }
 
         public IBardLocalPath LocalPath { get; private set; }
@@ -101,7 +112,7 @@ namespace selriFen.WPF_VIEW.Items.Tree
             get { return _parent == null ? this : _parent.Root; }
         }
 
-        public ICollection<ITreeNode> SubNodes
+        public virtual ICollection<ITreeNode> SubNodes
         {
             get
             {
@@ -112,13 +123,18 @@ namespace selriFen.WPF_VIEW.Items.Tree
                     {
                         foreach (IFSInfo info in _connection.GetDirectories(LocalPath).Cast<IFSInfo>().Concat(_connection.GetFiles(LocalPath)))
                         {
-                            _subNodes.Add(new SynchRootTreeNodeVM(this, Context, info.LocalPath, _connection));
+                            _subNodes.Add(CreateChild(info.LocalPath, _connection));
                         }
                     }
                     IsPrepared = true;
                 }
                 return _subNodes;
             }
+        }
+
+        protected virtual SynchRootTreeNodeVM CreateChild(IBardLocalPath localPath, ISourceConnection connection)
+        {
+            return new SynchRootTreeNodeVM(this, Context, localPath, connection);
         }
 
         /// <summary>
@@ -158,7 +174,7 @@ namespace selriFen.WPF_VIEW.Items.Tree
         public void Dispose()
         {
             DisposeSubNodes();
-            if (_parent == null)
+            if (_parent == null && _connection != null)
             {
                 _connection.Dispose();
             }

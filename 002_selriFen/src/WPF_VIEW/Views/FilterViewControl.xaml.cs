@@ -4,8 +4,6 @@ namespace selriFen.WPF_View.Views
     using System.Windows.Controls;
     using selriFen.WPF_ViewModels.ViewModels;
     using IBardClient.WPF_Model.Objects;
-    using IBardClient.WPF_Model.Enums;
-    using selriFen.WPF_ViewModels.TreeView;
 
     /// <summary>
     /// Interaction logic for FilterViewControl.xaml

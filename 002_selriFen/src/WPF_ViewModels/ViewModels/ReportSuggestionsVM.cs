@@ -1,8 +1,9 @@
 #region
 
 using System;
-using CymeVelHighLevel.UserActionsFacadeHelpers;
 using selriFen.Properties;
+using selriFen.WPF_Model.Services;
+using IBardHighLevel.UserActionsFacadeHelpers;
 using selriFen.WPF_ViewModels.ViewModels;
 
 #endregion

@@ -1,11 +1,11 @@
 #region
 
 using System;
-using CymeVelHighLevel.UserActionsFacadeHelpers;
 using selriFen.Infrastructure;
 using selriFen.Properties;
+using selriFen.WPF_Model.Services;
+using IBardHighLevel.UserActionsFacadeHelpers;
 using selriFen.WPF_ViewModels.ViewModels;
-using selriFen.WPF_ViewModels.ViewModels.Localization;
 
 #endregion
 

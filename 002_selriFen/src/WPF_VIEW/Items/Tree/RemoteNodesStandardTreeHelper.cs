@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using IBardClient.WPF_Model.Notifier.FileOperations;
 using selriFen.WPF_Model.Services;
 using RalvoRix.Paths;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;

@@ -4,7 +4,6 @@ namespace selriFen.WPF_View.Views.Workspace
     using System.Windows.Controls;
     using IBardClient.WPF_Model.Objects;
     using selriFen.WPF_ViewModels.ViewModels.Workspace;
-    using selriFen.WPF_ViewModels.TreeView;
 
     /// <summary>
     /// Interaction logic for FilterDetails.xaml

@@ -6,11 +6,7 @@ using System.Windows.Markup;
 using System.Windows.Navigation;
 using selriFen.WPF_ViewModels.ViewModels;
 using selriFen.WPF_ViewModels.ViewModels.Workspace;
-using RalvoRix;
-using IBardData;
 using Utils;
-using WpfUtil.Controls.Autocomplete;
-using WpfUtil.Extensions;
 
 namespace selriFen.WPF_View.Views.Workspace
 {

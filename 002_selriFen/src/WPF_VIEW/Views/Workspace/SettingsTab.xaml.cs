@@ -1,13 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using WpfUtil.WpfUtil;
-using WpfUtil.MoreConverters;
-using PersistentPropertyChanged;
-using Microsoft.Win32;
-using WpfUtil.WPF_Support;
-using IBardValueConverters;
-using MiddleLayerSubsystems.AutoUpdate;
-using WpfUtil.UserNotification;
 
 namespace selriFen.WPF_View.Views.Workspace
 {

@@ -15,6 +15,7 @@ using selriFen.WPF_VIEW.Helpers;
 using selriFen.WPF_VIEW.Helpers.Icons;
 using selriFen.WPF_VIEW.Items.Tree;
 using selriFen.VIEW_MODEL.Wizards.NetworkBackupVMs;
+using selriFen.VIEW_MODEL.Windows;
 using RalvoRix.Paths.LocalPaths;
 using JalraNia;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
@@ -299,7 +300,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
         {
             get
             {
-                return new RelayCommand(new Action<object>(delegate
+                return new RelayCommand(new System.Action<object>(delegate
                 {
                     // Clears the selection by removing every green root.
                     string[] paths = _treeContext.TreeModel.GetRootFoldres(NodeColor.Green);
@@ -316,7 +317,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
 
         private RelayCommand CreateOpenRemoteContentCommand( RemoteContentAction action )
         {            
-            var command = new RelayCommand(new Action<object>( delegate
+            var command = new RelayCommand(new System.Action<object>( delegate
             {
                 // Does nothing when no root is chosen.
                 if (_treeContext.TreeModel.GetRootFoldres().Length == 0)
@@ -333,7 +334,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
                     if (new DriveInfo(localPath.GetRoot().FullPath).DriveType == DriveType.Network)
                     {
                         MessageBoxHelper.ShowInfo(Properties.Resources.NetworkBackupHasDedicatedWizard);
-                        ThreadPool.QueueUserWorkItem(_ => DispatcherExt.Invoke(new Action(() =>
+                        ThreadPool.QueueUserWorkItem(_ => DispatcherExt.Invoke(new System.Action(() =>
                         {
                             var networkBackupWizardVM = VMContainer.Resolve<NetworkBackupWizardVM>();
                             networkBackupWizardVM.OpenDialog();

@@ -1,32 +1,17 @@
 using selriFen.Infrastructure;
 using selriFen.MODEL;
-using selriFen.MODEL.Settings.WorkspaceSettings;
-using selriFen.WPF_ViewModels.Commands;
-using LorvaRex.ReceivedInformation;
-using selriFen.WPF_ViewModels.Commands.FilePage.Commands.Recycle;
-using selriFen.WPF_ViewModels.Commands.HomeCommands;
-using selriFen.WPF_ViewModels.MODEL.Finder;
-using selriFen.WPF_ViewModels.MODEL.Object;
 using selriFen.WPF_ViewModels.Utils;
 using selriFen.WPF_VIEW;
-using selriFen.WPF_VIEW.WPF_Workspace;
-using selriFen.WPF_VIEW.WPF_Workspace.Pages;
 using RalvoRix;
 using RalvoRix.Paths;
-using LorvaRex.CoreStructure.RemoteServices.Receivers;
-using MiddleLayer.Recyclers;
 using Unity;
 using System.Windows;
 using JalraNia.RemoteCommunication;
-using JalraNia.ViewModels;
-using JalraNia.ViewModels.Databases;
 
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace
 {
     using JalraNia.FunctionalSubsystems;
-    using JalraNia.Paths;
     using WPF_VIEW.Parts.ListView;
-    using JalraNia.FunctionalSubsystems.ReportingSubsystem.Generator;
     using JalraNia.DataElements;
 
     /// <summary>

@@ -1,9 +1,5 @@
 using selriFen.Infrastructure;
 using selriFen.MODEL;
-using LorvaRex.CoreStructure.RemoteServices.Receivers;
-using LorvaRex.ReceivedInformation;
-using MiddleLayer.Recyclers;
-using selriFen.WPF_ViewModels.ViewModels.Remote;
 using selriFen.WPF_ViewModels.ViewModels.Workspace;
 using RalvoRix;
 using JalraNia.RemoteCommunication;
