@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using JalraNia.Configuration;
 using JalraNia.DataElements;
 using JalraNia.FunctionalSubsystems;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
@@ -58,37 +59,58 @@ namespace Tests.Screens
         }
 
         [Fact]
-        public void DataTabRenamesTheSelectedRemoteFile()
+        public void DataTabAddsAFolderToTheSelectedRemoteFolder()
         {
-            // The data tab's commands as DataInIBardVM builds them; the descriptor function
-            // gives the shared always-can-execute descriptor, as a selected element would.
+            // The data tab's commands as DataInIBardVM builds them; the descriptor function gives
+            // the shared always-can-execute descriptor. (Rename, delete and recover pass
+            // WpfGuiProvider.CurrentContext, whose type initializer reads the Windows user's SID:
+            // that throws NotImplementedException under Mono.)
             var queries = new Mock<IUserQueriesFacade>();
             var actions = new Mock<IUserActionsFacade>();
             var gui = new Mock<IGuiProvider>();
             var handle = new Mock<IFileSystemHandle>();
-            var element = new Mock<IFileSystemElement>();
             var idPath = new InternalPath(new ulong[] { 5, 7 });
-            IBardVisualRemotePath path = IBardVisualRemotePath.Wrap(IBardVisualRemotePath.FullPrefix).Combine("home").Combine("old.txt");
-            element.Setup(e => e.Name).Returns("old.txt");
-            handle.Setup(h => h.GetElement()).Returns(element.Object);
+            IBardVisualRemotePath path = IBardVisualRemotePath.Wrap(IBardVisualRemotePath.FullPrefix).Combine("home").Combine("docs");
             handle.Setup(h => h.GetInternalPath()).Returns(idPath);
             queries.Setup(q => q.ObtainFileSystemHandle(path)).Returns(handle.Object);
-            gui.Setup(g => g.ShowRenameElementDialog("old.txt")).Returns("new.txt");
-            actions.Setup(a => a.RenameWithIBardWithGui(null, idPath, "new.txt", It.IsAny<GuiProviderContext>())).Returns(true);
+            gui.Setup(g => g.ShowAddElementDialog()).Returns("new folder");
 
             RemoteFileCommands commands = null;
             commands = new RemoteFileCommands(null, null, actions.Object, queries.Object, gui.Object, p => commands.AlwaysCanExecuteDescriptor);
-            RemoteFileCommand rename = commands[RemoteFileCommandTag.Rename];
+            RemoteFileCommand addFolder = commands[RemoteFileCommandTag.AddFolder];
             RemoteFileCommand.Result outcome = null;
-            rename.Executed += (sender, args) => outcome = args.Outcome;
+            addFolder.Executed += (sender, args) => outcome = args.Outcome;
 
-            Assert.True(rename.CanExecute(path));
-            rename.Execute(path, false);
+            Assert.True(addFolder.CanExecute(path));
+            addFolder.Execute(path, false);
 
-            actions.Verify(a => a.RenameWithIBardWithGui(null, idPath, "new.txt", It.IsAny<GuiProviderContext>()), Times.Once());
+            actions.Verify(a => a.CreateFolder(idPath, "new folder", JalraNia.FunctionalSubsystems.Crypt.EncryptionType.none), Times.Once());
             Assert.True(outcome.Succeeded);
-            Assert.Equal("new.txt", outcome.State);
+            Assert.Equal("new folder", outcome.State);
             handle.Verify(h => h.Dispose(), Times.Once());
+        }
+
+        [Fact]
+        public void SettingsTabSavesAnUploadLimitAndNoneForASwitchedOffDirection()
+        {
+            // The connection settings panel of the settings tab, opened as the tab opens it, on the
+            // settings service of the service's facade.
+            var profile = new ProfileConfiguration { UploadLimit = 8, DownloadLimit = 128 };
+            _facade.Setup(f => f.ProfileConfiguration).Returns(profile);
+            var settings = new SettingsService();
+            settings.Inject(new Mock<IServiceAdministrator>().Object, _facade.Object);
+            var connection = new ConnectionSettingsVM();
+            connection.Inject(settings);
+            connection.Open();
+            // A stored limit under the slider's floor was raised to 16 on opening.
+            Assert.Equal(16, profile.UploadLimit);
+
+            connection.UploadLimitLevel = 6;
+            connection.IsDownloadLimitDisabled = true;
+            connection.SaveLimitsCommand.Execute(null);
+
+            Assert.Equal(64, profile.UploadLimit);
+            Assert.Equal(0, profile.DownloadLimit);
         }
     }
 }

@@ -17,6 +17,18 @@ namespace selriFen.VIEW_MODEL.Parts
         public RemoteTreeVM(ITreeIBardTreePathHelper helper)
         {
             _helper = helper;
+            // The selection lives in the helper: what depends on it changes with it.
+            var notifying = helper as System.ComponentModel.INotifyPropertyChanged;
+            if (notifying != null)
+                notifying.PropertyChanged += (sender, args) =>
+                {
+                    if (args.PropertyName == "SelectedNode")
+                    {
+                        OnPropertyChanged("SelectedPath");
+                        OnPropertyChanged("IsPathAcceptable");
+                        OnPropertyChanged("IsTwoWaySynchronization");
+                    }
+                };
         }
 
         public ITreeIBardTreePathHelper Helper
@@ -37,6 +49,14 @@ namespace selriFen.VIEW_MODEL.Parts
         /// The user's root node of the tree (set by the view model that fills it).
         /// </summary>
         public RemoteNode UserRootNode { get; set; }
+
+        /// <summary>
+        /// The tree's top nodes (RemoteContentTree shows them): the user's root.
+        /// </summary>
+        public RemoteNode[] Roots
+        {
+            get { return UserRootNode == null ? new RemoteNode[0] : new[] { UserRootNode }; }
+        }
 
         /// <summary>
         /// True when the selected folder is already the target of a two-way synchronization.

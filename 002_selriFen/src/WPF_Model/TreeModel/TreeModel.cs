@@ -5,8 +5,9 @@ using System.Linq;
 namespace selriFen.WPF_Model.TreeModel
 {
     /// <summary>
-    /// Marks of the local file tree: Black marks a root the user picked, Green a root that is
-    /// waiting to be copied.
+    /// Marks of the local file tree: Black marks a root that is already synchronized (the files
+    /// backup tab adds the synchronization roots so), Green a root the user picked for the next
+    /// action.
     /// </summary>
     public enum NodeColor
     {
@@ -46,9 +47,12 @@ namespace selriFen.WPF_Model.TreeModel
             OnRootsChanged();
         }
 
+        /// <summary>
+        /// The roots the user picked (green): those the backup, copy and synchronize actions take.
+        /// </summary>
         public string[] GetRootFoldres()
         {
-            return _roots.Select(r => r.Key).ToArray();
+            return GetRootFoldres(NodeColor.Green);
         }
 
         public string[] GetRootFoldres(NodeColor color)

@@ -51,13 +51,14 @@ namespace selriFen.WPF_View.Assemblers
             ViewContainer.AssemblyWindowAndVM<RegistrationWindow, RegistrationWindowVM>();
             ViewContainer.AssemblyWindowAndVM<RemoteLogoutWindow, RemoteLogoutVM>();
             ViewContainer.AssemblyWindowAndVM<AnotherProcessUseAPIWindow, AnotherProcessUseAPIVM>();
-            ViewContainer.AssemblyWindowAndVM<GenerateCypherKeyWindow, selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows.GenerateCypherKeyVM>();
-            ViewContainer.AssemblyWindowAndVM<LoadCypherKeyWindow, selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows.LoadCypherKeyVM>();
             ViewContainer.AssemblyWindowAndVM<ScheduleEditWindow, selriFen.VIEW_MODEL.Windows.ScheduleEditVM>();
+            ViewContainer.AssemblyWindowAndVM<PropertiesWindow, selriFen.WPF_ViewModels.PropertiesVM>();
+            ViewContainer.AssemblyWindowAndVM<VersioningWindow, selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows.VersioningWindowVM>();
+            ViewContainer.AssemblyWindowAndVM<ShareFileWindow, selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows.ShareFileVM>();
+            ViewContainer.AssemblyWindowAndVM<FilePermissionsWindow, selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows.FilePermissionsVM>();
             ViewContainer.AssemblyWindowAndVM<selriFen.WPF_View.Views.Wizards.WizardWindow, selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs.FilesBackupWizardVM>();
             ViewContainer.AssemblyWindowAndVM<selriFen.WPF_View.Views.Wizards.WizardWindow, selriFen.VIEW_MODEL.Wizards.NetworkBackupVMs.NetworkBackupWizardVM>();
             ViewContainer.AssemblyWindowAndVM<selriFen.WPF_View.Views.Wizards.WizardWindow, selriFen.VIEW_MODEL.Wizards.FilesSynchronizationVM.FilesSynchronizationWizardVM>();
-            ViewContainer.AssemblyWindowAndVM<selriFen.WPF_View.Views.Wizards.DBBackupWizard.DBBackupWizardWindow, selriFen.WPF_ViewModels.ViewModels.WizardVMs.DBBackupWizardVM>();
             RegisterCategoriesList();
         }
 

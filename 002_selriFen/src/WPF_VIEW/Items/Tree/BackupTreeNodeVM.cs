@@ -77,14 +77,22 @@ namespace selriFen.WPF_VIEW.Items.Tree
             return path.StartsWith(prefix, StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>
+        /// The roots already synchronized (black) and those picked (green).
+        /// </summary>
+        private string[] AllRoots
+        {
+            get { return Context.TreeModel.GetRootFoldres(NodeColor.Black).Concat(Context.TreeModel.GetRootFoldres(NodeColor.Green)).ToArray(); }
+        }
+
         public bool IsRoot
         {
-            get { return FullPath != null && Context.TreeModel.GetRootFoldres().Any(r => String.Equals(r, FullPath, StringComparison.OrdinalIgnoreCase)); }
+            get { return FullPath != null && AllRoots.Any(r => String.Equals(r, FullPath, StringComparison.OrdinalIgnoreCase)); }
         }
 
         public bool IsContent
         {
-            get { return FullPath != null && Context.TreeModel.GetRootFoldres().Any(r => IsBelow(FullPath, r)); }
+            get { return FullPath != null && AllRoots.Any(r => IsBelow(FullPath, r)); }
         }
 
         public FetchingState State
@@ -92,8 +100,8 @@ namespace selriFen.WPF_VIEW.Items.Tree
             get
             {
                 bool rootBelow = FullPath == null
-                    ? Context.TreeModel.GetRootFoldres().Any()
-                    : Context.TreeModel.GetRootFoldres().Any(r => IsBelow(r, FullPath));
+                    ? AllRoots.Any()
+                    : AllRoots.Any(r => IsBelow(r, FullPath));
                 return rootBelow ? FetchingState.NodeIsOpened : FetchingState.NodeIsClosed;
             }
         }

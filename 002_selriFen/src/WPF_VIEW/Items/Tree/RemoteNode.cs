@@ -229,6 +229,8 @@ namespace selriFen.WPF_VIEW.Items.Tree
             : base(helper, null, true)
         {
             _id = id;
+            // Named as the file system names the folder.
+            GetPath();
         }
 
         public override IBardVisualRemotePath GetPath()

@@ -2,6 +2,7 @@ using JalraNia.FunctionalSubsystems.Crypt;
 using selriFen.Infrastructure;
 using selriFen.VIEW_MODEL.Parts;
 using selriFen.WPF_Model.Services;
+using selriFen.WPF_VIEW.Items.Tree;
 
 namespace selriFen.WPF_ViewModels.ViewModels.Workspace
 {
@@ -48,6 +49,13 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
 
         protected override void OnFirstOpen()
         {
+            // The picker browses the user's remote folders (no files), from the user's root; until
+            // the user picks one, the selected path is the initial one.
+            if (RemoteTreeVM == null)
+            {
+                var helper = new RemoteNodesFoldersTreeHelper(ModelContainer.Resolve<ServiceClientCommon.IServiceFacade>().UserQueriesFacade);
+                RemoteTreeVM = new RemoteTreeVM(helper) { UserRootNode = new UserRootNode(helper) };
+            }
             if (_initSelectedPath == null)
             {
                 _initSelectedPath = ModelContainer.Resolve<SettingsService>().DefaultBackupFolder;
