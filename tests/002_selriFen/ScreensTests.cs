@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using JalraNia.Configuration;
 using JalraNia.DataElements;
@@ -9,6 +10,7 @@ using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.GUI;
 using JalraNia.TaskScheduler;
 using IBardClient.WPF_Model.Objects;
+using MiddleLayerSubsystems.Crypt;
 using Moq;
 using RalvoRix.Paths;
 using selriFen.Commands;
@@ -20,6 +22,7 @@ using selriFen.WPF_ViewModels.ViewModels;
 using selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs;
 using selriFen.WPF_ViewModels.ViewModels.Workspace;
 using ServiceClientCommon;
+using Utils;
 using Xunit;
 
 namespace Tests.Screens
@@ -111,6 +114,36 @@ namespace Tests.Screens
 
             Assert.Equal(64, profile.UploadLimit);
             Assert.Equal(0, profile.DownloadLimit);
+        }
+
+        [Fact]
+        public void SecurityTabChangesThePasswordWithTheTypedValues()
+        {
+            // No key is set and no key path remembered: the crypting properties of a user whose
+            // store file does not exist.
+            var user = new Mock<ILoggedUserContext>();
+            user.Setup(u => u.CryptingStoreKeyFilePath).Returns(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+            _facade.Setup(f => f.CryptingProperties).Returns(new CryptingProperties(user.Object, null));
+            var settings = new SettingsService();
+            settings.Inject(new Mock<IServiceAdministrator>().Object, _facade.Object);
+            var security = new SecurityVM();
+            security.Inject(settings);
+
+            security.OldPassword = "old secret";
+            security.NewPassword1 = "new secret";
+            security.NewPassword2 = "new secret";
+            // The view validates each field as it binds it.
+            foreach (string field in new[] { "OldPassword", "NewPassword1", "NewPassword2" })
+                Assert.Equal("", security[field]);
+            Exception shown = Record.Exception(() => security.ChangePasswordCommand.Execute(null));
+
+            // The "password changed" box after the change is a WindowViewModel, whose WindowState
+            // field type (PresentationFramework) does not load under Mono: that is the only failure
+            // allowed, and it comes after the change.
+            Assert.True(shown == null || shown is TypeLoadException, shown?.ToString());
+            _facade.Verify(f => f.ChangePassword("old secret", "new secret"), Times.Once());
+            Assert.Equal("", security.OldPassword);
+            Assert.Equal("", security.NewPassword2);
         }
     }
 }
