@@ -4,9 +4,9 @@ using System.Security.Principal;
 namespace Utils.Helpers
 {
     /// <summary>
-    /// The Windows account this process runs under and the SID of the machine. Windows only:
-    /// under Mono, SecurityIdentifier and UserSid throw NotImplementedException and the machine
-    /// name maps to no SID.
+    /// The Windows account this process runs under and the SID of the machine. On Windows these are
+    /// the account SIDs; under Mono on Unix, SecurityIdentifier and UserSid give the Unix user's SID (S-1-22-1-uid) and
+    /// the machine name maps to no SID.
     /// </summary>
     public static class WindowsPrincipalHelper
     {
@@ -38,12 +38,19 @@ namespace Utils.Helpers
         {
             get
             {
+                // Mono on Unix has no Windows account SID; a Unix user is S-1-22-1-<uid>, as Windows
+                // and Samba map Unix users.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    return new SecurityIdentifier("S-1-22-1-" + getuid());
                 using (WindowsIdentity identity = WindowsIdentity.GetCurrent())
                 {
                     return identity.User;
                 }
             }
         }
+
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern uint getuid();
 
         /// <summary>
         /// The SID of the current user as text.
