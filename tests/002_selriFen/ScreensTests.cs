@@ -65,9 +65,7 @@ namespace Tests.Screens
         public void DataTabAddsAFolderToTheSelectedRemoteFolder()
         {
             // The data tab's commands as DataInIBardVM builds them; the descriptor function gives
-            // the shared always-can-execute descriptor. (Rename, delete and recover pass
-            // WpfGuiProvider.CurrentContext, whose type initializer reads the Windows user's SID:
-            // that throws NotImplementedException under Mono.)
+            // the shared always-can-execute descriptor.
             var queries = new Mock<IUserQueriesFacade>();
             var actions = new Mock<IUserActionsFacade>();
             var gui = new Mock<IGuiProvider>();
@@ -91,6 +89,35 @@ namespace Tests.Screens
             Assert.True(outcome.Succeeded);
             Assert.Equal("new folder", outcome.State);
             handle.Verify(h => h.Dispose(), Times.Once());
+        }
+
+        [Fact]
+        public void DataTabRenamesTheSelectedRemoteFile()
+        {
+            var queries = new Mock<IUserQueriesFacade>();
+            var actions = new Mock<IUserActionsFacade>();
+            var gui = new Mock<IGuiProvider>();
+            var handle = new Mock<IFileSystemHandle>();
+            var element = new Mock<IFileSystemElement>();
+            var idPath = new InternalPath(new ulong[] { 5, 7 });
+            IBardVisualRemotePath path = IBardVisualRemotePath.Wrap(IBardVisualRemotePath.FullPrefix).Combine("home").Combine("old.txt");
+            element.Setup(e => e.Name).Returns("old.txt");
+            handle.Setup(h => h.GetElement()).Returns(element.Object);
+            handle.Setup(h => h.GetInternalPath()).Returns(idPath);
+            queries.Setup(q => q.ObtainFileSystemHandle(path)).Returns(handle.Object);
+            gui.Setup(g => g.ShowRenameElementDialog("old.txt")).Returns("new.txt");
+            actions.Setup(a => a.RenameWithIBardWithGui(null, idPath, "new.txt", It.IsAny<GuiProviderContext>())).Returns(true);
+
+            RemoteFileCommands commands = null;
+            commands = new RemoteFileCommands(null, null, actions.Object, queries.Object, gui.Object, p => commands.AlwaysCanExecuteDescriptor);
+            RemoteFileCommand rename = commands[RemoteFileCommandTag.Rename];
+            RemoteFileCommand.Result outcome = null;
+            rename.Executed += (sender, args) => outcome = args.Outcome;
+            rename.Execute(path, false);
+
+            actions.Verify(a => a.RenameWithIBardWithGui(null, idPath, "new.txt", It.IsAny<GuiProviderContext>()), Times.Once());
+            Assert.True(outcome.Succeeded);
+            Assert.Equal("new.txt", outcome.State);
         }
 
         [Fact]
