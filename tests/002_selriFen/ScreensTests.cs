@@ -9,6 +9,7 @@ using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.GUI;
 using JalraNia.TaskScheduler;
+using IBardClient.WPF_Model;
 using IBardClient.WPF_Model.Objects;
 using MiddleLayerSubsystems.Crypt;
 using Moq;
@@ -20,8 +21,12 @@ using selriFen.VIEW_MODEL.Items.TaskScheduler;
 using selriFen.WPF_Model.Services;
 using selriFen.WPF_ViewModels.ViewModels;
 using selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs;
+using selriFen.WPF_ViewModels.ViewModels.WizardVMs.General;
+using SchedulesVM = selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs.SchedulesVM;
+using FiltersVM = selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs.FiltersVM;
 using selriFen.WPF_ViewModels.ViewModels.Workspace;
 using ServiceClientCommon;
+using Unity;
 using Utils;
 using Xunit;
 
@@ -43,8 +48,7 @@ namespace Tests.Screens
             VMContainer.Init(controller);
             ModelContainer.RegisterInstance(_facade.Object);
             ModelContainer.RegisterInstance(new Mock<IServiceAdministrator> { DefaultValue = DefaultValue.Mock }.Object);
-            ModelContainer.RegisterInstance(new SettingsService());
-            ModelContainer.BuildUp(ModelContainer.Resolve<SettingsService>());
+            ModelContainer.RegisterService<SettingsService, SettingsService>();
             ModelContainer.RegisterInstance(new RemoteActionsService());
         }
 
@@ -171,6 +175,68 @@ namespace Tests.Screens
             _facade.Verify(f => f.ChangePassword("old secret", "new secret"), Times.Once());
             Assert.Equal("", security.OldPassword);
             Assert.Equal("", security.NewPassword2);
+        }
+            [Fact]
+        public void TaskListFileBackupWizardAddsTheTaskWithTheChosenScheduleAndFilter()
+        {
+            // TasksVM.AddFilesBackupCommand opens FilesBackupWizardVM, and its schedule and filter
+            // steps open tab view models that inject the main window's view model: all are window
+            // view models, whose WindowState (PresentationFramework) does not load under Mono. The
+            // local step runs, the other steps' choices are put where they leave them, and the
+            // finish calls what FilesBackupWizardVM.OnFinish calls.
+            var daily = new Mock<IScheduleDescriptor>();
+            daily.Setup(d => d.ProfileId).Returns(3);
+            var wizard = new FilesBackupWizardObject
+            {
+                ResultSelectedPath = IBardVisualRemotePath.FullPrefix + "/home",
+                RemoteAction = RemoteContentAction.Backup,
+                SelectedSchedule = new ScheduleDescriptorVM(daily.Object, 0),
+                SelectedFilter = new FilterVM(new FilterData(4, true)),
+            };
+            var local = new LocalLocationVM { CommonObject = wizard };
+            local.Open();
+            local.Validate();
+            // No local folder picked yet: the first step refuses to go on.
+            Assert.True(local.ErrorCollection.HasError);
+            local.Roots = new[] { Path.GetTempPath() };
+            Assert.False(local.ErrorCollection.HasError);
+            var handle = new Mock<IFileSystemHandle>().Object;
+            _facade.Setup(f => f.UserQueriesFacade.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(handle);
+            ModelContainer.Resolve<RemoteActionsService>().DoAction(wizard, wizard.Roots, null, false);
+
+            _facade.Verify(f => f.TaskManagementFacade.AddFilesBackupTasks(handle,
+                It.Is<NewFilesBackupParams>(p => p.ScheduleId == 3 && p.FilterId == 4), It.IsAny<GuiProviderContext>(),
+                It.Is<IBardLocalPath[]>(paths => paths.Length == 1)), Times.Once());
+            _facade.Verify(f => f.SynchronizationDatabase.SetSchedule(It.IsAny<ISynchronizationRoot>(), 3), Times.Once());
+            _facade.Verify(f => f.UserActionsFacade.SynchronizeNow(It.IsAny<IBardLocalPath>(), It.IsAny<GuiProviderContext>()), Times.Once());
+        }
+
+        [Fact]
+        public void SchedulesTabSavesANamedScheduleAndRefusesAnUnnamedOne()
+        {
+            // BaseSchedulesVM edits in ScheduleEditVM, a window view model that does not load under
+            // Mono: the schedule it edits (ScheduleVM) is saved as the add command saves it.
+            var standard = new Mock<IScheduleDescriptor>();
+            standard.Setup(d => d.IsDefaultProfile).Returns(true);
+            standard.Setup(d => d.Name).Returns("Default");
+            _facade.Setup(f => f.ScheduleFacade.GetSchedulesDescriptors()).Returns(new[] { standard.Object });
+            // Registered and opened as AfterLoginService does; the container injects the facade.
+            SchedulesService schedules = ModelContainer.RegisterService<SchedulesService, SchedulesService>();
+            schedules.Open();
+            var edited = new ScheduleVM(schedules.CreateNewSchedule());
+
+            Assert.NotNull(edited["Name"]);
+            Assert.Throws<ConstraintsNotSatisfiedException>(() => schedules.Add(edited.Schedule));
+            _facade.Verify(f => f.ScheduleFacade.Persist(It.IsAny<Schedule>()), Times.Never());
+
+            edited.Name = "Nightly";
+            var stored = new Mock<IScheduleDescriptor>();
+            stored.Setup(d => d.Name).Returns("Nightly");
+            stored.Setup(d => d.ProfileId).Returns(9);
+            _facade.Setup(f => f.ScheduleFacade.GetSchedulesDescriptors()).Returns(new[] { standard.Object, stored.Object });
+            Assert.Same(stored.Object, schedules.Add(edited.Schedule));
+            _facade.Verify(f => f.ScheduleFacade.Persist(It.Is<Schedule>(s => s.Name == "Nightly" && s.Triggers.Count == 1)), Times.Once());
+            Assert.Contains(stored.Object, schedules.AllSchedules);
         }
     }
 }

@@ -42,7 +42,9 @@ namespace selriFen.Infrastructure
 			container.RegisterInstance<S>(item);
 			if (action != null)
 				action(item);
-			container.BuildUp(item);
+			// Unity 5 builds an instance registration up with nothing injected: under a name of its own
+			// the build-up runs T's injection members on the instance, and S still resolves to it.
+			container.BuildUp(typeof(T), item, typeof(T).FullName);
 			return item;
 		}
 	}
