@@ -155,7 +155,7 @@ namespace Tests.WebServices
         /// application certificate, a placeholder the issue leaves in place). Its field initializers run;
         /// the fields its body sets are set as it sets them.
         /// </summary>
-        static Consumer NewConsumer(ServersAddressing addressing, IIB24Profiles profiles)
+        internal static Consumer NewConsumer(IServersAddressing addressing, IIB24Profiles profiles)
         {
             var consumer = (Consumer)FormatterServices.GetUninitializedObject(typeof(Consumer));
             var constructor = typeof(Consumer).GetConstructor(new[] { typeof(IServersAddressing), typeof(IIB24Profiles) });
@@ -171,7 +171,7 @@ namespace Tests.WebServices
             Set(consumer, "serversAddressing", addressing);
             Set(consumer, "addressCheckLock", new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion));
             Set(consumer, "isScheduledCheckScheduled", true);
-            Set(consumer, "csmclient", new CSMClient(new Uri("http://127.0.0.1:9/csm"), new Uri("http://127.0.0.1:9/profile")));
+            Set(consumer, "csmclient", new CSMClient(new Uri(url), new Uri(url)));
             Set(consumer, "profiles", profiles);
             return consumer;
         }

@@ -38,6 +38,8 @@ using LorvaRex.RSync;
 using LorvaRex.ServerActions;
 using LorvaRex.TransferTasks;
 using Moq;
+using Tests.TransferEngine;
+using Tests.WebServices;
 using OnlineBackup;
 using RalvoRix.Paths;
 using RalvoRix.Paths.LocalPaths;
@@ -165,29 +167,13 @@ namespace Tests.ServerRoundTrip
         /// The service's log-on stack: OnlineBackupFeed over a Consumer on the addresses of the
         /// configuration section. The Consumer's constructor cannot run (it stops at the application
         /// certificate, a placeholder, and under the test host there is no entry assembly for the client
-        /// version), so its fields are set as its body sets them, as 019's tests do.
+        /// version), so it is made as 019's tests make it.
         /// </summary>
         private OnlineBackupFeed NewFeed(out Consumer tunnel, out IServersAddressing addressing)
         {
             var section = new ServersConfigurationSection { WsAddress = "http://127.0.0.1:" + fixture.WebServicePort + "/backup/OnlineBackup" };
             var serversAddressing = new RSWSServersAddressing(section);
-            var consumer = (Consumer)FormatterServices.GetUninitializedObject(typeof(Consumer));
-            var constructor = typeof(Consumer).GetConstructor(new[] { typeof(IServersAddressing), typeof(IIB24Profiles) });
-            var profiles = new Mock<IIB24Profiles>().Object;
-            Assert.Throws<TargetInvocationException>(() => constructor.Invoke(consumer, new object[] { serversAddressing, profiles }));
-            var version = (ProductClientVersion)FormatterServices.GetUninitializedObject(typeof(ProductClientVersion));
-            Set(version, "versionNumber", new Version(1, 0, 0, 0));
-            Set(version, "productCodeString", "Client");
-            Set(version, "operatingSystemString", "Unix");
-            string url = serversAddressing.GetCurrentAddress(AddressName.ServiceAddress);
-            Set(consumer, "clientVersion", version);
-            Set(consumer, "wsRWClient", new OnlineBackupBean { Url = url });
-            Set(consumer, "wsClient", new OnlineBackupBean { Url = url });
-            Set(consumer, "serversAddressing", serversAddressing);
-            Set(consumer, "addressCheckLock", new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion));
-            Set(consumer, "isScheduledCheckScheduled", true);
-            Set(consumer, "csmclient", new CSMClient(new Uri(url), new Uri(url)));
-            Set(consumer, "profiles", profiles);
+            Consumer consumer = WebServiceTests.NewConsumer(serversAddressing, new Mock<IIB24Profiles>().Object);
             var feed = (OnlineBackupFeed)FormatterServices.GetUninitializedObject(typeof(OnlineBackupFeed));
             Set(feed, "tunnel", consumer);
             addressing = serversAddressing;
@@ -316,37 +302,7 @@ namespace Tests.ServerRoundTrip
             File.WriteAllBytes(file, content);
 
             // The upload task as 022's transfer task factory builds it, for the folder just made.
-            IBardLocalPath localPath = MountedLocalPath.Wrap(file);
-            var localElement = new Mock<IFSInfo>();
-            localElement.Setup(e => e.LocalPath).Returns(localPath);
-            localElement.Setup(e => e.Status).Returns(LocalElementStatus.File);
-            localElement.Setup(e => e.Length).Returns(content.Length);
-            localElement.Setup(e => e.Attributes).Returns(FileAttributes.Normal);
-            var folder = new Mock<IDirectory>();
-            folder.Setup(f => f.DatabaseId).Returns((long?)addFolder.Id);
-            folder.Setup(f => f.HasWritePrivilege).Returns(true);
-            var parentHandle = new Mock<IFileSystemHandle>();
-            parentHandle.Setup(h => h.GetElement(It.IsAny<RefreshPriority>())).Returns(folder.Object);
-            var queries = new Mock<IUserQueriesFacade>();
-            var simplifiedQueries = queries.As<ISimplifiedUserQueriesFacade>();
-            simplifiedQueries.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(parentHandle.Object);
-            simplifiedQueries.Setup(q => q.GetTwoWayStatus(It.IsAny<IBardVisualRemotePath>())).Returns(TwoWayStatus.Off);
-            var handles = new Mock<ISynchronizationDatabaseHandlesManager>();
-            handles.Setup(h => h.AcquireUploadTransferLock(It.IsAny<IBardVisualRemotePath>())).Returns(new MemoryStream());
-            var source = new Mock<ISourceConnection>();
-            source.Setup(s => s.GetMimeType(It.IsAny<IBardLocalPath>())).Returns("application/octet-stream");
-            source.Setup(s => s.GetFileStream(It.IsAny<IBardLocalPath>(), It.IsAny<VssUsageMode>(), It.IsAny<Guid>(), It.IsAny<ITransferGroup>(), It.IsAny<ITransferToken>()))
-                .Returns(() => new WorkingCopyHandle(File.OpenRead(file), File.GetLastWriteTime(file)));
-            var group = new Mock<ITransferGroup>();
-            group.Setup(g => g.SourceConnection).Returns(source.Object);
-            group.Setup(g => g.Log).Returns(new Mock<ITransferGroupLog>().Object);
-            var statistics = new Mock<IUploadTasksStatistics>();
-            statistics.Setup(s => s.GenerateNewTaskGuid()).Returns(Guid.NewGuid);
-            var factory = new TransferTasksFactory(queries.Object, null, new Mock<ISynchronizationDatabase>().Object, new Mock<IGuiDispatcher>().Object,
-                handles.Object, actions, statistics.Object, new Mock<ILoggedUserContext>().Object);
-            IUploadTransferTask task = factory.CreateUploadTask(localPath, localElement.Object, new IBardVisualRemotePath("galraRix://anna@example.com/backup"), "a.bin",
-                TransferAction.Upload, AddItemEffect.None, new ConstOverwriteDecisionProvider(false, true),
-                new RemoteFileDescription(EncryptionType.NoEncryption, false, false), false, new Mock<ITransferToken>().Object, 0, group.Object, DateTime.Now);
+            IUploadTransferTask task = TransferEngineTests.NewUploadTask(file, addFolder.Id, "galraRix://anna@example.com/backup", actions, new Mock<ITransferGroup>());
 
             task.Start(session);
 

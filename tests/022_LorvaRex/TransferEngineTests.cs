@@ -152,6 +152,43 @@ namespace Tests.TransferEngine
             return statistics;
         }
 
+        /// <summary>
+        /// The upload task of a local file into the remote folder with the given id, as 022's
+        /// transfer task factory builds it; the group's source connection reads the file.
+        /// </summary>
+        internal static IUploadTransferTask NewUploadTask(string file, long folderId, string remoteFolder, RemoteActionsFactory actions, Mock<ITransferGroup> group)
+        {
+            IBardLocalPath localPath = MountedLocalPath.Wrap(file);
+            var localElement = new Mock<IFSInfo>();
+            localElement.Setup(e => e.LocalPath).Returns(localPath);
+            localElement.Setup(e => e.Status).Returns(LocalElementStatus.File);
+            localElement.Setup(e => e.Length).Returns(new FileInfo(file).Length);
+            localElement.Setup(e => e.Attributes).Returns(FileAttributes.Normal);
+            var folder = new Mock<IDirectory>();
+            folder.Setup(f => f.DatabaseId).Returns((long?)folderId);
+            folder.Setup(f => f.HasWritePrivilege).Returns(true);
+            var parentHandle = new Mock<IFileSystemHandle>();
+            parentHandle.Setup(h => h.GetElement(It.IsAny<RefreshPriority>())).Returns(folder.Object);
+            var queries = new Mock<IUserQueriesFacade>();
+            // The upload task asks through the simplified facade, which IUserQueriesFacade restates.
+            var simplifiedQueries = queries.As<ISimplifiedUserQueriesFacade>();
+            simplifiedQueries.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(parentHandle.Object);
+            simplifiedQueries.Setup(q => q.GetTwoWayStatus(It.IsAny<IBardVisualRemotePath>())).Returns(TwoWayStatus.Off);
+            var handles = new Mock<ISynchronizationDatabaseHandlesManager>();
+            handles.Setup(h => h.AcquireUploadTransferLock(It.IsAny<IBardVisualRemotePath>())).Returns(new MemoryStream());
+            var source = new Mock<ISourceConnection>();
+            source.Setup(s => s.GetMimeType(It.IsAny<IBardLocalPath>())).Returns("application/octet-stream");
+            source.Setup(s => s.GetFileStream(It.IsAny<IBardLocalPath>(), It.IsAny<VssUsageMode>(), It.IsAny<Guid>(), It.IsAny<ITransferGroup>(), It.IsAny<ITransferToken>()))
+                .Returns(() => new WorkingCopyHandle(File.OpenRead(file), File.GetLastWriteTime(file)));
+            group.Setup(g => g.SourceConnection).Returns(source.Object);
+            group.Setup(g => g.Log).Returns(new Mock<ITransferGroupLog>().Object);
+            var factory = new TransferTasksFactory(queries.Object, null, new Mock<ISynchronizationDatabase>().Object, new Mock<IGuiDispatcher>().Object,
+                handles.Object, actions, Statistics().Object, new Mock<ILoggedUserContext>().Object);
+            return factory.CreateUploadTask(localPath, localElement.Object, new IBardVisualRemotePath(remoteFolder), Path.GetFileName(file),
+                TransferAction.Upload, AddItemEffect.None, new ConstOverwriteDecisionProvider(false, true),
+                new RemoteFileDescription(EncryptionType.NoEncryption, false, false), false, new Mock<ITransferToken>().Object, 0, group.Object, DateTime.Now);
+        }
+
         private static RemoteActionsFactory ActionsFactory()
         {
             var providers = new Mock<IStreamDecoratorProviderFactory>();
@@ -176,45 +213,14 @@ namespace Tests.TransferEngine
             {
                 using (var loopback = new Loopback())
                 {
-                    IBardLocalPath localPath = MountedLocalPath.Wrap(file);
-                    var localElement = new Mock<IFSInfo>();
-                    localElement.Setup(e => e.LocalPath).Returns(localPath);
-                    localElement.Setup(e => e.Status).Returns(LocalElementStatus.File);
-                    localElement.Setup(e => e.Length).Returns(content.Length);
-                    localElement.Setup(e => e.Attributes).Returns(FileAttributes.Normal);
-
-                    var folder = new Mock<IDirectory>();
-                    folder.Setup(f => f.DatabaseId).Returns((long?)7);
-                    folder.Setup(f => f.HasWritePrivilege).Returns(true);
-                    var parentHandle = new Mock<IFileSystemHandle>();
-                    parentHandle.Setup(h => h.GetElement(It.IsAny<RefreshPriority>())).Returns(folder.Object);
-                    var queries = new Mock<IUserQueriesFacade>();
-                    // The upload task asks through the simplified facade, which IUserQueriesFacade restates.
-                    var simplifiedQueries = queries.As<ISimplifiedUserQueriesFacade>();
-                    simplifiedQueries.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(parentHandle.Object);
-                    simplifiedQueries.Setup(q => q.GetTwoWayStatus(It.IsAny<IBardVisualRemotePath>())).Returns(TwoWayStatus.Off);
-                    var handles = new Mock<ISynchronizationDatabaseHandlesManager>();
-                    handles.Setup(h => h.AcquireUploadTransferLock(It.IsAny<IBardVisualRemotePath>())).Returns(new MemoryStream());
-
-                    var source = new Mock<ISourceConnection>();
-                    source.Setup(s => s.GetMimeType(It.IsAny<IBardLocalPath>())).Returns("application/octet-stream");
-                    source.Setup(s => s.GetFileStream(It.IsAny<IBardLocalPath>(), It.IsAny<VssUsageMode>(), It.IsAny<Guid>(), It.IsAny<ITransferGroup>(), It.IsAny<ITransferToken>()))
-                        .Returns(() => new WorkingCopyHandle(File.OpenRead(file), File.GetLastWriteTime(file)));
                     var group = new Mock<ITransferGroup>();
-                    group.Setup(g => g.SourceConnection).Returns(source.Object);
-                    group.Setup(g => g.Log).Returns(new Mock<ITransferGroupLog>().Object);
-
-                    var factory = new TransferTasksFactory(queries.Object, null, new Mock<ISynchronizationDatabase>().Object, new Mock<IGuiDispatcher>().Object,
-                        handles.Object, ActionsFactory(), Statistics().Object, new Mock<ILoggedUserContext>().Object);
-                    IUploadTransferTask task = factory.CreateUploadTask(localPath, localElement.Object, new IBardVisualRemotePath("galraRix://backup"), "a.bin",
-                        TransferAction.Upload, AddItemEffect.None, new ConstOverwriteDecisionProvider(false, true),
-                        new RemoteFileDescription(EncryptionType.NoEncryption, false, false), false, new Mock<ITransferToken>().Object, 0, group.Object, DateTime.Now);
+                    IUploadTransferTask task = NewUploadTask(file, 7, "galraRix://backup", ActionsFactory(), group);
 
                     var received = new MemoryStream();
                     Task server = Task.Run(() =>
                     {
                         var request = new AddFilePackageV6(loopback.Server.ReadPackage());
-                        Assert.Equal("a.bin", request.FileName);
+                        Assert.Equal(Path.GetFileName(file), request.FileName);
                         loopback.Server.SendPackage(new NumberValuePackage(42));
                         var receiver = new RSyncReceiver();
                         receiver.EndReceive(WaitFor(receiver.BeginReceive(received, new MemoryStream(), loopback.Server, null, null)));
