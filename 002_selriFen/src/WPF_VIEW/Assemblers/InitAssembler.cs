@@ -52,6 +52,9 @@ namespace selriFen.WPF_View.Assemblers
             ViewContainer.AssemblyWindowAndVM<RemoteLogoutWindow, RemoteLogoutVM>();
             ViewContainer.AssemblyWindowAndVM<AnotherProcessUseAPIWindow, AnotherProcessUseAPIVM>();
             ViewContainer.AssemblyWindowAndVM<ScheduleEditWindow, selriFen.VIEW_MODEL.Windows.ScheduleEditVM>();
+            ViewContainer.AssemblyWindowAndVM<RemoteContentWindow, selriFen.VIEW_MODEL.Windows.RemoteContentWindowVM>();
+            ViewContainer.AssemblyWindowAndVM<ConfigureSQLServerWindow, selriFen.VIEW_MODEL.Windows.ConfigureSQLServerWindowVM>();
+            ViewContainer.AssemblyWindowAndVM<WebBrowserWindow, MessagesWindowVM>(w => w.SetBinding(WebBrowserWindow.URLProperty, "UserMessage.MessageURL"));
             ViewContainer.AssemblyWindowAndVM<PropertiesWindow, selriFen.WPF_ViewModels.PropertiesVM>();
             ViewContainer.AssemblyWindowAndVM<VersioningWindow, selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows.VersioningWindowVM>();
             ViewContainer.AssemblyWindowAndVM<ShareFileWindow, selriFen.WPF_ViewModels.ViewModels.Workspace.ModalWindows.ShareFileVM>();

@@ -4,7 +4,8 @@ using System.Windows.Controls;
 namespace selriFen.WPF_View.Views
 {
     /// <summary>
-    /// A window that shows one web page: URL is navigated to whenever it changes.
+    /// A window that shows one web page: URL is navigated to whenever it changes. Below it are the
+    /// view model's two custom commands (WebBrowserWindowWM).
     /// </summary>
     public class WebBrowserWindow : Window
     {
@@ -16,7 +17,25 @@ namespace selriFen.WPF_View.Views
         public WebBrowserWindow()
         {
             browser = new WebBrowser();
-            Content = browser;
+            var commands = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
+            commands.Children.Add(CommandButton(1));
+            commands.Children.Add(CommandButton(2));
+            DockPanel.SetDock(commands, Dock.Bottom);
+            var panel = new DockPanel();
+            panel.Children.Add(commands);
+            panel.Children.Add(browser);
+            Content = panel;
+        }
+
+        static Button CommandButton(int number)
+        {
+            var button = new Button();
+            button.SetBinding(Button.CommandProperty, "CustomCommand" + number);
+            button.SetBinding(ContentControl.ContentProperty, "CustomCommandName" + number);
+            button.SetBinding(UIElement.IsEnabledProperty, "CustomCommandEnabled" + number);
+            button.SetBinding(UIElement.VisibilityProperty, "CustomCommandVisibility" + number);
+            button.SetBinding(FrameworkElement.ToolTipProperty, "CustomCommandTooltip" + number);
+            return button;
         }
 
         public string URL

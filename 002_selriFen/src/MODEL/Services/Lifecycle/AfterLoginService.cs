@@ -17,11 +17,13 @@ namespace selriFen.MODEL.Services.Lifecycle
     {
       InitLogicProviders();
       InitServices();
-      // The database backup wizard and the encryption key windows are injected with the facade or
-      // the settings service, so their windows are joined only once those are registered.
+      // The database backup wizard, the encryption key, invitation and log pack windows are injected
+      // with the facade or the services, so their windows are joined only once those are registered.
       ViewContainer.AssemblyWindowAndVM<WPF_View.Views.Wizards.DBBackupWizard.DBBackupWizardWindow, WPF_ViewModels.ViewModels.WizardVMs.DBBackupWizardVM>();
       ViewContainer.AssemblyWindowAndVM<WPF_View.Views.GenerateCypherKeyWindow, WPF_ViewModels.ViewModels.Workspace.ModalWindows.GenerateCypherKeyVM>();
       ViewContainer.AssemblyWindowAndVM<WPF_View.Views.LoadCypherKeyWindow, WPF_ViewModels.ViewModels.Workspace.ModalWindows.LoadCypherKeyVM>();
+      ViewContainer.AssemblyWindowAndVM<WPF_View.Views.WebBrowserWindow, VIEW_MODEL.Windows.ShowInvitationWindowVM>(w => w.SetBinding(WPF_View.Views.WebBrowserWindow.URLProperty, "InvitationURL"));
+      ViewContainer.AssemblyWindowAndVM<WPF_View.Views.OpenLogsLocalizationsWindow, WPF_ViewModels.ViewModels.OpenLogsLocalizationsWindowVM>();
       DoActions();
     }
 
