@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 
 namespace selriFen.WPF_View.Views
 {
@@ -33,7 +34,8 @@ namespace selriFen.WPF_View.Views
             button.SetBinding(Button.CommandProperty, "CustomCommand" + number);
             button.SetBinding(ContentControl.ContentProperty, "CustomCommandName" + number);
             button.SetBinding(UIElement.IsEnabledProperty, "CustomCommandEnabled" + number);
-            button.SetBinding(UIElement.VisibilityProperty, "CustomCommandVisibility" + number);
+            // Collapsed for a view model with no custom commands (RegistrationWindowVM).
+            button.SetBinding(UIElement.VisibilityProperty, new Binding("CustomCommandVisibility" + number) { FallbackValue = Visibility.Collapsed });
             button.SetBinding(FrameworkElement.ToolTipProperty, "CustomCommandTooltip" + number);
             return button;
         }
