@@ -48,6 +48,15 @@ namespace IBardClient
                 return;
             }
 
+            RunApp(restarted, hostingProcessServiceUri);
+        }
+
+        /// <summary>
+        /// The windowed client. It is kept out of Main, whose types Mono loads before Main runs, so
+        /// that the command line above needs no WPF.
+        /// </summary>
+        private static void RunApp(bool restarted, string hostingProcessServiceUri)
+        {
             // Decides whether errors are shown through the WPF helper or through a plain message
             // box.
             bool wpfAppInitializedAlready = false;
