@@ -21,12 +21,8 @@ using selriFen.VIEW_MODEL.Items.TaskScheduler;
 using selriFen.WPF_Model.Services;
 using selriFen.WPF_ViewModels.ViewModels;
 using selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs;
-using selriFen.WPF_ViewModels.ViewModels.WizardVMs.General;
-using SchedulesVM = selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs.SchedulesVM;
-using FiltersVM = selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs.FiltersVM;
 using selriFen.WPF_ViewModels.ViewModels.Workspace;
 using ServiceClientCommon;
-using Unity;
 using Utils;
 using Xunit;
 
@@ -176,7 +172,8 @@ namespace Tests.Screens
             Assert.Equal("", security.OldPassword);
             Assert.Equal("", security.NewPassword2);
         }
-            [Fact]
+
+        [Fact]
         public void TaskListFileBackupWizardAddsTheTaskWithTheChosenScheduleAndFilter()
         {
             // TasksVM.AddFilesBackupCommand opens FilesBackupWizardVM, and its schedule and filter
