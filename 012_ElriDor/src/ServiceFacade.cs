@@ -589,6 +589,8 @@ namespace ElriDor
 		private LogOnReturnInformation LoginToServer(ISidCredentials rawCredentials, string sidToLogout)
 		{
 			var ri = _webServices.LogOn(new PlainAuthCredentials(rawCredentials.Login, rawCredentials.Sid, rawCredentials.Password.ToCharArray()), sidToLogout);
+			rawCredentials.SystemLogin = ri.SystemLogin;
+			rawCredentials.Email = ri.UserEmail;
 			PrepareRSync(ri, rawCredentials);
 			return ri;
 		}
@@ -1246,6 +1248,7 @@ namespace ElriDor
 					IB24Credentials newCredentials = new IB24Credentials(Credentials, newPassword);
 					// 020's form: the server keeps the password hashes (p, pFromEmail) itself.
 					_webServices.ChangePassword(oldPassword, newPassword);
+					Credentials = newCredentials;
 					if (_profileManager.GetProfile(newCredentials.Login, newCredentials.Sid) != null)
 					{
 						_profileManager.AddOrUpdateCredentials(newCredentials);

@@ -127,7 +127,7 @@ namespace RalvoRix
             TResult result = default(TResult);
             // The result is assigned only by a call that returned. Any failure propagates instead
             // of yielding the default.
-            RetryOnEvilRemotingException(() => result = method());
+            RetryOnEvilRemotingException(() => { result = method(); });
             return result;
         }
 

@@ -207,9 +207,11 @@ namespace BackupServer
 
         public GetUrlsDictByLangResponse GetUrlsDictByLang(GetUrlsDictByLang request)
         {
-            // Pages of the product's web site are not served here: the list is empty and the client
-            // keeps its own defaults for the addresses it needs.
-            return new GetUrlsDictByLangResponse { Dictionary = new xmlUrlsDictionary { dict = new xmlStringToStringDictionaryEntry[0] } };
+            // Pages of the product's web site are not served here: only the addresses the client parses
+            // or formats, on this server's own listener; the client keeps its defaults for the others.
+            string self = "http://127.0.0.1:" + Settings.WebServicePort;
+            var urls = new Dictionary<string, string> { { "CSMAPI", self + "/" }, { "ProfileAPI", self + "/" }, { "SharingLinkFormat", self + "/link/{0}" } };
+            return new GetUrlsDictByLangResponse { Dictionary = new xmlUrlsDictionary { dict = urls.Select(u => new xmlStringToStringDictionaryEntry { key = u.Key, value = u.Value }).ToArray() } };
         }
 
         public GetNewestLangVersionResponse GetNewestLangVersion(GetNewestLangVersion request)

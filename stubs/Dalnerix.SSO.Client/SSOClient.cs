@@ -187,6 +187,7 @@ namespace Dalnerix.SSO.Client.Exceptions
     public class SessionExpiredException : Exception
     {
         public SessionExpiredException(string message) : base(message) { }
+        protected SessionExpiredException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
     }
 }
 
@@ -196,6 +197,7 @@ namespace Dalnerix.SSO.Client.Exceptions.SSO
     public class UnauthorizedOperationException : Exception
     {
         public UnauthorizedOperationException(string message) : base(message) { }
+        protected UnauthorizedOperationException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
     }
 }
 

@@ -4,20 +4,25 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Remoting.Channels;
 using System.Runtime.Serialization;
 using System.Security;
 using System.Threading;
 using ElriDor;
 using ElriDor.API;
+using BackupServer;
 using IBardCore;
 using IBardCore.Communication.WebServices;
 using JalraNia.HighLevelLogic;
+using JalraNia.HighLevelLogic.GUI;
 using JalraNia.RemoteCommunication;
 using JalraNia.RemoteCommunication.Exceptions;
 using MiddleLayerSubsystems;
 using ServiceClientCommon;
 using ServiceClientCommon.API;
 using Moq;
+using Tests.ServerRoundTrip;
+using Utils.Helpers;
 using Xunit;
 
 namespace Tests.ServiceProgram
@@ -47,6 +52,75 @@ namespace Tests.ServiceProgram
             using (var hostProcess = new HostProcess(new[] { "-other" }))
             {
                 Assert.False(hostProcess.HasExited);
+            }
+        }
+    }
+
+    /// <summary>
+    /// galraRix.exe started as the README starts it under Mono (its installation path in the registry of
+    /// the HOME it is given), the backup-server stand-in on the ports of the settings file deployed beside
+    /// it, and a client that logs on over remoting as 002's PreInitService and LoginService do.
+    /// </summary>
+    [Collection("IBardCLI remoting")]
+    public class ServiceLogOnTests
+    {
+        [Fact]
+        public void ClientLogsOnToTheRunningServiceWhoseFacadesAnswer()
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            string home = Path.Combine(Path.GetTempPath(), "galraRix-logon-" + Guid.NewGuid().ToString("N"));
+            string registry = Path.Combine(home, ".mono", "registry", "CurrentUser", "software", "dalnerix", "ibard");
+            Directory.CreateDirectory(registry);
+            File.WriteAllText(Path.Combine(registry, "values.xml"), "<values><value name=\"InstalationPath\" type=\"string\">" + bin + "</value></values>");
+            ServerSettings settings = ServerSettings.Load(Path.Combine(bin, "BackupServer.settings.xml"));
+            settings.BaseFolder = home;
+            settings.VersionServicePort = ServerFixture.FreePort();
+            var start = new ProcessStartInfo("mono", "galraRix.exe -hostProcess:" + Process.GetCurrentProcess().Id) { UseShellExecute = false, WorkingDirectory = bin };
+            start.EnvironmentVariables["HOME"] = home;
+            // The stand-in's TLS certificate is trusted in this user's store, which the service shares.
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            IChannelConfigurator configurator = IBardChannelConfigurator.GetCurrentConfigurator(9091);
+            IChannel channel = configurator.ConfigureClientChannel();
+            ChannelServices.RegisterChannel(channel, false);
+            using (var server = new Server(settings))
+            using (Process service = Process.Start(start))
+            {
+                try
+                {
+                    server.Start();
+                    var provider = (IServiceAdministratorProvider)Activator.GetObject(typeof(IServiceAdministratorProvider), configurator.GetChannelUri(9091) + "/ServiceAdministratorProvider");
+                    IServiceAdministrator administrator = null;
+                    for (int attempt = 0; administrator == null; attempt++)
+                    {
+                        try { administrator = provider.ServiceAdministrator; }
+                        catch (Exception) when (attempt < 60) { Thread.Sleep(1000); }
+                    }
+                    Func<string, IServiceFacade> connect = password =>
+                    {
+                        IAsyncResult result = administrator.BeginConnect(new IB24Credentials("user@example.com", password, WindowsPrincipalHelper.UserSid, new object()), null, null, null);
+                        result.AsyncWaitHandle.WaitOne();
+                        return administrator.EndConnect(result);
+                    };
+
+                    IServiceFacade facade = connect("secret");
+
+                    Assert.Equal("user@example.com", facade.Credentials.Login);
+                    Assert.True(System.Runtime.Remoting.RemotingServices.IsTransparentProxy(facade.TaskManagementFacade));
+                    Assert.NotNull(facade.ScheduleFacade.GetSchedulesDescriptors());
+                    // A question that returns a value, answered by the service's own GUI stand-in.
+                    Assert.False(facade.UserActionsFacade.AskAndDisableSynchronizationOnRoots(new long[0], GuiProviderContext.Empty));
+                    // A wrong password is refused with the sign-in's own error.
+                    Exception refused = Record.Exception(() => connect("wrong"));
+                    Assert.IsNotType<SerializationException>(refused);
+                    Assert.NotNull(refused);
+                    Assert.False(service.HasExited);
+                }
+                finally
+                {
+                    service.Kill();
+                    ChannelServices.UnregisterChannel(channel);
+                    Directory.Delete(home, true);
+                }
             }
         }
     }

@@ -151,9 +151,8 @@ namespace Tests.WebServices
 
         /// <summary>
         /// A Consumer on the given addresses. The constructor cannot run here: under the test host there is
-        /// no entry assembly, whose version ProductClientVersion reads (and in the service it stops at the
-        /// application certificate, a placeholder the issue leaves in place). Its field initializers run;
-        /// the fields its body sets are set as it sets them.
+        /// no entry assembly, whose version ProductClientVersion reads (the service's log-on test runs it in
+        /// galraRix.exe). Its field initializers run; the fields its body sets are set as it sets them.
         /// </summary>
         internal static Consumer NewConsumer(IServersAddressing addressing, IIB24Profiles profiles)
         {

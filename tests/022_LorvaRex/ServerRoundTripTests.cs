@@ -156,9 +156,8 @@ namespace Tests.ServerRoundTrip
 
         /// <summary>
         /// The service's log-on stack: OnlineBackupFeed over a Consumer on the addresses of the
-        /// configuration section. The Consumer's constructor cannot run (it stops at the application
-        /// certificate, a placeholder, and under the test host there is no entry assembly for the client
-        /// version), so it is made as 019's tests make it.
+        /// configuration section. The Consumer's constructor cannot run (under the test host there is no
+        /// entry assembly for the client version), so it is made as 019's tests make it.
         /// </summary>
         private OnlineBackupFeed NewFeed(out Consumer tunnel, out IServersAddressing addressing)
         {

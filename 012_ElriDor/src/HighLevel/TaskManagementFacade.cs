@@ -32,7 +32,7 @@ namespace IBardHighLevel.Actions
     /// and a root of the synchronization engine, added in that order under a recovery info; a
     /// database backup task is the SQL Server feature's. Removing undoes the same steps.
     /// </summary>
-    public class TaskManagementFacade : ITaskManagementFacade
+    public class TaskManagementFacade : MarshalByRefObject, ITaskManagementFacade
     {
         private readonly ISQLServerBackupFeature _sqlServerBackup;
         private readonly IUserQueriesFacade _userQueriesFacade;

@@ -20,7 +20,7 @@ namespace IBardHighLevel.TaskScheduler
     /// "--triggerId") synchronizes every file backup task and backs up every database of its
     /// schedule.
     /// </summary>
-    public class ScheduleFacade : IScheduler
+    public class ScheduleFacade : MarshalByRefObject, IScheduler
     {
         private readonly ISynchronizationDatabase _database;
         private readonly WindowsTasksPersistance _localStore;

@@ -64,14 +64,15 @@ namespace IBardHighLevel.TaskScheduler.Migration
                 _synchronizationDatabase.DeleteSchedule(old, null);
                 converted = true;
             }
-            foreach (IDatabaseBackupConfiguration configuration in new[] { _backupConfiguration, _oldBackupConfiguration }.Where(c => c != null))
+            // The current configuration keeps no schedules of its own (GetAllSchedules throws there): only the old one has them.
+            if (_oldBackupConfiguration != null)
             {
-                foreach (DBBackupScheduleData old in configuration.GetAllSchedules().ToList())
+                foreach (DBBackupScheduleData old in _oldBackupConfiguration.GetAllSchedules().ToList())
                 {
                     Schedule schedule = Convert(old, ScheduleType.Normal);
                     _scheduleFacade.Persist(schedule);
                     MoveDatabaseTasks(old.ProfileId, schedule.ProfileId);
-                    configuration.RemoveSchedule(old);
+                    _oldBackupConfiguration.RemoveSchedule(old);
                     converted = true;
                 }
             }

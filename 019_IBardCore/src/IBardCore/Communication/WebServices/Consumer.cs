@@ -108,8 +108,10 @@ namespace IBardCore.Communication.WebServices
             ssoclient.SetLanguage(AppConfig.Instance.LanguageCode);
             this.profiles = profiles;
 
-            string certificate = "<APP_CERTIFICATE_BASE64>";
-            ssoclient.AddRawAppCertificate(Convert.FromBase64String(certificate), "<APP_CERTIFICATE_PASSWORD>".ToCharArray());
+            // The application certificate and its password come from the program's appSettings when set.
+            string certificate = System.Configuration.ConfigurationManager.AppSettings["AppCertificate"] ?? "<APP_CERTIFICATE_BASE64>";
+            string certificatePassword = System.Configuration.ConfigurationManager.AppSettings["AppCertificatePassword"] ?? "<APP_CERTIFICATE_PASSWORD>";
+            ssoclient.AddRawAppCertificate(Convert.FromBase64String(certificate), certificatePassword.ToCharArray());
         }
 
         private bool IsScheduledCheckScheduled

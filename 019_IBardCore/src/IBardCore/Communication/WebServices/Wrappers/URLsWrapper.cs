@@ -336,6 +336,7 @@ namespace IBardCore.Communication.WebServices.Wrappers
     /// Both the constructor and the implicit conversion accept null; the properties then throw
     /// NullReferenceException.
     /// </summary>
+    [Serializable]
     public class UserFilePrivilegesWrapper : ISharingPrivileges
     {
 
