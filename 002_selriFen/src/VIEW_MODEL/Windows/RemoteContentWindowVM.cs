@@ -1,10 +1,16 @@
+using System.Collections.Generic;
 using System.Windows.Input;
+using IBardClient.WPF_Model;
+using JalraNia.DataElements;
 using JalraNia.FunctionalSubsystems.Crypt;
 using JalraNia.HighLevelLogic.GUI;
 using selriFen.Infrastructure;
+using selriFen.WPF_Model.ObjectLists;
+using selriFen.WPF_Model.Services;
 using selriFen.WPF_ViewModels.Utils;
 using selriFen.WPF_ViewModels.ViewModels;
 using selriFen.WPF_ViewModels.ViewModels.Workspace;
+using Unity;
 
 namespace selriFen.VIEW_MODEL.Windows
 {
@@ -15,6 +21,15 @@ namespace selriFen.VIEW_MODEL.Windows
     public class RemoteContentWindowVM : WindowViewModel, IRemoteActionInfo
     {
         private RemoteContentPanelVM _panel;
+        private SchedulesService _schedulesService;
+        private FiltersService _filtersService;
+
+        [InjectionMethod]
+        public void Inject(SchedulesService schedulesService, FiltersService filtersService)
+        {
+            _schedulesService = schedulesService;
+            _filtersService = filtersService;
+        }
 
         public RemoteContentAction RemoteAction { get; set; }
 
@@ -23,6 +38,19 @@ namespace selriFen.VIEW_MODEL.Windows
         public RemoteContentPanelVM Panel
         {
             get { return _panel; }
+        }
+
+        /// <summary>
+        /// The schedules and filters the client loaded, from which SelectedScheduleId and SelectedFilterId are picked.
+        /// </summary>
+        public IList<IScheduleDescriptor> FilesSchedules
+        {
+            get { return _schedulesService.FilesScheduleDatas; }
+        }
+
+        public FilterDatasList FilesFilters
+        {
+            get { return _filtersService.FilterDatas; }
         }
 
         public long SelectedScheduleId { get; set; }
