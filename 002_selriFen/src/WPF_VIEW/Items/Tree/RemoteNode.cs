@@ -218,7 +218,7 @@ namespace selriFen.WPF_VIEW.Items.Tree
     }
 
     /// <summary>
-    /// A virtual folder of the file system's top level, found by its fixed internal id.
+    /// A virtual folder of the file system's top level, found and addressed by its fixed internal id.
     /// </summary>
     public abstract class TopLevelVirtualNode : RemoteNode
     {
@@ -243,7 +243,7 @@ namespace selriFen.WPF_VIEW.Items.Tree
                 _helper.GetViewChildren(top, out directories, out files);
                 IDirectory directory = directories.First(d => d.InternalId == (ulong)_id);
                 Name = directory.Name;
-                _path = top.Combine(directory.Name);
+                _path = top.Combine(directory.InternalName);
             }
             return _path;
         }
