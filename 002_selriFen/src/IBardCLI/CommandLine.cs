@@ -277,7 +277,7 @@ namespace IBardCLI
             if (!IsGuiStarted())
             {
                 string currentDirectory = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
-                string guiPath = Path.Combine(currentDirectory, "iBardClient.exe");
+                string guiPath = Path.Combine(currentDirectory, "IBardClient.exe");
                 Process.Start(guiPath);
             }
         }
