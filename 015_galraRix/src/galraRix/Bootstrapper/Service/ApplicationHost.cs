@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Security.Permissions;
+using System.Threading;
 
 namespace galraRix.Bootstrapper.Service
 {
@@ -43,8 +44,7 @@ namespace galraRix.Bootstrapper.Service
         public void Restart()
         {
             _source.TraceInformation("Restart application command");
-            // Waits for the child to exit on its own rather than signalling it; anything that
-            // should make it close has to be sent before this call.
+            // Signals the child's graceful exit event and waits for it to exit.
             WaitForExitChildProcess();
             ExecuteApplication(_lastExecuteArgs);
         }
@@ -63,6 +63,11 @@ namespace galraRix.Bootstrapper.Service
             }
 
             _source.TraceInformation("Exit");
+            // The child's Main waits on this named event and then stops its logic.
+            using (var exitEvent = new EventWaitHandle(false, EventResetMode.ManualReset, BrandingConstants.GracefulExitEvent))
+            {
+                exitEvent.Set();
+            }
             
             // The child gets 10 seconds to exit, after which it is killed.
             if (!_childProcess.WaitForExit(10000))
