@@ -45,9 +45,10 @@ namespace galraRix.Bootstrapper.MsSqlRecovery
             _domainThread = new Thread(() =>
             {
                 // The child domain's base is the executable's own folder, so its dependencies
-                // resolve next to it rather than beside this launcher.
+                // resolve next to it rather than beside this launcher; its config file is its own.
                 var appDomainSetup = new AppDomainSetup(){
                     ApplicationBase            = Path.GetDirectoryName(Path.Combine(ApplicationBase, PathToExecutable)),
+                    ConfigurationFile          = Path.Combine(ApplicationBase, PathToExecutable) + ".config",
                     DisallowCodeDownload       = true
                 };
 
@@ -55,7 +56,7 @@ namespace galraRix.Bootstrapper.MsSqlRecovery
 
                 // Blocks this thread until the recovery program's entry point returns; the trace
                 // line runs only afterwards.
-                _childProcess.ExecuteAssembly(Path.Combine(ApplicationBase, PathToExecutable), AppDomain.CurrentDomain.Evidence, args);
+                _childProcess.ExecuteAssembly(Path.Combine(ApplicationBase, PathToExecutable), args);
                 _source.TraceInformation("Creating process");
             });
 

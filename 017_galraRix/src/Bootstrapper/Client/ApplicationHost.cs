@@ -101,8 +101,9 @@ namespace galraRix.Bootstrapper.Client
                                                       _source.TraceInformation("Creating domain");
 
                                                       // The client's own directory is used as the base so
-                                                      // that its assemblies load from its version folder.
-                                                      AppDomainSetup info = new AppDomainSetup { ApplicationBase = System.IO.Path.GetDirectoryName(PathToExecutable), DisallowCodeDownload = true };
+                                                      // that its assemblies load from its version folder, and
+                                                      // its own config file is the domain's.
+                                                      AppDomainSetup info = new AppDomainSetup { ApplicationBase = System.IO.Path.GetDirectoryName(PathToExecutable), ConfigurationFile = PathToExecutable + ".config", DisallowCodeDownload = true };
                                                       _childProcess = AppDomain.CreateDomain("galraRixClientVersionDomain", null, info);
 
                                                       _source.TraceInformation("Executing assembly from: " + PathToExecutable);
