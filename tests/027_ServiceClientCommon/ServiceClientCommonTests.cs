@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests.ServiceClientCommon
 {
-    // Channels are process-wide and the port name is a token (the same for every port): the
+    // Channels are process-wide and the service's port name is the same in every test: the
     // remoting tests of the command line (002) run in this collection too, never beside these.
     [Collection("IBardCLI remoting")]
     public class ServiceClientCommonTests
@@ -51,6 +51,14 @@ namespace Tests.ServiceClientCommon
             }
             Assert.DoesNotContain(server, ChannelServices.RegisteredChannels);
             Assert.DoesNotContain(client, ChannelServices.RegisteredChannels);
+        }
+
+        [Fact]
+        public void ServiceAndGuiServerChannelsGetDifferentPortNames()
+        {
+            // The service's channel (9091) and the client's GUI callback channel, named as each end names it.
+            int guiPort = IBardChannelConfigurator.GenerateGuiPort();
+            Assert.NotEqual(IBardChannelConfigurator.GetCurrentConfigurator(9091).GetChannelUri(9091), IBardChannelConfigurator.GetCurrentConfigurator(guiPort).GetChannelUri(guiPort));
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace IB24ServiceStarter
 			{
 				throw new System.ServiceProcess.TimeoutException("Waiting for the start of remoting timed out!");
 			}
-			var remotingStarted = WaitNamedPipe(galraRix.BrandingConstants.GetRemotingIcpName(_servicePortNumber), (int)timeout.TotalMilliseconds);
+			var remotingStarted = WaitNamedPipe(ServiceClientCommon.IBardChannelConfigurator.GetCurrentConfigurator(_servicePortNumber).GetChannelUri(_servicePortNumber).Replace("ipc://", @"\\.\pipe\"), (int)timeout.TotalMilliseconds);
 			if (!remotingStarted)
 			{
 				throw new System.ServiceProcess.TimeoutException("Waiting for the start of remoting timed out!");
