@@ -314,10 +314,7 @@ namespace BackupServer
                                 throw new RSyncError(ErrorCodes.FileAlreadyExists, node.Name + " exists in " + parent.Id + ".");
                             store.Remove(existing);
                         }
-                        Node oldParent = store.Find(node.ParentId);
-                        if (oldParent != null)
-                            oldParent.Revision++;
-                        node.ParentId = parent.Id;
+                        store.Move(node, parent);
                         Touch(node);
                     }
                     stream.SendOk();
@@ -423,8 +420,21 @@ namespace BackupServer
                     {
                         foreach (Node node in nodes)
                         {
-                            if (store.Find(node.Id) != null)
+                            if (store.Find(node.Id) == null)
+                                continue;
+                            // A deleted element goes to its owner's recycle bin (in place of one of that
+                            // name); deleted there, it is removed for good.
+                            Node bin = store.RecycleBin(node.Owner);
+                            if (node == bin || store.Ancestors(node).Contains(bin))
+                            {
                                 store.Remove(node);
+                                continue;
+                            }
+                            Node previous = store.Child(bin.Id, node.Name);
+                            if (previous != null)
+                                store.Remove(previous);
+                            store.Move(node, bin);
+                            Touch(node);
                         }
                         store.Save();
                     }

@@ -368,6 +368,41 @@ namespace BackupServer
             }
         }
 
+        /// <summary>Puts the node under the new parent; the old parent records the removal of a child.</summary>
+        public void Move(Node node, Node parent)
+        {
+            lock (sync)
+            {
+                Node oldParent = Find(node.ParentId);
+                if (oldParent != null)
+                {
+                    oldParent.LastChildRemoval = DateTime.UtcNow;
+                    oldParent.Revision++;
+                }
+                node.ParentId = parent.Id;
+            }
+        }
+
+        /// <summary>
+        /// The account's recycle bin: the special folder that the web service gives for the type that
+        /// 019's SpecialFolderRequest sends for it (its hidden-string token 627446992), made on first use.
+        /// </summary>
+        public Node RecycleBin(string login)
+        {
+            const string type = "627446992";
+            lock (sync)
+            {
+                long rootId = Account(login).RootId;
+                Node bin = Children(rootId).FirstOrDefault(n => n.SpecialType == type && n.Name == type);
+                if (bin == null)
+                {
+                    bin = new Node { Id = NewId(), ParentId = rootId, Owner = login, Name = type, IsFolder = true, SpecialType = type, Created = DateTime.UtcNow, Modified = DateTime.UtcNow };
+                    Add(bin);
+                }
+                return bin;
+            }
+        }
+
         private void RemoveOne(Node node)
         {
             foreach (FileVersionData v in node.Versions)

@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using CrashRecovery;
 using CymeVel.DatabaseCommon;
 using DatabaseCommonTools;
 using ElriDor;
+using ElriDor.GuiCommunication;
 using IBardHighLevel;
 using IBardHighLevel.Actions;
 using IBardHighLevel.AgentFacadeHelpers;
@@ -21,18 +23,26 @@ using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.Crypt;
 using JalraNia.FunctionalSubsystems.Crypt.MiddleLayerSubsystems.Crypt;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
+using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using JalraNia.HighLevelLogic.GUI;
+using JalraNia.RemoteCommunication;
 using JalraNia.RemoteCommunication.Actions;
 using JalraNia.RemoteCommunication.Actions.Synchronize;
 using JalraNia.RemoteCommunication.Exceptions;
 using JalraNia.RemoteCommunication.RSync;
 using JalraNia.TaskScheduler;
+using LorvaRex;
 using LorvaRex.ServerActions;
 using LorvaRex.SourceAccess;
+using LorvaRex.TransferTasksManagement.TransferGrouping;
+using LorvaRex.TransferTasksResore;
+using LorvaRex.UserActionsFactory;
 using Moq;
 using RalvoRix.Paths;
+using RalvoRix.Paths.LocalPaths;
+using ServiceClientCommon;
 using WelvoDor;
 using Xunit;
 using Host = WindowsTaskScheduler;
@@ -131,6 +141,29 @@ namespace Tests.HighLevel
             return parent.Object;
         }
 
+        public readonly Mock<IUserQueriesFacade> Remote = new Mock<IUserQueriesFacade>();
+        public TransferTaskManagerStatistics TransferStatistics;
+        public TransferTasksManager Transfers;
+
+        /// <summary>
+        /// The user's actions as ServiceFacade.Start joins them: the transfer engine (statistics, a manager whose
+        /// sessions are not started, the tasks factory) under the service's own GUI (no client registered); the
+        /// remote tree is what Remote gives.
+        /// </summary>
+        public UserActionsFacade Actions()
+        {
+            var gui = new ElriDor.API.GuiDispatcher(new SwitchingGuiProvider(new DummyGuiProvider(new AutoDecisionProperties())));
+            TransferStatistics = new TransferTaskManagerStatistics(Context, Context.UserTransferLogsDir, _connector.Object, _actions, null);
+            TransferStatistics.Start();
+            Transfers = new TransferTasksManager(Context, gui, null, CrashRecovery, _connector.Object, TransferStatistics);
+            var handles = new SynchronizationDatabaseHandlesManager(Database);
+            var factory = new TransferTasksFactory(Remote.Object, null, Database, gui, handles, _actions, TransferStatistics, Context);
+            var access = new SourceAccessManager(Context, null, null, Database);
+            CrashRecovery.RegisterFactory(new TransferTasksRecoveryFactory(access, factory, Transfers, TransferStatistics, gui));
+            return new UserActionsFacade(gui, CrashRecovery, handles, Database, _connector.Object, Transfers, TransferStatistics, Remote.Object, factory, _actions,
+                                         null, Synchronization.Object, null, null, new LogOnReturnInformation(), access, Context, null);
+        }
+
         public void AddBackup(IBardLocalPath localPath, long remoteId, long? scheduleId = null)
         {
             Tasks.AddFilesBackupTasks(RemoteFolder(remoteId, localPath.GetFileName()),
@@ -213,6 +246,69 @@ namespace Tests.HighLevel
                 Assert.Single(stack.Performed.FindAll(a => a is IAddSynchronizationRootAction));
                 stack.Synchronization.Verify(s => s.AddSynchronizationRoot(documents, true, SynchronizationType.OneWay), Times.Once());
                 Assert.Empty(stack.CrashRecovery.GetInfoCollection());
+            }
+        }
+
+        private static readonly IBardVisualRemotePath Backup = IBardVisualRemotePath.Wrap("galraRix://?udir/backup");
+
+        [Fact]
+        public void UploadedFileJoinsATransferGroupOverItsSourceConnection()
+        {
+            using (var stack = new UserStack())
+            {
+                UserActionsFacade actions = stack.Actions();
+                IBardLocalPath file = stack.LocalFolder("Documents").Combine("a.txt");
+                File.WriteAllText(file.FullPath, "content");
+
+                IUploadTransferTask task = actions.CopyToIBard(Backup, file, null, AddItemEffect.Copy, new RemoteFileDescription(EncryptionType.None, false, false),
+                                                               false, GuiProviderContext.Empty, new ConstOverwriteDecisionProvider(false, true)).Single();
+
+                Assert.Same(task, stack.Transfers.TasksList.Single());
+                Assert.True(stack.TransferStatistics.ExistsTransferGroup(task.TransferGroup.TransferGroupId));
+                Assert.True(task.TransferGroup.ContainsTransferTask(task.Id));
+                Assert.Equal(7, task.TransferGroup.SourceConnection.GetInfo(file).Length);
+            }
+        }
+
+        [Fact]
+        public void DownloadWithoutOverwriteProviderAsksTheGuiAboutALocalFile()
+        {
+            using (var stack = new UserStack())
+            {
+                UserActionsFacade actions = stack.Actions();
+                IBardLocalPath folder = stack.LocalFolder("Restored");
+                File.WriteAllText(folder.Combine("a.txt").FullPath, "local");
+                var remote = new Mock<IFileSystemHandle>();
+                remote.Setup(h => h.GetElement()).Returns(new Mock<IFile>().Object);
+                stack.Remote.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(remote.Object);
+
+                // As 002's RecoverToSpecifiedLocationCommand restores: no overwrite decision provider.
+                ITransferTask task = actions.Restore(Backup.Combine("a.txt"), (MountedLocalPath)folder, "a.txt", GuiProviderContext.Empty, null).Single();
+                task.Start(new Mock<IRemoteActionSession>().Object);
+
+                // The service's own GUI keeps the local file.
+                Assert.Equal(TransferStatus.Stopped, task.Status);
+                Assert.Equal("local", File.ReadAllText(folder.Combine("a.txt").FullPath));
+            }
+        }
+
+        [Fact]
+        public void UploadedFolderQueuesItsContentsAfterIt()
+        {
+            using (var stack = new UserStack())
+            {
+                UserActionsFacade actions = stack.Actions();
+                IBardLocalPath docs = stack.LocalFolder("Docs");
+                Directory.CreateDirectory(docs.Combine("sub").FullPath);
+                File.WriteAllText(docs.Combine("a.txt").FullPath, "a");
+                File.WriteAllText(docs.Combine("sub").Combine("c.txt").FullPath, "c");
+
+                // As 002's RemoteActionsService copies.
+                actions.CopyToIBard(Backup, new[] { docs }, AddItemEffect.Copy, new RemoteFileDescription(EncryptionType.None, false, false), false,
+                                    GuiProviderContext.Empty, null);
+
+                Assert.Equal(new[] { "Docs", "Docs/a.txt", "Docs/sub", "Docs/sub/c.txt" }.Select(p => Backup.FullPath + "/" + p),
+                             stack.Transfers.TasksList.Select(t => t.RemotePath.FullPath));
             }
         }
 

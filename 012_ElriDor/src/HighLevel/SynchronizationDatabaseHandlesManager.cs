@@ -188,6 +188,11 @@ namespace IBardHighLevel.SynchronizationDatabaseWrapper
 
             public void MoveTo(ISynchronizationDatabaseSubtreeHandle newSubtree)
             {
+                if (!Database.IsSynchronized(_remotePath))
+                {
+                    Database.RenameUnsynchronizedFiles(_remotePath, newSubtree.RemotePath);
+                    return;
+                }
                 Database.MoveSynchronizedFiles(_remotePath, newSubtree.RemotePath);
             }
 

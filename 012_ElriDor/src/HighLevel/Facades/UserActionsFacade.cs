@@ -22,6 +22,7 @@ using JalraNia.RemoteCommunication.Actions;
 using JalraNia.RemoteCommunication.CSM;
 using JalraNia.RemoteCommunication.RSync;
 using LorvaRex.EventServer;
+using LorvaRex.Utils;
 using RalvoRix.Paths;
 using RalvoRix.Paths.LocalPaths;
 using Utils;
@@ -152,17 +153,33 @@ namespace LorvaRex.UserActionsFactory
                                                           RemoteFileDescription remoteFileDescription, bool forceVSS, GuiProviderContext guiCtx,
                                                           IUploadOverwriteDecisionProvider uploadOverwriteProvider = null)
         {
-            IFSInfo info;
-            using (ISourceConnection connection = _accessManager.CreateConnection(sourcePath))
+            ISourceConnection connection = _accessManager.CreateConnection(sourcePath);
+            ITransferGroup group = _statistics.CreateTransferGroup(connection, guiCtx);
+            ITransferGroupPreparingHandle preparing = group.CreatePreparingHandle();
+            IUploadOverwriteDecisionProvider overwrite = uploadOverwriteProvider ?? new UploadOverwriteDecisionProvider(_guiDispatcher);
+            var tasks = new List<IUploadTransferTask>();
+            Action<IFSInfo, IBardVisualRemotePath, string> queue = null;
+            queue = (info, parent, name) =>
             {
-                info = connection.GetInfo(sourcePath);
-            }
-            IUploadTransferTask task = _tasksFactory.CreateUploadTask(sourcePath, info, targetPath, remoteName ?? info.Name, TransferAction.Upload, addItemEffect,
-                                                                      uploadOverwriteProvider, remoteFileDescription, forceVSS, _tasksManager.GetUploadToken(), 0,
-                                                                      null, info.CreationTime);
-            _tasksManager.AddToQueue(task);
+                IUploadTransferTask task = _tasksFactory.CreateUploadTask(info.LocalPath, info, parent, name, TransferAction.Upload, addItemEffect,
+                                                                          overwrite, remoteFileDescription, forceVSS, _tasksManager.GetUploadToken(), 0,
+                                                                          group, info.CreationTime);
+                _tasksManager.AddToQueue(task);
+                tasks.Add(task);
+                var folder = info as IFSDirectoryInfo;
+                if (folder != null)
+                {
+                    foreach (IFSInfo child in folder.GetFiles().Concat(folder.GetDirectories()))
+                    {
+                        queue(child, parent.Combine(name), child.Name);
+                    }
+                }
+            };
+            IFSInfo sourceInfo = connection.GetInfo(sourcePath);
+            queue(sourceInfo, targetPath, remoteName ?? sourceInfo.Name);
+            preparing.ReleaseHandle();
             Gui(guiCtx).NotifyCopyEnqueued();
-            return new List<IUploadTransferTask> { task };
+            return tasks;
         }
 
         public ICollection<IUploadTransferTask> CopyToIBard(IBardVisualRemotePath targetPath, IEnumerable<IBardLocalPath> localPaths, AddItemEffect addItemEffect,
@@ -170,6 +187,7 @@ namespace LorvaRex.UserActionsFactory
                                                           IUploadOverwriteDecisionProvider uploadOverwriteDecisionProvider = null)
         {
             var tasks = new List<IUploadTransferTask>();
+            uploadOverwriteDecisionProvider = uploadOverwriteDecisionProvider ?? new UploadOverwriteDecisionProvider(_guiDispatcher);
             foreach (IBardLocalPath path in localPaths)
             {
                 tasks.AddRange(CopyToIBard(targetPath, path, null, addItemEffect, remoteFileDescription, forceVSS, guiCtx, uploadOverwriteDecisionProvider));
@@ -296,6 +314,13 @@ namespace LorvaRex.UserActionsFactory
         public bool RenameWithIBardWithGui(ISynchronizationDatabaseSubtreeHandle handle, InternalPath elementPath, string newName, GuiProviderContext guiCtx)
         {
             IBardVisualRemotePath oldPath = RemotePathOf(elementPath);
+            if (handle == null)
+            {
+                using (ISynchronizationDatabaseSubtreeHandle subtree = _handlesManager.AcquireSubtreeOperationLock(oldPath))
+                {
+                    return RenameWithIBardWithGui(subtree, elementPath, newName, guiCtx);
+                }
+            }
             IBardVisualRemotePath newPath = oldPath.GetParent().Combine(newName);
             using (ISynchronizationDatabaseSubtreeHandle target = _handlesManager.AcquireSubtreeOperationLock(newPath))
             {
@@ -370,6 +395,7 @@ namespace LorvaRex.UserActionsFactory
 
         public ICollection<IDownloadTransferTask> Restore(IEnumerable<IBardVisualRemotePath> remotePath, GuiProviderContext guiCtx, IDownloadOverwriteDecisionProvider downloadOverwrite = null)
         {
+            downloadOverwrite = downloadOverwrite ?? new DownloadOverwriteDecisionProvider(_guiDispatcher, false);
             return remotePath.SelectMany(p => Restore(p, guiCtx, downloadOverwrite)).ToList();
         }
 
@@ -382,16 +408,29 @@ namespace LorvaRex.UserActionsFactory
         private ICollection<IDownloadTransferTask> QueueDownload(IBardVisualRemotePath remotePath, IBardLocalPath localPath, TransferAction action,
                                                                 IDownloadOverwriteDecisionProvider overwrite, GuiProviderContext guiCtx)
         {
+            overwrite = overwrite ?? new DownloadOverwriteDecisionProvider(_guiDispatcher, false);
             IDownloadTransferTask task = _tasksFactory.CreateDownloadTask(remotePath, localPath, overwrite, action, 0, guiCtx);
             _tasksManager.AddToQueue(task);
-            return new List<IDownloadTransferTask> { task };
+            var tasks = new List<IDownloadTransferTask> { task };
+            using (IFileSystemHandle handle = _queries.ObtainFileSystemHandle(remotePath))
+            {
+                if (handle.GetElement() is IDirectory)
+                {
+                    IDirectory contents = handle.GetContents(RefreshPriority.High);
+                    foreach (IFileSystemElement child in contents.Files.Cast<IFileSystemElement>().Concat(contents.Subdirectories))
+                    {
+                        tasks.AddRange(QueueDownload(remotePath.Combine(child.Name), localPath.Combine(child.Name), action, overwrite, guiCtx));
+                    }
+                }
+            }
+            return tasks;
         }
 
         public void ExecuteFileLocally(InternalPath path, GuiProviderContext guiCtx)
         {
             IBardVisualRemotePath remotePath = RemotePathOf(path);
             IBardLocalPath target = _executionManager.PrepareTargetPath(remotePath.GetFileName());
-            IDownloadTransferTask task = _tasksFactory.CreateDownloadTask(remotePath, target, null, TransferAction.ExecuteLocally, 0, guiCtx);
+            IDownloadTransferTask task = _tasksFactory.CreateDownloadTask(remotePath, target, new DownloadOverwriteDecisionProvider(_guiDispatcher, false), TransferAction.ExecuteLocally, 0, guiCtx);
             _executionManager.Execute(task, target, guiCtx);
         }
 
@@ -672,7 +711,7 @@ namespace LorvaRex.UserActionsFactory
         public ITransferTask DownloadPreviousVersion(IBardVisualRemotePath remoteFile, IRemoteFileVersionData version, IBardLocalPath targetPath,
                                                      IDownloadOverwriteDecisionProvider overwriteProvider, GuiProviderContext guiCtx)
         {
-            IDownloadTransferTask task = _tasksFactory.CreateDownloadPreviousVersionTask(version, remoteFile, targetPath, overwriteProvider, 0, guiCtx);
+            IDownloadTransferTask task = _tasksFactory.CreateDownloadPreviousVersionTask(version, remoteFile, targetPath, overwriteProvider ?? new DownloadOverwriteDecisionProvider(_guiDispatcher, false), 0, guiCtx);
             _tasksManager.AddToQueue(task);
             return task;
         }

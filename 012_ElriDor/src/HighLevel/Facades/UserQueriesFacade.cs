@@ -74,7 +74,7 @@ namespace LorvaRex.UserQueriesFacade
 
         public IFileSystemHandle GetRootHandle()
         {
-            return _handlesManager.ObtainHandle(IBardVisualRemotePath.Wrap(""));
+            return _handlesManager.ObtainHandle(IBardVisualRemotePath.Wrap(IBardVisualRemotePath.FullPrefix));
         }
 
         public IFileSystemHandle GetUserRootHandle()
