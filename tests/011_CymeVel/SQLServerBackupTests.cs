@@ -37,6 +37,7 @@ using RalvoRix.Paths.LocalPaths;
 using RSyncLib;
 using RSyncLib.DataPackages;
 using RSyncLib.DataPackages.InitTaskPackages.SQLBackupPackages;
+using selriFen.WPF_Model.Visitors;
 using Xunit;
 
 namespace Tests.SQLServerBackup
@@ -186,6 +187,24 @@ namespace Tests.SQLServerBackup
             Assert.Equal(task.TemporaryLocalPath, again.TemporaryLocalPath);
             Assert.Equal(AuthenticationType.WindowsNT, again.AuthenticationType);
             Assert.Equal(3u, Feature(true).BackupConfiguration.GetServerTask(Server).MaxIncrementalBackupsAmount);
+        }
+
+        /// <summary>
+        /// The server task keeps the limit of backups that the task was added with, so an edit of the
+        /// task as the client writes it (UpdateTaskVisitor) sends that limit again, not 1.
+        /// </summary>
+        [Fact]
+        public void EditOfTaskSendsLimitItWasAddedWith()
+        {
+            SQLServerBackupFeature feature = Feature(true);
+            IDatabaseBackupTask task = AddTask(feature, package => { });
+            UpdateDatabaseBackupPackage update = null;
+            Task server = ServeOnce(stream => update = new UpdateDatabaseBackupPackage(stream.ReadPackage()));
+
+            new UpdateTaskVisitor { SQLServerBackupFeature = feature }.Visit(task);
+
+            Assert.True(server.Wait(TimeSpan.FromSeconds(30)));
+            Assert.Equal(new object[] { 42UL, 5u }, new object[] { update.DatabaseBackupId, update.MaxBackupLimit });
         }
 
         /// <summary>

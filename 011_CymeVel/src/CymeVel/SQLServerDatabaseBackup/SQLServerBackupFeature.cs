@@ -380,7 +380,7 @@ namespace CymeVel.SQLServerDatabaseBackup
     #region Metody zarządzające zadaniami backupu bazy danych
 
     // Bezpośrednie zapisywanie zadania backupu w lokalnej bazie danych
-    internal IDatabaseBackupTask AddBackupTask(IDatabaseBackupTask task)
+    internal IDatabaseBackupTask AddBackupTask(IDatabaseBackupTask task, uint maxBackupsOnServer)
     {
       // Returns the stored task when one already exists for this server and database. The argument
       // is then ignored, which keeps repeated adds idempotent. The result is null when the feature
@@ -395,7 +395,7 @@ namespace CymeVel.SQLServerDatabaseBackup
           try
           {
             if (result == null)
-              result = BackupConfiguration.AddNewTask(task, GetCredentialsStore());
+              result = BackupConfiguration.AddNewTask(task, GetCredentialsStore(), maxBackupsOnServer);
           }
           catch (Exception ex)
           {
@@ -506,7 +506,7 @@ namespace CymeVel.SQLServerDatabaseBackup
       {
         // The returned task may be a different, already stored one, and the later steps operate on
         // that one.
-        task = AddBackupTask(task);
+        task = AddBackupTask(task, parameters.MaxBackupsOnServer);
         task.BackupInfoIdOnServer = RegisterDatabaseBackupOnServer(task.Server, task.DatabaseName, parameters.MaxBackupsOnServer, parameters.ScheduleId);
         SaveTaskLocally(task);
         addBackupHandle.Remove();

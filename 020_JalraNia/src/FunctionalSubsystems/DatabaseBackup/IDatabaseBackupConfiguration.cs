@@ -12,9 +12,10 @@ namespace JalraNia.FunctionalSubsystems.DatabaseBackup
     public interface IDatabaseBackupConfiguration : IDisposable
     {
         /// <summary>
-        /// The credentials store receives the login data for the new task.
+        /// The credentials store receives the login data for the new task; a new server task keeps
+        /// the given limit of backups on the server.
         /// </summary>
-        IDatabaseBackupTask AddNewTask(IDatabaseBackupTask backupTask, ICredentialsStore credentialsStore);
+        IDatabaseBackupTask AddNewTask(IDatabaseBackupTask backupTask, ICredentialsStore credentialsStore, uint maxBackupsOnServer);
         IDatabaseServerTask AddServerBackup(IDatabaseServerTask serverTask);
         ICollection<IDatabaseBackupTask> GetAllTasks();
         /// <summary>

@@ -61,7 +61,7 @@ namespace CymeVel.SQLServerDatabaseBackup.BackupConfiguration
 		/// When the server has no server task yet, one is created first, and SQL Server credentials
 		/// are copied from the caller's store into this configuration's own store.
 		/// </summary>
-		public IDatabaseBackupTask AddNewTask(IDatabaseBackupTask backupTask, ICredentialsStore credentialsStore)
+		public IDatabaseBackupTask AddNewTask(IDatabaseBackupTask backupTask, ICredentialsStore credentialsStore, uint maxBackupsOnServer)
 		{
 			IDatabaseServerTask task;
 			long? newCredId;
@@ -97,7 +97,7 @@ namespace CymeVel.SQLServerDatabaseBackup.BackupConfiguration
 				                                                   false, false,
 				                                                   DBBackupScheduleData.DefaultId,
 				                                                   this.m_syncDatabase.GetDefaultFilter().Id,
-				                                                   1u,
+				                                                   maxBackupsOnServer,
 				                                                   newCredId );
 				
 				// The server task is written under its own write lock before the database task is

@@ -157,7 +157,7 @@ namespace CymeVel.SQLServerDatabaseBackup.BackupConfiguration
 			throw new NotSupportedException();
 		}
 		
-		public IDatabaseBackupTask AddNewTask(IDatabaseBackupTask backupTask, ICredentialsStore credentialsStore)
+		public IDatabaseBackupTask AddNewTask(IDatabaseBackupTask backupTask, ICredentialsStore credentialsStore, uint maxBackupsOnServer)
 		{
 			throw new NotSupportedException();
 		}
