@@ -1048,7 +1048,10 @@ namespace BackupServer
             }
         }
 
-        /// <summary>Keeps the newest files of a database backup, as many as its limit (0: no limit).</summary>
+        /// <summary>
+        /// Keeps the newest sets of a database backup (a full backup with the differential ones after
+        /// it), as many as its limit (0: no limit); older files go.
+        /// </summary>
         private void TrimDatabaseBackup(long backupId)
         {
             lock (store.Sync)
@@ -1057,7 +1060,8 @@ namespace BackupServer
                 if (backup == null || backup.MaxBackups == 0)
                     return;
                 List<Node> files = store.Data.Nodes.Where(n => n.DatabaseBackupId == backupId && !n.IsFolder).OrderBy(n => n.Id).ToList();
-                foreach (Node old in files.Take(Math.Max(0, files.Count - (int)backup.MaxBackups)))
+                List<int> fulls = Enumerable.Range(0, files.Count).Where(i => files[i].DatabaseBackupType == "Full").ToList();
+                foreach (Node old in files.Take(fulls.Count > backup.MaxBackups ? fulls[fulls.Count - (int)backup.MaxBackups] : 0))
                     store.Remove(old);
                 store.Save();
             }
