@@ -3,22 +3,27 @@
 // whose inner exception is an ExecutionFailureException holding the server's error, or the
 // ConnectionFailureException; 011 reads the server's message two levels down.
 using System;
+using System.Runtime.Serialization;
 using Microsoft.SqlServer.Management.Common;
 
 namespace Microsoft.SqlServer.Management.Smo
 {
+    [Serializable]
     public class SmoException : SqlServerManagementException
     {
         public SmoException() { }
         public SmoException(string message) : base(message) { }
         public SmoException(string message, Exception innerException) : base(message, innerException) { }
+        protected SmoException(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }
 
+    [Serializable]
     public class FailedOperationException : SmoException
     {
         public FailedOperationException() { }
         public FailedOperationException(string message) : base(message) { }
         public FailedOperationException(string message, Exception innerException) : base(message, innerException) { }
+        protected FailedOperationException(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
         /// <summary>"{operation} failed for {Server 'name'}. " around the error, as SMO words it.</summary>
         internal static FailedOperationException For(string operation, string target, Exception error)
