@@ -496,8 +496,7 @@ namespace BackupServer
             Session session = RequireSession();
             List<string> users;
             lock (store.Sync)
-                users = store.Data.Nodes.Where(n => n.Owner != session.Login && n.Shares.Any(s => string.Equals(s.Login, session.Login, StringComparison.OrdinalIgnoreCase)))
-                    .Select(n => n.Owner).Distinct().OrderBy(u => u).ToList();
+                users = store.Data.Nodes.Where(n => n.Owner == session.Login).SelectMany(n => n.Shares).Select(s => s.Login).Distinct().OrderBy(u => u).ToList();
             return new GetUsersSharingWithResponse { userLoginsListPart = new UserLoginListPart { ul = After(users, request.lastLogin), lastPart = true } };
         }
 
@@ -506,7 +505,8 @@ namespace BackupServer
             Session session = RequireSession();
             List<string> users;
             lock (store.Sync)
-                users = store.Data.Nodes.Where(n => n.Owner == session.Login).SelectMany(n => n.Shares).Select(s => s.Login).Distinct().OrderBy(u => u).ToList();
+                users = store.Data.Nodes.Where(n => n.Owner != session.Login && n.Shares.Any(s => string.Equals(s.Login, session.Login, StringComparison.OrdinalIgnoreCase)))
+                    .Select(n => n.Owner).Distinct().OrderBy(u => u).ToList();
             return new GetUsersSharingByResponse { userLoginsListPart = new UserLoginListPart { ul = After(users, request.lastLogin), lastPart = true } };
         }
 
