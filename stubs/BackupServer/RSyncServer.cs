@@ -1050,7 +1050,8 @@ namespace BackupServer
             lock (store.Sync)
             {
                 node.DatabaseBackupId = backup.Id;
-                node.DatabaseBackupType = add.BackupType.ToString();
+                // The server's type code of the file: 020's DBBackupType descriptions, which 025 reads.
+                node.DatabaseBackupType = add.BackupType == AddDatabaseBackupFilePackage.DatabaseBackupType.Full ? "f" : "d";
                 node.DatabaseBackupHash = add.BackupHash;
                 if (backup.FolderId == 0)
                     backup.FolderId = node.ParentId;
@@ -1070,7 +1071,7 @@ namespace BackupServer
                 if (backup == null || backup.MaxBackups == 0)
                     return;
                 List<Node> files = store.Data.Nodes.Where(n => n.DatabaseBackupId == backupId && !n.IsFolder).OrderBy(n => n.Id).ToList();
-                List<int> fulls = Enumerable.Range(0, files.Count).Where(i => files[i].DatabaseBackupType == "Full").ToList();
+                List<int> fulls = Enumerable.Range(0, files.Count).Where(i => files[i].DatabaseBackupType == "f").ToList();
                 foreach (Node old in files.Take(fulls.Count > backup.MaxBackups ? fulls[fulls.Count - (int)backup.MaxBackups] : 0))
                     store.Remove(old);
                 store.Save();
