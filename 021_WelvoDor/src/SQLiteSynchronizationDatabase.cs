@@ -24,7 +24,7 @@ namespace WelvoDor
     /// current version when it is missing, and runs every write under the write lock of the
     /// creation handle's lockable database (the lock a caller passes, or one taken for the call).
     /// </summary>
-    public class SQLiteSynchronizationDatabase : ISynchronizationDatabase
+    public class SQLiteSynchronizationDatabase : MarshalByRefObject, ISynchronizationDatabase
     {
         /// <summary>
         /// The version of the schema that Resources.dbcreate creates.

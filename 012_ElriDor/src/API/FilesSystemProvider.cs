@@ -157,7 +157,7 @@ namespace ElriDor.API
         }
     }
 
-    internal class GuiDispatcher : JalraNia.HighLevelLogic.GUI.IGuiDispatcher
+    internal class GuiDispatcher : MarshalByRefObject, JalraNia.HighLevelLogic.GUI.IGuiDispatcher
     {
         private SwitchingGuiProvider _guiProvider;
         public GuiDispatcher(SwitchingGuiProvider guiProvider)

@@ -15,7 +15,7 @@ using Utils;
 
 namespace ElriDor.GuiCommunication
 {
-    internal class SwitchingGuiProvider :
+    internal class SwitchingGuiProvider : MarshalByRefObject,
         IGuiProvider
     {
         private readonly List<IGuiProvider> _currentGuiProvider = new List<IGuiProvider>();
