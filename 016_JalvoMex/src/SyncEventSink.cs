@@ -303,6 +303,12 @@ internal sealed class SyncEventSink
 
                 if (info.Status == LocalElementStatus.LocalDirectory)
                 {
+                    // A folder the database does not know is created and then searched whole (ApplyChange).
+                    if (element == null && node != localTree)
+                    {
+                        ((IQuickFSTree)extra).AddRootedPath(localPath, QuickTreeAction.ModifiedLocally, null);
+                        return Continue(false);
+                    }
                     AddLocalDeletions(context, elementRemotePath, connection, (IQuickFSTree)extra, twoWay);
                     return Continue(true);
                 }
@@ -406,9 +412,14 @@ internal sealed class SyncEventSink
                 if (!exists)
                     ApplyLocalDeletion(job, remotePath, element);
                 else if (info.Status == LocalElementStatus.LocalDirectory)
+                {
+                    // The folder's upload is queued before its files', so it exists on the server first.
+                    if (element == null)
+                        EnqueueUpload(job, localPath, remotePath, info, transferGroup, token);
                     DoLocalDirectoryFullUploading(job, root,
                         SearchLocalTree(job, localPath, remotePath, new cx(connection, localPath, null), connection,
                             transferGroup.GuiContext, job.SyncRoot().TwoWaySync), transferGroup, token);
+                }
                 else if (job.FileFilter == null || job.FileFilter.Allow(localPath, info))
                 {
                     if (NeedsUpload(element, info))
