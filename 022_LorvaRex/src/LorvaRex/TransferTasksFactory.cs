@@ -186,13 +186,13 @@ namespace LorvaRex
                 // removed.
                 transferGroup.DeleteTransferTask(task.Id); 
             };
-            // Every update is checked, but only the two final statuses remove the task; paused,
-            // queued or running tasks stay in the group.
+            // Every update is checked, but only the two final statuses and a refusal as a duplicate
+            // (the task never runs) remove the task; paused, queued or running tasks stay in the group.
             task.Updated += (e, sender) =>
             {
                 // The status is read from the event argument's task rather than the captured task,
                 // which matters only if the two differ.
-                if (sender.Task.QueueStatus == QueueStatus.Failed)
+                if (sender.Task.QueueStatus == QueueStatus.Failed || sender.Task.QueueStatus == QueueStatus.QS_DUPLICATE)
                 {
                     transferGroup.DeleteTransferTask(task.Id); 
                 }
