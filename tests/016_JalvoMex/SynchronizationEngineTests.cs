@@ -75,6 +75,16 @@ namespace Tests.SynchronizationEngine
                     RawPackage package = stream.ReadPackage();
                     string request;
                     long id;
+                    if (package.PackageType == (ushort)PackageTypes.AddDirectoryPackageV4)
+                    {
+                        var folder = new AddDirectoryPackageV4(package);
+                        lock (Files)
+                            Files[folder.FileName] = Interlocked.Increment(ref _nextId);
+                        stream.SendPackage(new NumberValuePackage(Files[folder.FileName]));
+                        lock (Requests)
+                            Requests.Add("mkdir " + folder.FileName);
+                        continue;
+                    }
                     if (package.PackageType == (ushort)PackageTypes.AddFilePackageV6)
                     {
                         var add = new AddFilePackageV6(package);
@@ -296,6 +306,23 @@ namespace Tests.SynchronizationEngine
         }
 
         /// <summary>
+        /// A new folder of the root is created on the server before the files in it, in one pass.
+        /// </summary>
+        [Fact]
+        public void NewSubfolderIsCreatedBeforeItsFiles()
+        {
+            using (var engine = new Engine(_folder, _peer))
+            {
+                IBardLocalPath root = engine.AddRoot("docs");
+                Directory.CreateDirectory(Path.Combine(root.FullPath, "sub"));
+                Engine.Write(root, Path.Combine("sub", "b.txt"), "two");
+                engine.Start();
+
+                Assert.Equal(new[] { "mkdir sub", "add b.txt two" }, engine.SynchronizeNow(root, 2));
+            }
+        }
+
+        /// <summary>
         /// A file deleted here keeps its backup on a one-way root (the database marks it deleted
         /// locally) and is deleted on the server with the revision known on a two-way root.
         /// </summary>
@@ -348,6 +375,26 @@ namespace Tests.SynchronizationEngine
 
                 engine.Manager.StopIgnoringFile(ignored);
                 Assert.Equal(new[] { "add b.txt two", "add a.tmp one" }, engine.SynchronizeNow(root, 2));
+            }
+        }
+
+        /// <summary>
+        /// A finished pass removes its recovery record, so the next start has nothing to run again.
+        /// </summary>
+        [Fact]
+        public void FinishedPassLeavesNoRecoveryRecord()
+        {
+            using (var engine = new Engine(_folder, _peer))
+            {
+                IBardLocalPath root = engine.AddRoot("docs");
+                Engine.Write(root, "a.txt", "one");
+                engine.Start();
+
+                engine.SynchronizeNow(root, 1);
+
+                // The record goes when the pass's transfer group has ended, just after its uploads.
+                SpinWait.SpinUntil(() => engine.Recovery.GetInfoCollection().Count == 0, 5000);
+                Assert.Empty(engine.Recovery.GetInfoCollection());
             }
         }
 
