@@ -255,6 +255,11 @@ namespace IBardCLI
 
         private static bool WaitForRemoting(int timeout)
         {
+            // Mono does not share named events between processes: there the service is called at once.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return true;
+            }
             WaitHandle eh = RemotingEventCreator.CreateCommonEvent("Global\\1IB24RemotingReady1");
             return eh.WaitOne(timeout);
         }

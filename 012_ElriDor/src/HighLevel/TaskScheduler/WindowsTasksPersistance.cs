@@ -14,7 +14,7 @@ namespace IBardHighLevel.TaskScheduler
     /// <summary>
     /// The local store of the schedules: each schedule with its triggers in the synchronization
     /// database, and one operating-system scheduled task per trigger, which runs the client's
-    /// command line with "--triggerId=&lt;id&gt;" (and the user's login) when the trigger is due;
+    /// command line with "--triggerId=&lt;id&gt;" (and the user's profile hash) when the trigger is due;
     /// the client hands the trigger to the service, which synchronizes the tasks of the schedule.
     /// </summary>
     public class WindowsTasksPersistance : ILocalSchedulesStore
@@ -59,7 +59,7 @@ namespace IBardHighLevel.TaskScheduler
 
         public string GetTaskArguments(long triggerId)
         {
-            return string.Format("--triggerId={0} --user=\"{1}\"", triggerId, _login);
+            return string.Format("--triggerId={0} --user=\"{1}\"", triggerId, _userHash);
         }
 
         public void Persist(Schedule schedule)
