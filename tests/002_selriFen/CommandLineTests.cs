@@ -54,7 +54,9 @@ namespace Tests.CommandLine
             var provider = new BinaryServerFormatterSinkProvider { TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full };
             ChannelServices.RegisterChannel(new IpcServerChannel(props, provider), false);
             RemotingServices.Marshal(_service, "ServiceAPI");
-            _remotingReady.Set();
+            // Off Windows the service's named event does not reach the client's process: it is not set.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                _remotingReady.Set();
             Console.SetOut(_output);
             Console.SetError(_errors);
         }

@@ -179,10 +179,11 @@ namespace Tests.HighLevel
                 stack.AddBackup(photos, 7, nightly.Id);
                 stack.AddBackup(documents, 8);
 
-                // The system task of the trigger runs the client's command line with the trigger's id at 2:00.
+                // The system task of the trigger runs the client's command line with the trigger's id at 2:00,
+                // naming the profile by the hash by which the service finds its facade.
                 long triggerId = nightly.Triggers[0].Id.Value;
                 Host.RegisteredTask task = stack.TaskHost.GetTask(new TriggerNamingService(stack.Hash).GetTaskName(triggerId));
-                Assert.Equal("--triggerId=" + triggerId + " --user=\"" + UserStack.Login + "\"", task.Definition.Arguments);
+                Assert.Equal("--triggerId=" + triggerId + " --user=\"" + stack.Hash + "\"", task.Definition.Arguments);
                 Assert.Equal(TimeSpan.FromHours(2), task.NextRunTime.Value.TimeOfDay);
 
                 stack.Schedules.RunTrigger(triggerId, stack.Synchronization.Object, null);
