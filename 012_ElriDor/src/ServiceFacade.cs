@@ -1275,7 +1275,7 @@ namespace ElriDor
 			{
 				var fileName = Path.GetFileNameWithoutExtension(lf);
 				var ext = Path.GetExtension(lf);
-				var regex = new Regex(fileName + @"(-\d+)*\" + ext);
+				var regex = new Regex(Regex.Escape(fileName) + @"(-\d+)*" + Regex.Escape(ext));
 				var orderedGeneralFiles =
 					Directory.GetFiles(CoreSettings.SharedDataDirectory)
 						.Where(f => regex.IsMatch(Path.GetFileName(f))).OrderBy(File.GetLastWriteTime).Reverse().Take(2);

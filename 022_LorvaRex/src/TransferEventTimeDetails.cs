@@ -18,7 +18,7 @@ internal sealed class TransferEventTimeDetails : ITransferEventDetails
   /// </summary>
   public void Serialize(XmlTextWriter writer)
   {
-    writer.WriteStartElement(StringLookup.GetString(-1084487612));
+    writer.WriteStartElement(XmlConvert.EncodeLocalName(StringLookup.GetString(-1084487612)));
     writer.WriteValue(this.eventTime.ToString((IFormatProvider)CultureInfo.InvariantCulture));
     writer.WriteEndElement();
   }
