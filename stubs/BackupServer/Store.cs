@@ -384,6 +384,22 @@ namespace BackupServer
         }
 
         /// <summary>
+        /// A special folder of an account (the system, backup or synchronization folder of a computer, the
+        /// recycle bin, ...): a folder under its root that carries the type; null when it is not made yet.
+        /// </summary>
+        public Node SpecialFolder(long rootId, string type, string name)
+        {
+            return Children(rootId).FirstOrDefault(n => n.SpecialType == type && n.Name == name);
+        }
+
+        public Node AddSpecialFolder(string login, long rootId, string type, string name)
+        {
+            var folder = new Node { Id = NewId(), ParentId = rootId, Owner = login, Name = name, IsFolder = true, SpecialType = type, Created = DateTime.UtcNow, Modified = DateTime.UtcNow };
+            Add(folder);
+            return folder;
+        }
+
+        /// <summary>
         /// The account's recycle bin: the special folder that the web service gives for the type that
         /// 019's SpecialFolderRequest sends for it (its hidden-string token 627446992), made on first use.
         /// </summary>
@@ -393,13 +409,7 @@ namespace BackupServer
             lock (sync)
             {
                 long rootId = Account(login).RootId;
-                Node bin = Children(rootId).FirstOrDefault(n => n.SpecialType == type && n.Name == type);
-                if (bin == null)
-                {
-                    bin = new Node { Id = NewId(), ParentId = rootId, Owner = login, Name = type, IsFolder = true, SpecialType = type, Created = DateTime.UtcNow, Modified = DateTime.UtcNow };
-                    Add(bin);
-                }
-                return bin;
+                return SpecialFolder(rootId, type, type) ?? AddSpecialFolder(login, rootId, type, type);
             }
         }
 

@@ -457,8 +457,7 @@ namespace BackupServer
         }
 
         /// <summary>
-        /// A special folder (the system, backup or synchronization folder of a computer, ...) is a folder
-        /// under the account's root, made on first request, that carries the requested type.
+        /// A special folder (Store.SpecialFolder) is made on first request.
         /// </summary>
         public GetSpecialFolderResponse GetSpecialFolder(GetSpecialFolder request)
         {
@@ -467,14 +466,13 @@ namespace BackupServer
             Node folder;
             lock (store.Sync)
             {
-                folder = store.Children(rootId).FirstOrDefault(n => n.SpecialType == request.type && n.Name == (request.typeOptions ?? request.type));
+                folder = store.SpecialFolder(rootId, request.type, request.typeOptions ?? request.type);
                 if (folder == null)
                 {
                     string name = string.IsNullOrEmpty(request.typeOptions) ? request.type : request.typeOptions;
                     if (store.Child(rootId, name) != null)
                         throw new ServiceError(FileOrDirectoryAlreadyExists, name + " exists.");
-                    folder = new Node { Id = store.NewId(), ParentId = rootId, Owner = session.Login, Name = name, IsFolder = true, SpecialType = request.type, Created = DateTime.UtcNow, Modified = DateTime.UtcNow };
-                    store.Add(folder);
+                    folder = store.AddSpecialFolder(session.Login, rootId, request.type, name);
                     store.Save();
                 }
             }
