@@ -10,7 +10,6 @@ using selriFen.WPF_Model.Services;
 using selriFen.WPF_ViewModels.Utils;
 using selriFen.WPF_ViewModels.ViewModels;
 using selriFen.WPF_ViewModels.ViewModels.Workspace;
-using Unity;
 
 namespace selriFen.VIEW_MODEL.Windows
 {
@@ -21,16 +20,6 @@ namespace selriFen.VIEW_MODEL.Windows
     public class RemoteContentWindowVM : WindowViewModel, IRemoteActionInfo
     {
         private RemoteContentPanelVM _panel;
-        private SchedulesService _schedulesService;
-        private FiltersService _filtersService;
-
-        [InjectionMethod]
-        public void Inject(SchedulesService schedulesService, FiltersService filtersService)
-        {
-            _schedulesService = schedulesService;
-            _filtersService = filtersService;
-        }
-
         public RemoteContentAction RemoteAction { get; set; }
 
         public new OkCancelDialogResult DialogResult { get; set; }
@@ -42,15 +31,16 @@ namespace selriFen.VIEW_MODEL.Windows
 
         /// <summary>
         /// The schedules and filters the client loaded, from which SelectedScheduleId and SelectedFilterId are picked.
+        /// The services exist after the log-on only, so they are resolved when the combos are read.
         /// </summary>
         public IList<IScheduleDescriptor> FilesSchedules
         {
-            get { return _schedulesService.FilesScheduleDatas; }
+            get { return ModelContainer.Resolve<SchedulesService>().FilesScheduleDatas; }
         }
 
         public FilterDatasList FilesFilters
         {
-            get { return _filtersService.FilterDatas; }
+            get { return ModelContainer.Resolve<FiltersService>().FilterDatas; }
         }
 
         public long SelectedScheduleId { get; set; }
