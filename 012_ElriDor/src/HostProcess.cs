@@ -53,6 +53,14 @@ namespace ElriDor
             return new HostingProcessServiceClient("HostingProcessService", new EndpointAddress(hostProcessUri));
         }
 
+        /// <summary>
+        /// Whether the arguments named the hosting service; without it no update or restart call can be made.
+        /// </summary>
+        public bool HasServiceUri
+        {
+            get { return hostProcessUri != ""; }
+        }
+
         public bool HasExited
         {
             get { return _hostProcess != null && _hostProcess.HasExited; }

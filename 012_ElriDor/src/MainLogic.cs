@@ -255,8 +255,8 @@ namespace ElriDor
                   
                     ElriDorAdministratorProvider.DefaultServiceAdministrator = _serviceAdministrator;
 
-                    // Without a host process, a null object fills both roles so the administrator
-                    // never holds null. Its restart and check calls throw NotSupportedException.
+                    // Without a host process (Program counts one without the hosting service's address as
+                    // none), a null object fills both roles so the administrator never holds null. Its restart and check calls throw NotSupportedException.
                     if (HostProcess != null)
                     {
                         _serviceAdministrator.AutoUpdaterService = this.HostProcess;
@@ -459,7 +459,7 @@ namespace ElriDor
     /// NotSupportedException, auto-download reads false and ignores writes, and MajorVersionPath is
     /// null.
     /// </summary>
-    internal class NullAutoUpdateDataProvider : IAutoUpdater, IAppRestarter
+    internal class NullAutoUpdateDataProvider : MarshalByRefObject, IAutoUpdater, IAppRestarter
     {
         public void RestartNow()
         {

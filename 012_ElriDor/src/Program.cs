@@ -31,7 +31,8 @@ namespace ElriDor
 
                 Thread.CurrentThread.Name = "Main Thread";
                 _logic.Stopped += LogicStopped;
-                _logic.HostProcess = hostProcess;
+                // A host process that names no hosting service counts as none: the logic then uses its null object.
+                _logic.HostProcess = hostProcess.HasServiceUri ? hostProcess : null;
                 _logic.AppRestarter = hostProcess;
                 _logic.Start();
                 // Blocks until the host exits, the logic stops, or the named event is set from

@@ -95,6 +95,8 @@ namespace Tests.ServiceProgram
                         try { administrator = provider.ServiceAdministrator; }
                         catch (Exception) when (attempt < 60) { Thread.Sleep(1000); }
                     }
+                    // Started without the hosting service's address: the client's start-up check reads the update state.
+                    Assert.NotNull(administrator.AutoUpdaterService.AutoUpdaterState);
                     Func<string, IServiceFacade> connect = password =>
                     {
                         IAsyncResult result = administrator.BeginConnect(new IB24Credentials("user@example.com", password, WindowsPrincipalHelper.UserSid, new object()), null, null, null);
