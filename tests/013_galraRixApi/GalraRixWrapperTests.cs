@@ -31,6 +31,8 @@ namespace Tests.GalraRixApi
 
             var onLogOn = Assert.Throws<InvalidOperationException>(() => api.LogOn("user"));
             Assert.Null(onLogOn.InnerException);
+            Assert.NotNull(Resources.HostApplicationNotRunning);
+            Assert.Equal(Resources.HostApplicationNotRunning, onLogOn.Message);
             Assert.Throws<InvalidOperationException>(() => api.LogOff());
         }
 
