@@ -256,7 +256,8 @@ namespace ElriDor
                     ElriDorAdministratorProvider.DefaultServiceAdministrator = _serviceAdministrator;
 
                     // Without a host process (Program counts one without the hosting service's address as
-                    // none), a null object fills both roles so the administrator never holds null. Its restart and check calls throw NotSupportedException.
+                    // none), a null object fills both roles so the administrator never holds null. Its
+                    // restart and check calls throw NotSupportedException.
                     if (HostProcess != null)
                     {
                         _serviceAdministrator.AutoUpdaterService = this.HostProcess;
