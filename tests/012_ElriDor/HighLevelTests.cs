@@ -22,6 +22,7 @@ using JalraNia.FunctionalSubsystems;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.Crypt;
 using JalraNia.FunctionalSubsystems.Crypt.MiddleLayerSubsystems.Crypt;
+using JalraNia.FunctionalSubsystems.DatabaseBackup;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 using JalraNia.HighLevelLogic;
@@ -219,10 +220,18 @@ namespace Tests.HighLevel
                 Assert.Equal("--triggerId=" + triggerId + " --user=\"" + stack.Hash + "\"", task.Definition.Arguments);
                 Assert.Equal(TimeSpan.FromHours(2), task.NextRunTime.Value.TimeOfDay);
 
-                stack.Schedules.RunTrigger(triggerId, stack.Synchronization.Object, null);
+                // A server task's databases: the one added with it follows the server task's schedule (id 0).
+                var sql = new Mock<ISQLServerBackupFeature> { DefaultValue = DefaultValue.Mock };
+                sql.Setup(f => f.Enabled).Returns(true);
+                sql.Setup(f => f.BackupConfiguration.GetServerTask("SQL1").ScheduleId).Returns(nightly.Id.Value);
+                sql.Setup(f => f.BackupConfiguration.GetAllTasks()).Returns(new[] { 0, nightly.Id.Value }.Select((id, i) =>
+                    Mock.Of<IDatabaseBackupTask>(t => t.Server == "SQL1" && t.DatabaseName == "db" + i && t.ScheduleId == id)).ToList());
+
+                stack.Schedules.RunTrigger(triggerId, stack.Synchronization.Object, sql.Object);
 
                 stack.Synchronization.Verify(s => s.SynchronizeNow(It.IsAny<GuiProviderContext>(), photos, It.IsAny<SyncNowMode>()), Times.Once());
                 stack.Synchronization.Verify(s => s.SynchronizeNow(It.IsAny<GuiProviderContext>(), documents, It.IsAny<SyncNowMode>()), Times.Never());
+                sql.Verify(f => f.SynchronizeNow("SQL1", It.IsIn("db0", "db1"), null, It.IsAny<GuiProviderContext>()), Times.Exactly(2));
             }
         }
 

@@ -212,6 +212,19 @@ namespace Tests.WebServices
         }
 
         [Fact]
+        public void DatabaseBackupWithoutFilesIsListedWithNoFiles()
+        {
+            var part = new DBBackupDescriptorListPart { lastPart = true, backupDetails = new[] { new DBBackupDescriptor { id = 4, sn = "SQL1", dn = "sales" } } };
+            using (var server = new SoapStub(operation => new GetDatabaseBackupDetailsListResponse { Error = Ok, Descriptors = part }))
+            {
+                var addressing = new ServersAddressing();
+                addressing.ConfigureAddresses(AddressName.ServiceAddress, new[] { server.Url });
+                // The restore tool's list (MainApiService.ListExistingDatabaseBackupDetails) reads the files of each backup.
+                Assert.Empty(Assert.Single(NewConsumer(addressing, Fake<IIB24Profiles>.Of()).GetAllDBBackupDetails()).BackupFiles);
+            }
+        }
+
+        [Fact]
         public void RecycleBinIsAskedForAsASpecialFolder()
         {
             using (var server = new SoapStub(operation => new GetSpecialFolderResponse { err = Ok, file = new FileV2 { id = 9, n = "bin", f = true } }))

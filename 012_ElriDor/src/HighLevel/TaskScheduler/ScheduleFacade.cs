@@ -65,7 +65,9 @@ namespace IBardHighLevel.TaskScheduler
             }
             if (sqlServerBackupFeature != null && sqlServerBackupFeature.Enabled)
             {
-                foreach (IDatabaseBackupTask task in sqlServerBackupFeature.BackupConfiguration.GetAllTasks().Where(t => t.ScheduleId == scheduleId))
+                // Schedule id 0 means the database follows the schedule of its server task.
+                foreach (IDatabaseBackupTask task in sqlServerBackupFeature.BackupConfiguration.GetAllTasks().Where(t => t.ScheduleId == scheduleId ||
+                         t.ScheduleId == 0 && sqlServerBackupFeature.BackupConfiguration.GetServerTask(t.Server).ScheduleId == scheduleId))
                 {
                     if (trigger != null && trigger.DBBackupOptions != null)
                     {

@@ -55,8 +55,8 @@ namespace IBardCore.Communication.WebServices.Wrappers.SQLServerDatabaseBackup
         }
 
         /// <summary>
-        /// A new list is built on each read, so adding to it does not change the descriptor. A null
-        /// files array throws.
+        /// A new list is built on each read, so adding to it does not change the descriptor. A backup
+        /// without files (a null files array) gives an empty list.
         /// </summary>
         public ICollection<IRemoteDBBackupFile> BackupFiles
         {
@@ -64,7 +64,7 @@ namespace IBardCore.Communication.WebServices.Wrappers.SQLServerDatabaseBackup
             {
                 ICollection<IRemoteDBBackupFile> retVal = new List<IRemoteDBBackupFile>();
 
-                foreach (var file in _desc.files)
+                foreach (var file in _desc.files ?? new DBBackupFileDescriptor[0])
                 {
                     retVal.Add(new DBBackupFile(file));
                 }
