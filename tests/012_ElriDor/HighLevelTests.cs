@@ -268,6 +268,9 @@ namespace Tests.HighLevel
                 Assert.True(stack.TransferStatistics.ExistsTransferGroup(task.TransferGroup.TransferGroupId));
                 Assert.True(task.TransferGroup.ContainsTransferTask(task.Id));
                 Assert.Equal(7, task.TransferGroup.SourceConnection.GetInfo(file).Length);
+                // A log-off stops the statistics; the next log-on's recovery recreates the group under its id, over its log.
+                stack.TransferStatistics.Stop();
+                new TransferTaskManagerStatistics(stack.Context, stack.Context.UserTransferLogsDir, null, null, null).CreateTransferGroup(task.TransferGroup.TransferGroupId, null, GuiProviderContext.Empty);
             }
         }
 

@@ -69,6 +69,9 @@ namespace LorvaRex.TransferTasksManagement.TransferGrouping
         public void Stop()
         {
             Valid = false;
+            lock (_groupsSync)
+                foreach (TransferGroup group in _groups.Values)
+                    group.Log.Close();
         }
 
         internal object GetTransferGroupsSync()
