@@ -1175,6 +1175,12 @@ namespace ElriDor
 					if (logoutGui)
 					{
 						_guiDispatcher.GetGui(GuiProviderContext.AllGui).LogoutGui();
+						// A GUI that no longer answers is unregistered there, and the last one gone
+						// stops this facade on this thread: nothing is left to stop.
+						if (!IsLogged)
+						{
+							return;
+						}
 					}
 					else
 					{

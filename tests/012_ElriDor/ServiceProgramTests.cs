@@ -75,7 +75,8 @@ namespace Tests.ServiceProgram
             ServerSettings settings = ServerSettings.Load(Path.Combine(bin, "BackupServer.settings.xml"));
             settings.BaseFolder = home;
             settings.VersionServicePort = ServerFixture.FreePort();
-            var start = new ProcessStartInfo("mono", "galraRix.exe -hostProcess:" + Process.GetCurrentProcess().Id) { UseShellExecute = false, WorkingDirectory = bin };
+            Process host = Process.Start(new ProcessStartInfo("sleep", "600") { UseShellExecute = false });
+            var start = new ProcessStartInfo("mono", "galraRix.exe -hostProcess:" + host.Id) { UseShellExecute = false, WorkingDirectory = bin };
             start.EnvironmentVariables["HOME"] = home;
             // The stand-in's TLS certificate is trusted in this user's store, which the service shares.
             start.EnvironmentVariables["XDG_CONFIG_HOME"] = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
@@ -116,10 +117,19 @@ namespace Tests.ServiceProgram
                     Assert.IsNotType<SerializationException>(refused);
                     Assert.NotNull(refused);
                     Assert.False(service.HasExited);
+                    // 002's GUI registered, then gone without a log-off; the host's end stops the service, the user's facade with it.
+                    IChannel gui = IBardChannelConfigurator.GetCurrentConfigurator(IBardChannelConfigurator.GenerateGuiPort()).ConfigureServerChannel("gui");
+                    ChannelServices.RegisterChannel(gui, false);
+                    facade.RegisterProvider((IGuiProvider)Activator.CreateInstance(typeof(selriFen.WpfGuiProvider), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { null }, null));
+                    ChannelServices.UnregisterChannel(gui);
+                    host.Kill();
+                    Assert.True(service.WaitForExit(60000));
+                    Assert.Equal(0, service.ExitCode);
                 }
                 finally
                 {
-                    service.Kill();
+                    if (!service.HasExited)
+                        service.Kill();
                     ChannelServices.UnregisterChannel(channel);
                     Directory.Delete(home, true);
                 }
