@@ -207,10 +207,14 @@ namespace BackupServer
 
         public GetUrlsDictByLangResponse GetUrlsDictByLang(GetUrlsDictByLang request)
         {
-            // Pages of the product's web site are not served here: only the addresses the client parses
-            // or formats, on this server's own listener; the client keeps its defaults for the others.
+            // Pages of the product's web site are not served here: every address the client reads points at
+            // this server's own listener (the page's key as its path), the help address is a mailbox of it.
             string self = "http://127.0.0.1:" + Settings.WebServicePort;
-            var urls = new Dictionary<string, string> { { "CSMAPI", self + "/" }, { "ProfileAPI", self + "/" }, { "SharingLinkFormat", self + "/link/{0}" } };
+            var urls = new Dictionary<string, string> { { "CSMAPI", self + "/" }, { "ProfileAPI", self + "/" }, { "SharingLinkFormat", self + "/link/{0}" },
+                { "MainPageURL", self + "/" }, { "AutoLoginURL", self + "/AutoLogin/" }, { "HelpURL", "help@127.0.0.1" }, { "RsyncAdress", "127.0.0.1:" + Settings.RSyncPort } };
+            foreach (string page in new[] { "FAQURL", "CreateAccountURL", "PasswordRecoveryURL", "Agentx86DownloadURL", "Agentx64DownloadURL", "ToSQLServerAdditionsLinksURL",
+                "InvitationHelpURL", "QuickRegisterURL", "InvitationInfoURL", "DBScheduleNotEfficientURL", "EditProfileInfo", "UpgradeAccountType", "VssErrorMoreInfoFaqURL", "Pricing", "Market" })
+                urls[page] = self + "/" + page;
             return new GetUrlsDictByLangResponse { Dictionary = new xmlUrlsDictionary { dict = urls.Select(u => new xmlStringToStringDictionaryEntry { key = u.Key, value = u.Value }).ToArray() } };
         }
 
@@ -263,7 +267,10 @@ namespace BackupServer
         public GetUserSettingsResponse GetUserSettings(GetUserSettings request)
         {
             Session session = RequireSession();
-            return new GetUserSettingsResponse { Settings = new UserSettings { ConnectionName = session.Login, RememberLogin = true, PushMessages = false } };
+            // The client reads RememberLogin as "allow remote logout"; the name is this computer's, else the login.
+            AccountState state = store.Account(session.Login);
+            string name = state.Computers.Where(c => c.Sid == session.Sid).Select(c => c.Name).FirstOrDefault();
+            return new GetUserSettingsResponse { Settings = new UserSettings { ConnectionName = name ?? session.Login, RememberLogin = state.AllowRemoteLogout, PushMessages = false } };
         }
 
         public GetWebLoginHashResponse GetWebLoginHash(GetWebLoginHash request)
