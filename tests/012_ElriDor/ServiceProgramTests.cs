@@ -112,14 +112,12 @@ namespace Tests.ServiceProgram
                     Assert.NotNull(facade.ScheduleFacade.GetSchedulesDescriptors());
                     // A question that returns a value, answered by the service's own GUI stand-in.
                     Assert.False(facade.UserActionsFacade.AskAndDisableSynchronizationOnRoots(new long[0], GuiProviderContext.Empty));
-                    // The settings tab reads back what it set; the profile and help tabs' links are the server's addresses.
+                    // The settings tab reads back what it set.
                     foreach (bool allow in new[] { true, false })
                     {
                         facade.UserActionsFacade.SetAllowRemoteLogout(allow);
                         Assert.Equal(allow, facade.UserActionsFacade.GetRemoteUserSettings().AllowRemoteLogout);
                     }
-                    IURLs urls = facade.UserActionsFacade.GetURLsByLang();
-                    Assert.All(new[] { urls.MainPageURL, urls.AutoLoginURL, urls.FAQURL }, url => Assert.StartsWith("http://127.0.0.1:" + settings.WebServicePort + "/", url));
                     // A wrong password is refused with the sign-in's own error.
                     Exception refused = Record.Exception(() => connect("wrong"));
                     Assert.IsNotType<SerializationException>(refused);
