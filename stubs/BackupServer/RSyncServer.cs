@@ -608,6 +608,11 @@ namespace BackupServer
                 case PackageTypes.DbSSAct:
                     new DbSSActPackage(package);
                     return true;
+                case PackageTypes.OperationSuccessfulPackage:
+                    // The client's OK that confirms the act or the fulfillment it has just sent (022's
+                    // transfer groups); it waits for no answer.
+                    new OperationSuccessfulPackage(package);
+                    return true;
                 case PackageTypes.FilesSSNFulfillment:
                     ReadSummary(new FilesSSNFulfillmentPackage(package).SummaryLength);
                     return true;
