@@ -16,6 +16,8 @@ using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.Crypt;
 using JalraNia.FunctionalSubsystems.Crypt.MiddleLayerSubsystems.Crypt;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
+using JalraNia.FunctionalSubsystems.TransferTasksManagement;
+using JalraNia.FunctionalSubsystems.WorkingCopies;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using JalraNia.HighLevelLogic.GUI;
@@ -127,7 +129,8 @@ namespace Tests.SynchronizationEngine
     /// The background synchronization as 012's ServiceFacade assembles it: the manager over 021's
     /// database, 022's transfer manager, task factory, statistics and source access, 003's crash
     /// recovery (all on files in the test's folder); the remote folder is a mock of the queries
-    /// facade that knows what the peer stored, and remote deletions are recorded.
+    /// facade that knows what the peer stored, and remote deletions are recorded; the server's folder
+    /// revisions and contents are what Revisions and Handles give.
     /// </summary>
     internal sealed class Engine : IDisposable
     {
@@ -139,6 +142,8 @@ namespace Tests.SynchronizationEngine
         public readonly SynchronizationManager Manager;
         public readonly RSyncPeer Peer;
         public readonly List<string> RemoteDeletions = new List<string>();
+        public Func<IFileRevision[], IFileRevision[]> Revisions = revisions => new IFileRevision[0];
+        public Func<IBardVisualRemotePath, IFileSystemHandle> Handles = path => null;
 
         public Engine(string folder, RSyncPeer peer)
         {
@@ -173,7 +178,7 @@ namespace Tests.SynchronizationEngine
             Recovery.RegisterFactory(recoveryFactory);
             Manager = new SynchronizationManager(sources, credentials, Database, Transfers, tasksFactory, statistics, handles, gui.Object,
                 Recovery, recoveryFactory, new ChronMaster(), profile,
-                new RemoteActionsStub(path => null, revisions => new IFileRevision[0], (path, revision) => RemoteDeletions.Add(path.GetFileName()),
+                new RemoteActionsStub(path => Handles(path), revisions => Revisions(revisions), (path, revision) => RemoteDeletions.Add(path.GetFileName()),
                     path => ""), context, providers.Object);
             tasksFactory.Initialize(Manager);
             recoveryFactory.SynchronizationManager = Manager;
@@ -209,14 +214,14 @@ namespace Tests.SynchronizationEngine
 
         /// <summary>
         /// A backup root as the service stores it: a folder of the test's folder backed up into a
-        /// remote folder of the same name.
+        /// remote folder of the same name (a two-way root's is the folder of id 7).
         /// </summary>
         public IBardLocalPath AddRoot(string name, bool twoWay = false)
         {
             IBardLocalPath root = IBardLocalPath.Wrap(Path.Combine(_folder, name));
             Directory.CreateDirectory(root.FullPath);
             Database.AddToSynchronizationAsRoot(root, IBardVisualRemotePath.Wrap("galraRix://?udir/" + name), new MountedDriveConnection().GetInfo(root),
-                new RemoteFileDescription(false, false, false), false, LastTransferStatus.Synchronized, DateTime.Now, null, null, null, twoWay);
+                new RemoteFileDescription(false, false, false), false, LastTransferStatus.Synchronized, DateTime.Now, twoWay ? 7 : (long?)null, null, null, twoWay);
             return root;
         }
 
@@ -352,6 +357,32 @@ namespace Tests.SynchronizationEngine
                     Assert.Empty(engine.RemoteDeletions);
                     Assert.Equal(LastTransferStatus.DeletedLocally, engine.Database.GetFileData(file).LastTransferStatus);
                 }
+            }
+        }
+
+        /// <summary>
+        /// A file changed on the server in a two-way root is queued for update, and the root takes
+        /// the server's revision.
+        /// </summary>
+        [Fact]
+        public void ServerChangeOfATwoWayRootIsQueuedForUpdate()
+        {
+            using (var engine = new Engine(_folder, _peer))
+            {
+                IBardLocalPath root = engine.AddRoot("docs", true);
+                IBardLocalPath file = Engine.Write(root, "a.txt", "one");
+                engine.Database.AddToSynchronizationAsNonRoot(file, IBardVisualRemotePath.Wrap("galraRix://?udir/docs/a.txt"), LocalElementStatus.LocalFile,
+                    LastTransferStatus.Synchronized, File.GetLastWriteTime(file.FullPath), 8);
+                IDirectory contents = Mock.Of<IDirectory>(d => d.Files == new[] { Mock.Of<IFile>(f => f.Name == "a.txt" && f.Revision == 5) }
+                                                             && d.Subdirectories == new IDirectory[0]);
+                engine.Handles = path => Mock.Of<IFileSystemHandle>(h => h.GetContents(It.IsAny<RefreshPriority>()) == contents);
+                engine.Revisions = known => new IFileRevision[] { new FileRevision(7, 9) };
+                engine.Manager.Start();
+
+                engine.Manager.SynchronizeNow(GuiProviderContext.InteractiveGui, root);
+
+                Assert.Contains(engine.Transfers.TasksList, t => t.LocalPath == file && t.Direction == TransferDirection.Download);
+                Assert.Equal(9, engine.Database.GetFolderData(root).Revision);
             }
         }
 

@@ -135,6 +135,10 @@ namespace LorvaRex.TransferTasksResore
                 {
                 return true;
                 }
+            if (t.Equals(typeof(UpdateTransferTaskRecoveryInfo)))
+                {
+                return true;
+                }
             return false;
             }
 
