@@ -109,7 +109,10 @@ internal sealed class TransferQueue
                 _currentTask = null;
             }
             task.ConnectionFailed -= OnTaskConnectionFailed;
-            SetQueueStatus(task, QueueStatus.ComletedOrFailed);
+            // A task hibernated at a shutdown has not ended: it keeps its recovery record and its
+            // place in its transfer group, so it is resumed at the next start.
+            if (task.Status != TransferStatus.Hibernated)
+                SetQueueStatus(task, QueueStatus.ComletedOrFailed);
         }
     }
 

@@ -58,6 +58,7 @@ namespace Tests.SynchronizationEngine
         private long _nextId = 100;
         public readonly Dictionary<string, long> Files = new Dictionary<string, long>();
         public readonly List<string> Requests = new List<string>();
+        public Action Hold = () => { };
 
         public IRemoteActionSession Open()
         {
@@ -90,6 +91,7 @@ namespace Tests.SynchronizationEngine
                     if (package.PackageType == (ushort)PackageTypes.AddFilePackageV6)
                     {
                         var add = new AddFilePackageV6(package);
+                        Hold();
                         id = Interlocked.Increment(ref _nextId);
                         lock (Files)
                             Files[add.FileName] = id;
@@ -426,6 +428,45 @@ namespace Tests.SynchronizationEngine
                 // The record goes when the pass's transfer group has ended, just after its uploads.
                 SpinWait.SpinUntil(() => engine.Recovery.GetInfoCollection().Count == 0, 5000);
                 Assert.Empty(engine.Recovery.GetInfoCollection());
+            }
+        }
+
+        /// <summary>
+        /// A stop while the pass's upload runs hibernates it: the pass's and the upload's records stay,
+        /// and after the next start the file goes up and no record is left.
+        /// </summary>
+        [Fact]
+        public void UploadCutByAStopIsResumedAndLeavesNoRecord()
+        {
+            var uploading = new ManualResetEvent(false);
+            var release = new ManualResetEvent(false);
+            _peer.Hold = () => { uploading.Set(); release.WaitOne(); };
+            var stopped = new Engine(_folder, _peer);
+            IBardLocalPath root = stopped.AddRoot("docs");
+            Engine.Write(root, "a.txt", "one");
+            stopped.Start();
+            stopped.Manager.SynchronizeNow(GuiProviderContext.InteractiveGui, root);
+            Assert.True(uploading.WaitOne(30000));
+            Task stop = Task.Run(() => stopped.Dispose());
+            SpinWait.SpinUntil(() => stopped.Transfers.TasksList.Any(t => t.Status == TransferStatus.Hibernated), 5000);
+            // The connection breaks under the hibernated upload, as the stopping service's does.
+            _peer.Hold = () => { };
+            _peer.Dispose();
+            release.Set();
+            Assert.True(stop.Wait(30000));
+
+            using (var restarted = new Engine(_folder, _peer))
+            {
+                restarted.Recovery.Load();
+                Assert.Equal(new[] { "ChangesTreeRecoveryInfo", "UploadTransferTaskRecoveryInfo" },
+                    restarted.Recovery.GetInfoCollection().Select(p => p.Key.GetType().Name).Distinct().OrderBy(n => n));
+                restarted.Recovery.DoRecovery(CrashRecoveryCycleType.Startup);
+                restarted.Start();
+
+                // The peer kept the name of the cut upload, so the file goes up over it.
+                Assert.Equal(new[] { "overwrite a.txt one" }, restarted.SynchronizeNow(root, 1));
+                SpinWait.SpinUntil(() => restarted.Recovery.GetInfoCollection().Count == 0, 5000);
+                Assert.Empty(restarted.Recovery.GetInfoCollection());
             }
         }
 

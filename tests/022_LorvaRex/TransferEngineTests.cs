@@ -377,6 +377,35 @@ namespace Tests.TransferEngine
         }
 
         /// <summary>
+        /// A remote folder that a two-way root downloads (016 overwrites without asking) is created
+        /// when it is missing here.
+        /// </summary>
+        [Fact]
+        public void OverwritingFolderDownloadCreatesTheMissingFolder()
+        {
+            string target = Path.Combine(Path.GetTempPath(), "lorvarex-folder-" + Guid.NewGuid().ToString("N"));
+            var folder = new Mock<IDirectory>();
+            folder.Setup(f => f.Attributes).Returns(FileAttributes.Directory);
+            folder.Setup(f => f.Accept(It.IsAny<IFileSystemElementVisitor>())).Callback<IFileSystemElementVisitor>(v => v.Visit(folder.Object));
+            var handle = new Mock<IFileSystemHandle>();
+            handle.Setup(h => h.GetElement()).Returns(folder.Object);
+            var queries = new Mock<IUserQueriesFacade>();
+            queries.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(handle.Object);
+            var handles = new Mock<ISynchronizationDatabaseHandlesManager>();
+            handles.Setup(h => h.AcquireDownloadTransferLock(It.IsAny<IBardVisualRemotePath>())).Returns(new MemoryStream());
+            var factory = new TransferTasksFactory(queries.Object, null, new Mock<ISynchronizationDatabase>().Object, new Mock<IGuiDispatcher>().Object,
+                handles.Object, ActionsFactory(), Statistics().Object, new Mock<ILoggedUserContext>().Object);
+            ITransferTask task = factory.CreateDownloadTask(new IBardVisualRemotePath("galraRix://docs/sub"), MountedLocalPath.Wrap(target),
+                new ConstDownloadOverwriteDecisionProvider(ApproachToLocalFileOnDownload.Overwrite, ApproachToLocalFileOnDownload.Overwrite),
+                TransferAction.Download, 0, GuiProviderContext.Empty);
+
+            task.Start(new Mock<IRemoteActionSession>().Object);
+
+            Assert.True(Directory.Exists(target));
+            Directory.Delete(target);
+        }
+
+        /// <summary>
         /// Credentials are stored encrypted in the synchronization database: a new store over the
         /// same database file finds them by id, an update replaces them, a delete removes the row.
         /// </summary>

@@ -82,7 +82,7 @@ namespace LorvaRex.TransferTasks
 
         /// <summary>
         /// Returns false only for Ignore, and the base class then stops the task; Overwrite keeps
-        /// the existing folder and only refreshes its parameters.
+        /// an existing folder (and creates a missing one) and refreshes its parameters.
         /// </summary>
         protected override bool DownloadFolder(string localPathToElement, ApproachToLocalFileOnDownload approach)
         {
@@ -93,7 +93,6 @@ namespace LorvaRex.TransferTasks
                 case ApproachToLocalFileOnDownload.Resume:
                     throw new System.NotSupportedException();
                 case ApproachToLocalFileOnDownload.Overwrite:
-                    break;
                 case ApproachToLocalFileOnDownload.Create:
                     // CreateDirectory also creates any missing parent folders and does nothing if
                     // the folder already exists.

@@ -19,6 +19,7 @@ namespace LorvaRex.TransferTasksResore
     ///</summary>
     [Serializable]
     [CrashRecoveryCycle(RecoveryCycleTypes = CrashRecoveryCycleType.BackgroundRecovery)]
+    [ExclusiveCrashRecovery]
     public class UploadTransferTaskRecoveryInfo : BaseUploadTransferTaskRecoveryInfo, IUploadTransferTaskRecoveryInfo, ICrashRecoveryInfo
         {
 
@@ -201,6 +202,22 @@ namespace LorvaRex.TransferTasksResore
             }
 
         #endregion
+
+        /// <summary>
+        /// Records of the same file and target are equal: the class is exclusive, so the upload that
+        /// resumes a file replaces the record its interrupted upload left, and that record goes when
+        /// the resumed upload finishes.
+        /// </summary>
+        public override bool Equals(object obj)
+            {
+            var other = obj as UploadTransferTaskRecoveryInfo;
+            return other != null && other.LocalPath == LocalPath && other.RemotePath == RemotePath;
+            }
+
+        public override int GetHashCode()
+            {
+            return LocalPath.GetHashCode();
+            }
 
         public override string ToString()
             {
