@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
+using System.Security.Cryptography;
 using System.Threading;
 using JalvoMex;
 using RalvoRix.Paths;
 using JalraNia.CrashRecovery;
 using JalraNia.DataElements;
+using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.Crypt;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
@@ -500,11 +503,53 @@ internal sealed class SyncEventSink
             return;
 
         ISynchronizationRoot root = job.SyncRoot();
+        if (root.TwoWaySync && info.Status == LocalElementStatus.LocalFile && RecordServersContent(localPath, remotePath, info))
+            return;
         m_TraceSource.TraceVerbose(EmbeddedStrings.LookupString(1673061723), localPath);
         // A resynchronization: it overwrites the stored file without asking and records the file in the database.
         m_TasksManager.AddToQueue(m_TasksFactory.CreateUploadTask(localPath, info, remotePath.GetParent(), remotePath.GetFileName(),
             TransferAction.Resynchronize, AddItemEffect.Copy, new ConstOverwriteDecisionProvider(false, true),
             new RemoteFileDescription(root.Encrypted != 0, root.Compression, false), root.ForceVSS, token, 0, transferGroup, info.CreationTime));
+    }
+
+    /// <summary>
+    /// A file of a two-way root that holds the server's content (brought down by a download, or the
+    /// same on both computers when a folder is attached) is recognised by its hash and recorded with
+    /// the server's revision instead of being sent back.
+    /// </summary>
+    private bool RecordServersContent(IBardLocalPath localPath, IBardVisualRemotePath remotePath, IFSInfo info)
+    {
+        string hash;
+        try
+        {
+            using (MD5 md5 = MD5.Create())
+            using (FileStream content = File.OpenRead(localPath.FullPath))
+                hash = BitConverter.ToString(md5.ComputeHash(content)).Replace("-", string.Empty).ToLowerInvariant();
+        }
+        catch (IOException)
+        {
+            // A file another program holds is left to the upload, which waits for it.
+            return false;
+        }
+        if (hash != m_RemoteActions.GetFileHash(remotePath))
+            return false;
+
+        long revision;
+        using (IFileSystemHandle handle = m_RemoteActions.GetFileSystemHandle(remotePath))
+            revision = handle.GetElement().Revision;
+        using (IDatabaseLock databaseLock = ((ILockableDatabase)m_Database).GetDatabaseWriteLock(true))
+        {
+            if (m_Database.FileExistsInDatabase(remotePath))
+            {
+                m_Database.UpdateModificationDate(remotePath, info.LastWriteTime, databaseLock);
+                m_Database.UpdateTransferStatus(remotePath, LastTransferStatus.Synchronized, databaseLock);
+            }
+            else
+                m_Database.AddToSynchronizationAsNonRoot(localPath, remotePath, info.Status, LastTransferStatus.Synchronized, info.LastWriteTime,
+                    null, databaseLock);
+            m_Database.UpdateRevision(remotePath, revision, databaseLock);
+        }
+        return true;
     }
 
     private void EnqueueDownload(SyncJob job, QuickTreeAction action, IBardLocalPath localPath, IBardVisualRemotePath remotePath,

@@ -130,7 +130,7 @@ namespace Tests.SynchronizationEngine
     /// database, 022's transfer manager, task factory, statistics and source access, 003's crash
     /// recovery (all on files in the test's folder); the remote folder is a mock of the queries
     /// facade that knows what the peer stored, and remote deletions are recorded; the server's folder
-    /// revisions and contents are what Revisions and Handles give.
+    /// revisions and contents are what Revisions and Handles give, its files' hashes what Hashes gives.
     /// </summary>
     internal sealed class Engine : IDisposable
     {
@@ -144,6 +144,7 @@ namespace Tests.SynchronizationEngine
         public readonly List<string> RemoteDeletions = new List<string>();
         public Func<IFileRevision[], IFileRevision[]> Revisions = revisions => new IFileRevision[0];
         public Func<IBardVisualRemotePath, IFileSystemHandle> Handles = path => null;
+        public Func<IBardVisualRemotePath, string> Hashes = path => "";
 
         public Engine(string folder, RSyncPeer peer)
         {
@@ -179,7 +180,7 @@ namespace Tests.SynchronizationEngine
             Manager = new SynchronizationManager(sources, credentials, Database, Transfers, tasksFactory, statistics, handles, gui.Object,
                 Recovery, recoveryFactory, new ChronMaster(), profile,
                 new RemoteActionsStub(path => Handles(path), revisions => Revisions(revisions), (path, revision) => RemoteDeletions.Add(path.GetFileName()),
-                    path => ""), context, providers.Object);
+                    path => Hashes(path)), context, providers.Object);
             tasksFactory.Initialize(Manager);
             recoveryFactory.SynchronizationManager = Manager;
             transfersRecovery.SynchronizationManager = Manager;
@@ -383,6 +384,27 @@ namespace Tests.SynchronizationEngine
 
                 Assert.Contains(engine.Transfers.TasksList, t => t.LocalPath == file && t.Direction == TransferDirection.Download);
                 Assert.Equal(9, engine.Database.GetFolderData(root).Revision);
+            }
+        }
+
+        /// <summary>
+        /// A file of a two-way root that holds the server's content (as a download leaves it) is
+        /// recorded with the server's revision and not uploaded back.
+        /// </summary>
+        [Fact]
+        public void ServersContentInATwoWayRootIsRecordedNotUploaded()
+        {
+            using (var engine = new Engine(_folder, _peer))
+            {
+                engine.Start();
+                IBardLocalPath root = engine.AddRoot("docs", true);
+                engine.Manager.AddSynchronizationRoot(root, true, SynchronizationType.TwoWay);
+                IBardLocalPath file = Engine.Write(root, "b.txt", "two");
+                engine.Hashes = path => path.GetFileName() == "b.txt" ? "b8a9f715dbb64fd5c56e7783c6820a61" : "";
+                engine.Handles = path => Mock.Of<IFileSystemHandle>(h => h.GetElement() == Mock.Of<IFile>(f => f.Revision == 3));
+
+                Assert.Empty(engine.SynchronizeNow(root, 0));
+                Assert.Equal(3, engine.Database.GetFileData(file).Revision);
             }
         }
 
