@@ -138,7 +138,7 @@ internal sealed class PathSynchronizer2 : SyncJobTree
                 {
                     using (IFileSystemHandle handle = remoteActions.GetFileSystemHandle(remotePath))
                     {
-                        IDirectory contents = handle.GetContents(RefreshPriority.Normal);
+                        IDirectory contents = handle.GetContents(RefreshPriority.High);
 
                         foreach (IFile remoteFile in contents.Files)
                         {

@@ -364,8 +364,8 @@ namespace Tests.SynchronizationEngine
         }
 
         /// <summary>
-        /// A file changed on the server in a two-way root is queued for update, and the root takes
-        /// the server's revision.
+        /// A file changed on the server in a two-way root is queued for update from a fresh listing
+        /// of its folder (a cached one may predate the change), and the root takes the server's revision.
         /// </summary>
         [Fact]
         public void ServerChangeOfATwoWayRootIsQueuedForUpdate()
@@ -378,7 +378,7 @@ namespace Tests.SynchronizationEngine
                     LastTransferStatus.Synchronized, File.GetLastWriteTime(file.FullPath), 8);
                 IDirectory contents = Mock.Of<IDirectory>(d => d.Files == new[] { Mock.Of<IFile>(f => f.Name == "a.txt" && f.Revision == 5) }
                                                              && d.Subdirectories == new IDirectory[0]);
-                engine.Handles = path => Mock.Of<IFileSystemHandle>(h => h.GetContents(It.IsAny<RefreshPriority>()) == contents);
+                engine.Handles = path => Mock.Of<IFileSystemHandle>(h => h.GetContents(RefreshPriority.High) == contents);
                 engine.Revisions = known => new IFileRevision[] { new FileRevision(7, 9) };
                 engine.Manager.Start();
 
