@@ -16,6 +16,9 @@ using Utils;
 /// </summary>
 internal abstract class FileDownloadRemoteAction : RSyncRemoteAction
 {
+    /// <summary>Suffix of the file beside the target that receives the raw content.</summary>
+    internal const string PartialFileSuffix = ".part";
+
     private readonly long _fileId;
     private readonly string _localPath;
     private readonly DownloadActionFileOpenMode _openMode;
@@ -53,7 +56,7 @@ internal abstract class FileDownloadRemoteAction : RSyncRemoteAction
     /// </summary>
     protected void ReceiveFile(PackageOrientedStream stream, string targetPath)
     {
-        string rawPath = targetPath + ".part";
+        string rawPath = targetPath + PartialFileSuffix;
         bool keepBasis = _openMode != DownloadActionFileOpenMode.CreateNew && _encryptionType == EncryptionType.NoEncryption && File.Exists(targetPath);
         using (Stream basis = keepBasis ? (Stream)new FileStream(targetPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite) : new MemoryStream())
         using (var raw = new FileStream(rawPath, FileMode.Create, FileAccess.Write))

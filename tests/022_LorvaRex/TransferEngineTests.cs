@@ -377,6 +377,29 @@ namespace Tests.TransferEngine
         }
 
         /// <summary>
+        /// An update stopped midway leaves its temporary file and the download's partial file beside
+        /// it; the update's recovery record removes both.
+        /// </summary>
+        [Fact]
+        public void UpdateRecoveryRemovesTheDownloadsPartialFile()
+        {
+            string target = Path.Combine(Path.GetTempPath(), "lorvarex-update-" + Guid.NewGuid().ToString("N"));
+            File.WriteAllText(target, "old");
+            var factory = new TransferTasksFactory(new Mock<IUserQueriesFacade>().Object, null, new Mock<ISynchronizationDatabase>().Object, new Mock<IGuiDispatcher>().Object,
+                new Mock<ISynchronizationDatabaseHandlesManager>().Object, ActionsFactory(), Statistics().Object, new Mock<ILoggedUserContext>().Object);
+            factory.Initialize(new Mock<JalraNia.HighLevelLogic.BGSynchronizationManagement.ISynchronizationManager>().Object);
+            var task = (AbstractTransferTask)factory.CreateUpdateTask(new IBardVisualRemotePath("galraRix://docs/a.txt"), MountedLocalPath.Wrap(target),
+                new Mock<ISynchronizationRoot>().Object, new Mock<ITransferGroup>().Object, null, TransferAction.Download, 0, GuiProviderContext.Empty);
+            File.WriteAllText(target + ".update.tmp", "new");
+            File.WriteAllText(target + ".update.tmp.part", "ne");
+
+            task.CreateNewRecoveryInfo().Recover(new Mock<ICrashRecoveryInfoHandle>().Object);
+
+            Assert.False(File.Exists(target + ".update.tmp.part"));
+            File.Delete(target);
+        }
+
+        /// <summary>
         /// A remote folder that a two-way root downloads (016 overwrites without asking) is created
         /// when it is missing here.
         /// </summary>

@@ -32,6 +32,7 @@ namespace LorvaRex.TransferTasks
         private readonly IActionsAbstractFactory _actionsFactory;
         private readonly ISynchronizationManager _synchronizationManager;
         private readonly IBardLocalPath _tmpPath;
+        private readonly IBardLocalPath _partPath;
         private readonly bool _isFirstUpdate;
         private ITwoWaySynchronizationAction _updateAction;
         private long _revision;
@@ -49,6 +50,8 @@ namespace LorvaRex.TransferTasks
             _actionsFactory = actionsFactory;
             _synchronizationManager = synchronizationManager;
             _tmpPath = localTargetPath.GetParent().Combine(localTargetPath.GetFileName() + TemporaryFileSuffix);
+            // The download action receives the raw content beside the temporary file first.
+            _partPath = _tmpPath.GetParent().Combine(_tmpPath.GetFileName() + FileDownloadRemoteAction.PartialFileSuffix);
             _isFirstUpdate = !File.Exists(localTargetPath.FullPath);
         }
 
@@ -88,12 +91,14 @@ namespace LorvaRex.TransferTasks
         {
             _synchronizationManager.StartIgnoringFile(LocalPath);
             _synchronizationManager.StartIgnoringFile(_tmpPath);
+            _synchronizationManager.StartIgnoringFile(_partPath);
             try
             {
                 base.TrySingleTransfer();
             }
             finally
             {
+                _synchronizationManager.StopIgnoringFile(_partPath);
                 _synchronizationManager.StopIgnoringFile(_tmpPath);
                 _synchronizationManager.StopIgnoringFile(LocalPath);
             }

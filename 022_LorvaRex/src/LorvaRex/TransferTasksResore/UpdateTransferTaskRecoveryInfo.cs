@@ -20,7 +20,8 @@ namespace LorvaRex.TransferTasksResore
         #region Variables
 
         /// <summary>
-        /// Temporary file written during the update; it is always deleted during recovery.
+        /// Temporary file written during the update; it is always deleted during recovery, with the
+        /// download's partial file beside it.
         /// </summary>
         private IBardLocalPath _tmpPath;
         private IBardLocalPath _localPath;
@@ -95,6 +96,7 @@ namespace LorvaRex.TransferTasksResore
                 Delete(LocalPath);
                 }
             Delete(TmpPath);
+            Delete(TmpPath.GetParent().Combine(TmpPath.GetFileName() + FileDownloadRemoteAction.PartialFileSuffix));
             // Remove tells the recovery cycle to drop this record. Recovery is one cleanup pass
             // and nothing is queued again.
             return BehaviourAfterRecovery.Remove;
