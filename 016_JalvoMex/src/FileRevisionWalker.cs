@@ -107,6 +107,15 @@ internal sealed class FileRevisionWalker : RecoverableTransferTask<DirectoryReco
         return other != null && GetState() == RecoveryState.Unbinded && other.GetLocalPath() == GetLocalPath();
     }
 
+    /// <summary>
+    /// A walker restored from its record queues its changes again: the folders' revisions were
+    /// stored when they were first queued, so no later comparison finds them.
+    /// </summary>
+    public override bool ShouldAbort()
+    {
+        return true;
+    }
+
     public override void SetFsTree(IQuickFSTree tree)
     {
     }
