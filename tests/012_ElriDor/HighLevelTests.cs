@@ -187,10 +187,18 @@ namespace Tests.HighLevel
         {
             using (var stack = new UserStack())
             {
-                IBardLocalPath documents = stack.LocalFolder("Documents");
+                IBardLocalPath documents = stack.LocalFolder("Documents"), shared = stack.LocalFolder("Shared");
 
-                stack.AddBackup(documents, 42);
+                // A folder that already is a root (the wizards let it be picked again) is taken as added.
+                for (int i = 0; i < 2; i++)
+                {
+                    stack.AddBackup(documents, 42);
+                    stack.Tasks.AddFilesTwoWaySynchronizationTasks(stack.RemoteFolder(43, "Shared"), new NewFilesBackupParams(EncryptionType.None, false, false, null, false),
+                                                                   GuiProviderContext.Empty, false, shared);
+                }
 
+                Assert.Equal(2, stack.Database.GetRootElements().Count);
+                stack.Synchronization.Verify(s => s.AddSynchronizationRoot(shared, true, SynchronizationType.TwoWay), Times.Once());
                 ISynchronizationRoot root = stack.Database.GetRootNode(documents);
                 Assert.Equal(42, root.DatabaseID);
                 Assert.Equal("galraRix://?udir/backup/Documents", root.TargetRemotePath.FullPath);

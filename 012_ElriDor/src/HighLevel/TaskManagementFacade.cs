@@ -155,6 +155,11 @@ namespace IBardHighLevel.Actions
             {
                 foreach (IBardLocalPath localPath in localPaths)
                 {
+                    ISynchronizationRoot root;
+                    if (_synchronizationDatabase.TryToGetRootNode(localPath, out root))
+                    {
+                        continue;
+                    }
                     IFileSystemElement element = GetOrCreateFolder(targetPath, FolderName(localPath), parameters.EncryptionType);
                     IBardVisualRemotePath remotePath = targetPath.GetRemotePath().Combine(element.Name);
                     ICrashRecoveryInfoHandle handle = _crashRecoveryManager.Register(new BackupToIBardRecoveryInfo(localPath, remotePath, scheduleName), false);
@@ -180,6 +185,11 @@ namespace IBardHighLevel.Actions
             {
                 foreach (IBardLocalPath localPath in localPaths)
                 {
+                    ISynchronizationRoot root;
+                    if (_synchronizationDatabase.TryToGetRootNode(localPath, out root))
+                    {
+                        continue;
+                    }
                     IFileSystemElement element;
                     IBardVisualRemotePath remotePath;
                     if (synchrnizeContent)
