@@ -118,6 +118,10 @@ namespace Tests.ServiceProgram
                         facade.UserActionsFacade.SetAllowRemoteLogout(allow);
                         Assert.Equal(allow, facade.UserActionsFacade.GetRemoteUserSettings().AllowRemoteLogout);
                     }
+                    // The invitation window's site address: its page and parameters cross remoting to the service.
+                    var invitation = new Utils.UrlParameters("mail");
+                    invitation.AddParameter("type", "0");
+                    Assert.StartsWith("http://127.0.0.1:" + settings.WebServicePort + "/AutoLogin/", facade.UserActionsFacade.GetAutoLoginUrl(UserProfileLinkTag.Invitation, invitation, GuiProviderContext.Empty));
                     // A wrong password is refused with the sign-in's own error.
                     Exception refused = Record.Exception(() => connect("wrong"));
                     Assert.IsNotType<SerializationException>(refused);

@@ -9,6 +9,7 @@ namespace Utils
     /// ToString gives "page?name=value&amp;..." (values escaped), or only the query when no page
     /// is named.
     /// </summary>
+    [Serializable]
     public class UrlParameters
     {
         private readonly string _page;
