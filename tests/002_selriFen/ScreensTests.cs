@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using JalraNia.Configuration;
 using JalraNia.DataElements;
 using JalraNia.FunctionalSubsystems;
@@ -118,6 +119,22 @@ namespace Tests.Screens
             actions.Verify(a => a.RenameWithIBardWithGui(null, idPath, "new.txt", It.IsAny<GuiProviderContext>()), Times.Once());
             Assert.True(outcome.Succeeded);
             Assert.Equal("new.txt", outcome.State);
+        }
+
+        [Fact]
+        public void RecommendTabOpensBeforeItsPageAndIsLoadedOncePageHasLoaded()
+        {
+            // The tab's browser reports its page (IsWebLoaded) on the UI thread only after the open has returned.
+            var recommend = new RecommendVM();
+            var loaded = new ManualResetEventSlim();
+            recommend.AllDataLoaded += (sender, args) => loaded.Set();
+
+            Assert.True(Task.Run(() => recommend.Open()).Wait(TimeSpan.FromSeconds(10)));
+            Assert.False(loaded.Wait(200));
+            recommend.IsWebLoaded = true;
+
+            Assert.True(loaded.Wait(TimeSpan.FromSeconds(10)));
+            Assert.True(recommend.IsLoaded);
         }
 
         [Fact]

@@ -99,7 +99,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
         {
             _isWebLoaded = false;
             base.OnOpen();
-            this.LongBindingSet.Value("WebLoaded");
+            this.LongBindingSet.Value("WebLoaded", true);
         }
 
 
