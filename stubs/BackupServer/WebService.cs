@@ -2,7 +2,8 @@
 // 127.0.0.1 takes the SOAP 1.1 calls of 019's OnlineBackupBean proxy (document/literal, bare) and maps
 // each body element to the proxy method that sends it; the request is read and the answer written with
 // the XmlSerializer mappings of that very method, so the XML is what the proxy writes and reads. The
-// session travels in the <session> SOAP header. GET /versions/<version>/<file> serves the update files.
+// session travels in the <session> SOAP header. GET /versions/<version>/<file> serves the update files; any other
+// GET (the pages of the log-on's URL list) is answered with a plain page.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -97,8 +98,10 @@ namespace BackupServer
             {
                 if (restApi.Serve(context))
                     return;
-                if (context.Request.HttpMethod == "GET")
+                if (context.Request.HttpMethod == "GET" && context.Request.Url.AbsolutePath.StartsWith("/versions/"))
                     ServeVersionFile(context);
+                else if (context.Request.HttpMethod == "GET")
+                    ServePage(context);
                 else
                     ServeSoap(context);
             }
@@ -122,6 +125,17 @@ namespace BackupServer
             }
             byte[] bytes = File.ReadAllBytes(path);
             context.Response.ContentType = "application/octet-stream";
+            context.Response.ContentLength64 = bytes.Length;
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
+        }
+
+        /// <summary>A page of the site (main page, auto-login, FAQ, invitation, profile ...): a plain page naming the address.</summary>
+        private static void ServePage(HttpListenerContext context)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes("<html><head><title>Backup server stand-in</title></head><body><p>Backup server stand-in: "
+                                                  + System.Security.SecurityElement.Escape(context.Request.Url.PathAndQuery) + "</p></body></html>");
+            context.Response.ContentType = "text/html; charset=utf-8";
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();

@@ -121,7 +121,7 @@ namespace BackupServer
             {
                 if (context.sid != null && state.Computers.All(c => c.Sid != context.sid))
                 {
-                    state.Computers.Add(new ComputerName { Sid = context.sid, Name = context.sid });
+                    state.Computers.Add(new ComputerName { Sid = context.sid });
                     store.Save();
                 }
             }
@@ -207,8 +207,8 @@ namespace BackupServer
 
         public GetUrlsDictByLangResponse GetUrlsDictByLang(GetUrlsDictByLang request)
         {
-            // Pages of the product's web site are not served here: every address the client reads points at
-            // this server's own listener (the page's key as its path), the help address is a mailbox of it.
+            // The product's web site is not rebuilt here: every address the client reads points at this server's
+            // own listener (the page's key as its path), which answers each with a plain page; the help address is a mailbox of it.
             string self = "http://127.0.0.1:" + Settings.WebServicePort;
             var urls = new Dictionary<string, string> { { "CSMAPI", self + "/" }, { "ProfileAPI", self + "/" }, { "SharingLinkFormat", self + "/link/{0}" },
                 { "MainPageURL", self + "/" }, { "AutoLoginURL", self + "/AutoLogin/" }, { "HelpURL", "help@127.0.0.1" }, { "RsyncAdress", "127.0.0.1:" + Settings.RSyncPort } };
@@ -267,10 +267,10 @@ namespace BackupServer
         public GetUserSettingsResponse GetUserSettings(GetUserSettings request)
         {
             Session session = RequireSession();
-            // The client reads RememberLogin as "allow remote logout"; the name is this computer's, else the login.
+            // The client reads RememberLogin as "allow remote logout"; the name is this computer's, none until one is set.
             AccountState state = store.Account(session.Login);
             string name = state.Computers.Where(c => c.Sid == session.Sid).Select(c => c.Name).FirstOrDefault();
-            return new GetUserSettingsResponse { Settings = new UserSettings { ConnectionName = name ?? session.Login, RememberLogin = state.AllowRemoteLogout, PushMessages = false } };
+            return new GetUserSettingsResponse { Settings = new UserSettings { ConnectionName = name, RememberLogin = state.AllowRemoteLogout, PushMessages = false } };
         }
 
         public GetWebLoginHashResponse GetWebLoginHash(GetWebLoginHash request)
