@@ -6,19 +6,28 @@ namespace Utils.Helpers
     /// <summary>
     /// The Windows account this process runs under and the SID of the machine. On Windows these are
     /// the account SIDs; under Mono on Unix, SecurityIdentifier and UserSid give the Unix user's SID (S-1-22-1-uid) and
-    /// the machine name maps to no SID.
+    /// MachineSid a SID made from the machine name.
     /// </summary>
     public static class WindowsPrincipalHelper
     {
         /// <summary>
         /// The machine's SID (its account domain), e.g. S-1-5-21-x-y-z, looked up from the machine
-        /// name as 015's SystemHelpers.MachineSid does. Where the system maps no machine name to a
-        /// SID (Mono off Windows), this is logged and null is returned.
+        /// name as 015's SystemHelpers.MachineSid does. Unix has no machine SID: there the account domain's three
+        /// numbers are taken from the MD5 of the machine name. Where the system maps no machine name to a SID,
+        /// this is logged and null is returned.
         /// </summary>
         public static string MachineSid
         {
             get
             {
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    using (var md5 = System.Security.Cryptography.MD5.Create())
+                    {
+                        byte[] hash = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName));
+                        return string.Format("S-1-5-21-{0}-{1}-{2}", BitConverter.ToUInt32(hash, 0), BitConverter.ToUInt32(hash, 4), BitConverter.ToUInt32(hash, 8));
+                    }
+                }
                 try
                 {
                     return new NTAccount(Environment.MachineName).Translate(typeof(SecurityIdentifier)).Value;
