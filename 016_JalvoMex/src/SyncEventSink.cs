@@ -432,8 +432,10 @@ internal sealed class SyncEventSink
 
             case QuickTreeAction.CreatedRemotelly:
             case QuickTreeAction.ModifiedRemotelly:
-                // A changed folder only carries its changed children.
-                if (job.SyncRoot().TwoWaySync && !(exists && info.Status == LocalElementStatus.LocalDirectory))
+                // A changed folder only carries its changed children; a file that already holds the
+                // server's content (this computer's own upload) only takes the server's revision.
+                if (job.SyncRoot().TwoWaySync && !(exists && (info.Status == LocalElementStatus.LocalDirectory ||
+                    info.Status == LocalElementStatus.LocalFile && RecordServersContent(localPath, remotePath, info))))
                     EnqueueDownload(job, action, localPath, remotePath, transferGroup);
                 break;
 
@@ -513,9 +515,10 @@ internal sealed class SyncEventSink
     }
 
     /// <summary>
-    /// A file of a two-way root that holds the server's content (brought down by a download, or the
-    /// same on both computers when a folder is attached) is recognised by its hash and recorded with
-    /// the server's revision instead of being sent back.
+    /// A file of a two-way root that holds the server's content (brought down by a download, sent up
+    /// by this computer, whose upload records no revision, or the same on both computers when a
+    /// folder is attached) is recognised by its hash and recorded with the server's revision instead
+    /// of being sent back or brought down again.
     /// </summary>
     private bool RecordServersContent(IBardLocalPath localPath, IBardVisualRemotePath remotePath, IFSInfo info)
     {

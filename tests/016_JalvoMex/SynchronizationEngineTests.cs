@@ -366,6 +366,8 @@ namespace Tests.SynchronizationEngine
         /// <summary>
         /// A file changed on the server in a two-way root is queued for update from a fresh listing
         /// of its folder (a cached one may predate the change), and the root takes the server's revision.
+        /// A file that this computer uploaded (recorded without the server's revision) holds the
+        /// server's content: it takes the server's revision and is not brought down again.
         /// </summary>
         [Fact]
         public void ServerChangeOfATwoWayRootIsQueuedForUpdate()
@@ -374,17 +376,23 @@ namespace Tests.SynchronizationEngine
             {
                 IBardLocalPath root = engine.AddRoot("docs", true);
                 IBardLocalPath file = Engine.Write(root, "a.txt", "one");
-                engine.Database.AddToSynchronizationAsNonRoot(file, IBardVisualRemotePath.Wrap("galraRix://?udir/docs/a.txt"), LocalElementStatus.LocalFile,
-                    LastTransferStatus.Synchronized, File.GetLastWriteTime(file.FullPath), 8);
-                IDirectory contents = Mock.Of<IDirectory>(d => d.Files == new[] { Mock.Of<IFile>(f => f.Name == "a.txt" && f.Revision == 5) }
-                                                             && d.Subdirectories == new IDirectory[0]);
-                engine.Handles = path => Mock.Of<IFileSystemHandle>(h => h.GetContents(RefreshPriority.High) == contents);
+                IBardLocalPath uploaded = Engine.Write(root, "b.txt", "two");
+                foreach (IBardLocalPath path in new[] { file, uploaded })
+                    engine.Database.AddToSynchronizationAsNonRoot(path, IBardVisualRemotePath.Wrap("galraRix://?udir/docs/" + path.GetFileName()),
+                        LocalElementStatus.LocalFile, LastTransferStatus.Synchronized, File.GetLastWriteTime(path.FullPath), 8);
+                IDirectory contents = Mock.Of<IDirectory>(d => d.Files == new[] { Mock.Of<IFile>(f => f.Name == "a.txt" && f.Revision == 5),
+                                                             Mock.Of<IFile>(f => f.Name == "b.txt" && f.Revision == 6) } && d.Subdirectories == new IDirectory[0]);
+                engine.Handles = path => Mock.Of<IFileSystemHandle>(h => h.GetContents(RefreshPriority.High) == contents &&
+                                                                         h.GetElement() == Mock.Of<IFile>(f => f.Revision == 6));
+                engine.Hashes = path => path.GetFileName() == "b.txt" ? "b8a9f715dbb64fd5c56e7783c6820a61" : "";
                 engine.Revisions = known => new IFileRevision[] { new FileRevision(7, 9) };
                 engine.Manager.Start();
 
                 engine.Manager.SynchronizeNow(GuiProviderContext.InteractiveGui, root);
 
                 Assert.Contains(engine.Transfers.TasksList, t => t.LocalPath == file && t.Direction == TransferDirection.Download);
+                Assert.DoesNotContain(engine.Transfers.TasksList, t => t.LocalPath == uploaded);
+                Assert.Equal(6, engine.Database.GetFileData(uploaded).Revision);
                 Assert.Equal(9, engine.Database.GetFolderData(root).Revision);
             }
         }
