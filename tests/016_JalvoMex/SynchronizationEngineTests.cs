@@ -366,6 +366,7 @@ namespace Tests.SynchronizationEngine
         /// <summary>
         /// A file changed on the server in a two-way root is queued for update from a fresh listing
         /// of its folder (a cached one may predate the change), and the root takes the server's revision.
+        /// A second pass queues it again: the queue refuses the repeat, and no record of it stays.
         /// </summary>
         [Fact]
         public void ServerChangeOfATwoWayRootIsQueuedForUpdate()
@@ -386,6 +387,8 @@ namespace Tests.SynchronizationEngine
 
                 Assert.Contains(engine.Transfers.TasksList, t => t.LocalPath == file && t.Direction == TransferDirection.Download);
                 Assert.Equal(9, engine.Database.GetFolderData(root).Revision);
+                engine.Manager.SynchronizeNow(GuiProviderContext.InteractiveGui, root);
+                Assert.Equal(1, engine.Recovery.GetInfoCollection().Count(p => p.Key is UpdateTransferTaskRecoveryInfo));
             }
         }
 

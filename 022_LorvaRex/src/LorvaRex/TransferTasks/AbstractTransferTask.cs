@@ -352,10 +352,11 @@ namespace LorvaRex.TransferTasks
       selfUpdateEventHandler += (o, e) =>
         {
           // The handler reads state through the event argument's task, not through this instance;
-          // a completed or failed queue status wins over the transfer status, and returns so
-          // recovery data is removed only once per update.
+          // a completed or failed queue status, or a download refused as a duplicate (it never runs),
+          // wins over the transfer status, and returns so recovery data is removed only once per update.
           ITransferTask task = e.Task;
-          if (task.QueueStatus == QueueStatus.ComletedOrFailed)
+          if (task.QueueStatus == QueueStatus.ComletedOrFailed ||
+              (task.QueueStatus == QueueStatus.QS_DUPLICATE && task.Direction == TransferDirection.Download))
           {
             OnRemovedFromQueue(true);
             return;
