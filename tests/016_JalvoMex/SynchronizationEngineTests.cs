@@ -168,7 +168,8 @@ namespace Tests.SynchronizationEngine
             statistics.Start();
             var gui = new Mock<IGuiDispatcher>();
             gui.Setup(g => g.GetGui(It.IsAny<GuiProviderContext>())).Returns(new Mock<IGuiProvider>().Object);
-            var profile = new ProfileConfiguration();
+            // A profile past its first start: no one-time migration walk at Start.
+            var profile = new ProfileConfiguration { SynchronizationVersion = 2 };
             Transfers = new TransferTasksManager(context, gui.Object, profile, Recovery, connector.Object, statistics);
             var handles = new SynchronizationDatabaseHandlesManager(Database);
             var tasksFactory = new TransferTasksFactory(RemoteFolder(peer), null, Database, gui.Object, handles, actions, statistics, context);
@@ -458,7 +459,7 @@ namespace Tests.SynchronizationEngine
 
         /// <summary>
         /// A stop while the pass's upload runs hibernates it: the pass's and the upload's records stay,
-        /// and after the next start the file goes up and no record is left.
+        /// and after the next start the restart's pass (no rescan) sends the file and no record is left.
         /// </summary>
         [Fact]
         public void UploadCutByAStopIsResumedAndLeavesNoRecord()
@@ -489,7 +490,7 @@ namespace Tests.SynchronizationEngine
                 restarted.Start();
 
                 // The peer kept the name of the cut upload, so the file goes up over it.
-                Assert.Equal(new[] { "overwrite a.txt one" }, restarted.SynchronizeNow(root, 1));
+                Assert.Equal(new[] { "overwrite a.txt one" }, restarted.WaitForRequests(1));
                 SpinWait.SpinUntil(() => restarted.Recovery.GetInfoCollection().Count == 0, 5000);
                 Assert.Empty(restarted.Recovery.GetInfoCollection());
             }

@@ -370,9 +370,9 @@ namespace JalvoMex
         }
 
         /// <summary>
-        /// The steps run in order while m_Jobs is locked. First failed uploads are retried. Then
-        /// BindingRecoveryProcess tasks run. Then the tree chain is notified, and only when a group
-        /// exists. Then a rotation walk runs if one is due. Then the remaining task types run.
+        /// The steps run in order while m_Jobs is locked. First failed uploads are retried, only with
+        /// a group. Then BindingRecoveryProcess tasks run. Then the tree chain is notified, and only
+        /// when a group exists. Then a rotation walk runs if one is due. Then the remaining task types run.
         /// Last, the remote sync is queued, again only with a group.
         /// </summary>
         private void SyncNowNewOrTest(IBardLocalPath localPath, ITransferGroup transferGroup, GuiProviderContext guiCtx, SyncNowMode mode)
@@ -399,7 +399,8 @@ namespace JalvoMex
                         lock (m_Jobs.GetSyncRoot())
                         {
                             SyncJob observerBacking = m_Jobs.FindClosestEntry(localPath);
-                            if (observerBacking.SyncType() == SynchronizationType.Upload)
+                            // The failed elements' pass is new, and a new pass is bound only to a group.
+                            if (transferGroup != null && observerBacking.SyncType() == SynchronizationType.Upload)
                             {
                                 m_Worker.SyncFailedElements(localPath, handle, GuiProviderContext.InteractiveGui);
                             }
