@@ -168,7 +168,8 @@ namespace Tests.SynchronizationEngine
             statistics.Start();
             var gui = new Mock<IGuiDispatcher>();
             gui.Setup(g => g.GetGui(It.IsAny<GuiProviderContext>())).Returns(new Mock<IGuiProvider>().Object);
-            var profile = new ProfileConfiguration();
+            // A profile past its first start: no one-time migration walk at Start.
+            var profile = new ProfileConfiguration { SynchronizationVersion = 2 };
             Transfers = new TransferTasksManager(context, gui.Object, profile, Recovery, connector.Object, statistics);
             var handles = new SynchronizationDatabaseHandlesManager(Database);
             var tasksFactory = new TransferTasksFactory(RemoteFolder(peer), null, Database, gui.Object, handles, actions, statistics, context);
@@ -368,6 +369,7 @@ namespace Tests.SynchronizationEngine
         /// of its folder (a cached one may predate the change), and the root takes the server's revision.
         /// A file that this computer uploaded (recorded without the server's revision) holds the
         /// server's content: it takes the server's revision and is not brought down again.
+        /// A second pass queues it again: the queue refuses the repeat, and no record of it stays.
         /// </summary>
         [Fact]
         public void ServerChangeOfATwoWayRootIsQueuedForUpdate()
@@ -394,6 +396,8 @@ namespace Tests.SynchronizationEngine
                 Assert.DoesNotContain(engine.Transfers.TasksList, t => t.LocalPath == uploaded);
                 Assert.Equal(6, engine.Database.GetFileData(uploaded).Revision);
                 Assert.Equal(9, engine.Database.GetFolderData(root).Revision);
+                engine.Manager.SynchronizeNow(GuiProviderContext.InteractiveGui, root);
+                Assert.Equal(1, engine.Recovery.GetInfoCollection().Count(p => p.Key is UpdateTransferTaskRecoveryInfo));
             }
         }
 
@@ -463,7 +467,7 @@ namespace Tests.SynchronizationEngine
 
         /// <summary>
         /// A stop while the pass's upload runs hibernates it: the pass's and the upload's records stay,
-        /// and after the next start the file goes up and no record is left.
+        /// and after the next start the restart's pass (no rescan) sends the file and no record is left.
         /// </summary>
         [Fact]
         public void UploadCutByAStopIsResumedAndLeavesNoRecord()
@@ -494,7 +498,7 @@ namespace Tests.SynchronizationEngine
                 restarted.Start();
 
                 // The peer kept the name of the cut upload, so the file goes up over it.
-                Assert.Equal(new[] { "overwrite a.txt one" }, restarted.SynchronizeNow(root, 1));
+                Assert.Equal(new[] { "overwrite a.txt one" }, restarted.WaitForRequests(1));
                 SpinWait.SpinUntil(() => restarted.Recovery.GetInfoCollection().Count == 0, 5000);
                 Assert.Empty(restarted.Recovery.GetInfoCollection());
             }
