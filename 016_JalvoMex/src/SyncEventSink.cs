@@ -562,14 +562,13 @@ internal sealed class SyncEventSink
             return;
 
         // The server's version replaces the local element (a locally changed one is uploaded by the local side).
+        // A new element comes down as its path's first update too, so the local passes ignore it and its partial files
+        // meanwhile (a plain download's partial file was taken for a new local file); the pass after it records the
+        // server's content with its revision.
         IDownloadOverwriteDecisionProvider overwrite = new ConstDownloadOverwriteDecisionProvider(ApproachToLocalFileOnDownload.Overwrite,
             ApproachToLocalFileOnDownload.Overwrite);
-        if (action == QuickTreeAction.CreatedRemotelly)
-            m_TasksManager.AddToQueue(m_TasksFactory.CreateDownloadTask(remotePath, localPath, overwrite, TransferAction.Download, 0,
-                transferGroup.GuiContext));
-        else
-            m_TasksManager.AddToQueue(m_TasksFactory.CreateUpdateTask(remotePath, localPath, job.SyncRoot(), transferGroup, overwrite,
-                TransferAction.Update, 0, transferGroup.GuiContext));
+        m_TasksManager.AddToQueue(m_TasksFactory.CreateUpdateTask(remotePath, localPath, job.SyncRoot(), transferGroup, overwrite,
+            action == QuickTreeAction.CreatedRemotelly ? TransferAction.Download : TransferAction.Update, 0, transferGroup.GuiContext));
     }
 
     /// <summary>

@@ -369,7 +369,8 @@ namespace Tests.SynchronizationEngine
         /// of its folder (a cached one may predate the change), and the root takes the server's revision.
         /// A file that this computer uploaded (recorded without the server's revision) holds the
         /// server's content: it takes the server's revision and is not brought down again.
-        /// A second pass queues it again: the queue refuses the repeat, and no record of it stays.
+        /// A file new on the server comes down as a first update too (ignored by the local passes while it comes).
+        /// A second pass queues them again: the queue refuses the repeats, and no record of them stays.
         /// </summary>
         [Fact]
         public void ServerChangeOfATwoWayRootIsQueuedForUpdate()
@@ -383,7 +384,8 @@ namespace Tests.SynchronizationEngine
                     engine.Database.AddToSynchronizationAsNonRoot(path, IBardVisualRemotePath.Wrap("galraRix://?udir/docs/" + path.GetFileName()),
                         LocalElementStatus.LocalFile, LastTransferStatus.Synchronized, File.GetLastWriteTime(path.FullPath), 8);
                 IDirectory contents = Mock.Of<IDirectory>(d => d.Files == new[] { Mock.Of<IFile>(f => f.Name == "a.txt" && f.Revision == 5),
-                                                             Mock.Of<IFile>(f => f.Name == "b.txt" && f.Revision == 6) } && d.Subdirectories == new IDirectory[0]);
+                                                             Mock.Of<IFile>(f => f.Name == "b.txt" && f.Revision == 6),
+                                                             Mock.Of<IFile>(f => f.Name == "c.txt" && f.Revision == 7) } && d.Subdirectories == new IDirectory[0]);
                 engine.Handles = path => Mock.Of<IFileSystemHandle>(h => h.GetContents(RefreshPriority.High) == contents &&
                                                                          h.GetElement() == Mock.Of<IFile>(f => f.Revision == 6));
                 engine.Hashes = path => path.GetFileName() == "b.txt" ? "b8a9f715dbb64fd5c56e7783c6820a61" : "";
@@ -397,7 +399,8 @@ namespace Tests.SynchronizationEngine
                 Assert.Equal(6, engine.Database.GetFileData(uploaded).Revision);
                 Assert.Equal(9, engine.Database.GetFolderData(root).Revision);
                 engine.Manager.SynchronizeNow(GuiProviderContext.InteractiveGui, root);
-                Assert.Equal(1, engine.Recovery.GetInfoCollection().Count(p => p.Key is UpdateTransferTaskRecoveryInfo));
+                Assert.Equal(new[] { "a.txt", "c.txt" }, engine.Recovery.GetInfoCollection().Select(p => p.Key).OfType<UpdateTransferTaskRecoveryInfo>()
+                    .Select(u => u.LocalPath.GetFileName()).OrderBy(n => n));
             }
         }
 
