@@ -602,8 +602,10 @@ namespace BackupServer
             Session session = RequireSession();
             long? lastId = request.lastIdSpecified ? request.lastId : (long?)null;
             List<Node> roots;
+            // Every root of the account, with the computer that made it: the client matches its own roots by path
+            // (a two-way root that it attached was made by another computer) and finds other computers' roots by their SID.
             lock (store.Sync)
-                roots = store.Data.Nodes.Where(n => n.Owner == session.Login && n.SyncRoot != null && (request.usid == null || n.SyncRoot.Sid == request.usid)
+                roots = store.Data.Nodes.Where(n => n.Owner == session.Login && n.SyncRoot != null
                                                    && (!lastId.HasValue || n.Id > lastId.Value)).OrderBy(n => n.Id).ToList();
             return new GetSynchronizeRootsResponse
             {
