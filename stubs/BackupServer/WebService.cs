@@ -133,12 +133,9 @@ namespace BackupServer
         /// <summary>A page of the site (main page, auto-login, FAQ, invitation, profile ...): a plain page naming the address.</summary>
         private static void ServePage(HttpListenerContext context)
         {
-            byte[] bytes = Encoding.UTF8.GetBytes("<html><head><title>Backup server stand-in</title></head><body><p>Backup server stand-in: "
-                                                  + System.Security.SecurityElement.Escape(context.Request.Url.PathAndQuery) + "</p></body></html>");
-            context.Response.ContentType = "text/html; charset=utf-8";
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            WriteResponse(context, 200, Encoding.UTF8.GetBytes("<html><head><title>Backup server stand-in</title></head><body><p>Backup server stand-in: "
+                                                               + System.Security.SecurityElement.Escape(context.Request.Url.PathAndQuery) + "</p></body></html>"),
+                          "text/html; charset=utf-8");
         }
 
         private void ServeSoap(HttpListenerContext context)
@@ -227,10 +224,10 @@ namespace BackupServer
             WriteResponse(context, 500, Encoding.UTF8.GetBytes(xml));
         }
 
-        private static void WriteResponse(HttpListenerContext context, int status, byte[] bytes)
+        private static void WriteResponse(HttpListenerContext context, int status, byte[] bytes, string contentType = "text/xml; charset=utf-8")
         {
             context.Response.StatusCode = status;
-            context.Response.ContentType = "text/xml; charset=utf-8";
+            context.Response.ContentType = contentType;
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
