@@ -1255,9 +1255,10 @@ namespace ElriDor
 					// 020's form: the server keeps the password hashes (p, pFromEmail) itself.
 					_webServices.ChangePassword(oldPassword, newPassword);
 					Credentials = newCredentials;
-					if (_profileManager.GetProfile(newCredentials.Login, newCredentials.Sid) != null)
+					var cr = _profileManager.GetProfile(newCredentials.Login, newCredentials.Sid);
+					if (cr != null)
 					{
-						_profileManager.AddOrUpdateCredentials(newCredentials);
+						_profileManager.AddOrUpdateCredentials(new IB24Credentials(cr, newPassword));
 					}
 				}
 				catch (Exception e)

@@ -80,6 +80,9 @@ namespace Tests.ServiceProgram
             start.EnvironmentVariables["HOME"] = home;
             // The stand-in's TLS certificate is trusted in this user's store, which the service shares.
             start.EnvironmentVariables["XDG_CONFIG_HOME"] = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            // The in-process stand-in keeps a changed password in memory: the sign-in stand-in is told it here.
+            start.EnvironmentVariables["SSO_STANDIN_USER"] = "user@example.com";
+            start.EnvironmentVariables["SSO_STANDIN_PASSWORD"] = "secret2";
             IChannelConfigurator configurator = IBardChannelConfigurator.GetCurrentConfigurator(9091);
             IChannel channel = configurator.ConfigureClientChannel();
             ChannelServices.RegisterChannel(channel, false);
@@ -122,6 +125,15 @@ namespace Tests.ServiceProgram
                     var invitation = new Utils.UrlParameters("mail");
                     invitation.AddParameter("type", "0");
                     Assert.StartsWith("http://127.0.0.1:" + settings.WebServicePort + "/AutoLogin/", facade.UserActionsFacade.GetAutoLoginUrl(UserProfileLinkTag.Invitation, invitation, GuiProviderContext.Empty));
+                    // Saved as 002's LoginService.SavePassword saves it, the log-ons by itself set as the settings
+                    // tab sets them: both stay through a password change (the service's is turned off again after).
+                    facade.SavePassword((IB24Credentials)facade.Credentials, true);
+                    administrator.SetAutoLoginGUI((IB24Credentials)facade.Credentials, true);
+                    administrator.SetAutoLoginService((IB24Credentials)facade.Credentials, true);
+                    facade.ChangePassword("secret", "secret2");
+                    IB24Credentials saved = administrator.GetProfiles(WindowsPrincipalHelper.UserSid).Single();
+                    administrator.SetAutoLoginService(saved, false);
+                    Assert.True(saved.AutoLoginGui && saved.AutoLoginByService && saved.Password == "secret2");
                     // A wrong password is refused with the sign-in's own error.
                     Exception refused = Record.Exception(() => connect("wrong"));
                     Assert.IsNotType<SerializationException>(refused);
