@@ -191,6 +191,31 @@ namespace Tests.Screens
         }
 
         [Fact]
+        public void ProfileTabRefreshShowsTheProfileTheServiceGivesNow()
+        {
+            var before = new Mock<JalraNia.RemoteCommunication.IUserProfile>();
+            before.Setup(p => p.Name).Returns("Anna");
+            var after = new Mock<JalraNia.RemoteCommunication.IUserProfile>();
+            after.Setup(p => p.Name).Returns("Anne");
+            _facade.Setup(f => f.UserActionsFacade.GetUserProfile()).Returns(before.Object);
+            var users = new UserService();
+            users.Inject(_facade.Object, null);
+            var profile = new selriFen.VIEW_MODEL.Workspace.UserProfileVM();
+            profile.Inject(users, _facade.Object);
+            var loaded = new ManualResetEventSlim();
+            profile.AllDataLoaded += (sender, args) => loaded.Set();
+            profile.Open();
+            Assert.True(loaded.Wait(TimeSpan.FromSeconds(10)));
+            Assert.Equal("Anna", profile.Name);
+
+            _facade.Setup(f => f.UserActionsFacade.GetUserProfile()).Returns(after.Object);
+            profile.RefreshProfileCommand.Execute(null);
+
+            _facade.Verify(f => f.UserActionsFacade.RefreshUserProfile(), Times.Once());
+            Assert.Equal("Anne", profile.Name);
+        }
+
+        [Fact]
         public void TaskListFileBackupWizardAddsTheTaskWithTheChosenScheduleAndFilter()
         {
             // TasksVM.AddFilesBackupCommand opens FilesBackupWizardVM, and its schedule and filter

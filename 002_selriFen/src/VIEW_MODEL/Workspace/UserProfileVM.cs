@@ -419,9 +419,11 @@ namespace selriFen.VIEW_MODEL.Workspace
                 return new RelayCommand
                 (
                 param => {
-                    // The server-side profile is refreshed first, then the cached value is read
-                    // again and all bindings are re-raised.
+                    // The server-side profile is refreshed first, then the cached value is
+                    // forgotten and loaded again, read, and all bindings are re-raised.
                     _userActionsFacade.RefreshUserProfile();
+                    this.LongBindingSet.Reset();
+                    this.LongBindingSet.Value("Data");
                     Load_data();
                     this.RaisePropertyChangeForEach();
                 },
