@@ -58,6 +58,9 @@ internal abstract class FileDownloadRemoteAction : RSyncRemoteAction
     {
         string rawPath = targetPath + PartialFileSuffix;
         bool keepBasis = _openMode != DownloadActionFileOpenMode.CreateNew && _encryptionType == EncryptionType.NoEncryption && File.Exists(targetPath);
+        // The target stands from the start, as a download cut midway leaves it, so that its recovery resumes it.
+        if (!File.Exists(targetPath))
+            File.Create(targetPath).Dispose();
         using (Stream basis = keepBasis ? (Stream)new FileStream(targetPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite) : new MemoryStream())
         using (var raw = new FileStream(rawPath, FileMode.Create, FileAccess.Write))
         {

@@ -314,6 +314,38 @@ namespace Tests.HighLevel
         }
 
         [Fact]
+        public void RestoreCutByAStopIsDownloadedAfterTheNextStart()
+        {
+            using (var stack = new UserStack())
+            {
+                IBardLocalPath target = stack.LocalFolder("Restored").Combine("a.txt");
+                var file = new Mock<IFile>();
+                file.Setup(f => f.DatabaseId).Returns(5);
+                file.Setup(f => f.Attributes).Returns(FileAttributes.Normal);
+                file.Setup(f => f.Accept(It.IsAny<IFileSystemElementVisitor>())).Callback<IFileSystemElementVisitor>(v => v.Visit(file.Object));
+                var remote = new Mock<IFileSystemHandle>();
+                remote.Setup(h => h.GetElement()).Returns(file.Object);
+                stack.Remote.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(remote.Object);
+                stack.Actions().Restore(Backup.Combine("a.txt"), (MountedLocalPath)target.GetParent(), "a.txt", GuiProviderContext.Empty, null);
+
+                // Cut by a stop: the download's target stands, as its action makes it first. The next start's
+                // start-up cycle queues the restore again, and the service's own GUI recovers it.
+                File.WriteAllText(target.FullPath, "");
+                stack.Start();
+                stack.Actions();
+                stack.CrashRecovery.Load();
+                new CrashRecoveryChronServant(stack.CrashRecovery).DoImmediateWork(CrashRecoveryCycleType.Startup);
+                var session = new Mock<IRemoteActionSession>();
+                session.Setup(s => s.PerformAction(It.IsAny<IRemoteAction>())).Callback(() => File.WriteAllText(target.FullPath, "restored"));
+                ITransferTask task = stack.Transfers.TasksList.Single();
+                task.Start(session.Object);
+
+                Assert.Equal(TransferStatus.Completed, task.Status);
+                Assert.Empty(stack.CrashRecovery.GetInfoCollection());
+            }
+        }
+
+        [Fact]
         public void UploadedFolderQueuesItsContentsAfterIt()
         {
             using (var stack = new UserStack())

@@ -27,7 +27,7 @@ namespace JalraNia.CrashRecovery
         BackgroundRecovery = PERIODIC,
         Full = 0x8,
         Draw = 0x10,
-        Immediately = 0x20,
+        Immediately = INITIALIZATION,
         Finally = 0x40,
         // The synchronization's records (016): resumed at startup and again when the connection
         // comes back; the two-way record also in the background cycles.
