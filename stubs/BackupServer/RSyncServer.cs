@@ -1020,7 +1020,7 @@ namespace BackupServer
                     backup = new DatabaseBackup { Id = store.NewId(), Owner = session.Login, Server = setUp.ServerName, Database = setUp.DatabaseName, Created = DateTime.UtcNow };
                     store.Data.DatabaseBackups.Add(backup);
                 }
-                backup.Sid = setUp.Sid;
+                backup.Sid = session.Sid; // the session's computer, as a sync root's (the package names the user)
                 backup.MaxBackups = setUp.MaxBackupsAmount;
                 backup.Schedule = setUp.ScheduleName;
                 store.Save();
