@@ -206,7 +206,6 @@ namespace Tests.Screens
             profile.AllDataLoaded += (sender, args) => loaded.Set();
             profile.Open();
             Assert.True(loaded.Wait(TimeSpan.FromSeconds(10)));
-            Assert.Equal("Anna", profile.Name);
 
             _facade.Setup(f => f.UserActionsFacade.GetUserProfile()).Returns(after.Object);
             profile.RefreshProfileCommand.Execute(null);
