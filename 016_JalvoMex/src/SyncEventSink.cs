@@ -450,8 +450,9 @@ internal sealed class SyncEventSink
 
     /// <summary>
     /// The root's rule for a file deleted here: a two-way root deletes it on the server too (with
-    /// the revision the database knows) and forgets it; a one-way root keeps the backup and marks
-    /// the element DeletedLocally.
+    /// the revision the database knows, or the server's while the server holds the content recorded
+    /// here, since this computer's upload records no revision) and forgets it; a one-way root keeps
+    /// the backup and marks the element DeletedLocally.
     /// </summary>
     private void ApplyLocalDeletion(SyncJob job, IBardVisualRemotePath remotePath, ISynchronizedElement element)
     {
@@ -460,7 +461,12 @@ internal sealed class SyncEventSink
 
         if (job.SyncRoot().TwoWaySync)
         {
-            m_RemoteActions.DeleteFile(remotePath, element.Revision);
+            long revision = element.Revision;
+            ISynchronizedFile file = element as ISynchronizedFile;
+            if (file != null && file.HashSum == m_RemoteActions.GetFileHash(remotePath))
+                using (IFileSystemHandle handle = m_RemoteActions.GetFileSystemHandle(remotePath))
+                    revision = handle.GetElement().Revision;
+            m_RemoteActions.DeleteFile(remotePath, revision);
             using (IDatabaseLock databaseLock = ((ILockableDatabase)m_Database).GetDatabaseWriteLock(true))
             {
                 m_Database.DeleteElement(remotePath, databaseLock);
@@ -563,8 +569,8 @@ internal sealed class SyncEventSink
 
         // The server's version replaces the local element (a locally changed one is uploaded by the local side).
         // A new element comes down as its path's first update too, so the local passes ignore it and its partial files
-        // meanwhile (a plain download's partial file was taken for a new local file); the pass after it records the
-        // server's content with its revision.
+        // meanwhile (a plain download's partial file was taken for a new local file), and is recorded with the server's
+        // revision when it has come.
         IDownloadOverwriteDecisionProvider overwrite = new ConstDownloadOverwriteDecisionProvider(ApproachToLocalFileOnDownload.Overwrite,
             ApproachToLocalFileOnDownload.Overwrite);
         m_TasksManager.AddToQueue(m_TasksFactory.CreateUpdateTask(remotePath, localPath, job.SyncRoot(), transferGroup, overwrite,

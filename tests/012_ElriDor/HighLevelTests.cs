@@ -32,6 +32,7 @@ using JalraNia.RemoteCommunication;
 using JalraNia.RemoteCommunication.Actions;
 using JalraNia.RemoteCommunication.Actions.Synchronize;
 using JalraNia.RemoteCommunication.Exceptions;
+using JalraNia.RemoteCommunication.Exceptions.RSyncExceptions;
 using JalraNia.RemoteCommunication.RSync;
 using JalraNia.TaskScheduler;
 using LorvaRex;
@@ -43,6 +44,8 @@ using LorvaRex.UserActionsFactory;
 using Moq;
 using RalvoRix.Paths;
 using RalvoRix.Paths.LocalPaths;
+using RSyncLib.DataPackages;
+using RSyncLib.Exceptions;
 using ServiceClientCommon;
 using WelvoDor;
 using Xunit;
@@ -330,6 +333,26 @@ namespace Tests.HighLevel
 
                 Assert.Equal(new[] { "Docs", "Docs/a.txt", "Docs/sub", "Docs/sub/c.txt" }.Select(p => Backup.FullPath + "/" + p),
                              stack.Transfers.TasksList.Select(t => t.RemotePath.FullPath));
+            }
+        }
+
+        /// <summary>
+        /// A deletion with revision check that the server refuses (the file changed since) forgets the element
+        /// here and leaves no recovery record.
+        /// </summary>
+        [Fact]
+        public void RefusedDeletionLeavesNoRecoveryRecord()
+        {
+            using (var stack = new UserStack())
+            {
+                UserActionsFacade actions = stack.Actions();
+                stack.Remote.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>()))
+                     .Returns(Mock.Of<IFileSystemHandle>(h => h.GetElement() == Mock.Of<IFile>(f => f.DatabaseId == 8)));
+                stack.Failure = a => new FileRevisionMismatchException(new ErrorPackageRecievedException(
+                    new ErrorInfoPackage(ErrorCodes.FileRevisionMismatchException, Guid.NewGuid())));
+
+                actions.DeleteFromIBardWithRevisionCheck(GuiProviderContext.Empty, Backup.Combine("a.txt"), 0);
+                Assert.Empty(stack.CrashRecovery.GetInfoCollection());
             }
         }
 

@@ -131,8 +131,9 @@ namespace Tests.SynchronizationEngine
     /// The background synchronization as 012's ServiceFacade assembles it: the manager over 021's
     /// database, 022's transfer manager, task factory, statistics and source access, 003's crash
     /// recovery (all on files in the test's folder); the remote folder is a mock of the queries
-    /// facade that knows what the peer stored, and remote deletions are recorded; the server's folder
-    /// revisions and contents are what Revisions and Handles give, its files' hashes what Hashes gives.
+    /// facade that knows what the peer stored, and remote deletions are recorded with their revisions;
+    /// the server's folder revisions and contents are what Revisions and Handles give, its files' hashes
+    /// what Hashes gives.
     /// </summary>
     internal sealed class Engine : IDisposable
     {
@@ -172,7 +173,7 @@ namespace Tests.SynchronizationEngine
             var profile = new ProfileConfiguration { SynchronizationVersion = 2 };
             Transfers = new TransferTasksManager(context, gui.Object, profile, Recovery, connector.Object, statistics);
             var handles = new SynchronizationDatabaseHandlesManager(Database);
-            var tasksFactory = new TransferTasksFactory(RemoteFolder(peer), null, Database, gui.Object, handles, actions, statistics, context);
+            var tasksFactory = new TransferTasksFactory(RemoteFolder(peer, path => Handles(path)), null, Database, gui.Object, handles, actions, statistics, context);
             var credentials = new CredentialsStore(Enumerable.Range(1, 8).Select(i => (byte)i).ToArray(),
                 Enumerable.Range(1, 24).Select(i => (byte)(i * 3)).ToArray(), Database);
             var sources = new SourceAccessManager(context, credentials, profile, Database);
@@ -182,7 +183,7 @@ namespace Tests.SynchronizationEngine
             Recovery.RegisterFactory(recoveryFactory);
             Manager = new SynchronizationManager(sources, credentials, Database, Transfers, tasksFactory, statistics, handles, gui.Object,
                 Recovery, recoveryFactory, new ChronMaster(), profile,
-                new RemoteActionsStub(path => Handles(path), revisions => Revisions(revisions), (path, revision) => RemoteDeletions.Add(path.GetFileName()),
+                new RemoteActionsStub(path => Handles(path), revisions => Revisions(revisions), (path, revision) => RemoteDeletions.Add(path.GetFileName() + " " + revision),
                     path => Hashes(path)), context, providers.Object);
             tasksFactory.Initialize(Manager);
             recoveryFactory.SynchronizationManager = Manager;
@@ -190,9 +191,10 @@ namespace Tests.SynchronizationEngine
         }
 
         /// <summary>
-        /// The remote folder (id 7) of every root, holding the files the peer has stored.
+        /// The remote folder (id 7) of every root, holding the files the peer has stored; the full
+        /// facade's handles are the ones handles gives, where it gives one.
         /// </summary>
-        private static IUserQueriesFacade RemoteFolder(RSyncPeer peer)
+        private static IUserQueriesFacade RemoteFolder(RSyncPeer peer, Func<IBardVisualRemotePath, IFileSystemHandle> handles)
         {
             var folder = new Mock<IDirectory>();
             folder.Setup(f => f.DatabaseId).Returns((long?)7);
@@ -212,6 +214,7 @@ namespace Tests.SynchronizationEngine
             var queries = new Mock<IUserQueriesFacade>();
             var simplified = queries.As<ISimplifiedUserQueriesFacade>();
             simplified.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(handle.Object);
+            queries.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns((IBardVisualRemotePath path) => handles(path) ?? handle.Object);
             simplified.Setup(q => q.GetTwoWayStatus(It.IsAny<IBardVisualRemotePath>())).Returns(TwoWayStatus.Off);
             return queries.Object;
         }
@@ -333,7 +336,8 @@ namespace Tests.SynchronizationEngine
 
         /// <summary>
         /// A file deleted here keeps its backup on a one-way root (the database marks it deleted
-        /// locally) and is deleted on the server with the revision known on a two-way root.
+        /// locally) and is deleted on the server on a two-way root, with the server's revision while the
+        /// server holds the content uploaded here (the upload records no revision).
         /// </summary>
         [Theory]
         [InlineData(false)]
@@ -347,13 +351,15 @@ namespace Tests.SynchronizationEngine
                 engine.Manager.AddSynchronizationRoot(root, true, twoWay ? SynchronizationType.TwoWay : SynchronizationType.OneWay);
                 IBardLocalPath file = Engine.Write(root, "a.txt", "one");
                 engine.SynchronizeNow(root, 1);
+                engine.Hashes = path => "f97c5d29941bfb1b2fdab0874906ab82";
+                engine.Handles = path => Mock.Of<IFileSystemHandle>(h => h.GetElement() == Mock.Of<IFile>(f => f.Revision == 4));
 
                 File.Delete(file.FullPath);
                 Assert.Equal(new[] { "add a.txt one" }, engine.SynchronizeNow(root, 1));
 
                 if (twoWay)
                 {
-                    Assert.Equal(new[] { "a.txt" }, engine.RemoteDeletions);
+                    Assert.Equal(new[] { "a.txt 4" }, engine.RemoteDeletions);
                     Assert.False(engine.Database.FileExistsInDatabase(file));
                 }
                 else
@@ -369,7 +375,8 @@ namespace Tests.SynchronizationEngine
         /// of its folder (a cached one may predate the change), and the root takes the server's revision.
         /// A file that this computer uploaded (recorded without the server's revision) holds the
         /// server's content: it takes the server's revision and is not brought down again.
-        /// A file new on the server comes down as a first update too (ignored by the local passes while it comes).
+        /// A file new on the server comes down as a first update too (ignored by the local passes while it comes),
+        /// counted with the server's size.
         /// A second pass queues them again: the queue refuses the repeats, and no record of them stays.
         /// </summary>
         [Fact]
@@ -387,7 +394,7 @@ namespace Tests.SynchronizationEngine
                                                              Mock.Of<IFile>(f => f.Name == "b.txt" && f.Revision == 6),
                                                              Mock.Of<IFile>(f => f.Name == "c.txt" && f.Revision == 7) } && d.Subdirectories == new IDirectory[0]);
                 engine.Handles = path => Mock.Of<IFileSystemHandle>(h => h.GetContents(RefreshPriority.High) == contents &&
-                                                                         h.GetElement() == Mock.Of<IFile>(f => f.Revision == 6));
+                                                                         h.GetElement() == Mock.Of<IFile>(f => f.Revision == 6 && f.Size == 3));
                 engine.Hashes = path => path.GetFileName() == "b.txt" ? "b8a9f715dbb64fd5c56e7783c6820a61" : "";
                 engine.Revisions = known => new IFileRevision[] { new FileRevision(7, 9) };
                 engine.Manager.Start();
@@ -396,6 +403,7 @@ namespace Tests.SynchronizationEngine
 
                 Assert.Contains(engine.Transfers.TasksList, t => t.LocalPath == file && t.Direction == TransferDirection.Download);
                 Assert.DoesNotContain(engine.Transfers.TasksList, t => t.LocalPath == uploaded);
+                Assert.Equal(3, engine.Transfers.TasksList.Single(t => t.LocalPath.GetFileName() == "c.txt").Size);
                 Assert.Equal(6, engine.Database.GetFileData(uploaded).Revision);
                 Assert.Equal(9, engine.Database.GetFolderData(root).Revision);
                 engine.Manager.SynchronizeNow(GuiProviderContext.InteractiveGui, root);

@@ -385,8 +385,8 @@ namespace Tests.TransferEngine
         {
             string target = Path.Combine(Path.GetTempPath(), "lorvarex-update-" + Guid.NewGuid().ToString("N"));
             File.WriteAllText(target, "old");
-            var factory = new TransferTasksFactory(new Mock<IUserQueriesFacade>().Object, null, new Mock<ISynchronizationDatabase>().Object, new Mock<IGuiDispatcher>().Object,
-                new Mock<ISynchronizationDatabaseHandlesManager>().Object, ActionsFactory(), Statistics().Object, new Mock<ILoggedUserContext>().Object);
+            var factory = new TransferTasksFactory(new Mock<IUserQueriesFacade> { DefaultValue = DefaultValue.Mock }.Object, null, new Mock<ISynchronizationDatabase>().Object,
+                new Mock<IGuiDispatcher>().Object, new Mock<ISynchronizationDatabaseHandlesManager>().Object, ActionsFactory(), Statistics().Object, new Mock<ILoggedUserContext>().Object);
             factory.Initialize(new Mock<JalraNia.HighLevelLogic.BGSynchronizationManagement.ISynchronizationManager>().Object);
             var task = (AbstractTransferTask)factory.CreateUpdateTask(new IBardVisualRemotePath("galraRix://docs/a.txt"), MountedLocalPath.Wrap(target),
                 new Mock<ISynchronizationRoot>().Object, new Mock<ITransferGroup>().Object, null, TransferAction.Download, 0, GuiProviderContext.Empty);

@@ -20,6 +20,7 @@ using JalraNia.HighLevelLogic.SynchronizationDatabaseWrapper;
 using JalraNia.RemoteCommunication;
 using JalraNia.RemoteCommunication.Actions;
 using JalraNia.RemoteCommunication.CSM;
+using JalraNia.RemoteCommunication.Exceptions.RSyncExceptions;
 using JalraNia.RemoteCommunication.RSync;
 using LorvaRex.EventServer;
 using LorvaRex.Utils;
@@ -267,7 +268,16 @@ namespace LorvaRex.UserActionsFactory
         {
             long id = IdOf(remotePath);
             ICrashRecoveryInfoHandle handle = _crashRecoveryManager.Register(new DeleteFromIBardWithRevisionCheckRecoveryInfo(remotePath, id, revision), false);
-            Perform(_actionsFactory.CreateDeleteWithRevisionCheckAction(id, revision));
+            try
+            {
+                Perform(_actionsFactory.CreateDeleteWithRevisionCheckAction(id, revision));
+            }
+            catch (FileRevisionMismatchException e)
+            {
+                // The element changed on the server since: the server keeps it, it is forgotten here (so it comes down
+                // again), and the refused deletion is not asked again.
+                Logger.WriteException(_loggedUserContext, e);
+            }
             if (_database.IsSynchronized(remotePath))
             {
                 _database.RemoveFromSynchronization(remotePath);

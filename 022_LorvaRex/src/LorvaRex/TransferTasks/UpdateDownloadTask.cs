@@ -1,9 +1,11 @@
 using System;
 using System.IO;
 using JalraNia.CrashRecovery;
+using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.Crypt;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
+using JalraNia.FunctionalSubsystems.WorkingCopies;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using JalraNia.HighLevelLogic.GUI;
@@ -34,6 +36,7 @@ namespace LorvaRex.TransferTasks
         private readonly IBardLocalPath _tmpPath;
         private readonly IBardLocalPath _partPath;
         private readonly bool _isFirstUpdate;
+        private readonly IFileSystemElement _fileToDownload;
         private ITwoWaySynchronizationAction _updateAction;
         private long _revision;
 
@@ -53,15 +56,14 @@ namespace LorvaRex.TransferTasks
             // The download action receives the raw content beside the temporary file first.
             _partPath = _tmpPath.GetParent().Combine(_tmpPath.GetFileName() + FileDownloadRemoteAction.PartialFileSuffix);
             _isFirstUpdate = !File.Exists(localTargetPath.FullPath);
+            // The size is the server's, as a plain download's: a new file's first update has no local file yet.
+            using (var handle = fileSystem.ObtainFileSystemHandle(remotePath))
+                _fileToDownload = handle.GetElement();
         }
 
         public override long Size
         {
-            get
-            {
-                var file = new FileInfo(LocalPath.FullPath);
-                return file.Exists ? file.Length : 0;
-            }
+            get { return _fileToDownload is IFile ? ((IFile)_fileToDownload).Size : 0; }
         }
 
         public override long SizeOnCreation
@@ -106,7 +108,11 @@ namespace LorvaRex.TransferTasks
 
         protected override void OnCompletedSuccessfully()
         {
-            if (_updateAction != null && _database.FileExistsInDatabase(LocalPath))
+            // A new file is recorded as it came, so that a deletion on the server before the next pass reaches it too.
+            if (_updateAction != null && !_database.FileExistsInDatabase(LocalPath))
+                _database.AddToSynchronizationAsNonRoot(LocalPath, RemotePath, LocalElementStatus.LocalFile, LastTransferStatus.Synchronized,
+                    File.GetLastWriteTime(LocalPath.FullPath), null);
+            if (_updateAction != null)
                 _database.UpdateRevision(LocalPath, _revision);
             base.OnCompletedSuccessfully();
         }
