@@ -293,6 +293,28 @@ namespace Tests.ServiceProgram
             failure = new InvalidOperationException();
             Assert.Equal(new[] { 532, 533 }, attemptsUntil(534));
         }
+
+        /// <summary>
+        /// The client's auto-logon boxes (002's LoginService.SetAsDefaultProfile, SettingsService.IsDefaultGuiProfile and
+        /// IsDefaultProfile) on the session's credentials when no profile is saved yet.
+        /// </summary>
+        [Fact]
+        public void AutoLogonSetOnCredentialsWithoutProfileSavesThem()
+        {
+            var profiles = new IB24Profiles(Path.Combine(_dir, "profiles"));
+            var administrator = new ElriDorAdministrator(profiles, new ProfilesMappingManager(profiles, _dir), false);
+            const string sid = "S-1-5-21-1-2-3-1001";
+            administrator.SetAutoLoginGUI(new IB24Credentials("anna@example.com", "secret", sid, new object()), false);
+            administrator.SetAutoLoginService(new IB24Credentials("anna@example.com", "", sid, new object()), true);
+            Assert.Empty(administrator.GetProfiles(sid));
+
+            var session = new IB24Credentials("anna@example.com", "secret", sid, new object());
+            administrator.SetAutoLoginGUI(session, true);
+            administrator.SetAutoLoginService(session, true);
+
+            IB24Credentials saved = new IB24Profiles(Path.Combine(_dir, "profiles")).GetProfiles(sid).Single();
+            Assert.True(saved.AutoLoginGui && saved.AutoLoginByService && saved.Password == "secret");
+        }
     }
 
     public class ApiTaskTests

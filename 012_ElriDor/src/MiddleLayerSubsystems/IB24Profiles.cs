@@ -130,6 +130,10 @@ namespace MiddleLayerSubsystems
             lock (_lock)
             {
                 IB24Credentials stored = Find(profile.Login, profile.Sid);
+                if (stored == null && value && !String.IsNullOrEmpty(profile.Password))
+                {
+                    _profiles.Add(stored = new IB24Credentials(profile, profile.Password));
+                }
                 if (stored == null)
                 {
                     return;
@@ -148,6 +152,10 @@ namespace MiddleLayerSubsystems
             lock (_lock)
             {
                 IB24Credentials stored = Find(profile.Login, profile.Sid);
+                if (stored == null && value && !String.IsNullOrEmpty(profile.Password))
+                {
+                    _profiles.Add(stored = new IB24Credentials(profile, profile.Password));
+                }
                 if (stored == null)
                 {
                     return;
