@@ -388,6 +388,22 @@ namespace Tests.HighLevel
             }
         }
 
+        /// <summary>As 002's AddFolderCommand and 019's shell command create a folder: a name that is no remote path part is refused.</summary>
+        [Fact]
+        public void FolderWithAnInvalidNameIsRefused()
+        {
+            using (var stack = new UserStack())
+            {
+                UserActionsFacade actions = stack.Actions();
+                IFileSystemHandle parent = Mock.Of<IFileSystemHandle>(h => h.GetElement() == Mock.Of<IDirectory>(d => d.DatabaseId == 7));
+                foreach (string name in new[] { "", "bad/name" })
+                    Assert.Throws<JalraNia.HighLevelLogic.Exceptions.InvalidFolderNameException>(() => actions.CreateFolder(parent, name, EncryptionType.None));
+
+                actions.CreateFolder(parent, "good", EncryptionType.None);
+                Assert.Single(stack.Performed.OfType<JalraNia.RemoteCommunication.Actions.Upload.IAddRemoteAction>());
+            }
+        }
+
         [Fact]
         public void ChangedTransferLimitsAreKeptAcrossAReopen()
         {

@@ -202,6 +202,10 @@ namespace LorvaRex.UserActionsFactory
 
         public void CreateFolder(IFileSystemHandle parentHandle, string folderName, EncryptionType encryptionType)
         {
+            if (String.IsNullOrEmpty(folderName) || !IBardVisualRemotePath.IsRemotePathPartValid(folderName))
+            {
+                throw new JalraNia.HighLevelLogic.Exceptions.InvalidFolderNameException(folderName ?? "(null)");
+            }
             Perform(_actionsFactory.CreateAddNewFolderAction(IdOf(parentHandle), folderName, encryptionType));
             parentHandle.Refresh(RefreshPriority.High);
         }
