@@ -304,10 +304,11 @@ namespace BackupServer
 
         public SendInvitationResponse SendInvitation(SendInvitation request)
         {
-            RequireSession();
-            // There is no mail here: an invitation can only go to an account the server knows.
-            if (string.IsNullOrEmpty(request.destinationEmail) || Settings.Accounts.All(a => !string.Equals(a.Email ?? a.Login, request.destinationEmail, StringComparison.OrdinalIgnoreCase)))
+            Session session = RequireSession();
+            // There is no mail here: the invitation is only recorded in the log.
+            if (string.IsNullOrEmpty(request.destinationEmail))
                 throw new ServiceError(SendInvitationFailed, "Cannot invite " + request.destinationEmail + ".");
+            Log.Write("Invitation from {0} to {1}", session.Login, request.destinationEmail);
             return new SendInvitationResponse();
         }
 
