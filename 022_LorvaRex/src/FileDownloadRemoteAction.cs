@@ -70,12 +70,15 @@ internal abstract class FileDownloadRemoteAction : RSyncRemoteAction
             result.AsyncWaitHandle.WaitOne();
             receiver.EndReceive(result);
         }
+        // The content is decoded beside the target, which it replaces only once whole (a wrong key fails the decoding).
+        string contentPath = rawPath + PartialFileSuffix;
         using (var raw = new FileStream(rawPath, FileMode.Open, FileAccess.Read))
         using (Stream content = _decoratorProvider != null ? _decoratorProvider.DecorateDownloadStream(raw) : raw)
-        using (var target = new FileStream(targetPath, FileMode.Create, FileAccess.Write))
+        using (var target = new FileStream(contentPath, FileMode.Create, FileAccess.Write))
         {
             content.CopyTo(target);
         }
         File.Delete(rawPath);
+        File.Replace(contentPath, targetPath, null);
     }
 }

@@ -29,6 +29,7 @@ using JalraNia.RemoteCommunication.RSync;
 using LorvaRex;
 using LorvaRex.RSync;
 using LorvaRex.ServerActions;
+using MiddleLayerSubsystems.Crypt;
 using Moq;
 using Tests.TransferEngine;
 using Tests.WebServices;
@@ -266,6 +267,32 @@ namespace Tests.ServerRoundTrip
             Assert.Equal(content, File.ReadAllBytes(downloaded));
             Assert.Equal(content, File.ReadAllBytes(updated));
             Assert.Equal(Md5(content), checksum.FileHash);
+        }
+
+        /// <summary>
+        /// A restore whose content the key cannot decode (as with another key) fails and leaves the
+        /// local file it was to overwrite as it was.
+        /// </summary>
+        [Fact]
+        public void DownloadThatTheKeyCannotDecodeLeavesTheLocalFile()
+        {
+            Consumer consumer;
+            IServersAddressing addressing;
+            OnlineBackupFeed feed = NewFeed(out consumer, out addressing);
+            feed.LogOn(new PlainAuthCredentials("anna@example.com", Sid, "secret".ToCharArray()), null);
+            IRemoteActionSession session = new ThrottledRSyncConnector(Sid, new CountingTcpClientFactory(), addressing, consumer).CreateIBardUploadRSyncSession();
+            IAddRemoteAction add = Actions().CreateAddRegularFileRemoteAction(feed.GetRootDirectory().Id, "undecodable.bin", DateTime.UtcNow, 0, false, "text/plain",
+                new MemoryStream(new byte[21]), new RemoteFileDescription(EncryptionType.NoEncryption, false, false));
+            session.PerformAction(add);
+            var context = Mock.Of<ILoggedUserContext>(c => c.CryptingStoreKeyFilePath == Path.Combine(fixture.Folder, "key.path"));
+            var key = new CryptingProperties(context, null);
+            key.CreateNewKey(Path.Combine(fixture.Folder, "key"), new byte[32], false);
+            var actions = new RemoteActionsFactory(context, new StreamDecoratorProviderFactory(key), new Mock<AbstractPackageCompressionFeature>().Object);
+            string local = Path.Combine(fixture.Folder, "undecodable.bin");
+            File.WriteAllText(local, "the user's file");
+
+            Assert.ThrowsAny<Exception>(() => session.PerformAction(actions.CreateDownloadRemoteAction(add.Id, local, DownloadActionFileOpenMode.Translate, EncryptionType.Aes256)));
+            Assert.Equal("the user's file", File.ReadAllText(local));
         }
 
         /// <summary>
