@@ -93,6 +93,7 @@ namespace Tests.HighLevel
             });
             _connector.Setup(c => c.Sid).Returns("S-1-5-21-1");
             _connector.Setup(c => c.CreateSingleActionSession()).Returns(session.Object);
+            _connector.Setup(c => c.CreateIBardDownloadRSyncSession()).Returns(session.Object);
             var providers = new Mock<IStreamDecoratorProviderFactory>();
             providers.Setup(p => p.GetProvider(It.IsAny<EncryptionType>())).Returns(new IdentityStreamDecoratorProvider());
             _actions = new RemoteActionsFactory(Context, providers.Object, new Mock<AbstractPackageCompressionFeature>().Object);
@@ -345,6 +346,35 @@ namespace Tests.HighLevel
 
                 Assert.Equal(TransferStatus.Completed, task.Status);
                 Assert.Empty(stack.CrashRecovery.GetInfoCollection());
+            }
+        }
+
+        [Fact]
+        public void RestoreRefusedByTheServerLeavesNoFileWhereThereWasNone()
+        {
+            using (var stack = new UserStack())
+            {
+                IBardLocalPath target = stack.LocalFolder("Restored").Combine("a.txt");
+                var file = new Mock<IFile>();
+                file.Setup(f => f.DatabaseId).Returns(5);
+                file.Setup(f => f.Accept(It.IsAny<IFileSystemElementVisitor>())).Callback<IFileSystemElementVisitor>(v => v.Visit(file.Object));
+                stack.Remote.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(Mock.Of<IFileSystemHandle>(h => h.GetElement() == file.Object));
+                // The download's action makes its target and partial file, then the server refuses the file (removed after the listing).
+                stack.Failure = a =>
+                {
+                    File.WriteAllText(target.FullPath, "");
+                    File.WriteAllText(target.FullPath + ".part", "");
+                    return new FileNotFoundOnStorageException(new ErrorPackageRecievedException(new ErrorInfoPackage(ErrorCodes.FileNotFoundOnStorageServer, Guid.NewGuid())));
+                };
+                UserActionsFacade actions = stack.Actions();
+                stack.Transfers.StartTransferSessions();
+
+                ITransferTask task = actions.Restore(Backup.Combine("a.txt"), (MountedLocalPath)target.GetParent(), "a.txt", GuiProviderContext.Empty, null).Single();
+                for (int i = 0; i < 100 && task.QueueStatus != QueueStatus.ComletedOrFailed; i++)
+                    System.Threading.Thread.Sleep(100);
+                stack.Transfers.Shutdown();
+
+                Assert.Empty(Directory.GetFiles(target.GetParent().FullPath));
             }
         }
 

@@ -24,6 +24,7 @@ namespace LorvaRex.TransferTasks
         /// </summary>
         private IFileSystemElement _fileToDownload;
         private IActionsAbstractFactory _actionsFactory;
+        private readonly bool _targetExisted;
 
         public override long Size
         {
@@ -69,6 +70,7 @@ namespace LorvaRex.TransferTasks
                 _fileToDownload = handle.GetElement();
                 _actionsFactory = actionsFactory;
             }
+            _targetExisted = File.Exists(localTargetPath.FullPath);
         }
 
         #endregion
@@ -109,6 +111,23 @@ namespace LorvaRex.TransferTasks
         public override ICrashRecoveryInfo CreateNewRecoveryInfo()
         {
             return new DownloadTransferTaskRecoveryInfo(this);
+        }
+
+        /// <summary>
+        /// A download that leaves the queue failed takes away its partial files, and the empty target it made
+        /// at its start for the recovery of a cut download (a cut one is hibernated and keeps them).
+        /// </summary>
+        public override void OnRemovedFromQueue(bool ommited)
+        {
+            base.OnRemovedFromQueue(ommited);
+            string partPath = LocalPath.FullPath + FileDownloadRemoteAction.PartialFileSuffix;
+            if (QueueStatus != QueueStatus.ComletedOrFailed || Status == TransferStatus.Completed || !File.Exists(partPath))
+                return;
+            var target = new FileInfo(LocalPath.FullPath);
+            if (!_targetExisted && target.Exists && target.Length == 0)
+                target.Delete();
+            File.Delete(partPath);
+            File.Delete(partPath + FileDownloadRemoteAction.PartialFileSuffix);
         }
 
         #endregion
