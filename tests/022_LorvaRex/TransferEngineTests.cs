@@ -429,6 +429,41 @@ namespace Tests.TransferEngine
         }
 
         /// <summary>
+        /// A download whose connection is lost (the write on the session's old socket fails) is tried
+        /// again once the connection is alive, and completes.
+        /// </summary>
+        [Fact]
+        public void DownloadCutByALostConnectionIsRetried()
+        {
+            string target = Path.Combine(Path.GetTempPath(), "lorvarex-lost-" + Guid.NewGuid().ToString("N"));
+            var file = new Mock<IFile>();
+            file.Setup(f => f.DatabaseId).Returns(5);
+            file.Setup(f => f.Attributes).Returns(FileAttributes.Normal);
+            file.Setup(f => f.Accept(It.IsAny<IFileSystemElementVisitor>())).Callback<IFileSystemElementVisitor>(v => v.Visit(file.Object));
+            var queries = new Mock<IUserQueriesFacade>();
+            queries.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(Mock.Of<IFileSystemHandle>(h => h.GetElement() == file.Object));
+            var handles = new Mock<ISynchronizationDatabaseHandlesManager>();
+            handles.Setup(h => h.AcquireDownloadTransferLock(It.IsAny<IBardVisualRemotePath>())).Returns(new MemoryStream());
+            var factory = new TransferTasksFactory(queries.Object, new InternetConnectionChronServant(new Mock<IRSyncConnector>().Object, null), new Mock<ISynchronizationDatabase>().Object,
+                new Mock<IGuiDispatcher>().Object, handles.Object, ActionsFactory(), Statistics().Object, new Mock<ILoggedUserContext>().Object);
+            ITransferTask task = factory.CreateDownloadTask(new IBardVisualRemotePath("galraRix://docs/a.txt"), MountedLocalPath.Wrap(target),
+                new ConstDownloadOverwriteDecisionProvider(ApproachToLocalFileOnDownload.Overwrite, ApproachToLocalFileOnDownload.Overwrite), TransferAction.Download, 0, GuiProviderContext.Empty);
+            var session = new Mock<IRemoteActionSession>();
+            int attempts = 0;
+            session.Setup(s => s.PerformAction(It.IsAny<IRemoteAction>())).Callback(() =>
+            {
+                if (++attempts == 1)
+                    throw new AggregateException(new IOException("Unable to write data to the transport connection", new SocketException(10058)));
+                File.WriteAllText(target, "restored");
+            });
+
+            task.Start(session.Object);
+
+            Assert.Equal(TransferStatus.Completed, task.Status);
+            File.Delete(target);
+        }
+
+        /// <summary>
         /// Credentials are stored encrypted in the synchronization database: a new store over the
         /// same database file finds them by id, an update replaces them, a delete removes the row.
         /// </summary>

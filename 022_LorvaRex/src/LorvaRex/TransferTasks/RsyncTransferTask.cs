@@ -435,6 +435,10 @@ namespace LorvaRex.TransferTasks
 				else return false;
 			}
 
+			// A lost connection also comes wrapped: AggregateException(IOException(SocketException)) on a write, or the
+			// package reader's IOException("Bad stream state") over the stream's IOException on a read.
+			if ((ex is AggregateException || ex is IOException) && ex.InnerException != null)
+				return ex.InnerException is IOException || IsConnectionProblem(ex.InnerException, raiseEvent);
 			return false;
 		}
 
