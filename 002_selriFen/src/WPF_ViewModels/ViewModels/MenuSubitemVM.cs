@@ -91,14 +91,12 @@ namespace selriFen.WPF_ViewModels.ViewModels
             if (preOpenModel != null)
             {
                 _subItem.IsEnabled = false;
-                preOpenModel.Open();
-                // The handler is attached after Open(), so a model that raises AllDataLoaded
-                // synchronously inside Open() leaves the entry disabled.
                 preOpenModel.AllDataLoaded += (sender, args) =>
                 {
                     _subItem.IsOpened = true;
                     _subItem.IsEnabled = true;
                 };
+                preOpenModel.Open();
             }
 
             if (workspaceModel != null)
