@@ -6,6 +6,7 @@ using JalraNia.Configuration;
 using JalraNia.DataElements;
 using JalraNia.FunctionalSubsystems;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
+using JalraNia.FunctionalSubsystems.DatabaseBackup;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.GUI;
@@ -21,6 +22,7 @@ using selriFen.MODEL.Standard;
 using selriFen.VIEW_MODEL.Items.TaskScheduler;
 using selriFen.WPF_Model.Services;
 using selriFen.WPF_ViewModels.ViewModels;
+using selriFen.WPF_ViewModels.ViewModels.WizardVMs.DBBackupVMs;
 using selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs;
 using selriFen.WPF_ViewModels.ViewModels.Workspace;
 using ServiceClientCommon;
@@ -60,6 +62,17 @@ namespace Tests.Screens
 
             Assert.True(security.ErrorCollection.HasError);
             _facade.Verify(f => f.ChangePassword(It.IsAny<string>(), It.IsAny<string>()), Times.Never());
+        }
+
+        [Fact]
+        public void DatabaseWizardStepHasAnErrorUntilADatabaseIsTicked()
+        {
+            var steps = new DBBackupVMsContainer();
+            steps.DatabasesVm.Open();
+            Assert.True(steps.DatabasesVm.ErrorCollection.HasError);
+
+            steps.DatabasesVm.SelectedDB.Add(new DatabaseEntry("sales"));
+            Assert.False(steps.DatabasesVm.ErrorCollection.HasError);
         }
 
         [Fact]

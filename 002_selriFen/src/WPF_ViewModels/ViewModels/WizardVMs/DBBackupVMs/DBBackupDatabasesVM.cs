@@ -16,6 +16,11 @@ namespace selriFen.WPF_ViewModels.ViewModels.WizardVMs.DBBackupVMs
 
         public DBBackupViewModelsBridge VMBridge { private get; set; }
 
+        public DBBackupDatabasesVM()
+        {
+            _selectedDB.CollectionChanged += (sender, args) => Validate();
+        }
+
         public ICollection<DatabaseEntry> Databases
         {
             get { return _databases; }
@@ -33,6 +38,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.WizardVMs.DBBackupVMs
                 ? info.GetDatabases(VMBridge.SelectedSQLServer, VMBridge.ServerLogin, VMBridge.ServerPassword)
                 : info.GetDatabases(VMBridge.SelectedSQLServer);
             OnPropertyChanged("Databases");
+            Validate();
         }
 
         public override string this[string columnName]
