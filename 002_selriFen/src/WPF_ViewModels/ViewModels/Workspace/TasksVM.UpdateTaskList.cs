@@ -31,7 +31,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
                 {
                     continue;
                 }
-                var dbTasks = server.Select(t => new TaskDbVM(t, _schedulesService.DatabasesScheduleDatas, this, serverTask.Login)).ToList();
+                var dbTasks = server.Select(t => new TaskDbVM(t, _schedulesService.DatabasesScheduleDatas, this, _serviceFacade.Credentials.Login)).ToList();
                 list.Add(new TaskSQLServerVM(serverTask, _filtersService, _schedulesService, dbTasks,
                                              _schedulesService.SQLServersScheduleDatas, this, _serviceFacade.CredentialsStore));
             }
