@@ -485,7 +485,7 @@ namespace selriFen.VIEW_MODEL.Workspace
         {
             // Reads through the Data property so the loading cache is consulted before the field
             // is replaced.
-            _data = Data;
+            _data = Data ?? _data;
         }
     }
 
