@@ -257,6 +257,20 @@ namespace Tests.CommandLine
         }
 
         [Fact]
+        public void AFolderUnderTheHomeSignIsKeptUnderTheUsersRoot()
+        {
+            var root = new Mock<IFileSystemHandle>();
+            root.Setup(h => h.GetRemotePath()).Returns(IBardVisualRemotePath.Wrap("galraRix://?udir"));
+            _queries.Setup(q => q.GetUserRootHandle()).Returns(root.Object);
+            RemoteFolder(false, true);
+            _model.RemotePath = "~/dbbackups";
+
+            NewTask().Run(_administrator.Object);
+
+            Assert.Equal("galraRix://?udir/dbbackups", _model.RemotePath);
+        }
+
+        [Fact]
         public void AMissingRemoteFolderIsDropped()
         {
             _model.RemotePath = "galraRix://nothere";

@@ -93,7 +93,7 @@ namespace IBardCLI
             {
                 using(var userRoot = sf.UserQueriesFacade.GetUserRootHandle())
                 {
-                    _model.RemotePath = _model.RemotePath = userRoot.GetRemotePath().FullPath;
+                    _model.RemotePath = _model.RemotePath.Replace(RelativeHome, userRoot.GetRemotePath().FullPath);
                 }
             }
         }
