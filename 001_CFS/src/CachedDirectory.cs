@@ -253,5 +253,9 @@ sealed class CachedDirectory : CachedDirectoryNode
         {
             throw new FileSystemElementNotFoundException(GetVisualRemotePath().Combine(fileName), e);
         }
+        catch (IBardCore.Communication.WebServices.WebServiceFileNotFoundException e)
+        {
+            throw new FileSystemElementNotFoundException(GetVisualRemotePath().Combine(fileName), e);
+        }
     }
 }

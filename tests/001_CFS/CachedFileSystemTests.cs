@@ -156,6 +156,7 @@ namespace Tests.CFS
             Assert.Throws<FileSystemElementNotFoundException>(() => _cache.GetFolderContents(new InternalPath(new ulong[] { 999 })));
             Assert.Throws<FileSystemElementNotFoundException>(() => _cache.GetFolderContents(new InternalPath(UserRoot, 999)));
             Assert.Throws<FileSystemElementIsNotDirectory>(() => _cache.GetFolderContents(filePath));
+            Assert.Throws<FileSystemElementNotFoundException>(() => _cache.GetOrCreateFullInternalIdPath(file.GetParent().Combine("nosuch")));
         }
 
         /// <summary>
@@ -213,7 +214,8 @@ namespace Tests.CFS
                     case "GetFile":
                         return _files[(long)args[0]];
                     case "GetChild":
-                        return _files.Values.Single(f => f.ParentId == (long)args[0] && f.Name == (string)args[1]);
+                        return _files.Values.SingleOrDefault(f => f.ParentId == (long)args[0] && f.Name == (string)args[1]) ??
+                               throw new IBardCore.Communication.WebServices.WebServiceFileNotFoundException();
                     case "GetUsersSharingWith":
                     case "GetUsersSharingBy":
                         return new List<string> { "bob" };
