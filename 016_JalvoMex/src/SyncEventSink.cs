@@ -483,11 +483,20 @@ internal sealed class SyncEventSink
 
     /// <summary>
     /// An element deleted on the server goes here too, unless it was changed here since (then it
-    /// is uploaded again by the local side); a folder only when nothing is left in it.
+    /// is uploaded again by the local side); a folder's elements each so first, and the folder when
+    /// nothing is left in it.
     /// </summary>
     private void ApplyRemoteDeletion(IBardLocalPath localPath, IBardVisualRemotePath remotePath, IFSInfo info,
         ISynchronizedElement element, ISourceConnection connection)
     {
+        if (element is ISynchronizedFolder)
+        {
+            List<ISynchronizedElement> children = new List<ISynchronizedElement>(m_Database.GetAllFilesData(localPath));
+            children.AddRange(m_Database.GetAllFoldersData(localPath));
+            foreach (ISynchronizedElement child in children)
+                if (child.Status != SynchronizationStatus.Ignored)
+                    ApplyRemoteDeletion(child.LocalPath, child.RemotePath, connection.GetInfo(child.LocalPath), child, connection);
+        }
         if (info != null && info.Status != LocalElementStatus.NotExisting)
         {
             if (info.Status == LocalElementStatus.LocalDirectory ? !connection.IsEmpty(localPath) : (element == null || !td(element, info)))

@@ -413,6 +413,38 @@ namespace Tests.SynchronizationEngine
         }
 
         /// <summary>
+        /// Folders of a two-way root deleted on the server go here with their unchanged files; a file
+        /// changed here stays, and so does its folder.
+        /// </summary>
+        [Fact]
+        public void FolderDeletedOnTheServerGoesWithItsUnchangedFiles()
+        {
+            using (var engine = new Engine(_folder, _peer))
+            {
+                IBardLocalPath root = engine.AddRoot("docs", true);
+                foreach (string name in new[] { "gone", "kept" })
+                {
+                    IBardLocalPath folder = root.Combine(name);
+                    Directory.CreateDirectory(folder.FullPath);
+                    engine.Database.AddToSynchronizationAsNonRoot(folder, IBardVisualRemotePath.Wrap("galraRix://?udir/docs/" + name),
+                        LocalElementStatus.LocalDirectory, LastTransferStatus.Synchronized, DateTime.Now, name == "gone" ? 8 : 9);
+                    IBardLocalPath file = Engine.Write(folder, "a.txt", "one");
+                    engine.Database.AddToSynchronizationAsNonRoot(file, IBardVisualRemotePath.Wrap("galraRix://?udir/docs/" + name + "/a.txt"),
+                        LocalElementStatus.LocalFile, LastTransferStatus.Synchronized, File.GetLastWriteTime(file.FullPath), 10);
+                }
+                Engine.Write(root.Combine("kept"), "a.txt", "two", 5);
+                engine.Revisions = known => new IFileRevision[] { new FileRevision(8, null), new FileRevision(9, null) };
+                engine.Manager.Start();
+
+                engine.Manager.SynchronizeNow(GuiProviderContext.InteractiveGui, root);
+
+                Assert.False(Directory.Exists(root.Combine("gone").FullPath));
+                Assert.False(engine.Database.FolderExistsInDatabase(root.Combine("gone")));
+                Assert.Equal("two", File.ReadAllText(root.Combine("kept").Combine("a.txt").FullPath));
+            }
+        }
+
+        /// <summary>
         /// A file of a two-way root that holds the server's content (as a download leaves it) is
         /// recorded with the server's revision and not uploaded back.
         /// </summary>
