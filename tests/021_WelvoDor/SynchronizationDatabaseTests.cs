@@ -183,6 +183,21 @@ namespace Tests.SynchronizationDatabase
                 _db.TurnOnSynchronizationOnIgnoredElement(Local("d.txt"), Remote("d.txt"), LastTransferStatus.Synchronized, DateTime.Now));
         }
 
+        /// <summary>
+        /// The elements below a folder are not those of a folder beside it whose name starts alike
+        /// (roots Sync and Sync2).
+        /// </summary>
+        [Fact]
+        public void ElementsBelowAFolderLeaveOutAFolderNamedAlike()
+        {
+            AddRoot();
+            AddFile("a/b.txt");
+            AddFile("ab/c.txt");
+
+            Assert.Equal(new[] { Remote("a").FullPath, Remote("a/b.txt").FullPath },
+                _db.GetAllElementBelow(Remote("a")).Select(e => e.RemotePath.FullPath).OrderBy(p => p));
+        }
+
         [Fact]
         public void RemovingARootRemovesItsFoldersAndFiles()
         {

@@ -141,14 +141,17 @@ namespace WelvoDor.DBHelpers
         internal static SQLiteDataReader PerformSelectLikeRemotePathQuery(SQLiteCommand cmd, CymeVelVisualRemotePath remotePath)
         {
             var sql = "SELECT * FROM `Directories` WHERE `RemotePath` LIKE @RemotePathPattern";
-            cmd.CommandText = sql;
+            cmd.CommandText = sql + " OR `RemotePath` = @Path";
             // The Contains check lets the same command be reused across calls without declaring
             // the parameter twice.
             if (!cmd.Parameters.Contains("@RemotePathPattern"))
+            {
                 cmd.Parameters.Add("@RemotePathPattern", DbType.String);
-            // The trailing % makes this a prefix match, so the folder itself and every path
-            // starting with its remote path are returned.
-            cmd.Parameters["@RemotePathPattern"].Value = remotePath.FullPath + "%";
+                cmd.Parameters.Add("@Path", DbType.String);
+            }
+            // The folder itself and every path below it are returned: "/a/%" does not match "/ab".
+            cmd.Parameters["@RemotePathPattern"].Value = remotePath.FullPath + "/%";
+            cmd.Parameters["@Path"].Value = remotePath.FullPath;
             return cmd.ExecuteReader();
         }
 
