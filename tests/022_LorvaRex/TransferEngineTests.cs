@@ -7,6 +7,9 @@ using System.Net.Sockets;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Threading.Tasks;
+using CrashRecovery;
+using CymeVel.DatabaseCommon;
+using IBardHighLevel.AgentFacadeHelpers;
 using JalraNia.CrashRecovery;
 using JalraNia.DataElements;
 using JalraNia.FunctionalSubsystems;
@@ -397,6 +400,42 @@ namespace Tests.TransferEngine
 
             Assert.False(File.Exists(target + ".update.tmp.part"));
             File.Delete(target);
+        }
+
+        /// <summary>
+        /// The background recovery cycle leaves the record of a running update alone (it removed the
+        /// update's files under it); the next start's cycle recovers it.
+        /// </summary>
+        [Fact]
+        public void BackgroundRecoveryLeavesARunningUpdateAlone()
+        {
+            string target = Path.Combine(Path.GetTempPath(), "lorvarex-update-" + Guid.NewGuid().ToString("N"));
+            var factory = new TransferTasksFactory(new Mock<IUserQueriesFacade> { DefaultValue = DefaultValue.Mock }.Object, null, new Mock<ISynchronizationDatabase>().Object,
+                new Mock<IGuiDispatcher>().Object, new Mock<ISynchronizationDatabaseHandlesManager>().Object, ActionsFactory(), Statistics().Object, new Mock<ILoggedUserContext>().Object);
+            var task = (AbstractTransferTask)factory.CreateUpdateTask(new IBardVisualRemotePath("galraRix://docs/a.txt"), MountedLocalPath.Wrap(target),
+                new Mock<ISynchronizationRoot>().Object, new Mock<ITransferGroup>().Object, null, TransferAction.Download, 0, GuiProviderContext.Empty);
+            File.WriteAllText(target + ".update.tmp.part", "ne");
+            Func<CrashRecoveryManager> start = () =>
+            {
+                var manager = new CrashRecoveryManager(new LocalDatabaseCreationHandle(new LockableDatabase(), target + ".db", 0), null);
+                manager.RegisterFactory(new TransferTasksRecoveryFactory(null, factory, new Mock<ITransferTasksManager>().Object, Statistics().Object, new Mock<IGuiDispatcher>().Object));
+                return manager;
+            };
+
+            using (var manager = start())
+            {
+                // As the queue takes the task, then the 5-minute cycle while it runs.
+                task.SuggestCreatingRecoveryInfo(manager);
+                new CrashRecoveryChronServant(manager).Serve();
+                Assert.True(File.Exists(target + ".update.tmp.part"));
+            }
+            using (var manager = start())
+            {
+                manager.Load();
+                new CrashRecoveryChronServant(manager).DoImmediateWork(CrashRecoveryCycleType.Startup);
+                Assert.False(File.Exists(target + ".update.tmp.part"));
+            }
+            File.Delete(target + ".db");
         }
 
         /// <summary>

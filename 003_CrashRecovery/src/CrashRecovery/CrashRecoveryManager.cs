@@ -151,7 +151,9 @@ namespace CrashRecovery
 
         public ICrashRecoveryInfoHandle Register(ICrashRecoveryInfo crashRecoveryInfo)
         {
-            return Register(crashRecoveryInfo, keepInMemory: true);
+            // As the interface says: a live task's record stays in the database only, so no cycle of
+            // this session recovers it under the task; the next start loads it.
+            return Register(crashRecoveryInfo, keepInMemory: false);
         }
 
         /// <summary>
