@@ -8,6 +8,7 @@ using JalvoMex;
 using RalvoRix.Paths;
 using JalraNia.CrashRecovery;
 using JalraNia.DataElements;
+using JalraNia.FunctionalSubsystems;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.Crypt;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
@@ -463,9 +464,10 @@ internal sealed class SyncEventSink
         {
             long revision = element.Revision;
             ISynchronizedFile file = element as ISynchronizedFile;
+            // Read afresh: the remote cache may still hold the element as listed while its upload ran (revision 0).
             if (file != null && file.HashSum == m_RemoteActions.GetFileHash(remotePath))
                 using (IFileSystemHandle handle = m_RemoteActions.GetFileSystemHandle(remotePath))
-                    revision = handle.GetElement().Revision;
+                    revision = handle.GetElement(RefreshPriority.Immediate).Revision;
             m_RemoteActions.DeleteFile(remotePath, revision);
             using (IDatabaseLock databaseLock = ((ILockableDatabase)m_Database).GetDatabaseWriteLock(true))
             {

@@ -337,7 +337,8 @@ namespace Tests.SynchronizationEngine
         /// <summary>
         /// A file deleted here keeps its backup on a one-way root (the database marks it deleted
         /// locally) and is deleted on the server on a two-way root, with the server's revision while the
-        /// server holds the content uploaded here (the upload records no revision).
+        /// server holds the content uploaded here (the upload records no revision), read from the server:
+        /// the remote cache may still hold it as listed while its upload ran (revision 0).
         /// </summary>
         [Theory]
         [InlineData(false)]
@@ -352,7 +353,8 @@ namespace Tests.SynchronizationEngine
                 IBardLocalPath file = Engine.Write(root, "a.txt", "one");
                 engine.SynchronizeNow(root, 1);
                 engine.Hashes = path => "f97c5d29941bfb1b2fdab0874906ab82";
-                engine.Handles = path => Mock.Of<IFileSystemHandle>(h => h.GetElement() == Mock.Of<IFile>(f => f.Revision == 4));
+                engine.Handles = path => Mock.Of<IFileSystemHandle>(h => h.GetElement() == Mock.Of<IFile>(f => f.Revision == 0) &&
+                                                                         h.GetElement(RefreshPriority.High) == Mock.Of<IFile>(f => f.Revision == 4));
 
                 File.Delete(file.FullPath);
                 Assert.Equal(new[] { "add a.txt one" }, engine.SynchronizeNow(root, 1));
