@@ -462,13 +462,7 @@ internal sealed class SyncEventSink
 
         if (job.SyncRoot().TwoWaySync)
         {
-            long revision = element.Revision;
-            ISynchronizedFile file = element as ISynchronizedFile;
-            // Read afresh: the remote cache may still hold the element as listed while its upload ran (revision 0).
-            if (file != null && file.HashSum == m_RemoteActions.GetFileHash(remotePath))
-                using (IFileSystemHandle handle = m_RemoteActions.GetFileSystemHandle(remotePath))
-                    revision = handle.GetElement(RefreshPriority.Immediate).Revision;
-            m_RemoteActions.DeleteFile(remotePath, revision);
+            m_RemoteActions.DeleteFile(remotePath, RevisionOf(element, remotePath));
             using (IDatabaseLock databaseLock = ((ILockableDatabase)m_Database).GetDatabaseWriteLock(true))
             {
                 m_Database.DeleteElement(remotePath, databaseLock);
@@ -506,6 +500,20 @@ internal sealed class SyncEventSink
         }
     }
 
+    /// <summary>
+    /// The revision a two-way element is changed over: the one the database knows, or the server's while the server
+    /// holds the content recorded here (this computer's upload records no revision), read afresh, since the remote
+    /// cache may still hold the element as listed while its upload ran (revision 0).
+    /// </summary>
+    private long RevisionOf(ISynchronizedElement element, IBardVisualRemotePath remotePath)
+    {
+        ISynchronizedFile file = element as ISynchronizedFile;
+        if (file != null && file.HashSum == m_RemoteActions.GetFileHash(remotePath))
+            using (IFileSystemHandle handle = m_RemoteActions.GetFileSystemHandle(remotePath))
+                return handle.GetElement(RefreshPriority.Immediate).Revision;
+        return element.Revision;
+    }
+
     private void EnqueueUpload(SyncJob job, IBardLocalPath localPath, IBardVisualRemotePath remotePath, IFSInfo info,
         ITransferGroup transferGroup, ITransferToken token)
     {
@@ -517,9 +525,21 @@ internal sealed class SyncEventSink
             return;
         m_TraceSource.TraceVerbose(EmbeddedStrings.LookupString(1673061723), localPath);
         // A resynchronization: it overwrites the stored file without asking and records the file in the database.
-        m_TasksManager.AddToQueue(m_TasksFactory.CreateUploadTask(localPath, info, remotePath.GetParent(), remotePath.GetFileName(),
-            TransferAction.Resynchronize, AddItemEffect.Copy, new ConstOverwriteDecisionProvider(false, true),
-            new RemoteFileDescription(root.Encrypted != 0, root.Compression, false), root.ForceVSS, token, 0, transferGroup, info.CreationTime));
+        // A two-way file known here is committed over its revision instead: over another computer's edit since, the
+        // server keeps this content beside it as a conflict copy.
+        ISynchronizedElement element;
+        if (root.TwoWaySync && info.Status == LocalElementStatus.LocalFile && m_Database.TryGetElementData(remotePath, out element))
+        {
+            if (element.Revision == 0)
+                m_Database.UpdateRevision(remotePath, RevisionOf(element, remotePath));
+            m_TasksManager.AddToQueue(m_TasksFactory.CreateCommitTask(localPath, info, remotePath.GetParent(), remotePath.GetFileName(),
+                TransferAction.Resynchronize, AddItemEffect.Copy, new ConstOverwriteDecisionProvider(false, true),
+                new RemoteFileDescription(root.Encrypted != 0, root.Compression, false), root.ForceVSS, token, 0, transferGroup));
+        }
+        else
+            m_TasksManager.AddToQueue(m_TasksFactory.CreateUploadTask(localPath, info, remotePath.GetParent(), remotePath.GetFileName(),
+                TransferAction.Resynchronize, AddItemEffect.Copy, new ConstOverwriteDecisionProvider(false, true),
+                new RemoteFileDescription(root.Encrypted != 0, root.Compression, false), root.ForceVSS, token, 0, transferGroup, info.CreationTime));
     }
 
     /// <summary>

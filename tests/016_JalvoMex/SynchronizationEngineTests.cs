@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using CrashRecovery;
 using CymeVel.DatabaseCommon;
 using DatabaseCommonTools;
+using IBardHighLevel.CrashRecovery.Factories;
 using IBardHighLevel.SynchronizationDatabaseWrapper;
 using JalraNia.Configuration;
 using JalraNia.CrashRecovery;
@@ -50,7 +51,8 @@ namespace Tests.SynchronizationEngine
     /// <summary>
     /// Plays the RSync server for the upload session of 022's transfer manager: each session the
     /// connector opens is a loopback connection whose server side stores uploads under new ids
-    /// and overwrites by id, and records what it was asked and the content it got.
+    /// and overwrites by id, and records what it was asked and the content it got. A commit over
+    /// another revision than ServerRevision goes to a conflict copy that the server names.
     /// </summary>
     internal sealed class RSyncPeer : IDisposable
     {
@@ -59,6 +61,7 @@ namespace Tests.SynchronizationEngine
         public readonly Dictionary<string, long> Files = new Dictionary<string, long>();
         public readonly List<string> Requests = new List<string>();
         public Action Hold = () => { };
+        public long ServerRevision;
 
         public IRemoteActionSession Open()
         {
@@ -97,6 +100,21 @@ namespace Tests.SynchronizationEngine
                             Files[add.FileName] = id;
                         request = "add " + add.FileName;
                     }
+                    else if (package.PackageType == (ushort)PackageTypes.CommitFile)
+                    {
+                        var commit = new CommitFilePackage(package);
+                        lock (Files)
+                            request = Files.Single(f => f.Value == commit.ElementId).Key;
+                        if (commit.Revision != ServerRevision)
+                        {
+                            request = Path.GetFileNameWithoutExtension(request) + " (conflict 1)" + Path.GetExtension(request);
+                            stream.SendPackage(new RevisionsConflictedPackage(request));
+                            lock (Files)
+                                Files[request] = Interlocked.Increment(ref _nextId);
+                        }
+                        id = Files[request];
+                        request = "commit " + commit.Revision + " " + request;
+                    }
                     else
                     {
                         id = new OverwriteFilePackageV6(package).FileId;
@@ -109,7 +127,10 @@ namespace Tests.SynchronizationEngine
                     IAsyncResult received = receiver.BeginReceive(content, new MemoryStream(), stream, null, null);
                     received.AsyncWaitHandle.WaitOne();
                     receiver.EndReceive(received);
-                    stream.SendOk();
+                    if (request.StartsWith("commit"))
+                        stream.SendPackage(new RevisionPackage(ServerRevision + 1, 1, 1));
+                    else
+                        stream.SendOk();
                     lock (Requests)
                         Requests.Add(request + " " + Encoding.UTF8.GetString(content.ToArray()));
                 }
@@ -130,8 +151,9 @@ namespace Tests.SynchronizationEngine
     /// <summary>
     /// The background synchronization as 012's ServiceFacade assembles it: the manager over 021's
     /// database, 022's transfer manager, task factory, statistics and source access, 003's crash
-    /// recovery (all on files in the test's folder); the remote folder is a mock of the queries
-    /// facade that knows what the peer stored, and remote deletions are recorded with their revisions;
+    /// recovery with 012's factory of two-way records (all on files in the test's folder); the remote
+    /// folder is a mock of the queries facade that knows what the peer stored, and remote deletions
+    /// are recorded with their revisions;
     /// the server's folder revisions and contents are what Revisions and Handles give, its files' hashes
     /// what Hashes gives.
     /// </summary>
@@ -186,6 +208,7 @@ namespace Tests.SynchronizationEngine
                 new RemoteActionsStub(path => Handles(path), revisions => Revisions(revisions), (path, revision) => RemoteDeletions.Add(path.GetFileName() + " " + revision),
                     path => Hashes(path)), context, providers.Object);
             tasksFactory.Initialize(Manager);
+            Recovery.RegisterFactory(new TwoWaySynchronizationRecoveryInfoFactory(null, Manager));
             recoveryFactory.SynchronizationManager = Manager;
             transfersRecovery.SynchronizationManager = Manager;
         }
@@ -369,6 +392,32 @@ namespace Tests.SynchronizationEngine
                     Assert.Empty(engine.RemoteDeletions);
                     Assert.Equal(LastTransferStatus.DeletedLocally, engine.Database.GetFileData(file).LastTransferStatus);
                 }
+            }
+        }
+
+        /// <summary>
+        /// A changed file of a two-way root whose server revision is recorded is committed over that
+        /// revision: another computer's edit came since, so the server names a conflict copy, which
+        /// takes this content here and there; no recovery record is left.
+        /// </summary>
+        [Fact]
+        public void ChangedTwoWayFileIsCommittedOverItsRevisionIntoAConflictCopy()
+        {
+            using (var engine = new Engine(_folder, _peer))
+            {
+                engine.Start();
+                IBardLocalPath root = engine.AddRoot("docs", true);
+                engine.Manager.AddSynchronizationRoot(root, true, SynchronizationType.TwoWay);
+                IBardLocalPath file = Engine.Write(root, "a.txt", "one");
+                engine.SynchronizeNow(root, 1);
+                engine.Database.UpdateRevision(file, 3);
+                _peer.ServerRevision = 4;
+
+                Engine.Write(root, "a.txt", "two", 5);
+                Assert.Equal(new[] { "add a.txt one", "commit 3 a (conflict 1).txt two" }, engine.SynchronizeNow(root, 2));
+                Assert.Equal("two", File.ReadAllText(Path.Combine(root.FullPath, "a (conflict 1).txt")));
+                SpinWait.SpinUntil(() => engine.Recovery.GetInfoCollection().Count == 0, 5000);
+                Assert.Empty(engine.Recovery.GetInfoCollection());
             }
         }
 

@@ -5,16 +5,37 @@ using IBardHighLevel.TaskScheduler;
 using JalraNia.CrashRecovery;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using JalraNia.TaskScheduler;
+using LorvaRex.TransferTasksResore;
 using Utils;
 
 namespace IBardHighLevel.CrashRecovery.Factories
 {
-    /// <summary>Adding a two-way synchronization root; its infos also need the synchronization manager.</summary>
+    /// <summary>
+    /// Adding a two-way synchronization root; also a two-way file's commit that met another computer's edit
+    /// (022's CommitConflictRecoveryInfo), whose infos also need the synchronization manager.
+    /// </summary>
     public class TwoWaySynchronizationRecoveryInfoFactory : GenericCrashRecoveryFactory<TwoWaySynchronizationRecoveryInfo>
     {
+        private readonly ISynchronizationManager _synchronizationManager;
+
         public TwoWaySynchronizationRecoveryInfoFactory(IBardRecoveryConfiguration configuration, ISynchronizationManager synchronizationManager)
             : base(configuration, null)
         {
+            _synchronizationManager = synchronizationManager;
+        }
+
+        public override bool CanHandleType(Type t)
+        {
+            return t == typeof(CommitConflictRecoveryInfo) || base.CanHandleType(t);
+        }
+
+        public override void Initialize(ICrashRecoveryInfo crashRecoveryInfo)
+        {
+            var conflict = crashRecoveryInfo as CommitConflictRecoveryInfo;
+            if (conflict != null)
+                conflict.Initialize(Configuration, _synchronizationManager);
+            else
+                base.Initialize(crashRecoveryInfo);
         }
     }
 
