@@ -147,6 +147,16 @@ namespace Tests.HighLevel
         }
 
         public readonly Mock<IUserQueriesFacade> Remote = new Mock<IUserQueriesFacade>();
+
+        /// <summary>Every remote path that Remote looks up is one file (id 5), as a listing gives it.</summary>
+        public void ServeFile()
+        {
+            var file = new Mock<IFile>();
+            file.Setup(f => f.DatabaseId).Returns(5);
+            file.Setup(f => f.Attributes).Returns(FileAttributes.Normal);
+            file.Setup(f => f.Accept(It.IsAny<IFileSystemElementVisitor>())).Callback<IFileSystemElementVisitor>(v => v.Visit(file.Object));
+            Remote.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(Mock.Of<IFileSystemHandle>(h => h.GetElement() == file.Object));
+        }
         public TransferTaskManagerStatistics TransferStatistics;
         public TransferTasksManager Transfers;
 
@@ -323,13 +333,7 @@ namespace Tests.HighLevel
             using (var stack = new UserStack())
             {
                 IBardLocalPath target = stack.LocalFolder("Restored").Combine("a.txt");
-                var file = new Mock<IFile>();
-                file.Setup(f => f.DatabaseId).Returns(5);
-                file.Setup(f => f.Attributes).Returns(FileAttributes.Normal);
-                file.Setup(f => f.Accept(It.IsAny<IFileSystemElementVisitor>())).Callback<IFileSystemElementVisitor>(v => v.Visit(file.Object));
-                var remote = new Mock<IFileSystemHandle>();
-                remote.Setup(h => h.GetElement()).Returns(file.Object);
-                stack.Remote.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(remote.Object);
+                stack.ServeFile();
                 stack.Actions().Restore(Backup.Combine("a.txt"), (MountedLocalPath)target.GetParent(), "a.txt", GuiProviderContext.Empty, null);
 
                 // Cut by a stop: the download's target stands, as its action makes it first. The next start's
@@ -355,10 +359,7 @@ namespace Tests.HighLevel
             using (var stack = new UserStack())
             {
                 IBardLocalPath target = stack.LocalFolder("Restored").Combine("a.txt");
-                var file = new Mock<IFile>();
-                file.Setup(f => f.DatabaseId).Returns(5);
-                file.Setup(f => f.Accept(It.IsAny<IFileSystemElementVisitor>())).Callback<IFileSystemElementVisitor>(v => v.Visit(file.Object));
-                stack.Remote.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(Mock.Of<IFileSystemHandle>(h => h.GetElement() == file.Object));
+                stack.ServeFile();
                 // The download's action makes its target and partial file, then the server refuses the file (removed after the listing).
                 stack.Failure = a =>
                 {

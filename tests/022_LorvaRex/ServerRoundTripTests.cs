@@ -172,6 +172,16 @@ namespace Tests.ServerRoundTrip
             return feed;
         }
 
+        /// <summary>An upload session of a user logged on to the stand-in, as the service opens one.</summary>
+        private IRemoteActionSession LoggedOnUploadSession(out OnlineBackupFeed feed)
+        {
+            Consumer consumer;
+            IServersAddressing addressing;
+            feed = NewFeed(out consumer, out addressing);
+            feed.LogOn(new PlainAuthCredentials("anna@example.com", Sid, "secret".ToCharArray()), null);
+            return new ThrottledRSyncConnector(Sid, new CountingTcpClientFactory(), addressing, consumer).CreateIBardUploadRSyncSession();
+        }
+
         private static RemoteActionsFactory Actions()
         {
             var providers = new Mock<IStreamDecoratorProviderFactory>();
@@ -219,11 +229,8 @@ namespace Tests.ServerRoundTrip
         [Fact]
         public void FolderUploadAndOverwriteTakeTheIdOnly()
         {
-            Consumer consumer;
-            IServersAddressing addressing;
-            OnlineBackupFeed feed = NewFeed(out consumer, out addressing);
-            feed.LogOn(new PlainAuthCredentials("anna@example.com", Sid, "secret".ToCharArray()), null);
-            IRemoteActionSession session = new ThrottledRSyncConnector(Sid, new CountingTcpClientFactory(), addressing, consumer).CreateIBardUploadRSyncSession();
+            OnlineBackupFeed feed;
+            IRemoteActionSession session = LoggedOnUploadSession(out feed);
             RemoteActionsFactory actions = Actions();
             var description = new RemoteFileDescription(EncryptionType.NoEncryption, false, false);
             IAddRemoteAction add = actions.CreateAddRegularFileRemoteAction(feed.GetRootDirectory().Id, "photos", DateTime.UtcNow, 0, true, null, null, description);
@@ -244,11 +251,8 @@ namespace Tests.ServerRoundTrip
         [Fact]
         public void DownloadsInATwoWayRootBringTheContentOnly()
         {
-            Consumer consumer;
-            IServersAddressing addressing;
-            OnlineBackupFeed feed = NewFeed(out consumer, out addressing);
-            feed.LogOn(new PlainAuthCredentials("anna@example.com", Sid, "secret".ToCharArray()), null);
-            IRemoteActionSession session = new ThrottledRSyncConnector(Sid, new CountingTcpClientFactory(), addressing, consumer).CreateIBardUploadRSyncSession();
+            OnlineBackupFeed feed;
+            IRemoteActionSession session = LoggedOnUploadSession(out feed);
             RemoteActionsFactory actions = Actions();
             IAddRemoteAction root = actions.CreateAddNewFolderAction(feed.GetRootDirectory().Id, "shared-sync", EncryptionType.NoEncryption);
             session.PerformAction(root);
@@ -276,11 +280,8 @@ namespace Tests.ServerRoundTrip
         [Fact]
         public void DownloadThatTheKeyCannotDecodeLeavesTheLocalFile()
         {
-            Consumer consumer;
-            IServersAddressing addressing;
-            OnlineBackupFeed feed = NewFeed(out consumer, out addressing);
-            feed.LogOn(new PlainAuthCredentials("anna@example.com", Sid, "secret".ToCharArray()), null);
-            IRemoteActionSession session = new ThrottledRSyncConnector(Sid, new CountingTcpClientFactory(), addressing, consumer).CreateIBardUploadRSyncSession();
+            OnlineBackupFeed feed;
+            IRemoteActionSession session = LoggedOnUploadSession(out feed);
             IAddRemoteAction add = Actions().CreateAddRegularFileRemoteAction(feed.GetRootDirectory().Id, "undecodable.bin", DateTime.UtcNow, 0, false, "text/plain",
                 new MemoryStream(new byte[21]), new RemoteFileDescription(EncryptionType.NoEncryption, false, false));
             session.PerformAction(add);
