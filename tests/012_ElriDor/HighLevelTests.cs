@@ -16,6 +16,7 @@ using IBardHighLevel.CrashRecovery.Factories;
 using IBardHighLevel.RecoveryInfo;
 using IBardHighLevel.SynchronizationDatabaseWrapper;
 using IBardHighLevel.TaskScheduler;
+using IBardHighLevel.TaskScheduler.Migration;
 using JalraNia.Configuration;
 using JalraNia.CrashRecovery;
 using JalraNia.FunctionalSubsystems;
@@ -46,6 +47,7 @@ using RalvoRix.Paths;
 using RalvoRix.Paths.LocalPaths;
 using RSyncLib.DataPackages;
 using RSyncLib.Exceptions;
+using selriFen.MODEL.Visitors;
 using ServiceClientCommon;
 using WelvoDor;
 using Xunit;
@@ -76,6 +78,7 @@ namespace Tests.HighLevel
         public ScheduleFacade Schedules;
         public TaskManagementFacade Tasks;
         public Mock<ISynchronizationManager> Synchronization;
+        public ISQLServerBackupFeature Sql;
 
         public UserStack()
         {
@@ -113,9 +116,9 @@ namespace Tests.HighLevel
             CrashRecovery = new CrashRecoveryManager(new LocalDatabaseCreationHandle(new LockableDatabase(), Context.CrashRecoveryFilePath, 0), Context);
             Synchronization = new Mock<ISynchronizationManager>();
             var naming = new TriggerNamingService(Hash);
-            var localStore = new WindowsTasksPersistance(Database, null, new TriggersConverter(naming), naming, Login, Hash, TaskHost);
+            var localStore = new WindowsTasksPersistance(Database, Sql, new TriggersConverter(naming), naming, Login, Hash, TaskHost);
             var remoteStore = new RsyncSchedulesPersistance(_actions, _connector.Object);
-            Schedules = new ScheduleFacade(Database, localStore, remoteStore, CrashRecovery, null);
+            Schedules = new ScheduleFacade(Database, localStore, remoteStore, CrashRecovery, Sql);
             CrashRecovery.RegisterFactory(new ScheduleDeleteCrashRecoveryFactory(localStore, remoteStore, Schedules, Context));
             var handles = new SynchronizationDatabaseHandlesManager(Database);
             var access = new SourceAccessManager(Context, null, null, Database);
@@ -254,6 +257,30 @@ namespace Tests.HighLevel
                 stack.Synchronization.Verify(s => s.SynchronizeNow(It.IsAny<GuiProviderContext>(), photos, It.IsAny<SyncNowMode>()), Times.Once());
                 stack.Synchronization.Verify(s => s.SynchronizeNow(It.IsAny<GuiProviderContext>(), documents, It.IsAny<SyncNowMode>()), Times.Never());
                 sql.Verify(f => f.SynchronizeNow("SQL1", It.IsIn("db0", "db1"), null, It.IsAny<GuiProviderContext>()), Times.Exactly(2));
+            }
+        }
+
+        /// <summary>
+        /// As 002's TaskDbVM writes a database's schedule back: a database on its server task's schedule (id 0) is
+        /// bound on the server under that schedule, and the next log-on's validation leaves it there.
+        /// </summary>
+        [Fact]
+        public void DatabaseOnItsServersScheduleKeepsItAcrossALogOn()
+        {
+            using (var stack = new UserStack())
+            {
+                var sql = new Mock<ISQLServerBackupFeature> { DefaultValue = DefaultValue.Mock };
+                IDatabaseBackupTask task = Mock.Of<IDatabaseBackupTask>(t => t.Server == "SQL1" && t.ScheduleId == 0);
+                sql.Setup(f => f.BackupConfiguration.GetServerTask("SQL1").ScheduleId).Returns(stack.Schedules.GetDefaultSchedule(ScheduleType.DatabaseBackupDefault).ProfileId);
+                sql.Setup(f => f.BackupConfiguration.GetAllTasks()).Returns(new[] { task });
+                stack.Sql = sql.Object;
+                stack.Start();
+
+                new UpdateScheduleTaskVisitor { Scheduler = stack.Schedules }.Visit(task);
+                new EnhencedSchedulesMigrationPerformer(stack.Database, sql.Object.BackupConfiguration, null, stack.Schedules, null, null, null, null, stack.Context)
+                    .ValidateDBSchedule();
+
+                Assert.Equal(0, task.ScheduleId);
             }
         }
 

@@ -126,7 +126,8 @@ namespace IBardHighLevel.TaskScheduler
         public void SetScheduleForTask(IDatabaseBackupTask syncRoot, long scheduleId, bool createCR = true)
         {
             _localStore.SetScheduleForTask(syncRoot, scheduleId);
-            _remoteStore.SetScheduleForTask(syncRoot, _database.GetScheduleName(scheduleId));
+            // Schedule id 0 means the database follows the schedule of its server task.
+            _remoteStore.SetScheduleForTask(syncRoot, _database.GetScheduleName(scheduleId == 0 ? _sqlServerBackup.BackupConfiguration.GetServerTask(syncRoot.Server).ScheduleId : scheduleId));
         }
 
         public void SetScheduleForTask(IDatabaseServerTask syncRoot, long scheduleId, bool createCR = true)

@@ -85,7 +85,8 @@ namespace IBardHighLevel.TaskScheduler.Migration
         }
 
         /// <summary>
-        /// A database backup task whose schedule is gone gets the default database schedule.
+        /// A database backup task whose schedule is gone gets the default database schedule. Schedule
+        /// id 0 is no missing schedule: the task follows its server task's schedule.
         /// </summary>
         public void ValidateDBSchedule()
         {
@@ -99,7 +100,7 @@ namespace IBardHighLevel.TaskScheduler.Migration
                 return;
             }
             var existing = new HashSet<long>(_scheduleFacade.GetSchedulesDescriptors().Select(d => d.ProfileId));
-            foreach (IDatabaseBackupTask task in _backupConfiguration.GetAllTasks().Where(t => !existing.Contains(t.ScheduleId)))
+            foreach (IDatabaseBackupTask task in _backupConfiguration.GetAllTasks().Where(t => t.ScheduleId != 0 && !existing.Contains(t.ScheduleId)))
             {
                 _scheduleFacade.SetScheduleForTask(task, defaultSchedule.ProfileId);
             }
