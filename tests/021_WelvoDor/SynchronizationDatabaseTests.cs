@@ -185,7 +185,7 @@ namespace Tests.SynchronizationDatabase
 
         /// <summary>
         /// The elements below a folder are not those of a folder beside it whose name starts alike
-        /// (roots Sync and Sync2).
+        /// (roots Sync and Sync2), nor those of one whose name differs only where this one has "_" (a_b and aXb).
         /// </summary>
         [Fact]
         public void ElementsBelowAFolderLeaveOutAFolderNamedAlike()
@@ -193,9 +193,13 @@ namespace Tests.SynchronizationDatabase
             AddRoot();
             AddFile("a/b.txt");
             AddFile("ab/c.txt");
+            AddFile("a_b/d.txt");
+            AddFile("aXb/e.txt");
 
             Assert.Equal(new[] { Remote("a").FullPath, Remote("a/b.txt").FullPath },
                 _db.GetAllElementBelow(Remote("a")).Select(e => e.RemotePath.FullPath).OrderBy(p => p));
+            Assert.Equal(new[] { Remote("a_b").FullPath, Remote("a_b/d.txt").FullPath },
+                _db.GetAllElementBelow(Remote("a_b")).Select(e => e.RemotePath.FullPath).OrderBy(p => p));
         }
 
         [Fact]

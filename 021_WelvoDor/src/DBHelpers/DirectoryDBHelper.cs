@@ -141,7 +141,7 @@ namespace WelvoDor.DBHelpers
         internal static SQLiteDataReader PerformSelectLikeRemotePathQuery(SQLiteCommand cmd, CymeVelVisualRemotePath remotePath)
         {
             var sql = "SELECT * FROM `Directories` WHERE `RemotePath` LIKE @RemotePathPattern";
-            cmd.CommandText = sql + " OR `RemotePath` = @Path";
+            cmd.CommandText = sql + " ESCAPE '\\' OR `RemotePath` = @Path";
             // The Contains check lets the same command be reused across calls without declaring
             // the parameter twice.
             if (!cmd.Parameters.Contains("@RemotePathPattern"))
@@ -149,8 +149,9 @@ namespace WelvoDor.DBHelpers
                 cmd.Parameters.Add("@RemotePathPattern", DbType.String);
                 cmd.Parameters.Add("@Path", DbType.String);
             }
-            // The folder itself and every path below it are returned: "/a/%" does not match "/ab".
-            cmd.Parameters["@RemotePathPattern"].Value = remotePath.FullPath + "/%";
+            // The folder itself and every path below it are returned: "/a/%" does not match "/ab", and
+            // "_" and "%" in the path match only themselves.
+            cmd.Parameters["@RemotePathPattern"].Value = remotePath.FullPath.Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_") + "/%";
             cmd.Parameters["@Path"].Value = remotePath.FullPath;
             return cmd.ExecuteReader();
         }

@@ -192,15 +192,15 @@ namespace WelvoDor.DBHelpers
             IBardVisualRemotePath remotePath)
         {
             var commandText = "SELECT * FROM `Files` WHERE `RemotePath` LIKE @RemotePath";
-            cmd.CommandText = commandText + " OR `RemotePath` = @Path";
+            cmd.CommandText = commandText + " ESCAPE '\\' OR `RemotePath` = @Path";
             if (!cmd.Parameters.Contains("@RemotePath"))
             {
                 cmd.Parameters.Add("@RemotePath", System.Data.DbType.String);
                 cmd.Parameters.Add("@Path", System.Data.DbType.String);
             }
-            // The element itself and what lies below it: "/a/%" does not match "/ab"; "_" and "%"
-            // inside the path still act as LIKE wildcards, and SQLite LIKE ignores ASCII case by default.
-            cmd.Parameters["@RemotePath"].Value = remotePath.FullPath + "/%";
+            // The element itself and what lies below it: "/a/%" does not match "/ab", and "_" and "%"
+            // inside the path match only themselves; SQLite LIKE ignores ASCII case by default.
+            cmd.Parameters["@RemotePath"].Value = remotePath.FullPath.Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_") + "/%";
             cmd.Parameters["@Path"].Value = remotePath.FullPath;
             var cmdReader = cmd.ExecuteReader();
             return cmdReader;
