@@ -159,6 +159,7 @@ namespace Tests.HighLevel
         }
         public TransferTaskManagerStatistics TransferStatistics;
         public TransferTasksManager Transfers;
+        public TransferTasksFactory Factory;
 
         /// <summary>
         /// The user's actions as ServiceFacade.Start joins them: the transfer engine (statistics, a manager whose
@@ -172,7 +173,7 @@ namespace Tests.HighLevel
             TransferStatistics.Start();
             Transfers = new TransferTasksManager(Context, gui, null, CrashRecovery, _connector.Object, TransferStatistics);
             var handles = new SynchronizationDatabaseHandlesManager(Database);
-            var factory = new TransferTasksFactory(Remote.Object, null, Database, gui, handles, _actions, TransferStatistics, Context);
+            var factory = Factory = new TransferTasksFactory(Remote.Object, null, Database, gui, handles, _actions, TransferStatistics, Context);
             var access = new SourceAccessManager(Context, null, null, Database);
             CrashRecovery.RegisterFactory(new TransferTasksRecoveryFactory(access, factory, Transfers, TransferStatistics, gui));
             return new UserActionsFacade(gui, CrashRecovery, handles, Database, _connector.Object, Transfers, TransferStatistics, Remote.Object, factory, _actions,
@@ -371,6 +372,39 @@ namespace Tests.HighLevel
                 stack.Transfers.StartTransferSessions();
 
                 ITransferTask task = actions.Restore(Backup.Combine("a.txt"), (MountedLocalPath)target.GetParent(), "a.txt", GuiProviderContext.Empty, null).Single();
+                for (int i = 0; i < 100 && task.QueueStatus != QueueStatus.ComletedOrFailed; i++)
+                    System.Threading.Thread.Sleep(100);
+                stack.Transfers.Shutdown();
+
+                Assert.Empty(Directory.GetFiles(target.GetParent().FullPath));
+            }
+        }
+
+        /// <summary>
+        /// A two-way update that the server refuses (the file was deleted meanwhile) takes away its temporary and
+        /// partial files, which the next pass would upload as the user's.
+        /// </summary>
+        [Fact]
+        public void UpdateRefusedByTheServerLeavesNoTemporaryFile()
+        {
+            using (var stack = new UserStack())
+            {
+                IBardLocalPath target = stack.LocalFolder("Shared").Combine("a.txt");
+                stack.ServeFile();
+                stack.Failure = a =>
+                {
+                    File.WriteAllText(target.FullPath + ".update.tmp", "");
+                    File.WriteAllText(target.FullPath + ".update.tmp.part", "");
+                    return new FileNotFoundOnStorageException(new ErrorPackageRecievedException(new ErrorInfoPackage(ErrorCodes.FileNotFoundOnStorageServer, Guid.NewGuid())));
+                };
+                stack.Actions();
+                stack.Factory.Initialize(stack.Synchronization.Object);
+                stack.Transfers.StartTransferSessions();
+
+                ITransferTask task = stack.Factory.CreateUpdateTask(Backup.Combine("a.txt"), target, Mock.Of<ISynchronizationRoot>(), Mock.Of<ITransferGroup>(),
+                    new ConstDownloadOverwriteDecisionProvider(ApproachToLocalFileOnDownload.Overwrite, ApproachToLocalFileOnDownload.Overwrite),
+                    TransferAction.Download, 0, GuiProviderContext.Empty);
+                stack.Transfers.AddToQueue(task);
                 for (int i = 0; i < 100 && task.QueueStatus != QueueStatus.ComletedOrFailed; i++)
                     System.Threading.Thread.Sleep(100);
                 stack.Transfers.Shutdown();

@@ -121,5 +121,18 @@ namespace LorvaRex.TransferTasks
         {
             return new UpdateTransferTaskRecoveryInfo(_tmpPath, LocalPath, _isFirstUpdate);
         }
+
+        /// <summary>
+        /// An update that leaves the queue failed takes away its temporary and partial files, which the synchronization
+        /// no longer ignores (a cut one is hibernated and keeps its recovery record, which removes them).
+        /// </summary>
+        public override void OnRemovedFromQueue(bool ommited)
+        {
+            base.OnRemovedFromQueue(ommited);
+            if (QueueStatus != QueueStatus.ComletedOrFailed || Status == TransferStatus.Completed || !File.Exists(_tmpPath.FullPath))
+                return;
+            File.Delete(_tmpPath.FullPath);
+            File.Delete(_partPath.FullPath);
+        }
     }
 }
