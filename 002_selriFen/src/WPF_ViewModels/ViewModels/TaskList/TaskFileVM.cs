@@ -11,6 +11,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.TaskList
         public TaskFileVM(ISynchronizationRoot root) : base(root)
         {
             Root = root;
+            Type = Language.Resource.CTP_TaskTypeFiles;
         }
 
         public ISynchronizationRoot Root { get; private set; }
