@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using JalraNia.Configuration;
@@ -260,6 +261,30 @@ namespace Tests.Screens
                 It.Is<IBardLocalPath[]>(paths => paths.Length == 1)), Times.Once());
             _facade.Verify(f => f.SynchronizationDatabase.SetSchedule(It.IsAny<ISynchronizationRoot>(), 3), Times.Once());
             _facade.Verify(f => f.UserActionsFacade.SynchronizeNow(It.IsAny<IBardLocalPath>(), It.IsAny<GuiProviderContext>()), Times.Once());
+        }
+
+        [Fact]
+        public void FileWizardFilterStepKeepsItsFilterWhenTheViewClearsTheSelection()
+        {
+            _facade.Setup(f => f.SynchronizationDatabase.GetAllFilters())
+                .Returns(new ProfiledItemsCollection<FilterData> { new FilterData(1, true), new FilterData(4, false) });
+            // The step's first open builds its filters tab up in the container, which also injects
+            // the main window's view model, a window view model that does not load under Mono: the
+            // tab is given to the step with its filters service, as that build-up gives it.
+            var tab = new selriFen.WPF_ViewModels.ViewModels.Workspace.FiltersVM();
+            tab.Inject(ModelContainer.RegisterService<FiltersService, FiltersService>());
+            tab.Open();
+            var wizard = new FilesBackupWizardObject();
+            var step = new selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs.FiltersVM { CommonObject = wizard };
+            step.GetType().GetField("_filtersVM", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(step, tab);
+            step.SelectedFilter = step.FiltersList[1];
+
+            // WPF writes null to the list's bound SelectedItem when its selection is cleared.
+            step.SelectedFilter = null;
+
+            Assert.True(step.Validate());
+            step.OnLeaveStep();
+            Assert.Equal(4, wizard.SelectedFilter.ProfileId);
         }
 
         [Fact]

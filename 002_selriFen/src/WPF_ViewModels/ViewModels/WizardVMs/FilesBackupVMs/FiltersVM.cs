@@ -36,6 +36,9 @@ namespace selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs
             get { return _filtersVM.SelectedFilter; }
             set
             {
+                // A null from the view (the selection cleared) is ignored, so a filter stays chosen.
+                if (value == null)
+                    return;
                 _filtersVM.SelectedFilter = value;
                 // For a non-null selection, the edit command runs with that item's index, so the
                 // edit view (ForEdit) follows the selection.
@@ -46,7 +49,6 @@ namespace selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs
                     OnPropertyChanged("ForEdit");
                     OnPropertyChanged("SelectedIndex");
                 }
-                // Validated even on null, but the SelectedFilter rule dereferences it.
                 Validate();
             }
         }
