@@ -175,6 +175,41 @@ namespace Tests.Screens
         }
 
         [Fact]
+        public void SettingsTabSavesTheOtherSettingsButNotAComputerNameItMarksInvalid()
+        {
+            // The tab reads the name in the background: held until the tab has opened, that read
+            // leaves the loaded state (Save disabled) last, as on a slow service.
+            var opened = new ManualResetEventSlim();
+            var remote = new Mock<JalraNia.RemoteCommunication.IRemoteUserSettings>();
+            remote.SetupGet(r => r.ComputerName).Returns(() => { opened.Wait(); return "Office PC"; });
+            _facade.Setup(f => f.UserActionsFacade.GetRemoteUserSettings()).Returns(remote.Object);
+            _facade.Setup(f => f.ProfileConfiguration).Returns(new ProfileConfiguration());
+            _facade.Setup(f => f.Credentials).Returns(new IBardCore.IB24Credentials("anna@example.com", "secret", "S-1-5-21-1", new object()));
+            var administrator = new Mock<IServiceAdministrator> { DefaultValue = DefaultValue.Mock };
+            administrator.Setup(a => a.GetDefaultProfile(It.IsAny<string>())).Returns((IBardCore.IB24Credentials)null);
+            var service = new SettingsService();
+            service.Inject(administrator.Object, _facade.Object);
+            // The name change resolves the log-in service, which takes the GUI provider.
+            ModelContainer.RegisterInstance(new Mock<IGuiProvider>().Object);
+            // Injected by hand (the container's look at its WPF members fails under Mono) and opened
+            // as the menu's settings entry opens it.
+            var settings = new SettingsVM();
+            settings.Inject(service, null, _facade.Object, administrator.Object);
+            settings.Open();
+            opened.Set();
+            Assert.True(SpinWait.SpinUntil(() => settings.ComputerName != null && !settings.SaveCommandVM.CanExecute, TimeSpan.FromSeconds(10)));
+
+            settings.ComputerName = "bad/name";
+            settings.AllowRemoteLogout = true;
+            Assert.NotNull(settings["ComputerName"]);
+            settings.SaveCommandVM.Command.Execute(null);
+            Assert.True(SpinWait.SpinUntil(() => !settings.SaveCommandVM.IsBusy, TimeSpan.FromSeconds(10)));
+
+            _facade.Verify(f => f.UserActionsFacade.SetComputerName(It.IsAny<string>(), It.IsAny<string>()), Times.Never());
+            _facade.Verify(f => f.UserActionsFacade.SetAllowRemoteLogout(true), Times.Once());
+        }
+
+        [Fact]
         public void SecurityTabChangesThePasswordWithTheTypedValues()
         {
             // No key is set and no key path remembered: the crypting properties of a user whose

@@ -211,7 +211,9 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
             _settingsService.TempPath = TempFolder;
             try
             {
-                _settingsService.ComputerName = ComputerName;
+                // The name goes only when its group ("Others") is valid; the box shows its error.
+                if (Validate("Others"))
+                    _settingsService.ComputerName = ComputerName;
                 _settingsService.AllowRemoteLogout = AllowRemoteLogout;
             }
             catch (Exception e)
