@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using JalraNia.Configuration;
@@ -174,6 +175,41 @@ namespace Tests.Screens
         }
 
         [Fact]
+        public void SettingsTabSavesTheOtherSettingsButNotAComputerNameItMarksInvalid()
+        {
+            // The tab reads the name in the background: held until the tab has opened, that read
+            // leaves the loaded state (Save disabled) last, as on a slow service.
+            var opened = new ManualResetEventSlim();
+            var remote = new Mock<JalraNia.RemoteCommunication.IRemoteUserSettings>();
+            remote.SetupGet(r => r.ComputerName).Returns(() => { opened.Wait(); return "Office PC"; });
+            _facade.Setup(f => f.UserActionsFacade.GetRemoteUserSettings()).Returns(remote.Object);
+            _facade.Setup(f => f.ProfileConfiguration).Returns(new ProfileConfiguration());
+            _facade.Setup(f => f.Credentials).Returns(new IBardCore.IB24Credentials("anna@example.com", "secret", "S-1-5-21-1", new object()));
+            var administrator = new Mock<IServiceAdministrator> { DefaultValue = DefaultValue.Mock };
+            administrator.Setup(a => a.GetDefaultProfile(It.IsAny<string>())).Returns((IBardCore.IB24Credentials)null);
+            var service = new SettingsService();
+            service.Inject(administrator.Object, _facade.Object);
+            // The name change resolves the log-in service, which takes the GUI provider.
+            ModelContainer.RegisterInstance(new Mock<IGuiProvider>().Object);
+            // Injected by hand (the container's look at its WPF members fails under Mono) and opened
+            // as the menu's settings entry opens it.
+            var settings = new SettingsVM();
+            settings.Inject(service, null, _facade.Object, administrator.Object);
+            settings.Open();
+            opened.Set();
+            Assert.True(SpinWait.SpinUntil(() => settings.ComputerName != null && !settings.SaveCommandVM.CanExecute, TimeSpan.FromSeconds(10)));
+
+            settings.ComputerName = "bad/name";
+            settings.AllowRemoteLogout = true;
+            Assert.NotNull(settings["ComputerName"]);
+            settings.SaveCommandVM.Command.Execute(null);
+            Assert.True(SpinWait.SpinUntil(() => !settings.SaveCommandVM.IsBusy, TimeSpan.FromSeconds(10)));
+
+            _facade.Verify(f => f.UserActionsFacade.SetComputerName(It.IsAny<string>(), It.IsAny<string>()), Times.Never());
+            _facade.Verify(f => f.UserActionsFacade.SetAllowRemoteLogout(true), Times.Once());
+        }
+
+        [Fact]
         public void SecurityTabChangesThePasswordWithTheTypedValues()
         {
             // No key is set and no key path remembered: the crypting properties of a user whose
@@ -260,6 +296,30 @@ namespace Tests.Screens
                 It.Is<IBardLocalPath[]>(paths => paths.Length == 1)), Times.Once());
             _facade.Verify(f => f.SynchronizationDatabase.SetSchedule(It.IsAny<ISynchronizationRoot>(), 3), Times.Once());
             _facade.Verify(f => f.UserActionsFacade.SynchronizeNow(It.IsAny<IBardLocalPath>(), It.IsAny<GuiProviderContext>()), Times.Once());
+        }
+
+        [Fact]
+        public void FileWizardFilterStepKeepsItsFilterWhenTheViewClearsTheSelection()
+        {
+            _facade.Setup(f => f.SynchronizationDatabase.GetAllFilters())
+                .Returns(new ProfiledItemsCollection<FilterData> { new FilterData(1, true), new FilterData(4, false) });
+            // The step's first open builds its filters tab up in the container, which also injects
+            // the main window's view model, a window view model that does not load under Mono: the
+            // tab is given to the step with its filters service, as that build-up gives it.
+            var tab = new selriFen.WPF_ViewModels.ViewModels.Workspace.FiltersVM();
+            tab.Inject(ModelContainer.RegisterService<FiltersService, FiltersService>());
+            tab.Open();
+            var wizard = new FilesBackupWizardObject();
+            var step = new selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs.FiltersVM { CommonObject = wizard };
+            step.GetType().GetField("_filtersVM", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(step, tab);
+            step.SelectedFilter = step.FiltersList[1];
+
+            // WPF writes null to the list's bound SelectedItem when its selection is cleared.
+            step.SelectedFilter = null;
+
+            Assert.True(step.Validate());
+            step.OnLeaveStep();
+            Assert.Equal(4, wizard.SelectedFilter.ProfileId);
         }
 
         [Fact]
