@@ -328,7 +328,7 @@ namespace Tests.HighLevel
         }
 
         [Fact]
-        public void RestoreCutByAStopIsDownloadedAfterTheNextStart()
+        public void RestoreCutByStopsIsDownloadedAfterTheNextStart()
         {
             using (var stack = new UserStack())
             {
@@ -337,16 +337,23 @@ namespace Tests.HighLevel
                 stack.Actions().Restore(Backup.Combine("a.txt"), (MountedLocalPath)target.GetParent(), "a.txt", GuiProviderContext.Empty, null);
 
                 // Cut by a stop: the download's target stands, as its action makes it first. The next start's
-                // start-up cycle queues the restore again, and the service's own GUI recovers it.
+                // start-up cycle queues the restore again, and the service's own GUI recovers it; cut again
+                // while it resumes, the start after queues it again.
                 File.WriteAllText(target.FullPath, "");
-                stack.Start();
-                stack.Actions();
-                stack.CrashRecovery.Load();
-                new CrashRecoveryChronServant(stack.CrashRecovery).DoImmediateWork(CrashRecoveryCycleType.Startup);
-                var session = new Mock<IRemoteActionSession>();
-                session.Setup(s => s.PerformAction(It.IsAny<IRemoteAction>())).Callback(() => File.WriteAllText(target.FullPath, "restored"));
+                for (int start = 0; start < 2; start++)
+                {
+                    stack.Start();
+                    stack.Actions();
+                    stack.CrashRecovery.Load();
+                    new CrashRecoveryChronServant(stack.CrashRecovery).DoImmediateWork(CrashRecoveryCycleType.Startup);
+                }
+                stack.Failure = a => { File.WriteAllText(target.FullPath, "restored"); return null; };
                 ITransferTask task = stack.Transfers.TasksList.Single();
-                task.Start(session.Object);
+                Assert.Single(stack.CrashRecovery.GetInfoCollection());
+                stack.Transfers.StartTransferSessions();
+                for (int i = 0; i < 100 && task.QueueStatus != QueueStatus.ComletedOrFailed; i++)
+                    System.Threading.Thread.Sleep(100);
+                stack.Transfers.Shutdown();
 
                 Assert.Equal(TransferStatus.Completed, task.Status);
                 Assert.Empty(stack.CrashRecovery.GetInfoCollection());

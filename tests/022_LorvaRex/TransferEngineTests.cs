@@ -346,7 +346,8 @@ namespace Tests.TransferEngine
 
         /// <summary>
         /// The recovery record of an interrupted download survives serialization and, once the
-        /// recovery factory has initialized it, recreates the download task and queues it with itself.
+        /// recovery factory has initialized it, recreates the download task and queues it to register a
+        /// record of its own.
         /// </summary>
         [Fact]
         public void InterruptedDownloadRecordIsRestoredIntoTask()
@@ -376,7 +377,7 @@ namespace Tests.TransferEngine
             Assert.Equal(BehaviourAfterRecovery.RemoveContext, behaviour);
             tasksFactory.Verify(f => f.CreateDownloadTask(It.Is<IBardVisualRemotePath>(p => p.Equals(new IBardVisualRemotePath("galraRix://docs/restored.txt"))),
                 It.Is<IBardLocalPath>(p => p.FullPath.EndsWith("restored.txt")), It.IsAny<IDownloadOverwriteDecisionProvider>(), TransferAction.Download, 3, It.IsAny<GuiProviderContext>()));
-            tasksManager.Verify(m => m.AddToQueue(recreated, record, handle));
+            tasksManager.Verify(m => m.AddToQueue(recreated));
         }
 
         /// <summary>

@@ -74,8 +74,8 @@ namespace LorvaRex.TransferTasksResore
 
         /// <summary>
         /// Queues a fresh download task that keeps the saved trial number and GUI context, and
-        /// tells subscribers before queuing so they see the task before it can run. Returning true
-        /// lets the base class remove this record.
+        /// tells subscribers before queuing so they see the task before it can run. The task registers
+        /// a record of its own, so returning true lets the base class remove this one.
         /// </summary>
         protected override bool RecoverInternal(ICrashRecoveryInfoHandle crashRecoveryHandle)
         {
@@ -85,7 +85,7 @@ namespace LorvaRex.TransferTasksResore
             IDownloadTransferTask task = TasksFactory.CreateDownloadTask(RemotePath, LocalPath, _downloadOverwriteDecisionProvider, Action, TrialNumber, GuiContext);
             OnTaskCreated(new TaskCreatedEventArgs(task));
 
-            TasksManager.AddToQueue(task, this, crashRecoveryHandle);
+            TasksManager.AddToQueue(task);
             return true;
         }
 

@@ -83,7 +83,7 @@ namespace CymeVel.SQLServerDatabaseBackup.CrashRecovery.Infos
                 _backupInfoIdOnServer, _backupComment, _backupType, transferGroup);
             if (_backgroundBackupTask != null)
                 _backgroundBackupTask.AddDataAboutScheduledTransfer(task);
-            TasksManager.AddToQueue(task, this, crashRecoveryHandle);
+            TasksManager.AddToQueue(task);
             return true;
         }
     }
