@@ -117,6 +117,9 @@ sealed class DatabaseBackupUploadTransferTask : BaseUploadTransferTask, IDatabas
 
 	public override void OnRemovedFromQueue(bool failed)
 	{
+		// The engine says true for any task that leaves the queue completed or failed: a finished upload is not failed.
+		if (Status == TransferStatus.Finished)
+			failed = false;
 		// A locked file counts as a failure, so the local backup file is kept instead of deleted.
 		if (!failed && LastException is FileLockedException)
 			failed = true;

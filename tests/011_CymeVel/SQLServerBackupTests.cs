@@ -16,6 +16,7 @@ using DatabaseCommonTools;
 using JalraNia.Configuration;
 using JalraNia.CrashRecovery;
 using JalraNia.FunctionalSubsystems;
+using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.CredentialsStore;
 using JalraNia.FunctionalSubsystems.Crypt;
 using JalraNia.FunctionalSubsystems.DatabaseBackup;
@@ -31,6 +32,7 @@ using JalraNia.RemoteCommunication.Actions;
 using JalraNia.RemoteCommunication.RSync;
 using JalraNia.TaskScheduler;
 using LorvaRex;
+using LorvaRex.TransferTasks;
 using Moq;
 using RalvoRix.Paths;
 using RalvoRix.Paths.LocalPaths;
@@ -62,6 +64,7 @@ namespace Tests.SQLServerBackup
         readonly Mock<IRSyncConnector> _connector = new Mock<IRSyncConnector>();
         readonly Mock<IGuiDispatcher> _gui = new Mock<IGuiDispatcher> { DefaultValue = DefaultValue.Mock };
         readonly Mock<IUploadTasksStatistics> _statistics = new Mock<IUploadTasksStatistics>();
+        readonly Mock<IUserQueriesFacade> _remote = new Mock<IUserQueriesFacade>();
         readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
         readonly List<TcpClient> _clients = new List<TcpClient>();
 
@@ -118,8 +121,8 @@ namespace Tests.SQLServerBackup
             feature.Initialize(new LocalDatabaseCreationHandle(lockable, SynchDatabase, 0), new SQLiteConnectionProvider(SynchDatabase),
                 new LocalDatabaseCreationHandle(lockable, Path.Combine(_root, "old.dat"), 0), new Mock<ITransferTasksManager>().Object,
                 new Mock<IActionsAbstractFactory>().Object, new InternetConnectionChronServant(_connector.Object, null),
-                new Mock<IUserQueriesFacade>().Object, synchronizationDatabase.Object, new Mock<IStreamDecoratorProviderFactory>().Object,
-                new Mock<ISynchronizationDatabaseHandlesManager>().Object, _gui.Object, _connector.Object, crashRecovery.Object,
+                _remote.Object, synchronizationDatabase.Object, new Mock<IStreamDecoratorProviderFactory>().Object,
+                new Mock<ISynchronizationDatabaseHandlesManager> { DefaultValue = DefaultValue.Mock }.Object, _gui.Object, _connector.Object, crashRecovery.Object,
                 compression.Object, new Mock<IScheduler>().Object, _profile, "S-1-5-21-7", _statistics.Object,
                 new Mock<ISourceAccessManager>().Object, new Mock<ICredentialsStore>().Object, new Mock<Utils.ILoggedUserContext>().Object);
             return feature;
@@ -241,6 +244,35 @@ namespace Tests.SQLServerBackup
             Assert.Equal(Target.Combine(remoteName).FullPath, upload.RemotePath.FullPath);
             Assert.Equal("SQLHOST_Sales_20240506_070809_f.bak", remoteName);
             group.Verify(g => g.AddTransferTask(upload));
+        }
+
+        /// <summary>
+        /// An upload of a backup that ends finished (the server took the file, the queue then ends
+        /// the task as completed) removes the backup file and its recovery record, so no later start
+        /// sends the backup again.
+        /// </summary>
+        [Fact]
+        public void FinishedBackupUploadRemovesItsFileAndRecord()
+        {
+            SQLServerBackupFeature feature = Feature(true);
+            IDatabaseBackupTask task = AddTask(feature, package => { });
+            BackupInformationData backup = Backup(task, new DateTime(2024, 5, 6, 7, 8, 9));
+            var folder = Mock.Of<IDirectory>(d => d.DatabaseId == 7 && d.HasWritePrivilege);
+            _remote.As<ISimplifiedUserQueriesFacade>().Setup(r => r.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(Mock.Of<IFileSystemHandle>(h => h.GetElement(It.IsAny<RefreshPriority>()) == folder));
+            var info = Mock.Of<IFSInfo>(i => i.LocalPath == MountedLocalPath.Wrap(backup.PathToFile) && i.Status == LocalElementStatus.LocalFile);
+            var upload = (AbstractTransferTask)feature.TasksFactory.CreateUploadDatabaseBackupTask(info.LocalPath, info, task.TargetRemotePath,
+                new Mock<IUploadOverwriteDecisionProvider>().Object, feature, new RemoteFileDescription(false, false, false), new Mock<ITransferToken>().Object,
+                "full.bak", task, backup, new Mock<ITransferGroup> { DefaultValue = DefaultValue.Mock }.Object);
+            var record = new Mock<ICrashRecoveryInfoHandle>();
+            upload.SuggestCreatingRecoveryInfo(Mock.Of<ICrashRecoveryManager>(m => m.Register(It.IsAny<ICrashRecoveryInfo>()) == record.Object));
+
+            // As the upload queue runs it: the session sends it, then the queue ends it.
+            upload.Start(new Mock<IRemoteActionSession>().Object);
+            upload.OnQueueStatusChanged(QueueStatus.ComletedOrFailed);
+
+            Assert.Equal(TransferStatus.Finished, upload.Status);
+            Assert.False(File.Exists(backup.PathToFile));
+            record.Verify(r => r.Remove());
         }
 
         /// <summary>
