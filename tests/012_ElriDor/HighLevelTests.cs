@@ -178,7 +178,7 @@ namespace Tests.HighLevel
             var handles = new SynchronizationDatabaseHandlesManager(Database);
             var factory = Factory = new TransferTasksFactory(Remote.Object, null, Database, gui, handles, _actions, TransferStatistics, Context);
             var access = new SourceAccessManager(Context, null, null, Database);
-            CrashRecovery.RegisterFactory(new TransferTasksRecoveryFactory(access, factory, Transfers, TransferStatistics, gui));
+            CrashRecovery.RegisterFactory(new TransferTasksRecoveryFactory(access, factory, Transfers, TransferStatistics, gui) { SynchronizationManager = Synchronization.Object });
             return new UserActionsFacade(gui, CrashRecovery, handles, Database, _connector.Object, Transfers, TransferStatistics, Remote.Object, factory, _actions,
                                          null, Synchronization.Object, null, null, new LogOnReturnInformation(), access, Context, null);
         }
@@ -330,6 +330,12 @@ namespace Tests.HighLevel
                 // A log-off stops the statistics; the next log-on's recovery recreates the group under its id, over its log.
                 stack.TransferStatistics.Stop();
                 new TransferTaskManagerStatistics(stack.Context, stack.Context.UserTransferLogsDir, null, null, null).CreateTransferGroup(task.TransferGroup.TransferGroupId, null, GuiProviderContext.Empty);
+                // Its 5-minute cycle queues the upload again, which keeps a record while it runs.
+                stack.Start();
+                stack.Actions();
+                stack.CrashRecovery.Load();
+                new CrashRecoveryChronServant(stack.CrashRecovery).Serve();
+                Assert.Single(stack.CrashRecovery.GetInfoCollection());
             }
         }
 

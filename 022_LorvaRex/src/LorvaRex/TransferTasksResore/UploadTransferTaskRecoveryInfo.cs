@@ -195,7 +195,7 @@ namespace LorvaRex.TransferTasksResore
                 RemoteFileDescription description = new RemoteFileDescription(EncryptionType, CompressPackages, Index);
                 // RemotePath is split into its parent and file name. Passing TrialNumber and the
                 // original creation time keeps the retry count and age of the first attempt.
-                TasksManager.AddToQueue(_tasksFactory.CreateUploadTask(LocalPath, info, RemotePath.GetParent(), RemotePath.GetFileName(), Action, AddItemEffect.None, DecisionProvider, description, _forceVSS, Token, TrialNumber, _transferGroup, _originalCreationTime), this, handle);
+                TasksManager.AddToQueue(_tasksFactory.CreateUploadTask(LocalPath, info, RemotePath.GetParent(), RemotePath.GetFileName(), Action, AddItemEffect.None, DecisionProvider, description, _forceVSS, Token, TrialNumber, _transferGroup, _originalCreationTime));
                 return true;
                 }
             return true;
