@@ -160,6 +160,20 @@ namespace Tests.HighLevel
             file.Setup(f => f.Accept(It.IsAny<IFileSystemElementVisitor>())).Callback<IFileSystemElementVisitor>(v => v.Visit(file.Object));
             Remote.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(Mock.Of<IFileSystemHandle>(h => h.GetElement() == file.Object));
         }
+
+        /// <summary>The server's answer for a file it no longer holds.</summary>
+        public static Exception NotOnStorage()
+        {
+            return new FileNotFoundOnStorageException(new ErrorPackageRecievedException(new ErrorInfoPackage(ErrorCodes.FileNotFoundOnStorageServer, Guid.NewGuid())));
+        }
+
+        /// <summary>Waits until the task has left the started queue, then stops the sessions.</summary>
+        public void RunOut(ITransferTask task)
+        {
+            for (int i = 0; i < 100 && task.QueueStatus != QueueStatus.ComletedOrFailed; i++)
+                System.Threading.Thread.Sleep(100);
+            Transfers.Shutdown();
+        }
         public TransferTaskManagerStatistics TransferStatistics;
         public TransferTasksManager Transfers;
         public TransferTasksFactory Factory;
@@ -385,9 +399,7 @@ namespace Tests.HighLevel
                 ITransferTask task = stack.Transfers.TasksList.Single();
                 Assert.Single(stack.CrashRecovery.GetInfoCollection());
                 stack.Transfers.StartTransferSessions();
-                for (int i = 0; i < 100 && task.QueueStatus != QueueStatus.ComletedOrFailed; i++)
-                    System.Threading.Thread.Sleep(100);
-                stack.Transfers.Shutdown();
+                stack.RunOut(task);
 
                 Assert.Equal(TransferStatus.Completed, task.Status);
                 Assert.Empty(stack.CrashRecovery.GetInfoCollection());
@@ -406,15 +418,13 @@ namespace Tests.HighLevel
                 {
                     File.WriteAllText(target.FullPath, "");
                     File.WriteAllText(target.FullPath + ".part", "");
-                    return new FileNotFoundOnStorageException(new ErrorPackageRecievedException(new ErrorInfoPackage(ErrorCodes.FileNotFoundOnStorageServer, Guid.NewGuid())));
+                    return UserStack.NotOnStorage();
                 };
                 UserActionsFacade actions = stack.Actions();
                 stack.Transfers.StartTransferSessions();
 
                 ITransferTask task = actions.Restore(Backup.Combine("a.txt"), (MountedLocalPath)target.GetParent(), "a.txt", GuiProviderContext.Empty, null).Single();
-                for (int i = 0; i < 100 && task.QueueStatus != QueueStatus.ComletedOrFailed; i++)
-                    System.Threading.Thread.Sleep(100);
-                stack.Transfers.Shutdown();
+                stack.RunOut(task);
 
                 Assert.Empty(Directory.GetFiles(target.GetParent().FullPath));
             }
@@ -435,7 +445,7 @@ namespace Tests.HighLevel
                 {
                     File.WriteAllText(target.FullPath + ".update.tmp", "");
                     File.WriteAllText(target.FullPath + ".update.tmp.part", "");
-                    return new FileNotFoundOnStorageException(new ErrorPackageRecievedException(new ErrorInfoPackage(ErrorCodes.FileNotFoundOnStorageServer, Guid.NewGuid())));
+                    return UserStack.NotOnStorage();
                 };
                 stack.Actions();
                 stack.Factory.Initialize(stack.Synchronization.Object);
@@ -445,9 +455,7 @@ namespace Tests.HighLevel
                     new ConstDownloadOverwriteDecisionProvider(ApproachToLocalFileOnDownload.Overwrite, ApproachToLocalFileOnDownload.Overwrite),
                     TransferAction.Download, 0, GuiProviderContext.Empty);
                 stack.Transfers.AddToQueue(task);
-                for (int i = 0; i < 100 && task.QueueStatus != QueueStatus.ComletedOrFailed; i++)
-                    System.Threading.Thread.Sleep(100);
-                stack.Transfers.Shutdown();
+                stack.RunOut(task);
 
                 Assert.Empty(Directory.GetFiles(target.GetParent().FullPath));
             }
