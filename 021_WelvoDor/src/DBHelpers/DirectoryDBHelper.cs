@@ -149,9 +149,8 @@ namespace WelvoDor.DBHelpers
                 cmd.Parameters.Add("@RemotePathPattern", DbType.String);
                 cmd.Parameters.Add("@Path", DbType.String);
             }
-            // The folder itself and every path below it are returned: "/a/%" does not match "/ab", and
-            // "_" and "%" in the path match only themselves.
-            cmd.Parameters["@RemotePathPattern"].Value = remotePath.FullPath.Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_") + "/%";
+            // The folder itself and every path below it are returned.
+            cmd.Parameters["@RemotePathPattern"].Value = BelowPathPattern(remotePath);
             cmd.Parameters["@Path"].Value = remotePath.FullPath;
             return cmd.ExecuteReader();
         }

@@ -15,6 +15,15 @@ namespace WelvoDor.DBHelpers
     {
         
         /// <summary>
+        /// The LIKE pattern (with ESCAPE '\\') of every path below the given one: "/a/%" does not match "/ab", and "_"
+        /// and "%" in the path match only themselves.
+        /// </summary>
+        protected static string BelowPathPattern(IBardVisualRemotePath remotePath)
+        {
+            return remotePath.FullPath.Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_") + "/%";
+        }
+
+        /// <summary>
         /// Returns the number of deleted rows, which is 0 when no row matches.
         /// </summary>
         internal static int PerformDeleteElementByRemotePathCommand(SQLiteCommand deleteCommand, IBardVisualRemotePath remotePath)

@@ -198,9 +198,8 @@ namespace WelvoDor.DBHelpers
                 cmd.Parameters.Add("@RemotePath", System.Data.DbType.String);
                 cmd.Parameters.Add("@Path", System.Data.DbType.String);
             }
-            // The element itself and what lies below it: "/a/%" does not match "/ab", and "_" and "%"
-            // inside the path match only themselves; SQLite LIKE ignores ASCII case by default.
-            cmd.Parameters["@RemotePath"].Value = remotePath.FullPath.Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_") + "/%";
+            // The element itself and what lies below it; SQLite LIKE ignores ASCII case by default.
+            cmd.Parameters["@RemotePath"].Value = BelowPathPattern(remotePath);
             cmd.Parameters["@Path"].Value = remotePath.FullPath;
             var cmdReader = cmd.ExecuteReader();
             return cmdReader;
