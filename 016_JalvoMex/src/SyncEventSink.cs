@@ -442,7 +442,13 @@ internal sealed class SyncEventSink
 
             case QuickTreeAction.DeletedRemotelly:
                 if (job.SyncRoot().TwoWaySync)
+                {
                     ApplyRemoteDeletion(localPath, remotePath, info, element, connection);
+                    // An element kept here is forgotten, so it goes up again as new (a folder before its files).
+                    if (connection.Exists(localPath))
+                        return ApplyChange(job, root, QuickTreeAction.ModifiedLocally, localPath, remotePath, info, null, locked, connection,
+                            transferGroup, token);
+                }
                 break;
         }
 
@@ -479,8 +485,8 @@ internal sealed class SyncEventSink
 
     /// <summary>
     /// An element deleted on the server goes here too, unless it was changed here since (then it
-    /// is uploaded again by the local side); a folder's elements each so first, and the folder when
-    /// nothing is left in it.
+    /// is forgotten, to go up again as new); a folder's elements each so first, and the folder when
+    /// nothing is left in it (else it is forgotten too).
     /// </summary>
     private void ApplyRemoteDeletion(IBardLocalPath localPath, IBardVisualRemotePath remotePath, IFSInfo info,
         ISynchronizedElement element, ISourceConnection connection)
@@ -495,9 +501,8 @@ internal sealed class SyncEventSink
         }
         if (info != null && info.Status != LocalElementStatus.NotExisting)
         {
-            if (info.Status == LocalElementStatus.LocalDirectory ? !connection.IsEmpty(localPath) : (element == null || !td(element, info)))
-                return;
-            connection.Delete(localPath);
+            if (info.Status == LocalElementStatus.LocalDirectory ? connection.IsEmpty(localPath) : (element != null && td(element, info)))
+                connection.Delete(localPath);
         }
 
         if (element != null && remotePath != null)

@@ -496,6 +496,31 @@ namespace Tests.SynchronizationEngine
         }
 
         /// <summary>
+        /// A folder of a two-way root deleted on the server that keeps a file changed here is made
+        /// again on the server, and the file goes up into it.
+        /// </summary>
+        [Fact]
+        public void FolderDeletedOnTheServerThatKeepsAChangedFileGoesUpAgain()
+        {
+            using (var engine = new Engine(_folder, _peer))
+            {
+                IBardLocalPath root = engine.AddRoot("docs", true);
+                IBardLocalPath folder = root.Combine("kept");
+                Directory.CreateDirectory(folder.FullPath);
+                engine.Database.AddToSynchronizationAsNonRoot(folder, IBardVisualRemotePath.Wrap("galraRix://?udir/docs/kept"),
+                    LocalElementStatus.LocalDirectory, LastTransferStatus.Synchronized, DateTime.Now, 8);
+                IBardLocalPath file = Engine.Write(folder, "a.txt", "one");
+                engine.Database.AddToSynchronizationAsNonRoot(file, IBardVisualRemotePath.Wrap("galraRix://?udir/docs/kept/a.txt"),
+                    LocalElementStatus.LocalFile, LastTransferStatus.Synchronized, File.GetLastWriteTime(file.FullPath), 10);
+                Engine.Write(folder, "a.txt", "two", 5);
+                engine.Revisions = known => new IFileRevision[] { new FileRevision(8, null) };
+                engine.Start();
+
+                Assert.Equal(new[] { "add a.txt two", "mkdir kept" }, engine.SynchronizeNow(root, 2).OrderBy(r => r));
+            }
+        }
+
+        /// <summary>
         /// A file of a two-way root that holds the server's content (as a download leaves it) is
         /// recorded with the server's revision and not uploaded back.
         /// </summary>
