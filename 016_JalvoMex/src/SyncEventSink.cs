@@ -434,9 +434,11 @@ internal sealed class SyncEventSink
             case QuickTreeAction.CreatedRemotelly:
             case QuickTreeAction.ModifiedRemotelly:
                 // A changed folder only carries its changed children; a file that already holds the
-                // server's content (this computer's own upload) only takes the server's revision.
+                // server's content (this computer's own upload) only takes the server's revision; a file
+                // changed here since it was recorded is left to the local side, whose commit makes the conflict copy.
                 if (job.SyncRoot().TwoWaySync && !(exists && (info.Status == LocalElementStatus.LocalDirectory ||
-                    info.Status == LocalElementStatus.LocalFile && RecordServersContent(localPath, remotePath, info))))
+                    info.Status == LocalElementStatus.LocalFile && (RecordServersContent(localPath, remotePath, info) ||
+                    element != null && !td(element, info)))))
                     EnqueueDownload(job, action, localPath, remotePath, transferGroup);
                 break;
 

@@ -125,8 +125,10 @@ sealed class OverwriteAwareUploadTask : BaseUploadTransferTask
             {
                 var parentDb = SynchronizationDatabase.GetElementData(RemotePathToParent);
                 // Takes the server's parent revision only if the database still holds the value
-                // the commit expected, so newer data is never overwritten.
-                if (parentDb.Revision == commitAction.PreviousParentRevision)
+                // the commit expected, so newer data is never overwritten, and not after a conflict:
+                // the other edit of the original, which a remote pass may have left to this commit,
+                // still has to come down.
+                if (!conflictedOriginal && parentDb.Revision == commitAction.PreviousParentRevision)
                 {
                     SynchronizationDatabase.UpdateRevision(RemotePathToParent, commitAction.ParentRevision, databaseLock);
                 }

@@ -464,6 +464,32 @@ namespace Tests.SynchronizationEngine
         }
 
         /// <summary>
+        /// A file of a two-way root changed here since it was recorded is not brought down over its edit
+        /// when the server's changes: it is left to the local side, whose commit makes the conflict copy.
+        /// </summary>
+        [Fact]
+        public void ServerChangeLeavesAFileChangedHereToTheLocalSide()
+        {
+            using (var engine = new Engine(_folder, _peer))
+            {
+                IBardLocalPath root = engine.AddRoot("docs", true);
+                IBardLocalPath file = Engine.Write(root, "a.txt", "one");
+                engine.Database.AddToSynchronizationAsNonRoot(file, IBardVisualRemotePath.Wrap("galraRix://?udir/docs/a.txt"),
+                    LocalElementStatus.LocalFile, LastTransferStatus.Synchronized, File.GetLastWriteTime(file.FullPath), 8);
+                Engine.Write(root, "a.txt", "two", 5);
+                IDirectory contents = Mock.Of<IDirectory>(d => d.Files == new[] { Mock.Of<IFile>(f => f.Name == "a.txt" && f.Revision == 5) } &&
+                                                             d.Subdirectories == new IDirectory[0]);
+                engine.Handles = path => Mock.Of<IFileSystemHandle>(h => h.GetContents(RefreshPriority.High) == contents);
+                engine.Revisions = known => new IFileRevision[] { new FileRevision(7, 9) };
+                engine.Manager.Start();
+
+                engine.Manager.SynchronizeNow(GuiProviderContext.InteractiveGui, root);
+
+                Assert.Equal(TransferDirection.Upload, engine.Transfers.TasksList.Single(t => t.LocalPath == file).Direction);
+            }
+        }
+
+        /// <summary>
         /// Folders of a two-way root deleted on the server go here with their unchanged files; a file
         /// changed here stays, and so does its folder.
         /// </summary>
