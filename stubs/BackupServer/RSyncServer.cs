@@ -97,6 +97,9 @@ namespace BackupServer
 
     internal sealed class RSyncConnection
     {
+        /// <summary>The files whose commit is being received (under the store's lock).</summary>
+        private static readonly HashSet<long> Committing = new HashSet<long>();
+
         private readonly Store store;
         private readonly PackageOrientedStream stream;
         private Session session;
@@ -918,7 +921,11 @@ namespace BackupServer
             Node parent = store.Find(node.ParentId);
             int previousParentRevision = parent.Revision;
             Node target = node;
-            if (node.Revision != commit.Revision)
+            // A commit over the revision that another commit is still sending is over an older one too.
+            bool conflicted;
+            lock (store.Sync)
+                conflicted = node.Revision != commit.Revision || !Committing.Add(node.Id);
+            if (conflicted)
             {
                 string name;
                 lock (store.Sync)
@@ -939,8 +946,17 @@ namespace BackupServer
                 }
                 stream.SendPackage(new RevisionsConflictedPackage(name));
             }
-            stream.SendPackage(new NumberValuePackage(target.Id));
-            ReceiveVersion(target, commit.LastLocalModificationDate);
+            try
+            {
+                stream.SendPackage(new NumberValuePackage(target.Id));
+                ReceiveVersion(target, commit.LastLocalModificationDate);
+            }
+            finally
+            {
+                if (!conflicted)
+                    lock (store.Sync)
+                        Committing.Remove(node.Id);
+            }
             stream.SendPackage(Revisions(target, previousParentRevision));
         }
 
