@@ -161,9 +161,11 @@ namespace Tests.HighLevel
             Remote.Setup(q => q.ObtainFileSystemHandle(It.IsAny<IBardVisualRemotePath>())).Returns(Mock.Of<IFileSystemHandle>(h => h.GetElement() == file.Object));
         }
 
-        /// <summary>The server's answer for a file it no longer holds.</summary>
-        public static Exception NotOnStorage()
+        /// <summary>The server's answer for a file it no longer holds, after the transfer's action has made the given (empty) files.</summary>
+        public static Exception NotOnStorage(params string[] madeFirst)
         {
+            foreach (string path in madeFirst)
+                File.WriteAllText(path, "");
             return new FileNotFoundOnStorageException(new ErrorPackageRecievedException(new ErrorInfoPackage(ErrorCodes.FileNotFoundOnStorageServer, Guid.NewGuid())));
         }
 
@@ -414,12 +416,7 @@ namespace Tests.HighLevel
                 IBardLocalPath target = stack.LocalFolder("Restored").Combine("a.txt");
                 stack.ServeFile();
                 // The download's action makes its target and partial file, then the server refuses the file (removed after the listing).
-                stack.Failure = a =>
-                {
-                    File.WriteAllText(target.FullPath, "");
-                    File.WriteAllText(target.FullPath + ".part", "");
-                    return UserStack.NotOnStorage();
-                };
+                stack.Failure = a => UserStack.NotOnStorage(target.FullPath, target.FullPath + ".part");
                 UserActionsFacade actions = stack.Actions();
                 stack.Transfers.StartTransferSessions();
 
@@ -441,12 +438,8 @@ namespace Tests.HighLevel
             {
                 IBardLocalPath target = stack.LocalFolder("Shared").Combine("a.txt");
                 stack.ServeFile();
-                stack.Failure = a =>
-                {
-                    File.WriteAllText(target.FullPath + ".update.tmp", "");
-                    File.WriteAllText(target.FullPath + ".update.tmp.part", "");
-                    return UserStack.NotOnStorage();
-                };
+                // The update's action makes its temporary and partial files, then the server refuses the file.
+                stack.Failure = a => UserStack.NotOnStorage(target.FullPath + ".update.tmp", target.FullPath + ".update.tmp.part");
                 stack.Actions();
                 stack.Factory.Initialize(stack.Synchronization.Object);
                 stack.Transfers.StartTransferSessions();
