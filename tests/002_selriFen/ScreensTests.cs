@@ -1,13 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
+using CymeVel.SQLServerDatabaseBackup.BackupConfiguration;
 using JalraNia.Configuration;
 using JalraNia.DataElements;
 using JalraNia.FunctionalSubsystems;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
+using JalraNia.FunctionalSubsystems.CredentialsStore;
 using JalraNia.FunctionalSubsystems.DatabaseBackup;
+using JalraNia.FunctionalSubsystems.DatabaseBackup.Interfaces;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.GUI;
@@ -21,6 +26,7 @@ using selriFen.Commands;
 using selriFen.Infrastructure;
 using selriFen.MODEL.Standard;
 using selriFen.VIEW_MODEL.Items.TaskScheduler;
+using selriFen.VIEW_MODEL.Workspace.Items;
 using selriFen.WPF_Model.Services;
 using selriFen.WPF_ViewModels.ViewModels;
 using selriFen.WPF_ViewModels.ViewModels.WizardVMs.DBBackupVMs;
@@ -348,6 +354,44 @@ namespace Tests.Screens
             Assert.Same(stored.Object, schedules.Add(edited.Schedule));
             _facade.Verify(f => f.ScheduleFacade.Persist(It.Is<Schedule>(s => s.Name == "Nightly" && s.Triggers.Count == 1)), Times.Once());
             Assert.Contains(stored.Object, schedules.AllSchedules);
+        }
+
+        [Fact]
+        public void TaskListEditOnAServerRowOpensItsSettingsWindowWhoseOkSavesTheServerTask()
+        {
+            // A SQL Server task with one database, as the service keeps them; the tab lists them after
+            // the services open as AfterLoginService opens them.
+            IBardVisualRemotePath path = IBardVisualRemotePath.Wrap(IBardVisualRemotePath.FullPrefix + "/SQL");
+            IDatabaseServerTask server = ServerBackupTask.CreateNewBackupTask("SQL01", AuthenticationType.SQLServer, null, null, path, 2, true, false, false, 3, 7, 1);
+            IDatabaseBackupTask database = DatabaseBackupTask.CreateNewBackupTask("SQL01", "sales", AuthenticationType.SQLServer, null, null, path, "tmp", 2, true, false, 8);
+            _facade.Setup(f => f.ScheduleFacade.GetSchedulesDescriptors())
+                .Returns(new[] { Mock.Of<IScheduleDescriptor>(d => d.ProfileId == 1), Mock.Of<IScheduleDescriptor>(d => d.ProfileId == 2) });
+            _facade.Setup(f => f.SynchronizationDatabase.GetAllFilters())
+                .Returns(new ProfiledItemsCollection<FilterData> { new FilterData(1, true), new FilterData(4, false) });
+            _facade.Setup(f => f.SQLServerBackup.Enabled).Returns(true);
+            _facade.Setup(f => f.SQLServerBackup.BackupConfiguration.GetAllTasks()).Returns(new List<IDatabaseBackupTask> { database });
+            _facade.Setup(f => f.SQLServerBackup.BackupConfiguration.GetServerTask("SQL01")).Returns(server);
+            _facade.Setup(f => f.Credentials).Returns(new IBardCore.IB24Credentials("anna@example.com", "secret", "S-1-5-21-1", new object()));
+            ModelContainer.RegisterService<SchedulesService, SchedulesService>().Open();
+            ModelContainer.RegisterService<FiltersService, FiltersService>().Open();
+            ModelContainer.RegisterService<BackupTasksService, BackupTasksService>().Open();
+            var tasks = VMContainer.Resolve<TasksVM>();
+            tasks.Open();
+            var row = (TaskSQLServerVM)tasks.Items.Single();
+
+            // The window's view model is a WindowViewModel, whose WindowState (PresentationFramework)
+            // does not load under Mono: that failure is the window being opened.
+            Assert.IsType<TypeLoadException>(Record.Exception(() => tasks.EditTaskCommand.Execute(row)));
+            // The window's fields write to the row, and its OK saves the row.
+            row.CurrentSchedule = row.SQLServerSchedules[1];
+            row.CurrentFilter = row.FilesFilters[1];
+            row.Login = "backup";
+            row.Password = "new secret";
+            row.Save();
+
+            _facade.Verify(f => f.SQLServerBackup.BackupConfiguration.UpdateServerBackupTask(
+                It.Is<IDatabaseServerTask>(t => t.ScheduleId == 2 && t.UpdateFilterId == 4 && t.CredentialsId == 7)), Times.Once());
+            _facade.Verify(f => f.CredentialsStore.SaveCredential(It.Is<OrdinaryCredentials>(c => c.User == "backup" && c.Password == "new secret"), 7), Times.Once());
         }
     }
 }

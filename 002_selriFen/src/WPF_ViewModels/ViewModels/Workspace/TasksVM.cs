@@ -4,6 +4,7 @@ using System.Linq;
 using JalraNia.FunctionalSubsystems;
 using selriFen.VIEW_MODEL.Wizards.FilesSynchronizationVM;
 using selriFen.VIEW_MODEL.Wizards.NetworkBackupVMs;
+using selriFen.VIEW_MODEL.Workspace.Items;
 using selriFen.WPF_Model.ObjectLists;
 using selriFen.WPF_Model.Services;
 using selriFen.WPF_VIEW.Parts.ListView;
@@ -238,10 +239,15 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
         ICommand _editTaskCommand;
         public ICommand EditTaskCommand
         {
-            // Built once and cached; the action does nothing.
+            // Built once and cached; the parameter is the row (the view passes it), and a SQL Server
+            // row opens its settings window.
             get { return this.LazyInit(ref _editTaskCommand,
                                        () => new RelayCommand((param) =>
                                                                   {
+                                                                      if (param is TaskSQLServerVM)
+                                                                      {
+                                                                          ((TaskSQLServerVM)param).EditTask();
+                                                                      }
                                                                   }));}}
 
         ICommand _removeTaskCommand;
