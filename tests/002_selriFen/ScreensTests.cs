@@ -392,6 +392,8 @@ namespace Tests.Screens
             _facade.Verify(f => f.SQLServerBackup.BackupConfiguration.UpdateServerBackupTask(
                 It.Is<IDatabaseServerTask>(t => t.ScheduleId == 2 && t.UpdateFilterId == 4 && t.CredentialsId == 7)), Times.Once());
             _facade.Verify(f => f.CredentialsStore.SaveCredential(It.Is<OrdinaryCredentials>(c => c.User == "backup" && c.Password == "new secret"), 7), Times.Once());
+            // The database's backup logs in with its own entry, which takes the new login too.
+            _facade.Verify(f => f.CredentialsStore.SaveCredential(It.Is<OrdinaryCredentials>(c => c.User == "backup" && c.Password == "new secret"), 8), Times.Once());
         }
     }
 }

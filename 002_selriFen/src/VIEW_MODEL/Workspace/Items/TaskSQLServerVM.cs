@@ -477,6 +477,17 @@ namespace selriFen.VIEW_MODEL.Workspace.Items
                // A new entry is saved, and the task keeps the id the store returns.
                serverTask.CredentialsId = _credentialsStore.SaveCredential(credentinals);
             }
+
+            // Each database's backup logs in with an entry of its own (the wizard saved one per
+            // database), so those entries take the new login too.
+            foreach (TaskDbVM vm in Items)
+            {
+               var databaseTask = (IDatabaseBackupTask)vm.BackupTask;
+               if (databaseTask.CredentialsId.HasValue && databaseTask.CredentialsId != serverTask.CredentialsId)
+               {
+                  _credentialsStore.SaveCredential(new OrdinaryCredentials(Login, Password), (int)databaseTask.CredentialsId.Value);
+               }
+            }
          }
          else
          {
