@@ -26,6 +26,7 @@ using JalraNia.FunctionalSubsystems.Crypt.MiddleLayerSubsystems.Crypt;
 using JalraNia.FunctionalSubsystems.DatabaseBackup;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
+using JalraNia.FunctionalSubsystems.WorkingCopies;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using JalraNia.HighLevelLogic.GUI;
@@ -507,6 +508,41 @@ namespace Tests.HighLevel
 
                 actions.CreateFolder(parent, "good", EncryptionType.None);
                 Assert.Single(stack.Performed.OfType<JalraNia.RemoteCommunication.Actions.Upload.IAddRemoteAction>());
+            }
+        }
+
+        /// <summary>
+        /// As 019's MoveItemHandler moves: a folder inside a two-way folder moves on the server and locally, its rows
+        /// keeping their ids under the new paths (so nothing is deleted and downloaded again).
+        /// </summary>
+        [Fact]
+        public void MoveInsideASynchronizedFolderMovesTheLocalFolderWithItsRows()
+        {
+            using (var stack = new UserStack())
+            {
+                IBardLocalPath shared = stack.LocalFolder("Shared");
+                IBardVisualRemotePath remote = Backup.Combine("Shared");
+                stack.Tasks.AddFilesTwoWaySynchronizationTasks(stack.RemoteFolder(43, "Shared"), new NewFilesBackupParams(EncryptionType.None, false, false, null, false),
+                                                               GuiProviderContext.Empty, false, shared);
+                foreach (string name in new[] { "Dest", "a_b", "a_b/sub", "a_b/sub/k.txt" })
+                {
+                    if (name.EndsWith(".txt")) File.WriteAllText(shared.Combine(name).FullPath, "k"); else Directory.CreateDirectory(shared.Combine(name).FullPath);
+                    stack.Database.AddToSynchronizationAsNonRoot(shared.Combine(name), remote.Combine(name), name.EndsWith(".txt") ? LocalElementStatus.LocalFile
+                        : LocalElementStatus.LocalDirectory, LastTransferStatus.Synchronized, DateTime.Now, null);
+                }
+                long? id = ((SynchronizedElementData)stack.Database.GetElementData(remote.Combine("a_b/sub/k.txt"))).Id;
+                stack.ServeFile();
+                stack.Remote.Setup(q => q.ObtainFileSystemHandle(It.IsAny<InternalPath>())).Returns<InternalPath>(p =>
+                    Mock.Of<IFileSystemHandle>(h => h.GetRemotePath() == remote.Combine(p.Last == 1 ? "a_b" : "Dest")));
+
+                stack.Actions().MoveInIBard(new FolderChildrenIdsGroup(new InternalPath(new ulong[] { 1 })), new InternalPath(new ulong[] { 2 }), GuiProviderContext.Empty);
+
+                Assert.False(Directory.Exists(shared.Combine("a_b").FullPath));
+                Assert.Equal("k", File.ReadAllText(shared.Combine("Dest/a_b/sub/k.txt").FullPath));
+                ISynchronizedElement moved = stack.Database.GetElementData(remote.Combine("Dest/a_b/sub/k.txt"));
+                Assert.Equal(id, ((SynchronizedElementData)moved).Id);
+                Assert.Equal(shared.Combine("Dest/a_b/sub/k.txt"), moved.LocalPath);
+                Assert.Empty(stack.CrashRecovery.GetInfoCollection());
             }
         }
 

@@ -317,7 +317,18 @@ namespace LorvaRex.UserActionsFactory
                 using (ISynchronizationDatabaseSubtreeHandle destination = _handlesManager.AcquireSubtreeOperationLock(target))
                 {
                     Perform(_actionsFactory.CreateMoveFileAction(ids[i], newParentId, false));
-                    source.MoveTo(destination);
+                    ISynchronizationRoot root;
+                    if (_database.IsSynchronized(paths[i]) && !_database.TryToGetRootNode(paths[i], out root) && _database.IsSynchronized(newParent))
+                    {
+                        // An element inside a synchronized folder moves locally too, under its new parent's local path.
+                        IBardLocalPath newLocalPath = _database.GetLocalPath(newParent).Combine(paths[i].GetFileName());
+                        MoveLocally(_database.GetLocalPath(paths[i]), newLocalPath);
+                        source.RenameTo(destination, newLocalPath);
+                    }
+                    else
+                    {
+                        source.MoveTo(destination);
+                    }
                 }
                 RefreshParent(paths[i]);
             }
@@ -344,14 +355,7 @@ namespace LorvaRex.UserActionsFactory
                 if (localPath != null)
                 {
                     IBardLocalPath newLocalPath = localPath.GetParent().Combine(newName);
-                    if (Directory.Exists(localPath.FullPath))
-                    {
-                        Directory.Move(localPath.FullPath, newLocalPath.FullPath);
-                    }
-                    else if (File.Exists(localPath.FullPath))
-                    {
-                        File.Move(localPath.FullPath, newLocalPath.FullPath);
-                    }
+                    MoveLocally(localPath, newLocalPath);
                     handle.RenameTo(target, newLocalPath);
                 }
                 else
@@ -362,6 +366,18 @@ namespace LorvaRex.UserActionsFactory
             }
             RefreshParent(oldPath);
             return true;
+        }
+
+        private static void MoveLocally(IBardLocalPath localPath, IBardLocalPath newLocalPath)
+        {
+            if (Directory.Exists(localPath.FullPath))
+            {
+                Directory.Move(localPath.FullPath, newLocalPath.FullPath);
+            }
+            else if (File.Exists(localPath.FullPath))
+            {
+                File.Move(localPath.FullPath, newLocalPath.FullPath);
+            }
         }
 
         public void RenameWithIBardWithGui(IBardLocalPath localPath, string newName, GuiProviderContext guiCtx)
