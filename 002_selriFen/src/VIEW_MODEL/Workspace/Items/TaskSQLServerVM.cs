@@ -425,6 +425,15 @@ namespace selriFen.VIEW_MODEL.Workspace.Items
       {
          // The window view model is resolved fresh from the container on each edit and bound to
          // this node before it opens.
+         // The login is kept in the credentials store (see Save), so the window starts from the
+         // stored one, and an OK that leaves it alone saves it unchanged.
+         var serverTask = (IDatabaseServerTask)BackupTask;
+         var stored = serverTask.CredentialsId.HasValue ? _credentialsStore.TryFindCredentials((int)serverTask.CredentialsId.Value) as OrdinaryCredentials : null;
+         if (stored != null)
+         {
+            Login = stored.User;
+            Password = stored.Password;
+         }
          var window = VMContainer.Resolve<ConfigureSQLServerWindowVM>();
          window.SQLServerVM = this;
          window.Open();
