@@ -423,8 +423,6 @@ namespace selriFen.VIEW_MODEL.Workspace.Items
 
       internal void EditTask()
       {
-         // The window view model is resolved fresh from the container on each edit and bound to
-         // this node before it opens.
          // The login is kept in the credentials store (see Save), so the window starts from the
          // stored one, and an OK that leaves it alone saves it unchanged.
          var serverTask = (IDatabaseServerTask)BackupTask;
@@ -434,6 +432,8 @@ namespace selriFen.VIEW_MODEL.Workspace.Items
             Login = stored.User;
             Password = stored.Password;
          }
+         // The window view model is resolved fresh from the container on each edit and bound to
+         // this node before it opens.
          var window = VMContainer.Resolve<ConfigureSQLServerWindowVM>();
          window.SQLServerVM = this;
          window.Open();
@@ -489,12 +489,13 @@ namespace selriFen.VIEW_MODEL.Workspace.Items
 
             // Each database's backup logs in with an entry of its own (the wizard saved one per
             // database), so those entries take the new login too.
+            var login = new OrdinaryCredentials(Login, Password);
             foreach (TaskDbVM vm in Items)
             {
                var databaseTask = (IDatabaseBackupTask)vm.BackupTask;
                if (databaseTask.CredentialsId.HasValue && databaseTask.CredentialsId != serverTask.CredentialsId)
                {
-                  _credentialsStore.SaveCredential(new OrdinaryCredentials(Login, Password), (int)databaseTask.CredentialsId.Value);
+                  _credentialsStore.SaveCredential(login, (int)databaseTask.CredentialsId.Value);
                }
             }
          }
