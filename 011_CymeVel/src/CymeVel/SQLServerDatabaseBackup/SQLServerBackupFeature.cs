@@ -583,7 +583,7 @@ namespace CymeVel.SQLServerDatabaseBackup
       // The server task's credentials id is read before the local removal, because the server task
       // may no longer exist afterwards.
       var credentialsId = BackupConfiguration.GetServerTask(task.Server).CredentialsId;
-      if (task.CredentialsId != null)
+      if (task.CredentialsId != null && task.CredentialsId != credentialsId)
       {       
           GetCredentialsStore().DeleteCredentials((int)task.CredentialsId);
       }
