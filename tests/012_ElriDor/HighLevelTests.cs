@@ -19,6 +19,7 @@ using IBardHighLevel.TaskScheduler;
 using IBardHighLevel.TaskScheduler.Migration;
 using JalraNia.Configuration;
 using JalraNia.CrashRecovery;
+using JalraNia.DataElements;
 using JalraNia.FunctionalSubsystems;
 using JalraNia.FunctionalSubsystems.CachedFileSystem;
 using JalraNia.FunctionalSubsystems.Crypt;
@@ -275,6 +276,42 @@ namespace Tests.HighLevel
                 stack.Synchronization.Verify(s => s.SynchronizeNow(It.IsAny<GuiProviderContext>(), photos, It.IsAny<SyncNowMode>()), Times.Once());
                 stack.Synchronization.Verify(s => s.SynchronizeNow(It.IsAny<GuiProviderContext>(), documents, It.IsAny<SyncNowMode>()), Times.Never());
                 sql.Verify(f => f.SynchronizeNow("SQL1", It.IsIn("db0", "db1"), null, It.IsAny<GuiProviderContext>()), Times.Exactly(2));
+            }
+        }
+
+        /// <summary>
+        /// A server task that adds new databases (AutoAddDBs, as its settings window saves it) does so when a trigger of
+        /// its update schedule runs, with its update filter from the database, before the databases are backed up: an
+        /// added database, on its server's schedule (id 0), is backed up in the same run.
+        /// </summary>
+        [Fact]
+        public void TriggerOfAServersUpdateScheduleAddsItsNewDatabasesAndBacksThemUp()
+        {
+            using (var stack = new UserStack())
+            {
+                var nightly = new Schedule { Name = "nightly", Type = ScheduleType.Normal };
+                nightly.Triggers.Add(new DailyTrigger { DaysInterval = 1, BeginTime = TimeSpan.FromHours(2), RepeatInterval = new RepeatInterval() });
+                stack.Schedules.Persist(nightly);
+                FilterData filter = stack.Database.CreateNewFilter("no skip");
+                filter.SQLServerFilterType = FilterType.Deny;
+                filter.SQLServerExtensionFilter = "skip*";
+                stack.Database.UpdateFilter(filter);
+                var sql = new Mock<ISQLServerBackupFeature> { DefaultValue = DefaultValue.Mock };
+                sql.Setup(f => f.Enabled).Returns(true);
+                sql.Setup(f => f.BackupConfiguration.GetServerTask("SQL1").ScheduleId).Returns(nightly.Id.Value);
+                sql.Setup(f => f.BackupConfiguration.GetAllServerTasks()).Returns(new[] { Mock.Of<IDatabaseServerTask>(t =>
+                    t.Server == "SQL1" && t.AutoAddDBs && t.UpdateScheduleId == nightly.Id.Value && t.UpdateFilterId == filter.Id) });
+                var tasks = new List<IDatabaseBackupTask>();
+                sql.Setup(f => f.BackupConfiguration.GetAllTasks()).Returns(tasks);
+                // As 011 adds them: the server's databases without a task that the filter allows, on the server's schedule.
+                sql.Setup(f => f.AddNewDatabasesBackups("SQL1", It.IsAny<IFileFilter>(), It.IsAny<GuiProviderContext>()))
+                   .Callback<string, IFileFilter, GuiProviderContext>((server, updateFilter, context) => tasks.AddRange(new[] { "newdb", "skipdb" }
+                       .Where(updateFilter.Allow).Select(name => Mock.Of<IDatabaseBackupTask>(t => t.Server == server && t.DatabaseName == name && t.ScheduleId == 0))));
+
+                stack.Schedules.RunTrigger(nightly.Triggers[0].Id.Value, stack.Synchronization.Object, sql.Object);
+
+                sql.Verify(f => f.SynchronizeNow("SQL1", "newdb", null, It.IsAny<GuiProviderContext>()), Times.Once());
+                sql.Verify(f => f.SynchronizeNow("SQL1", "skipdb", null, It.IsAny<GuiProviderContext>()), Times.Never());
             }
         }
 

@@ -65,6 +65,10 @@ namespace IBardHighLevel.TaskScheduler
             }
             if (sqlServerBackupFeature != null && sqlServerBackupFeature.Enabled)
             {
+                foreach (IDatabaseServerTask serverTask in sqlServerBackupFeature.BackupConfiguration.GetAllServerTasks().Where(st => st.AutoAddDBs && st.UpdateScheduleId == scheduleId))
+                {
+                    sqlServerBackupFeature.AddNewDatabasesBackups(serverTask.Server, _database.GetFilter(serverTask), GuiProviderContext.Empty);
+                }
                 // Schedule id 0 means the database follows the schedule of its server task.
                 foreach (IDatabaseBackupTask task in sqlServerBackupFeature.BackupConfiguration.GetAllTasks().Where(t => t.ScheduleId == scheduleId ||
                          t.ScheduleId == 0 && sqlServerBackupFeature.BackupConfiguration.GetServerTask(t.Server).ScheduleId == scheduleId))
