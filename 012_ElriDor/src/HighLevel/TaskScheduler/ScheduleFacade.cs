@@ -73,13 +73,20 @@ namespace IBardHighLevel.TaskScheduler
                 foreach (IDatabaseBackupTask task in sqlServerBackupFeature.BackupConfiguration.GetAllTasks().Where(t => t.ScheduleId == scheduleId ||
                          t.ScheduleId == 0 && sqlServerBackupFeature.BackupConfiguration.GetServerTask(t.Server).ScheduleId == scheduleId))
                 {
-                    if (trigger != null && trigger.DBBackupOptions != null)
+                    try
                     {
-                        sqlServerBackupFeature.SynchronizeNow(task.Server, task.DatabaseName, trigger.DBBackupOptions, null, GuiProviderContext.Empty);
+                        if (trigger != null && trigger.DBBackupOptions != null)
+                        {
+                            sqlServerBackupFeature.SynchronizeNow(task.Server, task.DatabaseName, trigger.DBBackupOptions, null, GuiProviderContext.Empty);
+                        }
+                        else
+                        {
+                            sqlServerBackupFeature.SynchronizeNow(task.Server, task.DatabaseName, null, GuiProviderContext.Empty);
+                        }
                     }
-                    else
+                    catch (Exception e)
                     {
-                        sqlServerBackupFeature.SynchronizeNow(task.Server, task.DatabaseName, null, GuiProviderContext.Empty);
+                        Logger.WriteException(e);
                     }
                 }
             }
