@@ -65,17 +65,28 @@ namespace IBardHighLevel.TaskScheduler
             }
             if (sqlServerBackupFeature != null && sqlServerBackupFeature.Enabled)
             {
+                foreach (IDatabaseServerTask serverTask in sqlServerBackupFeature.BackupConfiguration.GetAllServerTasks().Where(st => st.AutoAddDBs && st.UpdateScheduleId == scheduleId))
+                {
+                    sqlServerBackupFeature.AddNewDatabasesBackups(serverTask.Server, _database.GetFilter(serverTask), GuiProviderContext.Empty);
+                }
                 // Schedule id 0 means the database follows the schedule of its server task.
                 foreach (IDatabaseBackupTask task in sqlServerBackupFeature.BackupConfiguration.GetAllTasks().Where(t => t.ScheduleId == scheduleId ||
                          t.ScheduleId == 0 && sqlServerBackupFeature.BackupConfiguration.GetServerTask(t.Server).ScheduleId == scheduleId))
                 {
-                    if (trigger != null && trigger.DBBackupOptions != null)
+                    try
                     {
-                        sqlServerBackupFeature.SynchronizeNow(task.Server, task.DatabaseName, trigger.DBBackupOptions, null, GuiProviderContext.Empty);
+                        if (trigger != null && trigger.DBBackupOptions != null)
+                        {
+                            sqlServerBackupFeature.SynchronizeNow(task.Server, task.DatabaseName, trigger.DBBackupOptions, null, GuiProviderContext.Empty);
+                        }
+                        else
+                        {
+                            sqlServerBackupFeature.SynchronizeNow(task.Server, task.DatabaseName, null, GuiProviderContext.Empty);
+                        }
                     }
-                    else
+                    catch (Exception e)
                     {
-                        sqlServerBackupFeature.SynchronizeNow(task.Server, task.DatabaseName, null, GuiProviderContext.Empty);
+                        Logger.WriteException(e);
                     }
                 }
             }
