@@ -1966,21 +1966,20 @@ namespace WelvoDor
                     {
                         using (SQLiteCommand folderUpdateCommand = CreateCommandWithTransaction(connection, transaction))
                         {
-                            using (SQLiteCommand rootNodeDeletionCommand = CreateCommandWithTransaction(connection, transaction))
+                            using (SQLiteCommand rootNodeUpdateCommand = CreateCommandWithTransaction(connection, transaction))
                             {
                                 using (SQLiteCommand rootNodeInsertionCommand = CreateCommandWithTransaction(connection, transaction))
                                 {
                                     using (SQLiteCommand updateCommand = CreateCommandWithTransaction(connection, transaction))
                                     {
-                                        // A root element that receives a new root record has its
-                                        // old record (keyed by old local path) deleted first. The
-                                        // replacement is inserted at the end of the same
-                                        // transaction.
+                                        // A renamed root keeps its record (schedule, filter and
+                                        // every other setting); only its local and remote paths
+                                        // are rewritten, as MoveElement rewrites a moved root's.
                                         if (renamedElement.ParentId == null && possibleNewRoot != null)
                                         {
-                                            RootNodeDBHelper.PrepareDeleteByLocalPathCommand(rootNodeDeletionCommand);
-                                            RootNodeDBHelper.PerformDeleteByLocalPathCommand(rootNodeDeletionCommand,
-                                                new RootElementData(renamedElement.LocalPath, renamedElement.RemotePath));
+                                            RootNodeDBHelper.PrepareUpdateLocalPathAndRemotePathCommand(rootNodeUpdateCommand);
+                                            FSItemDBHelper.PerformUpdateLocalPathAndRemotePathCommand(rootNodeUpdateCommand, renamedElement.RemotePath,
+                                                newRemotePath, renamedElement.LocalPath, newLocalPath);
                                         }
 
                                         //No dynamic binding in extension methods - bolesne...
@@ -2022,7 +2021,7 @@ namespace WelvoDor
                                         FSItemDBHelper.PerformUpdateLocalPathAndRemotePathCommand(folderUpdateCommand, renamedElement.RemotePath,
                                             newRemotePath, renamedElement.LocalPath, newLocalPath);
 
-                                        if (possibleNewRoot != null)
+                                        if (possibleNewRoot != null && renamedElement.ParentId != null)
                                         {
                                             RootNodeDBHelper.PrepareInsertCommand(rootNodeInsertionCommand);
 

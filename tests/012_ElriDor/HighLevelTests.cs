@@ -546,6 +546,32 @@ namespace Tests.HighLevel
             }
         }
 
+        /// <summary>
+        /// As 002's RenameCommand renames: a two-way root renamed on the server keeps its task (schedule, filter,
+        /// remote folder, two-way) under its new paths, and the engine follows it there as the start registers it.
+        /// </summary>
+        [Fact]
+        public void RenamedRootKeepsItsTaskAndIsSynchronizedUnderItsNewPath()
+        {
+            using (var stack = new UserStack())
+            {
+                IBardLocalPath shared = stack.LocalFolder("Shared"), renamed = IBardLocalPath.Wrap(Path.Combine(stack.Folder, "Renamed"));
+                stack.Tasks.AddFilesTwoWaySynchronizationTasks(stack.RemoteFolder(43, "Shared"), new NewFilesBackupParams(EncryptionType.None, false, false, 1, false),
+                                                               GuiProviderContext.Empty, false, shared);
+                stack.ServeFile();
+                stack.Remote.Setup(q => q.ObtainFileSystemHandle(It.IsAny<InternalPath>())).Returns(Mock.Of<IFileSystemHandle>(h => h.GetRemotePath() == Backup.Combine("Shared")));
+
+                stack.Actions().RenameWithIBardWithGui(null, new InternalPath(new ulong[] { 1 }), "Renamed", GuiProviderContext.Empty);
+
+                ISynchronizationRoot root = Assert.Single(stack.Database.GetRootElements());
+                Assert.Equal(renamed, root.LocalPath);
+                Assert.Equal(Backup.Combine("Renamed"), root.TargetRemotePath);
+                Assert.Equal(new object[] { 1L, 43L, true }, new object[] { root.ScheduleID, root.DatabaseID, root.TwoWaySync });
+                stack.Synchronization.Verify(s => s.RemoveSynchronizationRoot(shared, false), Times.Once());
+                stack.Synchronization.Verify(s => s.AddSynchronizationRoot(renamed, false, SynchronizationType.Download), Times.Once());
+            }
+        }
+
         [Fact]
         public void ChangedTransferLimitsAreKeptAcrossAReopen()
         {

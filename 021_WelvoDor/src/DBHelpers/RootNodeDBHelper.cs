@@ -299,6 +299,23 @@ namespace WelvoDor.DBHelpers
         }
         #endregion
 
+        #region UpdateLocalPathAndRemotePath
+
+        internal static void PrepareUpdateLocalPathAndRemotePathCommand(SQLiteCommand command)
+        {
+            // As Directories' command: rows chosen by remote path, both paths rewritten together.
+            command.CommandText = "UPDATE `RootNodes` SET `RemotePath` = Replace(`RemotePath`, @OldPath, @NewPath), " +
+                " `LocalPath` = Replace(`LocalPath`, @OldLocalPath, @NewLocalPath) " +
+                " WHERE `RemotePath` LIKE @OldPathWithEndMark OR `RemotePath` = @OldPath ";
+
+            command.Parameters.Add("@OldPath", System.Data.DbType.String);
+            command.Parameters.Add("@NewPath", System.Data.DbType.String);
+            command.Parameters.Add("@OldPathWithEndMark", System.Data.DbType.String);
+            command.Parameters.Add("@OldLocalPath", System.Data.DbType.String);
+            command.Parameters.Add("@NewLocalPath", System.Data.DbType.String);
+        }
+        #endregion
+
         #region UpdateCompression
 
         internal static void PrepareUpdateCompressionByRemotePathCommand(SQLiteCommand command)

@@ -355,8 +355,15 @@ namespace LorvaRex.UserActionsFactory
                 if (localPath != null)
                 {
                     IBardLocalPath newLocalPath = localPath.GetParent().Combine(newName);
+                    // A root leaves the engine first and is registered under its new local path, of the type the start gives it.
+                    ISynchronizationRoot root;
+                    bool isRoot = _database.TryToGetRootNode(oldPath, out root);
+                    if (isRoot)
+                        _synchronizationManager.RemoveSynchronizationRoot(localPath);
                     MoveLocally(localPath, newLocalPath);
                     handle.RenameTo(target, newLocalPath);
+                    if (isRoot)
+                        _synchronizationManager.AddSynchronizationRoot(newLocalPath, false, root.TwoWaySync ? SynchronizationType.Download : SynchronizationType.Upload);
                 }
                 else
                 {
