@@ -33,6 +33,7 @@ using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using JalraNia.HighLevelLogic.GUI;
 using JalraNia.RemoteCommunication;
 using JalraNia.RemoteCommunication.Actions;
+using JalraNia.RemoteCommunication.Actions.Modify;
 using JalraNia.RemoteCommunication.Actions.Synchronize;
 using JalraNia.RemoteCommunication.Exceptions;
 using JalraNia.RemoteCommunication.Exceptions.RSyncExceptions;
@@ -606,6 +607,28 @@ namespace Tests.HighLevel
                 Assert.Equal(new object[] { 1L, 43L, true }, new object[] { root.ScheduleID, root.DatabaseID, root.TwoWaySync });
                 stack.Synchronization.Verify(s => s.RemoveSynchronizationRoot(shared, false), Times.Once());
                 stack.Synchronization.Verify(s => s.AddSynchronizationRoot(renamed, false, SynchronizationType.Download), Times.Once());
+            }
+        }
+
+        /// <summary>A rename the server refuses because the name is taken leaves no record for the next start to carry out.</summary>
+        [Fact]
+        public void RenameRefusedForATakenNameLeavesTheRootAndNoRecoveryRecord()
+        {
+            using (var stack = new UserStack())
+            {
+                IBardLocalPath shared = stack.LocalFolder("Shared");
+                stack.Tasks.AddFilesTwoWaySynchronizationTasks(stack.RemoteFolder(43, "Shared"), new NewFilesBackupParams(EncryptionType.None, false, false, 1, false),
+                                                               GuiProviderContext.Empty, false, shared);
+                stack.ServeFile();
+                stack.Remote.Setup(q => q.ObtainFileSystemHandle(It.IsAny<InternalPath>())).Returns(Mock.Of<IFileSystemHandle>(h => h.GetRemotePath() == Backup.Combine("Shared")));
+                stack.Failure = a => a is IChangeFileNameAction
+                    ? new FileAlreadyExistsException(new ErrorPackageRecievedException(new ErrorInfoPackage(ErrorCodes.FileAlreadyExists, Guid.NewGuid()))) : null;
+
+                Assert.Throws<FileAlreadyExistsException>(() =>
+                    stack.Actions().RenameWithIBardWithGui(null, new InternalPath(new ulong[] { 1 }), "Taken", GuiProviderContext.Empty));
+
+                Assert.Empty(stack.CrashRecovery.GetInfoCollection());
+                Assert.Equal(shared, Assert.Single(stack.Database.GetRootElements()).LocalPath);
             }
         }
 

@@ -349,12 +349,23 @@ namespace LorvaRex.UserActionsFactory
             IBardVisualRemotePath newPath = oldPath.GetParent().Combine(newName);
             using (ISynchronizationDatabaseSubtreeHandle target = _handlesManager.AcquireSubtreeOperationLock(newPath))
             {
-                ICrashRecoveryInfoHandle recovery = _crashRecoveryManager.Register(new RenameRecoveryInfo(oldPath, newPath, handle, target), false);
-                Perform(_actionsFactory.CreateChangeFileNameAction(IdOf(oldPath), newName));
                 IBardLocalPath localPath = _database.IsSynchronized(oldPath) ? _database.GetLocalPath(oldPath) : null;
+                IBardLocalPath newLocalPath = localPath != null ? localPath.GetParent().Combine(newName) : null;
+                if (newLocalPath != null && (Directory.Exists(newLocalPath.FullPath) || File.Exists(newLocalPath.FullPath)))
+                    throw new IOException("The local name is taken: " + newLocalPath.FullPath);
+                ICrashRecoveryInfoHandle recovery = _crashRecoveryManager.Register(new RenameRecoveryInfo(oldPath, newPath, handle, target), false);
+                try
+                {
+                    Perform(_actionsFactory.CreateChangeFileNameAction(IdOf(oldPath), newName));
+                }
+                catch (FileAlreadyExistsException)
+                {
+                    // The server renamed nothing, so there is nothing for the next start to finish.
+                    recovery.Remove();
+                    throw;
+                }
                 if (localPath != null)
                 {
-                    IBardLocalPath newLocalPath = localPath.GetParent().Combine(newName);
                     // A root leaves the engine first and is registered under its new local path, of the type the start gives it.
                     ISynchronizationRoot root;
                     bool isRoot = _database.TryToGetRootNode(oldPath, out root);
