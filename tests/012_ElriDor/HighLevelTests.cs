@@ -35,6 +35,7 @@ using JalraNia.RemoteCommunication;
 using JalraNia.RemoteCommunication.Actions;
 using JalraNia.RemoteCommunication.Actions.Modify;
 using JalraNia.RemoteCommunication.Actions.Synchronize;
+using JalraNia.HighLevelLogic.Exceptions;
 using JalraNia.RemoteCommunication.Exceptions;
 using JalraNia.RemoteCommunication.Exceptions.RSyncExceptions;
 using JalraNia.RemoteCommunication.RSync;
@@ -128,7 +129,7 @@ namespace Tests.HighLevel
             var service = (ServiceFacade)FormatterServices.GetUninitializedObject(typeof(ServiceFacade));
             typeof(ServiceFacade).GetField("_loggedUserContext", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(service, Context);
             typeof(ServiceFacade).GetMethod("PrepareCrashRecoveryManager", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[]
-                { CrashRecovery, Database, new Mock<IUserQueriesFacade>().Object, handles, _connector.Object, null, _actions, Schedules, access, Synchronization.Object });
+                { CrashRecovery, Database, Remote.Object, handles, _connector.Object, null, _actions, Schedules, access, Synchronization.Object });
             Tasks = new TaskManagementFacade(null, null, null, null, Schedules, null, Database, CrashRecovery, handles, _connector.Object, _actions,
                                              Synchronization.Object, access, null, Context);
         }
@@ -624,11 +625,52 @@ namespace Tests.HighLevel
                 stack.Failure = a => a is IChangeFileNameAction
                     ? new FileAlreadyExistsException(new ErrorPackageRecievedException(new ErrorInfoPackage(ErrorCodes.FileAlreadyExists, Guid.NewGuid()))) : null;
 
-                Assert.Throws<FileAlreadyExistsException>(() =>
+                Assert.Throws<RemoteElementAlreadyExistException>(() =>
                     stack.Actions().RenameWithIBardWithGui(null, new InternalPath(new ulong[] { 1 }), "Taken", GuiProviderContext.Empty));
 
                 Assert.Empty(stack.CrashRecovery.GetInfoCollection());
                 Assert.Equal(shared, Assert.Single(stack.Database.GetRootElements()).LocalPath);
+            }
+        }
+
+        /// <summary>
+        /// A rename cut off before the local move is finished at the next start only where the server renamed: the rows stay
+        /// when the server still has the old name, and follow the local folder, moved first, when it has only the new one.
+        /// </summary>
+        [Fact]
+        public void InterruptedRenameIsFinishedAtTheNextStartOnlyWhereTheServerRenamed()
+        {
+            using (var stack = new UserStack())
+            {
+                IBardLocalPath shared = stack.LocalFolder("Shared"), renamed = IBardLocalPath.Wrap(Path.Combine(stack.Folder, "Renamed"));
+                File.WriteAllText(Path.Combine(shared.FullPath, "a.txt"), "a");
+                stack.Tasks.AddFilesTwoWaySynchronizationTasks(stack.RemoteFolder(43, "Shared"), new NewFilesBackupParams(EncryptionType.None, false, false, 1, false),
+                                                               GuiProviderContext.Empty, false, shared);
+                stack.ServeFile();
+                stack.Remote.Setup(q => q.ObtainFileSystemHandle(It.IsAny<InternalPath>())).Returns(Mock.Of<IFileSystemHandle>(h => h.GetRemotePath() == Backup.Combine("Shared")));
+                Action restart = () =>
+                {
+                    stack.Start();
+                    stack.CrashRecovery.Load();
+                    new CrashRecoveryChronServant(stack.CrashRecovery).DoImmediateWork(CrashRecoveryCycleType.Startup);
+                    Assert.Empty(stack.CrashRecovery.GetInfoCollection());
+                };
+
+                // The connection is lost while the server's own folder P stands: it renamed nothing.
+                stack.Failure = a => a is IChangeFileNameAction ? new ConnectionLostException(new IOException("server gone")) : null;
+                Assert.Throws<ConnectionLostException>(() => stack.Actions().RenameWithIBardWithGui(null, new InternalPath(new ulong[] { 1 }), "P", GuiProviderContext.Empty));
+                stack.Remote.Setup(q => q.IsExists(It.IsAny<IBardVisualRemotePath>())).Returns(true);
+                restart();
+                Assert.Equal(shared, Assert.Single(stack.Database.GetRootElements()).LocalPath);
+
+                // The server renames, and the service stops before the local move.
+                stack.Failure = a => null;
+                stack.Synchronization.Setup(s => s.RemoveSynchronizationRoot(shared, false)).Throws(new IOException("stopped"));
+                Assert.Throws<IOException>(() => stack.Actions().RenameWithIBardWithGui(null, new InternalPath(new ulong[] { 1 }), "Renamed", GuiProviderContext.Empty));
+                stack.Remote.Setup(q => q.IsExists(Backup.Combine("Shared"))).Returns(false);
+                restart();
+                Assert.Equal(renamed, Assert.Single(stack.Database.GetRootElements()).LocalPath);
+                Assert.Equal("a", File.ReadAllText(Path.Combine(renamed.FullPath, "a.txt")));
             }
         }
 

@@ -15,6 +15,7 @@ using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 using JalraNia.FunctionalSubsystems.WorkingCopies;
 using JalraNia.HighLevelLogic;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
+using JalraNia.HighLevelLogic.Exceptions;
 using JalraNia.HighLevelLogic.GUI;
 using JalraNia.HighLevelLogic.SynchronizationDatabaseWrapper;
 using JalraNia.RemoteCommunication;
@@ -351,8 +352,8 @@ namespace LorvaRex.UserActionsFactory
             {
                 IBardLocalPath localPath = _database.IsSynchronized(oldPath) ? _database.GetLocalPath(oldPath) : null;
                 IBardLocalPath newLocalPath = localPath != null ? localPath.GetParent().Combine(newName) : null;
-                if (newLocalPath != null && (Directory.Exists(newLocalPath.FullPath) || File.Exists(newLocalPath.FullPath)))
-                    throw new IOException("The local name is taken: " + newLocalPath.FullPath);
+                if (newLocalPath != null && ExistsLocally(newLocalPath))
+                    throw new LocalElementAlreadyExistException();
                 ICrashRecoveryInfoHandle recovery = _crashRecoveryManager.Register(new RenameRecoveryInfo(oldPath, newPath, handle, target), false);
                 try
                 {
@@ -362,7 +363,7 @@ namespace LorvaRex.UserActionsFactory
                 {
                     // The server renamed nothing, so there is nothing for the next start to finish.
                     recovery.Remove();
-                    throw;
+                    throw new RemoteElementAlreadyExistException();
                 }
                 if (localPath != null)
                 {
@@ -386,7 +387,12 @@ namespace LorvaRex.UserActionsFactory
             return true;
         }
 
-        private static void MoveLocally(IBardLocalPath localPath, IBardLocalPath newLocalPath)
+        internal static bool ExistsLocally(IBardLocalPath localPath)
+        {
+            return Directory.Exists(localPath.FullPath) || File.Exists(localPath.FullPath);
+        }
+
+        internal static void MoveLocally(IBardLocalPath localPath, IBardLocalPath newLocalPath)
         {
             if (Directory.Exists(localPath.FullPath))
             {

@@ -6,6 +6,7 @@ using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
 using JalraNia.HighLevelLogic.SynchronizationDatabaseWrapper;
 using JalraNia.TaskScheduler;
+using LorvaRex.UserActionsFactory;
 using RalvoRix.Paths;
 using Utils;
 
@@ -182,7 +183,7 @@ namespace IBardHighLevel.RecoveryInfo
     /// <summary>
     /// A remote element being renamed, with its synchronized local copy. The subtree locks are held
     /// by the running operation (and released by the service when the local rename fails).
-    /// Recovery completes the database's rename once the server has the new name.
+    /// Recovery completes the local move and the database's rename once the server has the new name and not the old one.
     /// </summary>
     [Serializable]
     public class RenameRecoveryInfo : HighLevelRecoveryInfo
@@ -218,11 +219,20 @@ namespace IBardHighLevel.RecoveryInfo
 
         public override BehaviourAfterRecovery Recover(ICrashRecoveryInfoHandle crashRecoveryHandle)
         {
-            if (Configuration.UserQueriesFacade.IsExists(NewRemotePath))
+            // The server renamed only when it has the new name and no longer the old one.
+            if (Configuration.UserQueriesFacade.IsExists(NewRemotePath) && !Configuration.UserQueriesFacade.IsExists(OldRemotePath))
             {
                 ISynchronizedElement element;
                 if (Configuration.SynchronizationDatabase.TryGetElementData(OldRemotePath, out element))
                 {
+                    // A local copy still under the old name moves as the live rename moves it; a new name taken by then keeps the rows.
+                    IBardLocalPath newLocalPath = element.LocalPath.GetParent().Combine(NewRemotePath.GetFileName());
+                    if (UserActionsFacade.ExistsLocally(element.LocalPath))
+                    {
+                        if (UserActionsFacade.ExistsLocally(newLocalPath))
+                            return BehaviourAfterRecovery.RemoveCompletely;
+                        UserActionsFacade.MoveLocally(element.LocalPath, newLocalPath);
+                    }
                     using (ISynchronizationDatabaseSubtreeHandle source = Configuration.SynchronizationHandlesManager.AcquireSubtreeOperationLock(OldRemotePath))
                     using (ISynchronizationDatabaseSubtreeHandle target = Configuration.SynchronizationHandlesManager.AcquireSubtreeOperationLock(NewRemotePath))
                     {
