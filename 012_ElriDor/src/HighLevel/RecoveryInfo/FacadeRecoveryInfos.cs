@@ -236,7 +236,7 @@ namespace IBardHighLevel.RecoveryInfo
                     using (ISynchronizationDatabaseSubtreeHandle source = Configuration.SynchronizationHandlesManager.AcquireSubtreeOperationLock(OldRemotePath))
                     using (ISynchronizationDatabaseSubtreeHandle target = Configuration.SynchronizationHandlesManager.AcquireSubtreeOperationLock(NewRemotePath))
                     {
-                        source.RenameTo(target);
+                        source.RenameTo(target, newLocalPath);
                     }
                 }
             }
