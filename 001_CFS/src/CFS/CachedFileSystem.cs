@@ -301,9 +301,10 @@ namespace CFS
         private void RefreshSubTree(CachedDirectoryNode rootInRefresh)
         {
             // The subfolder count is read again on every pass. The bound check stops the loop from
-            // overrunning the array if the list grows meanwhile. If it shrinks, unused slots keep
-            // null fields.
+            // overrunning the array if the list grows meanwhile. If it shrinks, the array is
+            // trimmed to the filled slots.
             RefreshBatchItem[] refreshStates = new RefreshBatchItem[rootInRefresh.GetSubdirectories().Count];
+            int nFilled = 0;
             for (int i = 0; i < rootInRefresh.GetSubdirectories().Count; ++i)
             {
                 if (i >= refreshStates.Length)
@@ -313,7 +314,9 @@ namespace CFS
                 refreshStates[i].element = (CachedDirectoryNode)rootInRefresh.GetSubdirectories()[i];
                 refreshStates[i].refreshResult = new RefreshResult();
                 m_FoldersToRefreshQueue.RefreshFolder(refreshStates[i].element, m_RefreshingStrategies[RefreshPriority.BackgroundContinuous], refreshStates[i].refreshResult);
+                nFilled = i + 1;
             }
+            Array.Resize(ref refreshStates, nFilled);
             WaitEndOfRefreshOperations(refreshStates);
         }
 
