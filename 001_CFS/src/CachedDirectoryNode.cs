@@ -207,7 +207,7 @@ internal abstract class CachedDirectoryNode : CachedElement, IDirectory, IFileSy
         do {
             filename = Path.ChangeExtension(fileName, "userCopy" + i.ToString() + Path.GetExtension(fileName));
             ++i;
-        } while (GetChildIfExists(filename) != null);
+        } while (context.GetChildElement(GetInternalPath(), filename) != null);
 
         return filename;
     }
