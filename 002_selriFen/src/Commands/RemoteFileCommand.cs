@@ -124,7 +124,8 @@ namespace selriFen.Commands
 				// Always removes one entry, even on failure, to keep the pending count balanced
 				// with the enqueue in Execute; the entry removed is the oldest, not necessarily
 				// this command.
-				ExecutedCommands.Dequeue();
+				lock (ExecutedCommands)
+					ExecutedCommands.Dequeue();
 
                 // Handles obtained before an exception are disposed too. Execute(descs) runs
                 // synchronously, so disposal happens after the command has finished.
@@ -145,9 +146,15 @@ namespace selriFen.Commands
 		{
 			// The queue acts only as a pending counter: at most 10 commands may be queued or
 			// running, and the eleventh gets a message instead of running.
-			if (ExecutedCommands.Count < 10)
+			bool accepted;
+			lock (ExecutedCommands)
 			{
-				ExecutedCommands.Enqueue(this);
+				accepted = ExecutedCommands.Count < 10;
+				if (accepted)
+					ExecutedCommands.Enqueue(this);
+			}
+			if (accepted)
+			{
                 SimpleThreadPool.Action action = () => DoAction(parameter);
 
 				if (async)
