@@ -18,13 +18,16 @@ namespace selriFen.Commands{
 		protected override Result BeginExecuteInternal(IList<IFileSystemHandle> objects)
 		{
 			try {
-				// Only the first element is checked when deciding whether to confirm. Extra items
+				// Each element is checked in turn until one needs confirmation. Extra items
 				// only add a warning when a message is needed anyway.
-				_checker.IdPath = objects[0].GetInternalPath();
-
-				// An empty message means no confirmation is needed, so a plain unsynchronized file
-				// is deleted without asking.
+				// An empty message means no confirmation is needed, so plain unsynchronized files
+				// are deleted without asking.
 				string message = "";
+				foreach (var obj in objects)
+				{
+				if (message != "")
+					break;
+				_checker.IdPath = obj.GetInternalPath();
 
 				if (Checker.IsFolder() && Checker.IsFolderNotEmpty())
 					message =
@@ -36,6 +39,7 @@ namespace selriFen.Commands{
 					// For example, a non-empty synchronized folder gets the not-empty text
 					// followed by the synchronized warning.
 					message += " " + Resource.ElementIsSynchronizedWarning;
+				}
 				}
 				if (message != ""){
 					if (objects.Count() > 1)
