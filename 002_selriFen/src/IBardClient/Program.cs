@@ -126,10 +126,20 @@ namespace IBardClient
         {   
             ThreadPool.QueueUserWorkItem((a) => 
                                              {
-                                                 using (var client = new selriFen.IPC.RestarterServiceClient("NetPipesIPCEndpoint", hostUri))
+                                                 try
                                                  {
-                                                     client.CancelRestart();
-                                                 }                                                 
+                                                     using (var client = new selriFen.IPC.RestarterServiceClient("NetPipesIPCEndpoint", hostUri))
+                                                     {
+                                                         client.CancelRestart();
+                                                     }
+                                                 }
+                                                 catch (Exception ex)
+                                                 {
+                                                     try { Utils.Logger.WriteException(ex); }
+                                                     // ReSharper disable EmptyGeneralCatchClause
+                                                     catch (Exception){}
+                                                     // ReSharper restore EmptyGeneralCatchClause
+                                                 }
                                              });            
         }
 
