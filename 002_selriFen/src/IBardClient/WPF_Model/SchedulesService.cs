@@ -174,9 +174,9 @@ namespace IBardClient.WPF_Model
                 _sqlBackupFeature.BackupConfiguration.UpdateServerBackupTask(serverTask);
                 ICollection<IDatabaseBackupTask> dbTasks =
                     _sqlBackupFeature.BackupConfiguration.GetAllTasksFromServer(serverTask.Server);
-                foreach (IDatabaseBackupTask dbTask in dbTasks.Where(dbTask=>dbTask.ScheduleId==0))
+                foreach (IDatabaseBackupTask dbTask in dbTasks.Where(dbTask=>dbTask.ScheduleId==scheduleDescriptor.ProfileId))
                 {
-                    dbTask.ScheduleId = 0;
+                    _scheduleFacade.SetScheduleForTask(dbTask, 0);
                 }
             }
             // The cached entry is removed only after storage and server tasks are updated.
