@@ -129,10 +129,11 @@ namespace selriFen.VIEW_MODEL.Windows
 			set
 			{
 				// Changing the type replaces the trigger: the current object leaves the collection
-				// and the prepared object for the new type is added at the end. Its position in
+				// and a copy of the prepared object for the new type is added at the end. Its position in
 				// the list therefore changes. Edits on the old trigger are not carried over.
 				_schedule.Triggers.Remove(SelectedTrigger);
 				SetEditedTiggerBasedOnType(value);
+				SelectedTrigger = (TriggerVM)SelectedTrigger.Clone();
 				_schedule.Triggers.Add(SelectedTrigger);
 				OnPropertyChanged("EditedTriggerType");
 				OnPropertyChanged("SelectedTrigger");
