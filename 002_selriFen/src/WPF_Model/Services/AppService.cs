@@ -68,8 +68,8 @@ namespace selriFen.WPF_Model.Services
         }
 
         /// <summary>
-        /// A missing or unreadable file is replaced by default settings written back to disk, so
-        /// this getter never leaves the config null.
+        /// A missing or unparsable file is replaced by default settings written back to disk, and
+        /// an I/O error keeps defaults in memory only, so this getter never leaves the config null.
         /// </summary>
         private static void LoadAppConfig()
         {
@@ -80,13 +80,17 @@ namespace selriFen.WPF_Model.Services
                     CreateAndSaveNewAppConfig();
                     return;
                 }
-                // FileShare.None makes a concurrent open of the same file fail, which falls into
-                // the catch and rewrites the defaults.
-                using (Stream fileStream = new FileStream(AllUsersConfigPath, FileMode.Open, FileAccess.Read, FileShare.None))
+                // FileShare.Read lets concurrent readers open the same file at once.
+                using (Stream fileStream = new FileStream(AllUsersConfigPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(AllUsersConfig));
                     _allUsersConfig = (AllUsersConfig)serializer.Deserialize(fileStream);
                 }
+            }
+            catch (IOException ex)
+            {
+                Logger.WriteException(ex);
+                _allUsersConfig = new AllUsersConfig();
             }
             catch (Exception ex)
             {
