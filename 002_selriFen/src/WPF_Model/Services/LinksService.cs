@@ -82,8 +82,13 @@ namespace selriFen.WPF_Model.Services
         /// </summary>
         public void OpenDownloadVersionURL()
         {
-            // LinkUrls can be null if no fetch has succeeded, which makes this throw.
-            OpenBrowser(LinkUrls.Agentx86DownloadURL);
+            // LinkUrls can be null if no fetch has succeeded; then nothing is opened.
+            var linkUrls = LinkUrls;
+            if (linkUrls == null)
+            {
+                return;
+            }
+            OpenBrowser(linkUrls.Agentx86DownloadURL);
         }
         #endregion
     }
