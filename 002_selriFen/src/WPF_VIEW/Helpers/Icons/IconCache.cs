@@ -315,8 +315,10 @@ namespace selriFen.WPF_VIEW.Helpers.Icons
 				// icon used.
 				if (dirInfo.Root.FullName == dirInfo.FullName)
 				{
-					// The drive is built from the first character only, so a UNC root ends up in
-					// this branch with that character as the drive name.
+					// A UNC share root has no drive letter, so it gets the network drive icon.
+					if (dirInfo.FullName.StartsWith(@"\\"))
+						return _commonIcons[size].NetworkDriveIcon;
+					// The drive is built from the first character only.
 					DriveInfo drive = new DriveInfo(dirInfo.FullName[0].ToString());
 					return GetDriveIcon(drive, size);
 				}
