@@ -11,6 +11,10 @@ namespace selriFen.WPF_View.Views
 {
     public partial class RemoteContentTree : UserControl
     {
+        private ITreeNode pendingSelectNode;
+        private System.Collections.Generic.List<ITreeNode> pendingSelectedNodes;
+        private bool treeRenderedHooked;
+
         public RemoteContentTree()
         {
             InitializeComponent();
@@ -28,6 +32,8 @@ namespace selriFen.WPF_View.Views
             {   
                 return;}
             var toSelectNode = treeVM.Helper.SelectedNode;
+            pendingSelectNode = toSelectNode;
+            pendingSelectedNodes = null;
             if (toSelectNode != null)
             {
                 // Collects the path from the stored node up to the root, leaf first.
@@ -39,16 +45,24 @@ namespace selriFen.WPF_View.Views
                     toSelectedNodes.Add(selectedNode);
                     selectedNode = selectedNode.Parent;
                 }
+                pendingSelectedNodes = toSelectedNodes;
+                if (treeRenderedHooked)
+                    return;
+                treeRenderedHooked = true;
 
                 // Expansion waits until the tree has rendered, because before that no item
                 // containers exist.
                 Tree.TreeRendered += delegate
                     {
+                        var nodes = pendingSelectedNodes;
+                        var node = pendingSelectNode;
+                        if (node == null || nodes == null)
+                            return;
                         var espandTreeWorker = new BackgroundWorker();
                         espandTreeWorker.DoWork +=
                             delegate
                                 {
-                                    Tree.ExpandOrCollapse(true, toSelectedNodes);
+                                    Tree.ExpandOrCollapse(true, nodes);
                                     // Selection changes UI elements, so it is marshalled back from
                                     // the worker thread.
                                     Dispatcher.Invoke(new Action(() =>
@@ -56,7 +70,7 @@ namespace selriFen.WPF_View.Views
                                         // A one-entry path means the stored node has no parent. In
                                         // that case the first top-level item is selected and
                                         // expanded instead.
-                                        if (toSelectedNodes.Count == 0 || toSelectedNodes.Count == 1)
+                                        if (nodes.Count == 0 || nodes.Count == 1)
                                         {
                                             var first = Tree.Items[0];
                                             var item = (ITreeNode)first;
@@ -66,7 +80,7 @@ namespace selriFen.WPF_View.Views
                                         }
                                         else
                                         {
-                                            Tree.SelectedItem = toSelectNode;
+                                            Tree.SelectedItem = node;
                                         }
                                     }));
                                 };
