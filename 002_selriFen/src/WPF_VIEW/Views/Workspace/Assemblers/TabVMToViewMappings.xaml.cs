@@ -34,7 +34,7 @@ namespace selriFen.WPF_View.Views.Workspace.Assemblers
                 return;
             }
             _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/clientApp;component/wpf_view/workspace/assemblers/tabvmtoviewmappings.xaml", System.UriKind.Relative);
+            System.Uri resourceLocater = new System.Uri("/clientApp;component/wpf_view/views/workspace/assemblers/tabvmtoviewmappings.xaml", System.UriKind.Relative);
             System.Windows.Application.LoadComponent(this, resourceLocater);
         }
 
