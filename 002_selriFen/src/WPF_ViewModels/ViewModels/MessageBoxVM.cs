@@ -138,19 +138,19 @@ namespace selriFen.WPF_ViewModels.ViewModels
         }
 
         /// <summary>
-        /// These instance helpers set MessageType, but Show(content, title) then resets it to Info,
-        /// so the dialog always opens as Info.
+        /// These instance helpers set MessageType and pass the same type on to Show,
+        /// so the dialog opens with that type.
         /// </summary>
         public void ShowError(string message)
         {
             MessageType = MessageType.Error;
-            Show(message, Properties.Resources.UW_Error);
+            Show(message, Properties.Resources.UW_Error, null, MessageType.Error);
         }
 
         public void ShowError(Exception ex)
         {
             MessageType = MessageType.Error;
-            Show(ex.Message, AppService.GetWindowTitle(Properties.Resources.UW_Error));
+            Show(ex.Message, AppService.GetWindowTitle(Properties.Resources.UW_Error), null, MessageType.Error);
         }
 
         public void ShowInfo(string message)
@@ -162,7 +162,7 @@ namespace selriFen.WPF_ViewModels.ViewModels
         public void ShowWarning(string message)
         {
             MessageType = MessageType.Warning;
-            Show(message, Properties.Resources.UW_Warning);
+            Show(message, Properties.Resources.UW_Warning, null, MessageType.Warning);
         }
 
         public void Show(string messageContent, string messageTitle)
