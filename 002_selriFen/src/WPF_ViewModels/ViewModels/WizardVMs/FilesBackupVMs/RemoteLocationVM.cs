@@ -56,8 +56,9 @@ namespace selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs
 
     protected override void OnOpen()
     {
-      // Each open resets the destination to the default backup folder and drops an earlier choice.
-      CommonObject.ResultSelectedPath = ModelContainer.Resolve<SettingsService>().DefaultBackupFolder;
+      // Falls back to the default backup folder when no destination has been chosen yet.
+      if (CommonObject.ResultSelectedPath == null)
+        CommonObject.ResultSelectedPath = ModelContainer.Resolve<SettingsService>().DefaultBackupFolder;
       Panel.CompressPackages = CommonObject.CompressPackages;
       Panel.EncryptionType = CommonObject.EncryptionType;
       Panel.InitSelectedPath = CommonObject.ResultSelectedPath;
