@@ -129,6 +129,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.WizardVMs
         private void HandlePrevTab()
         {
             SelectedIndex = SelectedIndex - 1;
+            OnPropertyChanged("OkAvailable");
         }
 
         private void HandleNextTab()
