@@ -181,6 +181,8 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
         private void InitializeSettings()
         {
             bool save = false;
+            UploadLimit = _settingsService.UploadLimit;
+            DownloadLimit = _settingsService.DownloadLimit;
             // Stored limits from 1 to 15 are raised to 16, the floor of the slider range, and
             // saved back right away.
             if (_settingsService.UploadLimit > 0 && _settingsService.UploadLimit < 16)
