@@ -46,10 +46,10 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
         {
             get
             {
-                // The current task info of the download session may be null between tasks, and
-                // then it adds 0. The sessions in OtherSessions are read without that check.
+                // The current task info of any session may be null between tasks, and
+                // then it adds 0.
                 var taskInfo = _statusService.DownloadTransferSessionService.UnderlyingSesssion.CurrentTaskInfo;
-                return _statusService.OtherSessions.Sum(a => a.UnderlyingSesssion.CurrentTaskInfo.Bitrate) +
+                return _statusService.OtherSessions.Sum(a => a.UnderlyingSesssion.CurrentTaskInfo != null ? a.UnderlyingSesssion.CurrentTaskInfo.Bitrate : 0f) +
                     (taskInfo != null ? taskInfo.Bitrate : 0f);
             }
         }
