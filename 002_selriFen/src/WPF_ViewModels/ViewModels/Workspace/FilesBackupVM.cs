@@ -158,6 +158,8 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
             IconCache.Instance.Clear();
             _treeContext = new TreeContext();
             _treeContext.TreeModel = new TreeModel();
+            if (_serviceFacade != null)
+                _treeContext.UserQueriesFacade = _serviceFacade.UserQueriesFacade;
         }
 
         private void BuildRootCollection()
