@@ -73,7 +73,13 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace.Items
             base.OnOpen();
             // The handler refreshes on every statistics event. The direct call fills the row at
             // once instead of waiting for the first event.
-            _tss.StatisticsUpdate += (sender, args) => Update();
+            _tss.StatisticsUpdate -= OnStatisticsUpdate;
+            _tss.StatisticsUpdate += OnStatisticsUpdate;
+            Update();
+        }
+
+        private void OnStatisticsUpdate(object sender, EventArgs args)
+        {
             Update();
         }
 
