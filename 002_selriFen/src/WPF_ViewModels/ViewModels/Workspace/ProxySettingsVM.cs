@@ -27,7 +27,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
         }
 
         /// <summary>
-        /// Cancel and Restore are disabled here too, and nothing in this class turns them back on.
+        /// Cancel and Restore are disabled here too; OnOpen turns them back on.
         /// </summary>
         protected void DisableAllCommands()
         {
@@ -75,13 +75,14 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
         }
 
         /// <summary>
-        /// Loading comes before disabling, so every command starts off disabled until a field is
-        /// edited and validation runs.
+        /// Loading comes before disabling, so OK and Save start off disabled until a field is
+        /// edited and validation runs. Cancel and Restore are enabled again at once.
         /// </summary>
         protected override void OnOpen()
         {
             LoadProperties();
             DisableAllCommands();
+            CancelCommand.CanExecuteProp = RestoreSettingsCommand.CanExecuteProp = true;
             ErrorVisibility = true;
         }
 
