@@ -85,7 +85,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
         public bool AllowRemoteLogout
         {
             get { return _allowRemoteLogout; }
-            set { _allowRemoteLogout = value; SaveCommandVM.CanExecute = true; }
+            set { _allowRemoteLogout = value; SaveCommandVM.CanExecute = true; OnPropertyChanged("AllowRemoteLogout"); }
         }
 
         string _computerName;
@@ -304,9 +304,9 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
 
             AddValidationRule("Others", "TempFolder", (first) =>
             {
-                // TempFolder must be non-null here; an empty or whitespace path is accepted,
+                // A null TempFolder counts as empty; an empty or whitespace path is accepted,
                 // otherwise the folder must exist.
-                var path = TempFolder.Trim();
+                var path = (TempFolder ?? String.Empty).Trim();
                 var correct = Directory.Exists(path) || String.IsNullOrEmpty(path);
                 if (!correct)
                     return Resource.FolderPathIsInvalid;
