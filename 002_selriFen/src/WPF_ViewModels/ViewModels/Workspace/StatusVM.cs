@@ -113,7 +113,11 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
             List<TransferTaskVM> removeList = new List<TransferTaskVM>();
             // Removal is deferred to a separate list because the collection cannot change while it
             // is being enumerated.
-            foreach (var transferTask in TransferTaskList.Where(a => a.TransferTask.Direction == TransferDirection.Download))
+            // The bound list is read on the dispatcher, where all its changes happen.
+            List<TransferTaskVM> downloadTasks = new List<TransferTaskVM>();
+            DispatcherExt.Invoke(() =>
+                downloadTasks.AddRange(TransferTaskList.Where(a => a.TransferTask.Direction == TransferDirection.Download)));
+            foreach (var transferTask in downloadTasks)
             {
                 bool found = false;
                 if (!transferTask.Equals(_downloadTT))
@@ -289,8 +293,9 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
         {
             get
             {
-                // Sums the upload's transferred count with the download group's total count.
-                return UploadTransferSession.TransferredFilesCount + DownloadTransfersSessionsGroup.TotalFilesCount;
+                // Sums the upload's transferred count with the download group's transferred count.
+                return UploadTransferSession.TransferredFilesCount
+                    + (DownloadTransfersSessionsGroup.TotalFilesCount - DownloadTransfersSessionsGroup.LeftFilesCount);
             }
         }
 
