@@ -261,7 +261,7 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
                                                                     // in the view do not affect this removal. ToList
                                                                     // never returns null.
                                                                     IList<TaskBaseVM> selectedTasks = Items
-                                                                        .Where(i => ((IListItem) i).IsSelected)
+                                                                        .Where(i => i != null && ((IListItem) i).IsSelected)
                                                                         .ToList();
 
                                                                     if (selectedTasks == null)
