@@ -93,11 +93,11 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
                 {
                     return TimeSpan.Zero;
                 }
-                // Uses the total amount rather than what is left. Example: 10240 units at a
+                // Uses the amount that is left. Example: 10240 units left at a
                 // bitrate of 10 give 10240 / (10 × 1024) = 1 second.
                 return
                     TimeSpan.FromSeconds(
-                        _underlyingSessionService.SessionStatistics.TotalDataAmount /
+                        LeftDataAmount /
                         (bitrate * 1024));
             }
         }
