@@ -34,7 +34,7 @@ namespace CrashRecovery
         /// </summary>
         private List<Pair<ICrashRecoveryInfo, long>> _infoCollection = new List<Pair<ICrashRecoveryInfo, long>>();
         /// <summary>
-        /// Only Register clears this flag. UpdateStorage rebuilds the list from a sorted one in
+        /// Only Register and Load clear this flag. UpdateStorage rebuilds the list from a sorted one in
         /// order, so the flag stays valid after it replaces the list.
         /// </summary>
         private bool _isInfoCollectionSorted = false;
@@ -203,6 +203,7 @@ namespace CrashRecovery
                         // a factory has accepted it.
                         CheckFactory(loadedInfoPair.Key);
                         _infoCollection.Add(loadedInfoPair);
+                        _isInfoCollectionSorted = false;
                     }
                     catch (NoFactoryException e)
                     {
