@@ -146,12 +146,12 @@ namespace DatabaseCommonTools
                 catch (SQLiteException ex)
                 {
                     // Only runs during upgrades of an existing file. A "SQL logic error" there is
-                    // logged rather than thrown, and the return ends the whole loop, so the
-                    // modules after it in this list do not run.
+                    // logged rather than thrown, and the loop goes on with the modules after it
+                    // in this list.
                     if (suppressExceptionDueToExistingTable && ex.Message.Contains(("SQL logic error")))
                     {
                         Logger.WriteException(ex);
-                        return;
+                        continue;
                     }
                     throw;
                 }
