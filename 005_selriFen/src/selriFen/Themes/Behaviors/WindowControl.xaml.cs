@@ -108,6 +108,7 @@ namespace selriFen.Themes.Behaviors
                     }));
                 });
             WpfThemes.Theme.Options.PropertyChanged += IsShadowVisibleForWindowChangedHandler;
+            sender_.Closed += (s, a) => WpfThemes.Theme.Options.PropertyChanged -= IsShadowVisibleForWindowChangedHandler;
             // The size must be recorded before the first call below, because the handler reads it.
             // Left at the 0.0 default, the window would get width 0 or -20.
             Props.SetWidth_((Window) sender, sender_.Width);
