@@ -14,7 +14,7 @@ internal sealed class FaultInjector
     public static void MaybeFail()
     {
         double d = _rnd.NextDouble();
-        if (d > FailureRate)
+        if (d < FailureRate)
             throw new IOException();
     }
 }
