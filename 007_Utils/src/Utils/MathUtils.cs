@@ -41,8 +41,8 @@ namespace Utils
             int intNum;
             if (!int.TryParse(newNum, out intNum))
             {
-                // Returns 0 without clamping, even when 0 lies outside minValue..maxValue.
-                return 0;
+                // Treats the text as 0 and clamps it into minValue..maxValue.
+                return ValidateNumber(0, minValue, maxValue);
             }
             return ValidateNumber(intNum, minValue, maxValue);
         }
