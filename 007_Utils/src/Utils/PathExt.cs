@@ -32,9 +32,8 @@ namespace Utils
             if (_pathRegEx == null)
             {
                 // Requires a drive letter, ".", a UNC "\\" or "/" at the start, followed by
-                // letters, digits, "-", "_", slashes, whitespace, "." or "(" only; a ")" anywhere
-                // fails the match.
-                var pattern = @"^(\w\:|\.|\\\\|\/)([a-z]|[A-Z]|[0-9]|-|_|\\|\/|\s|\.|\()+(\==\?|\.\w+)*$";
+                // letters, digits, "-", "_", slashes, whitespace, ".", "(" or ")" only.
+                var pattern = @"^(\w\:|\.|\\\\|\/)([a-z]|[A-Z]|[0-9]|-|_|\\|\/|\s|\.|\(|\))+(\==\?|\.\w+)*$";
                 _pathRegEx = new Regex(pattern, RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
             }
