@@ -41,15 +41,14 @@ namespace Utils.Text
 		}
 
 		/// <summary>
-		/// Puts a backslash before every character listed in ClassSpecialChars, in the listed
-		/// order. The backslash is itself in the list, so backslashes added for earlier characters
-		/// get escaped again.
+		/// Puts a backslash before every character listed in ClassSpecialChars, other than
+		/// letters, digits and "_", in a single pass over the input.
 		/// </summary>
 		public static string EscapeClassChars(string chars)
 		{
-			 string result = chars;
-			 foreach (char c in ClassSpecialChars)
-				 result = result.Replace(string.Concat(c), "\\" + c);
+			 string result = "";
+			 foreach (char c in chars)
+				 result += (ClassSpecialChars.IndexOf(c) >= 0 && !char.IsLetterOrDigit(c) && c != '_' ? "\\" : "") + c;
 
 			return result;
 		}
