@@ -274,7 +274,9 @@ namespace CymeVel.SQLServerDatabaseBackup {
 
 					disposeLocker = true;
 
-					throw;
+					if (databaseBackupTask.BackupInfoIdOnServer == null) {
+						throw;
+					}
 				}
 			}
 			catch(Exception backpEx) {
