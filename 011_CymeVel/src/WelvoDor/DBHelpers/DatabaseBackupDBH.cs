@@ -580,7 +580,7 @@ namespace WelvoDor.DBHelpers {
         {
             // Hand-written SQL instead of the builder. The parameter names are fixed here and must
             // match the Perform method's indexer keys exactly.
-            command.CommandText = "UPDATE DatabaseBackups SET compression = @compression WHERE server = @server AND dbName = @dbName AND login = @login";
+            command.CommandText = "UPDATE DatabaseBackups SET compression = @compression WHERE targetPath = @server AND dbName = @dbName AND server = @login";
 
             SQLiteParameter param = command.Parameters.Add("@compression", DbType.Boolean);
             command.Parameters.Add("@server", DbType.String);
@@ -593,9 +593,9 @@ namespace WelvoDor.DBHelpers {
             // The flag is stored as a long via BoolToLong, which matches how compression is read
             // back as Int64.
             command.Parameters["@compression"].Value = ConversionHelper.BoolToLong(compression);
-            // @server receives the target path's FullPath, not a server name. Also, "login =
-            // @login" never matches a NULL login in SQL, and SetParameters always stores login as
-            // NULL.
+            // @server receives the target path's FullPath and is matched against the targetPath
+            // column; @login receives the task's server name (the callers pass the task's Server)
+            // and is matched against the server column.
             command.Parameters["@server"].Value = targetPath.FullPath;
             command.Parameters["@dbName"].Value = dbName;
             command.Parameters["@login"].Value = login;
@@ -635,7 +635,7 @@ namespace WelvoDor.DBHelpers {
         {
             // Writes a hasCredentials column, which has no entry in the attribute map. Selects
             // built from the map therefore never read it back through ReadSingleBackupTask.
-            command.CommandText = "UPDATE DatabaseBackups SET hasCredentials = @value WHERE server = @server AND dbName = @dbName AND login = @login";
+            command.CommandText = "UPDATE DatabaseBackups SET hasCredentials = @value WHERE targetPath = @server AND dbName = @dbName AND server = @login";
 
             SQLiteParameter param = command.Parameters.Add("@value", DbType.Boolean);
             command.Parameters.Add("@server", DbType.String);
@@ -646,7 +646,8 @@ namespace WelvoDor.DBHelpers {
         internal static int PerformUpdateRootNodeAltFlagCommand(SQLiteCommand command, CymeVelVisualRemotePath targetPath, string dbName, string login, bool hasCredentials)
         {
             // Same parameter scheme as the compression update: @server receives the target path's
-            // FullPath, and rows with a NULL login never match.
+            // FullPath, matched against targetPath, and @login the server name, matched against
+            // server.
             command.Parameters["@value"].Value = ConversionHelper.BoolToLong(hasCredentials);
             command.Parameters["@server"].Value = targetPath.FullPath;
             command.Parameters["@dbName"].Value = dbName;
