@@ -102,8 +102,7 @@ namespace ElriDor.API
 
             TranslateExceptions(delegate
             {
-                // A null facade leaves the instance logged off, yet the method still returns true,
-                // so callers must check IsLogged to learn whether logon succeeded.
+                // A null facade leaves the instance logged off, and the method then returns false.
                 _serviceFacade = _serviceAdministrator.ConnectToLoggedAccount(user, _authenticationHandle.UserSid);
 
                 if (_serviceFacade != null)
@@ -120,7 +119,7 @@ namespace ElriDor.API
                 }
             });
 
-            return true;
+            return IsLogged;
         }
 
         /// <summary>
