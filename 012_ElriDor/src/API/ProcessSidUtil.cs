@@ -93,9 +93,13 @@ namespace ElriDor.API
                     }
                 }
                 // The SID pointer refers to memory inside pUser, which the finally block frees, so
-                // the returned pointer is only usable while that buffer is still allocated.
+                // the SID is copied into its own allocation that the caller releases with FreeHGlobal.
                 TOKEN_USER tokUser = (TOKEN_USER)Marshal.PtrToStructure(pUser, typeof(TOKEN_USER));
-                SID = tokUser.User.Sid;
+                var tokSid = new SecurityIdentifier(tokUser.User.Sid);
+                byte[] sidBytes = new byte[tokSid.BinaryLength];
+                tokSid.GetBinaryForm(sidBytes, 0);
+                SID = Marshal.AllocHGlobal(sidBytes.Length);
+                Marshal.Copy(sidBytes, 0, SID, sidBytes.Length);
             }
             finally
             {
@@ -123,7 +127,15 @@ namespace ElriDor.API
                 GetProcessNativeSID(hProc, out sidBin);
                 // The SID is copied into a managed SecurityIdentifier before the process handle is
                 // closed.
-                var sid = new SecurityIdentifier(sidBin);
+                SecurityIdentifier sid;
+                try
+                {
+                    sid = new SecurityIdentifier(sidBin);
+                }
+                finally
+                {
+                    Marshal.FreeHGlobal(sidBin);
+                }
                 string sidStr = sid.Value;
 
                 return sidStr;
