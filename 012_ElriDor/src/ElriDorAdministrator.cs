@@ -36,6 +36,7 @@ namespace ElriDor
         private int _noOfInteractiveGuis;
         private readonly bool _isSingleProcess;
         private readonly object _timerLock = new object();
+        private readonly object _autologinLock = new object();
         private readonly object _logonPendingLock = new object();
         private object _lock = new object();
         private Dictionary<string, int[]> autologinBlacklist = new Dictionary<string, int[]>();
@@ -153,8 +154,11 @@ namespace ElriDor
         {
             ServiceFacade sf;
             
+            lock (_loggedFacadesLock)
+            {
                 sf = _loggedFacades.FirstOrDefault(sf1 => (sf1.Credentials.SystemLogin == credentials.Login || sf1.Credentials.Email == credentials.Login)
                     && sf1.Credentials.Password == credentials.Password);
+            }
             
             return sf;
         }
@@ -163,6 +167,7 @@ namespace ElriDor
         {
             ServiceFacade sf;
             lock (_logonPendingLock)
+            lock (_loggedFacadesLock)
             {
                 sf = _loggedFacades.FirstOrDefault(sf1 => sf1.LoggedUserContext.ProfileHash == profileId);
             }
@@ -474,6 +479,12 @@ namespace ElriDor
         {
             _timer = new System.Threading.Timer(_ =>
             {
+                if (!Monitor.TryEnter(_autologinLock))
+                {
+                    return;
+                }
+                try
+                {
                 IB24Credentials[] defaultUsers = ProfileMagnager.GetDefaultUsers();
 
                 var usersToRemove = new List<string>();
@@ -523,6 +534,11 @@ namespace ElriDor
                         }
                     }
                     autologinBlacklist[credential.Login + credential.Password][1] = Math.Max(count - 1, 0);
+                }
+                }
+                finally
+                {
+                    Monitor.Exit(_autologinLock);
                 }
             }, null, TimeSpan.Zero, TimeSpan.FromMinutes(1));
         }
