@@ -210,7 +210,8 @@ namespace ElriDor.GuiCommunication
             YesNoDialogResult result = _autoDecisionProperties.RemoveFromIBard;
             SendInfoMessage(
                 String.Format(
-                    Resource.ADP_AutoDecisionNotEnoughSpace, 
+                    Resource.ADP_AutoDecisionQuery, 
+                    Resource.WFGP_ConfirmDeleteFiles,
                     (result == YesNoDialogResult.Yes) ? Resource.Yes : Resource.No));
 
             return result;
