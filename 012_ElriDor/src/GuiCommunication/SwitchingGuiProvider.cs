@@ -602,7 +602,7 @@ namespace ElriDor.GuiCommunication
 
             CollectRemotingError(
                 guiProvider =>
-                HandleNotSerializedException(unserializedException, guiProvider.PostBackgroundMessage));
+                HandleNotSerializedException(unserializedException, (e) => guiProvider.PostBackgroundMessage(e, notifyUser)));
         }
 
         public void PostBackgroundMessage(
@@ -894,7 +894,7 @@ namespace ElriDor.GuiCommunication
         /// </summary>
         public void NotifyCopyEnqueued()
         {
-            foreach (var guiProvider in _currentGuiProvider)
+            foreach (var guiProvider in _currentGuiProvider.ToList())
             {
                 try
                 {
