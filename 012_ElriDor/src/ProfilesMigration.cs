@@ -167,7 +167,8 @@ namespace ElriDor
 
 
         /// <summary>
-        /// Copies the top-level files with overwrite, deleting each one after copying. The source
+        /// Copies the top-level files with overwrite, deleting each one after copying, and moves
+        /// subfolders the same way. The source
         /// is removed last. Copy failures propagate to the caller; delete failures are only traced.
         /// </summary>
         void MoveDirectory(String source, String destanation)
@@ -195,7 +196,16 @@ namespace ElriDor
                     {
                         LogException(e);
                     }
+                    catch (System.IO.IOException e)
+                    {
+                        LogException(e);
+                    }
                 
+            }
+
+            foreach (String subDir in Directory.GetDirectories(source))
+            {
+                MoveDirectory(subDir, Path.Combine(destanation, Path.GetFileName(subDir)));
             }
 
             try
