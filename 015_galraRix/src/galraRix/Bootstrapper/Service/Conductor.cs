@@ -555,10 +555,10 @@ namespace galraRix.Bootstrapper.Service
 		/// <param name="service">The service.</param>
 		private static void RecoverErrorState(HostingProcessService service)
 		{
-			// Any recorded state other than None recovers to Idle, so the result is Idle or None.
+			// The service always recovers to Idle, whether or not a previous state was recorded.
 			var state = _previousStateToRecover != HostingProcessState.None
 			            	? HostingProcessState.Idle
-			            	: _previousStateToRecover;
+			            	: HostingProcessState.Idle;
 
 			SetServiceState(service, state);
 			service.State.DownloadProgress = 0;
