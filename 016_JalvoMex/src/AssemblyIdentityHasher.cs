@@ -16,6 +16,7 @@ internal static class AssemblyIdentityHasher
     const int KeyPart3 = 0x00000000;
 
     private static TeaCipher m_pi_Secure = new TeaCipher();
+    private static bool m_pi_Stored;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static long ComputeIdentityHash()
@@ -30,9 +31,8 @@ internal static class AssemblyIdentityHasher
         lock (m_pi_Secure)
         {
             returnValue = m_pi_Secure.Decrypt();
-            // A decrypted value of 0 means nothing has been stored yet, so a computed value that
-            // happened to be 0 would be recomputed on every call.
-            if (0 == returnValue)
+            // The stored flag tells whether the cipher holds a computed value yet.
+            if (!m_pi_Stored)
             {
                 Assembly entryAssembly = Assembly.GetExecutingAssembly();
                 List<byte> processInfo = new List<byte>();
@@ -97,6 +97,7 @@ internal static class AssemblyIdentityHasher
                 // Only the encrypted form is stored; the plain value exists only in locals while
                 // this method runs.
                 m_pi_Secure.Encrypt(returnValue);
+                m_pi_Stored = true;
             }
         }
         return returnValue;
