@@ -49,20 +49,31 @@ internal sealed class EventDispatcher : ExceptionNotifier {
         ValidateHandler<T>(handler);
         if (_handlers.ContainsKey(typeof(T))) {
             SyncExceptionHandler<T> existing = (SyncExceptionHandler<T>)_handlers[typeof(T)];
-            handler += existing;
+            if (handler.GetType() != existing.GetType()) {
+                handler = Normalize(handler) + Normalize(existing);
+            } else {
+                handler += existing;
+            }
         }
         _handlers[typeof(T)] = handler;
     }
 
     /// <summary>
-    /// Removing the last delegate leaves a null entry for the type. Publish would then call null,
-    /// and GetHandler would return null.
+    /// Removing the last delegate removes the entry for the type, so Publish uses the fallback.
     /// </summary>
     public void RemoveHandler<T>(SyncExceptionHandler<T> handler) where T : OperationBase {
         ValidateHandler<T>(handler);
         if (_handlers.ContainsKey(typeof(T))) {
             SyncExceptionHandler<T> existing = (SyncExceptionHandler<T>)_handlers[typeof(T)];
-            existing -= handler;
+            if (handler.GetType() != existing.GetType()) {
+                existing = Normalize(existing) - Normalize(handler);
+            } else {
+                existing -= handler;
+            }
+            if (existing == null) {
+                _handlers.Remove(typeof(T));
+                return;
+            }
             _handlers[typeof(T)] = existing;
             return;
         }
@@ -93,6 +104,14 @@ internal sealed class EventDispatcher : ExceptionNotifier {
             return;
         }
         throw new ContextException(operation, typeof(T).ToString());
+    }
+
+    private static SyncExceptionHandler<T> Normalize<T>(SyncExceptionHandler<T> handler) where T : OperationBase {
+        SyncExceptionHandler<T> result = null;
+        foreach (Delegate d in handler.GetInvocationList()) {
+            result += (SyncExceptionHandler<T>)Delegate.CreateDelegate(typeof(SyncExceptionHandler<T>), d.Target, d.Method);
+        }
+        return result;
     }
 
     private void ValidateHandler<T>(SyncExceptionHandler<T> handler) where T : OperationBase {
