@@ -84,6 +84,10 @@ internal sealed class FilePathResolver : IDisposable {
                 status = NativeMethods.NtQueryInformationFile(handle, ref block, this._pathBuffer,
                         (UInt32)PathBufferLength, 9 /* FileNameInformation */);
                 if (status != 0) {
+                    Marshal.FreeHGlobal(buffer);
+                    Marshal.FreeHGlobal(fileRoot);
+                    Marshal.FreeHGlobal(attributesPtr);
+                    NativeMethods.CloseHandle(handle);
                     this._memoryCache.Add(reference, null);
                     this._timeToLive.Add(reference, 1);
                     outputStringCache = null;
