@@ -64,10 +64,17 @@ namespace JalraNia.HighLevelLogic.ErrorHandling
             if (_handlers.ContainsKey(typeof(T)))
             {
                 var currentHandler = (ErrorProcedure<T>)_handlers[typeof(T)];
-                // Removing the last delegate leaves null stored under the key. ContainsKey is then
-                // still true, so HandleError would invoke null.
+                // Removing the last delegate removes the key, so HandleError falls back to the
+                // default procedure.
                 currentHandler -= handler;
-                _handlers[typeof(T)] = currentHandler;
+                if (currentHandler == null)
+                {
+                    _handlers.Remove(typeof(T));
+                }
+                else
+                {
+                    _handlers[typeof(T)] = currentHandler;
+                }
             }
             else
             {
