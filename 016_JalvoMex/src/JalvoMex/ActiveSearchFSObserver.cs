@@ -81,9 +81,13 @@ namespace JalvoMex
             // only gathered when their root is this path or the file is this path itself.
             foreach (var x in SynchronizationDatabase.GetAllFailedElements())
             {
-                // GetRootForPath returns null when no observed root contains the path, and the
-                // following calls assume a root was found.
+                // GetRootForPath returns null when no observed root contains the path, and such
+                // elements are skipped.
                 ObservedRoot failedRoot = _allRoots.GetRootForPath(x.LocalPath);
+                if (failedRoot == null)
+                {
+                    continue;
+                }
 
                 if (x is ISynchronizedFolder)
                 {
