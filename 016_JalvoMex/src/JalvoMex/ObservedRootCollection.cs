@@ -31,7 +31,7 @@ namespace JalvoMex
         public delegate void CollectionAction(Dictionary<IBardLocalPath, T> collection);
         public void DoExclusiveAction(CollectionAction passage)
         {
-            lock (_collectionLock)
+            lock (_collection)
             {
                 passage(_collection);
             }
@@ -45,8 +45,8 @@ namespace JalvoMex
         {
             T ret;
             {
-                // This locks the dictionary itself, not _collectionLock, so it does not exclude
-                // DoExclusiveAction.
+                // This locks the dictionary itself, as DoExclusiveAction does, so the two
+                // exclude each other.
                 lock (_collection)
                 {
                     ret = null;
@@ -58,11 +58,10 @@ namespace JalvoMex
                         }
                         if (observedRoot.LocalPath.IsAncestorOf(localPath))
                         {
-                            // An ancestor of the current candidate is shallower, so the rule as
-                            // coded replaces the candidate with the shallower root. Example: with
-                            // roots C:\a and C:\a\b and the path C:\a\b\c, the result depends on
-                            // enumeration order.
-                            if (ret == null || observedRoot.LocalPath.IsAncestorOf(ret.LocalPath))
+                            // A descendant of the current candidate is deeper, so it replaces
+                            // the candidate. Example: with roots C:\a and C:\a\b and the path
+                            // C:\a\b\c, the result is C:\a\b whatever the enumeration order.
+                            if (ret == null || ret.LocalPath.IsAncestorOf(observedRoot.LocalPath))
                             {
                                 ret = observedRoot;
                             }
