@@ -65,11 +65,17 @@ namespace JalvoMex.ObserversCommon.SynchronizationRequests
         {
             // The root is resolved from the current global collection at run time, so the path
             // must lie under an observed root.
-            _helper.SynchronizeOneElement(_localPath, _remotePath, _currentGlobalCollection.GetRootForPath(_localPath), token, BoundedGroup);
-            // The request is marked completed before the preparing handle is released and is
-            // always reported as accepted.
-            State = SynchronizationRequestState.Completed;
-            ReleasePreparingHandle();
+            try
+            {
+                _helper.SynchronizeOneElement(_localPath, _remotePath, _currentGlobalCollection.GetRootForPath(_localPath), token, BoundedGroup);
+                // The request is marked completed before the preparing handle is released and is
+                // always reported as accepted.
+                State = SynchronizationRequestState.Completed;
+            }
+            finally
+            {
+                ReleasePreparingHandle();
+            }
             return AfterSatisfactionTrying.RequestAccepted;
         }
 
