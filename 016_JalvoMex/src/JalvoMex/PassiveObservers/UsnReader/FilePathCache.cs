@@ -94,6 +94,10 @@ namespace JalvoMex.PassiveObservers.UsnReader
                 {
                     //fileHandle=-1 and getlasterror() =0 returned 0xC0000022, access denied
 
+                    Marshal.FreeHGlobal(idBuf);
+                    Marshal.FreeHGlobal(idInfo);
+                    Marshal.FreeHGlobal(oaPointer);
+
                     _cache.Add(fileReferenceNumber, null);
                     _calls.Add(fileReferenceNumber, 1);
                     stringBuilder = null;
@@ -106,6 +110,11 @@ namespace JalvoMex.PassiveObservers.UsnReader
                     {
                         _cache.Add(fileReferenceNumber, null);
                         _calls.Add(fileReferenceNumber, 1);
+
+                        Marshal.FreeHGlobal(idBuf);
+                        Marshal.FreeHGlobal(idInfo);
+                        Marshal.FreeHGlobal(oaPointer);
+                        NativeMethods.CloseHandle(fileHandle);
 
                         stringBuilder = null;
                         return;
