@@ -8,10 +8,10 @@ namespace JalvoMex.PassiveObservers.UsnReader
 
 
     /// <summary>
-    /// Pack = 1 removes padding between the two fields, so the layout must match the native block
+    /// Default packing keeps the padding after status, so the layout must match the native block
     /// exactly.
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [StructLayout(LayoutKind.Sequential)]
     internal struct IO_STATUS_BLOCK
     {
         public UInt32 status;
