@@ -25,7 +25,7 @@ namespace JalvoMex.PassiveObservers
 
         /// <summary>
         /// Keyed by the FileSystemWatcher instance itself, because event handlers only receive it
-        /// as the sender; the value is the root path the watcher was created for, not necessarily
+        /// as the sender; the value is the root path the watcher currently serves, not necessarily
         /// its current Path.
         /// </summary>
         private readonly Dictionary<object, IBardLocalPath> _watchers =
@@ -128,6 +128,15 @@ namespace JalvoMex.PassiveObservers
             {
                 lock (_queuesLock)
                 {
+                    _queuedChanges[sender].IncludeRootedPath(args.OldFullPath);
+                    _queuedChanges[sender].IncludeRootedPath(args.FullPath);
+                }
+            };
+
+            watcher.Deleted += (sender, args) =>
+            {
+                lock (_queuesLock)
+                {
                     _queuedChanges[sender].IncludeRootedPath(args.FullPath);
                 }
             };
@@ -176,6 +185,10 @@ namespace JalvoMex.PassiveObservers
             // if no watcher is registered for currentPath.
             watcherToUpdate.EnableRaisingEvents = false;
             watcherToUpdate.Path = newRange.FullPath;
+            lock (_watchersLock)
+            {
+                _watchers[watcherToUpdate] = newRange;
+            }
             watcherToUpdate.EnableRaisingEvents = true;
 
 
@@ -362,9 +375,12 @@ namespace JalvoMex.PassiveObservers
 
                     lock (_watchersLock)
                     {
-                        // Throws KeyNotFoundException if the errored watcher has been removed
-                        // since its error was queued.
-                        errorWatcherPath = _watchers[errorObserver];
+                        // Skips the errored watcher if it has been removed since its error was
+                        // queued.
+                        if (!_watchers.TryGetValue(errorObserver, out errorWatcherPath))
+                        {
+                            continue;
+                        }
                     }
 
                     lock (_observedPathsLock)
