@@ -159,7 +159,8 @@ namespace JalvoMex
             m_EventSink.PayloadArrived += delegate(object sender, PayloadEventArgs e)
             {
                 SyncJob job = m_Jobs.FindClosestEntry(e.GetPayload().GetLocalPath());
-                job.ReportOutcome(e.GetPayload());
+                if (job != null)
+                    job.ReportOutcome(e.GetPayload());
             };
 
             m_Worker = new SynchronizationWorker(synchronizationDatabase, m_ExceptionNotifier, m_EventSink,
@@ -753,6 +754,15 @@ namespace JalvoMex
 
         private void PopulateObserversCollection()
         {
+            var rootElements = m_Database.GetRootElements();
+
+            foreach (var syncRoot in rootElements)
+            {
+                // Two-way roots are treated as Download jobs and all others as Upload jobs.
+                // Passing false means no initial walk is started.
+                AddSynchronizationRoot(syncRoot.LocalPath, false, syncRoot.TwoWaySync ? SynchronizationType.Download : SynchronizationType.Upload);
+            }
+
             var allDeferredSynchronizations = m_Database.GetAllDeferredSynchronizations();
 
             foreach (var deferredSynchronization in allDeferredSynchronizations)
@@ -763,7 +773,7 @@ namespace JalvoMex
                 if (m_Database.TryGetElementData(deferredSynchronization.RemotePath, out syncElement))
                 {
                     var observer = m_Jobs.FindClosestEntry(syncElement.LocalPath);
-                    // Deferred synchronizations are handled before the roots below are registered.
+                    // Deferred synchronizations are handled after the roots above are registered.
                     // One is skipped when no root in m_Jobs covers its path at that moment.
                     if (observer == null)
                         continue;
@@ -777,15 +787,6 @@ namespace JalvoMex
                         m_Database.DeleteDeferredSynchronization(deferredSynchronization, synchronizeSelect);
                     }
                 }
-            }
-
-            var rootElements = m_Database.GetRootElements();
-
-            foreach (var syncRoot in rootElements)
-            {
-                // Two-way roots are treated as Download jobs and all others as Upload jobs.
-                // Passing false means no initial walk is started.
-                AddSynchronizationRoot(syncRoot.LocalPath, false, syncRoot.TwoWaySync ? SynchronizationType.Download : SynchronizationType.Upload);
             }
 
             // This is a one-time migration to synchronization version 2. A profile below 2 on
@@ -828,6 +829,7 @@ namespace JalvoMex
                 {
                     TryRecover(keyValuePair.Key, keyValuePair.Value);
                 }
+                m_CrashRecords.Clear();
             }
 
             // Without auto-restart, every task recovered from a crash is cancelled. With it, all
