@@ -113,10 +113,10 @@ internal sealed class LocalSyncProcess : RecoverableTransferTask<SyncElementInfo
 
         if (job.SyncType() == SynchronizationType.StandardDirecory)
         {
-            // Standard directory jobs are handed to the scheduler, and this task still reports
-            // Failed for them.
+            // Standard directory jobs are handed to the scheduler, and this task reports
+            // Succeeded once they are scheduled.
             Context.ScheduleDirectorySynchronization(job, GetLocalPath().GetRoot(), FsTree, GetTransferGroup(), token);
-            return TransferOutcome.Failed;
+            return TransferOutcome.Succeeded;
         }
 
         try
