@@ -74,7 +74,7 @@ internal sealed class PathCache<T> where T : class, SyncJobBase
                 if (node.LocalPath().IsAncestorOf(path))
                 {
                     if ((null == endNode) ||
-                        (node.LocalPath().IsAncestorOf(endNode.LocalPath())))
+                        (endNode.LocalPath().IsAncestorOf(node.LocalPath())))
                     {
                         endNode = node;
                     }
