@@ -270,7 +270,7 @@ internal sealed class SyncJob : SyncJobBase
     public HashSet<QuickTreeAction> PlanActions( CymeVelLocalPath path )
     {
         HashSet<QuickTreeAction> result = new HashSet<QuickTreeAction>();
-        lock (nodes)
+        lock (nodesLock)
         {
             foreach (FileTransferTask s in GetNodes())
             {
