@@ -36,11 +36,11 @@ internal sealed class UploadTransferTask : RecoverableTransferTask<IUploadTransf
         {
             временныйпутьсрезTmpPathForUploadTask = renameable.TmpPath;
             if (временныйпутьсрезTmpPathForUploadTask != null)
-                FsTree.AddRootedPath(GetLocalPath(), QuickTreeAction.AddToFileContextInfo, null);
+                FsTree.AddRootedPath(временныйпутьсрезTmpPathForUploadTask, QuickTreeAction.AddToFileContextInfo, null);
 
             ПутьNewPathForUploadTask = renameable.NewPath;
             if (ПутьNewPathForUploadTask != null)
-                FsTree.AddRootedPath(GetLocalPath(), QuickTreeAction.AddToFileContextInfo, null);
+                FsTree.AddRootedPath(ПутьNewPathForUploadTask, QuickTreeAction.AddToFileContextInfo, null);
         }
     }
 
