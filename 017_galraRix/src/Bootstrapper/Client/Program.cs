@@ -48,10 +48,10 @@ namespace galraRix.Bootstrapper.Client
             bool autostart = CmdLineHelper.ExtractArg(args, BrandingConstants.AutostartArgName, out argsTrimmed);
             bool shutdown = CmdLineHelper.ExtractArg(argsTrimmed, BrandingConstants.ShutdownArgName, out argsTrimmed);
             ApplicationHost bootstrapper = new ApplicationHost();
-            // Counts the autostart switch as one argument. Any other argument, or the shutdown
+            // The trimmed list no longer holds the autostart switch. Any other argument, or the shutdown
             // switch, makes the launcher pass the original args through and skip the restart
             // service.
-            bool anyArgs = !autostart && argsTrimmed.Count > 0 || autostart && argsTrimmed.Count > 1;
+            bool anyArgs = argsTrimmed.Count > 0;
             // In this branch, shutdown also turns off starting the service and waiting for it.
             if (anyArgs || shutdown)
             {
