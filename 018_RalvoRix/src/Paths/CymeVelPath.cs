@@ -81,7 +81,7 @@ namespace RalvoRix.Paths
             // - Drive letters were removed, so now it contains 'null' at index 2
             // Since ":" can't exist anywhere else in the path, we need to eliminate that from the invalidPathChars
             const Int32 COLON_CHAR_INDEX_AFTER_DRIVE_LETTER_EXTRACTED = 0;
-            if (element.IndexOfAny(pathInvalidChars) > COLON_CHAR_INDEX_AFTER_DRIVE_LETTER_EXTRACTED)
+            if (element.IndexOfAny(pathInvalidChars) >= COLON_CHAR_INDEX_AFTER_DRIVE_LETTER_EXTRACTED)
             {
                 throw new ArgumentException(
                     "CymeVel doesn't allow the (unknownmachine) machine name to contain invalid characters");
