@@ -9,11 +9,12 @@ sealed class FilePermissionsResult : BackupResponseBase {
     IFilePermissions permissions;
     
     /// <summary>
-    /// Unlike the other results, permissions are read even when the error code is non-zero, so the
-    /// reply must always carry them.
+    /// Unlike the other results, permissions are read even when the error code is non-zero, whenever
+    /// the reply carries them.
     /// </summary>
     public FilePermissionsResult(GetFilePermissionsResponse response) : base(response.Error) {
         var details = response.Permissions;
+        if (details != null)
         permissions = new FilePermissions {
             GroupName = details.gn,
             GroupRead = details.gr,
