@@ -33,6 +33,17 @@ namespace IBardCore.Communication.Pipes
         private const uint PipeTypeByte = 0x00000000;
 
         /// <summary>
+        /// Win32 error: the I/O operation has been aborted.
+        /// </summary>
+        private const int ErrorOperationAborted = 995;
+
+        /// <summary>
+        /// Cancels IO issued by the calling thread on the handle.
+        /// </summary>
+        [DllImport("kernel32.dll", SetLastError = true)]
+        private static extern bool CancelIo(SafeFileHandle hFile);
+
+        /// <summary>
         /// Structure of NativeOverlapped with NO memory allocation (used only to initialize).
         /// </summary>
         private NativeOverlapped _disconnectStructure;
@@ -247,12 +258,18 @@ namespace IBardCore.Communication.Pipes
         /// Dispose all main pipe instance resources..
         /// </summary>
         private void Cleanup() {
-            // The unmanaged overlapped block is freed before the handle is closed.
-            Marshal.FreeHGlobal(_disconnectStructurePtr);
-
             if (IsConnected()) {
                 _pipeHandle.Close();
             }
+
+            // Closing the handle aborts any pending IO; its completion is awaited before the
+            // unmanaged overlapped block is freed.
+            if (PendingIO && GetDisconnectEvent() != null) {
+                GetDisconnectEvent().WaitOne();
+                PendingIO = false;
+            }
+            Marshal.FreeHGlobal(_disconnectStructurePtr);
+            _disconnectStructurePtr = IntPtr.Zero;
 
             if (GetDisconnectEvent() != null) {
                 GetDisconnectEvent().Close();
@@ -332,6 +349,12 @@ namespace IBardCore.Communication.Pipes
                             if (index < 0 || index >= _threadsToWaitOn.Length)
                                 throw new IndexOutOfRangeException("Thread - PIPE internal error.");
 
+                            // A queued send cannot start while a connect is pending, so the thread
+                            // waits for the connect or a server stop instead.
+                            if (index == 1 && PendingIO && this._state == PipeState.Connecting) {
+                                index = WaitHandle.WaitAny(new WaitHandle[2] { _serverStopped, GetDisconnectEvent() }) == 0 ? 0 : 2;
+                            }
+
                             // server was stopped
                             if (index == 0) {
                                 // end thread
@@ -344,8 +367,16 @@ namespace IBardCore.Communication.Pipes
                                 // ERROR_IO_PENDING. Immediate completions clear PendingIO so they
                                 // are not collected a second time.
                                 if (PendingIO) {
+                                    // A queued send cancels a pending read; a pending write is
+                                    // waited on before the next message goes out.
+                                    if (index == 1 && this._state == PipeState.Reading) {
+                                        CancelIo(_pipeHandle);
+                                    }
                                     uint bytesTransferred;
-                                    success = NativePipeApi.GetOverlappedResult(_pipeHandle, _disconnectStructurePtr, out bytesTransferred, false);
+                                    success = NativePipeApi.GetOverlappedResult(_pipeHandle, _disconnectStructurePtr, out bytesTransferred, index == 1);
+                                    // The operation is over, so Cleanup must not wait for it: an
+                                    // operation that then fails at once never signals the event.
+                                    PendingIO = false;
 
                                     switch (this._state) {
                                         case PipeState.Connecting:
@@ -362,6 +393,9 @@ namespace IBardCore.Communication.Pipes
                                             // overwrite it. A broken pipe with zero bytes is
                                             // passed on to ReadFinished rather than thrown.
                                             int lastError = Marshal.GetLastWin32Error();
+                                            if (!success && lastError == ErrorOperationAborted) {
+                                                break;
+                                            }
                                             if (!success || bytesTransferred == 0) {
                                                 if (lastError != (int)Win32ErrorCode.ErrorBrokenPipe) {
                                                     throw new Win32Exception(lastError);
@@ -397,6 +431,9 @@ namespace IBardCore.Communication.Pipes
                                 // This issues the next operation for the current state, either a
                                 // read or the next queued write, on the same overlapped structure.
                                 // Only one operation is ever in flight per instance.
+                                if (this._state == PipeState.Reading && !GetSendingBuffer().IsEmpty()) {
+                                    this._state = PipeState.Writing;
+                                }
                                 StartInstanceByPipeState();
                             } catch (Win32Exception ex) {
                                 Logger.WriteException(_loggedUser, ex);
@@ -538,9 +575,7 @@ namespace IBardCore.Communication.Pipes
             // and is not reset in this class.
             _bufferCanSend.WaitOne();
             GetSendingBuffer().Enqueue(message);
-            // Setting the state from the caller's thread makes the pipe thread write on its next
-            // wake.
-            this._state = PipeState.Writing;
+            // The pipe thread switches to writing on its next wake once no IO is in flight.
             GetSendingBuffer().GetSignal().Set();
         }
 
