@@ -31,9 +31,16 @@ namespace IBardCore.Communication.Pipes
         /// <param name="source">The stream containing the message.</param>
         public PipeMessage(Stream source) {
             this._msg = new byte[source.Length];
-            // This reads from the stream's current position and assumes Length bytes are available
-            // in one Read call. The Read result is not checked.
-            source.Read(this._msg, 0, (int)source.Length);
+            // This reads the whole stream from its start, repeating Read until Length bytes are read.
+            source.Position = 0;
+            int offset = 0;
+            while (offset < this._msg.Length) {
+                int read = source.Read(this._msg, offset, this._msg.Length - offset);
+                if (read <= 0) {
+                    throw new EndOfStreamException();
+                }
+                offset += read;
+            }
         }
         
         /// <summary>
