@@ -331,8 +331,12 @@ namespace IBardCore.Communication.Shell
                     }
                 }
                 // Example: statuses {RootOrDescendant, Error} give TwoWayOrDescendant.
-                // {RootOrDescendant, Other} gives Mixed. {Other, RootOrDescendant} passes the
-                // first loop and gives TwoWayOrDescendant, because the order matters.
+                // {RootOrDescendant, Other} gives Mixed. {Other, RootOrDescendant} also gives
+                // Mixed, through the count check below.
+                if (i > 0 && i < pathArray.Count)
+                {
+                    return LocalFilesGroupIBardStatus.MixedSynchronizedAndNot;
+                }
                 if (i > 0)
                 {
                     return LocalFilesGroupIBardStatus.TwoWayOrDescendant;
@@ -364,9 +368,9 @@ namespace IBardCore.Communication.Shell
                     }
                     if (!m_userQueriesPerformer.IsSynchronized(lp))
                     {
-                        // Same ordering rule as above: a non-synchronized path is mixed only if a
-                        // synchronized one came before it. Example: {sync, not} gives Mixed, {not,
-                        // sync} gives AllSynchronized.
+                        // Same rule as above: a non-synchronized path after a synchronized one
+                        // gives Mixed at once, one before it is caught after the loop. Example:
+                        // {sync, not} and {not, sync} both give Mixed.
                         if (j > 0)
                         {
                             return LocalFilesGroupIBardStatus.MixedSynchronizedAndNot;
@@ -374,6 +378,10 @@ namespace IBardCore.Communication.Shell
                         continue;
                     }
                     j++;
+                }
+                if (j > 0 && j < arr.Length)
+                {
+                    return LocalFilesGroupIBardStatus.MixedSynchronizedAndNot;
                 }
                 // When nothing is synchronized, the group is AllIgnored only if every path has an
                 // ignored parent. One path without such a parent makes it NotInIBard. An empty
