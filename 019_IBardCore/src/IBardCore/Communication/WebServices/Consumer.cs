@@ -602,6 +602,8 @@ namespace IBardCore.Communication.WebServices
         /// </summary>
         public void ChangePassword(string oldPassword, string newPassword)
         {
+            lock (connectionLock)
+            {
             try
             {
                 try
@@ -633,6 +635,7 @@ namespace IBardCore.Communication.WebServices
                 // The write lock is released here in the outer finally, so it is freed even when
                 // forceCheck throws ConnectionLostException.
                 addressCheckLock.ExitWriteLock();
+            }
             }
         }
 
