@@ -132,12 +132,11 @@ namespace IBardCore.Communication.WebServices.Wrappers
         }
 
         /// <summary>
-        /// Through the interface this is never null, even when no local date exists. It then wraps
-        /// DateTime.MinValue.
+        /// Through the interface this is null when no local date exists.
         /// </summary>
         DateTime? IRemoteFileData.LocalModificationDate
         {
-            get { return new DateTime?(LocalModificationDate); }
+            get { return _localModificationDate; }
         }
 
         public bool LocalModificationDateSpecified
