@@ -225,11 +225,10 @@ namespace IBardCore {
         }
 
         /// <summary>
-        /// The hash uses Password, Email and Sid while equality compares Login, Sid and Password;
-        /// two equal records with different e-mails get different hash codes.
+        /// The hash uses Password, Login and Sid, the same fields that equality compares.
         /// </summary>
         public override int GetHashCode() {
-            return EqualityHelper<IB24Credentials>.GetHashCode(Password, Email, Sid);
+            return EqualityHelper<IB24Credentials>.GetHashCode(Password, Login, Sid);
         }
 
         public override bool Equals(object obj) {
