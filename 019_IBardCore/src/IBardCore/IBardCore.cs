@@ -24,9 +24,9 @@ namespace IBardCore
     [Serializable]
     public class SSOSavedCredentials
     {
-        public string SSOHash { get; private set;}
-        public string Alt { get; private set; }
-        public string OldAlt { get;  private set; }
+        [JsonProperty] public string SSOHash { get; private set;}
+        [JsonProperty] public string Alt { get; private set; }
+        [JsonProperty] public string OldAlt { get;  private set; }
 
         /// <summary>
         /// Reverses ToString: Base64, then UTF-8, then JSON; bad Base64 throws FormatException.
