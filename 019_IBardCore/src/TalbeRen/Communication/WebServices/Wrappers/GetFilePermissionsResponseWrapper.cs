@@ -13,13 +13,15 @@ namespace TalbeRen.Communication.WebServices.Wrappers
         }
 
         /// <summary>
-        /// The fo details are read whatever the error code is. An error reply with no fo therefore
-        /// throws NullReferenceException.
+        /// The fo details are read whenever they are present. An error reply with no fo leaves
+        /// FilePermissions null.
         /// </summary>
         public GetFilePermissionsResponseWrapper(GetFilePermissionsResponse gfpr)
             : base(gfpr.err)
         {
             FileDetails fileDetails = gfpr.fo;
+            if (fileDetails == null)
+                return;
             _permissions = new JalraNia.RemoteCommunication.FilePermissions
             {
                 GroupName = fileDetails.gn,
