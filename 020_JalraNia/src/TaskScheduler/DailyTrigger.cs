@@ -34,7 +34,7 @@ namespace JalraNia.TaskScheduler
             return new DailyTrigger()
             {
                 BeginTime = this.BeginTime,
-                RepeatInterval = this.RepeatInterval.CloneRepeatInterval(),
+                RepeatInterval = this.RepeatInterval != null ? this.RepeatInterval.CloneRepeatInterval() : null,
                 DBBackupOptions = this.DBBackupOptions != null ? (DBBackupOptions)this.DBBackupOptions.Clone() : null,
                 DaysInterval = this.DaysInterval,
             };
