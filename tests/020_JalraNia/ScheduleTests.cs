@@ -89,15 +89,7 @@ namespace Tests.Schedules
                 Trigger copy = trigger.CloneTrigger();
                 Assert.NotSame(trigger, copy);
                 Assert.Equal(trigger.Type, copy.Type);
-                if (trigger is MonthlyTrigger)
-                {
-                    // Days of the month are compared by reference, so a clone with its own array differs.
-                    Assert.NotEqual(trigger, copy);
-                }
-                else
-                {
-                    Assert.Equal(trigger, copy);
-                }
+                Assert.Equal(trigger, copy);
             }
 
             Assert.NotEqual(triggers[0], new DailyTrigger { RepeatInterval = window, BeginTime = TimeSpan.FromHours(3), DaysInterval = 2 });

@@ -63,12 +63,49 @@ namespace JalraNia.TaskScheduler
         private static EqualityHelper<MonthlyTrigger>.EqualityHelperComparer<MonthlyTrigger> equalityHelperForMonthlyTrigger;
 
         /// <summary>
-        /// Compares array references, not contents, so two separately built arrays with the same
-        /// flags count as different.
+        /// Compares array contents, so two separately built arrays with the same
+        /// flags count as equal.
         /// </summary>
         private static bool EqualsForMonthlyTrigger(MonthlyTrigger lhs, MonthlyTrigger rhs)
         {
-            return lhs.DaysOfMonth == rhs.DaysOfMonth;
+            return MonthlyTrigger.DaysEqual(lhs.DaysOfMonth, rhs.DaysOfMonth);
+        }
+
+        private static bool DaysEqual(bool[] a, bool[] b)
+        {
+            if (a == b)
+            {
+                return true;
+            }
+            if (a == null || b == null || a.Length != b.Length)
+            {
+                return false;
+            }
+            for (int i = 0; i < a.Length; i++)
+            {
+                if (a[i] != b[i])
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        private static int DaysHash(bool[] days)
+        {
+            if (days == null)
+            {
+                return 0;
+            }
+            unchecked
+            {
+                int hash = days.Length;
+                for (int i = 0; i < days.Length; i++)
+                {
+                    hash = hash * 31 + (days[i] ? 1 : 0);
+                }
+                return hash;
+            }
         }
 
         public override bool Equals(object obj)
@@ -81,14 +118,14 @@ namespace JalraNia.TaskScheduler
         }
 
         /// <summary>
-        /// The array enters the hash as an object, in step with the reference comparison in Equals.
+        /// The array enters the hash by its contents, in step with the content comparison in Equals.
         /// </summary>
         public override int GetHashCode()
         {
             return EqualityHelper<MonthlyTrigger>.GetHashCode(new object[]
             {
                 base.GetHashCode(),
-                this.DaysOfMonth
+                MonthlyTrigger.DaysHash(this.DaysOfMonth)
             });
         }
     }
