@@ -123,10 +123,9 @@ namespace WelvoDor.DBHelpers
 
         internal static void PrepareUpdateRemotePathCommand(SQLiteCommand command)
         {
-            // Replace substitutes every occurrence of @OldPath anywhere in the string, not only
-            // the leading prefix, so a path that repeats the old segment further down is rewritten
-            // there as well.
-            command.CommandText = "UPDATE `Files` SET `RemotePath` = Replace(`RemotePath`, @OldPath, @NewPath) " +
+            // Only the leading @OldPath prefix is swapped for @NewPath; the rest of the path,
+            // including any later repeat of the old segment, is kept as it is.
+            command.CommandText = "UPDATE `Files` SET `RemotePath` = @NewPath || substr(`RemotePath`, length(@OldPath) + 1) " +
                                   " WHERE `RemotePath` LIKE @OldPathWithEndMark OR `RemotePath` = @OldPath ";
 
             command.Parameters.Add("@OldPath", System.Data.DbType.String);
