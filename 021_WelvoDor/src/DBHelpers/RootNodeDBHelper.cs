@@ -267,7 +267,7 @@ namespace WelvoDor.DBHelpers
 
         internal static void PrepareUpdateRemotePathCommand(SQLiteCommand command)
         {
-            command.CommandText = "UPDATE `RootNodes` SET `RemotePath` = Replace(`RemotePath`, @OldPath, @NewPath) " +
+            command.CommandText = "UPDATE `RootNodes` SET `RemotePath` = @NewPath || substr(`RemotePath`, length(@OldPath) + 1) " +
                                   " WHERE `RemotePath` LIKE @OldPathWithEndMark OR `RemotePath` = @OldPath ";
 
             command.Parameters.Add("@OldPath", System.Data.DbType.String);
