@@ -86,9 +86,12 @@ namespace WelvoDor.DataElements
 
         public IEnumerable<ISynchronizedElement>TryGetChildElements(IBardVisualRemotePath parentPath)
         {
-            // With caching off this yields nothing at all; there is no database fallback here.
-            if (!_dontCacheElements){
-                foreach (ISynchronizedElement element in _cacheByRemote.Values)
+            // With caching off the elements below the parent are read from the database.
+            IEnumerable<ISynchronizedElement> candidates = _dontCacheElements
+                ? (IEnumerable<ISynchronizedElement>)_database.GetAllElementBelow(parentPath)
+                : _cacheByRemote.Values;
+            {
+                foreach (ISynchronizedElement element in candidates)
                 {
                     IBardVisualRemotePath candidatePath = element.RemotePath;
                     // Direct children only: with parent a/b, a/b/c passes (3 - 2 = 1) but a/b/c/d
