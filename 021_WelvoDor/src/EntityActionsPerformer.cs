@@ -2171,11 +2171,11 @@ namespace WelvoDor
                 };
 
                 // The insert runs on a fresh context created on the same connection. Entities
-                // loaded earlier stay attached to the old context, and the lock taken above is on
-                // that old context.
-                _synchEntities = new SynchEntities(_entityConnection);
-                _synchEntities.AddToCredentials(newRecord);
-                Save();
+                // loaded earlier stay attached to the shared context, which is also the lock
+                // object taken above.
+                var insertContext = new SynchEntities(_entityConnection);
+                insertContext.AddToCredentials(newRecord);
+                insertContext.SaveChanges();
 
                 data.Id = newRecord.ID;
 
