@@ -485,10 +485,9 @@ namespace WelvoDor
             // depths.
             var localI = rootNode.LocalPath.PathElements.Length;
             var remoteI = rootNode.TargetRemotePath.PathElements.Length;
-            // The loop is bounded by the local depth alone. The remote index is read at the same
-            // offset, so it relies on the remote path being at least as deep below its ancestor as
-            // the local one is.
-            while (localI < thisNode.LocalPath.PathElements.Length)
+            // The loop is bounded by both depths. The child is valid only if both paths end
+            // together, so the parts below the ancestors have the same number of elements.
+            while (localI < thisNode.LocalPath.PathElements.Length && remoteI < thisNode.TargetRemotePath.PathElements.Length)
             {
                 // Elements are compared with string !=, which is ordinal and case-sensitive. A
                 // child whose local and remote names differ only by letter case is rejected.
@@ -497,7 +496,7 @@ namespace WelvoDor
                 localI++;
                 remoteI++;
             }
-            return true;
+            return localI == thisNode.LocalPath.PathElements.Length && remoteI == thisNode.TargetRemotePath.PathElements.Length;
         }
 
         /// <summary>
