@@ -147,8 +147,13 @@ namespace WelvoDor
             
             // The local tail below the parent must repeat the remote tail element by element. For
             // example, parent local C:\Data with remote /Backup, and child local C:\Data\A\B,
-            // needs child remote /Backup/A/B. Assumes the remote path has at least as many
-            // elements as the local path. A shorter remote path throws IndexOutOfRangeException.
+            // needs child remote /Backup/A/B. Tails of different lengths are not valid children.
+            if (this.LocalPath.PathElements.Length - iParent !=
+                this.TargetRemotePath.PathElements.Length - iRemoteParent)
+            {
+                return false;
+            }
+
             while (iParent < this.LocalPath.PathElements.Length)
             {
                 if (this.LocalPath.PathElements[iParent] !=
