@@ -91,7 +91,12 @@ sealed class ChunkDownloadSession : RSyncConnectionBase, IGetFileChunkRSyncSessi
             currentPosition += size;
 
             var result = new byte[size];
-            var len = readStream.Read(result, 0, (int)size);
+            var len = 0;
+            int read;
+            while (len < size && (read = readStream.Read(result, len, (int)size - len)) > 0)
+            {
+                len += read;
+            }
             if (len != size)
             {
                 // A short read, normally the last chunk, is trimmed so that the array length
