@@ -65,7 +65,10 @@ namespace LorvaRex.EventServer
 				{
 					// The status code is read from ex.Response, which is null for errors with no
 					// HTTP response, such as a timeout or a refused connection.
-					switch (((HttpWebResponse)ex.Response).StatusCode)
+					var errorResponse = ex.Response as HttpWebResponse;
+					if (errorResponse == null)
+						throw;
+					switch (errorResponse.StatusCode)
 					{
 						case HttpStatusCode.Unauthorized:
 							Logger.WriteText("Request failed with HTTP error code 'Not authenticated (401)'. Renewing local session, please wait.");
