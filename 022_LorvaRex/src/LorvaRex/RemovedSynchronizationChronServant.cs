@@ -110,10 +110,11 @@ namespace LorvaRex
 			catch (ConnectionLostException)
 			{
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
 				foreach (ChangedLocalizationPair item3 in collection)
 					item3.SubtreeHandle.Dispose();
+				HandleException(ex);
 			}
 		}
 
