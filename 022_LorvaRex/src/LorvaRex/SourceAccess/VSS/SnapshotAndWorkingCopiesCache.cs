@@ -84,9 +84,12 @@ namespace LorvaRex.SourceAccess.VSS
 
         public void SaveBackupComponentsFromGarbageCollection(Guid snapshot, IVssBackupComponents components)
         {
-            // This runs outside the storage lock, and adding a snapshot Guid already present
+            // This runs inside the storage lock, and adding a snapshot Guid already present
             // throws.
-            _componentsHeap.Add(snapshot, components);
+            _storage.ExclusivelyForStorageOrCacheVoid(delegate()
+            {
+                _componentsHeap.Add(snapshot, components);
+            });
         }
 
         public void DoOnAllIBardSnapshots(ActionOnIBardSnapshot action)
