@@ -117,7 +117,12 @@ namespace LorvaRex.SourceAccess.WindowsNetworkConnections {
         }
 
         public DateTime GetLastWriteTime(IBardLocalPath element) {
-            return GetInfo(element).LastWriteTime;
+            var info = GetInfo(element);
+            if (info == null) {
+                var notFound = new FileNotFoundException("The path does not exist.", element.FullPath);
+                throw new SourceAccessException(element, notFound.Message, notFound);
+            }
+            return info.LastWriteTime;
         }
 
         /// <summary>
