@@ -127,11 +127,14 @@ namespace LorvaRex.SourceAccess.WindowsNetworkConnections
                 throw new FileNotFoundException(string.Format(Resource.SMB_NotFoundPath, share.GetShareName()));
             }
 
-            // After the recursive retry returns normally, this still throws access denied.
+            // Only the retry's own failure throws access denied.
             if (error == 5 || error == 1326) // access denied to root path
             {
                 if (firstAttempt)
+                {
                     EstabilishConnection(false, share, credentials);
+                    return;
+                }
                 throw new UnauthorizedAccessException(string.Format(Resource.SMB_AccessDenied, share.GetShareName(), error));
             }
 
@@ -286,6 +289,10 @@ namespace LorvaRex.SourceAccess.WindowsNetworkConnections
             {
                 DisableImpersonation();
             }
+            else if (_impersonated)
+                return;
+            else
+                DisableImpersonation();
             _activeConnectionCredentials = newCredentials;
 
 
@@ -345,6 +352,8 @@ namespace LorvaRex.SourceAccess.WindowsNetworkConnections
                         }
                         // Wait releases the lock, so EnqueueTask can add work meanwhile; a pulse
                         // from StopThread also wakes it.
+                        if (_terminateQueue.WaitOne(0))
+                            break;
                         System.Threading.Monitor.Wait(this._queueSync); // Wait until a task is added to the queue
                     }
                     finally
