@@ -138,9 +138,9 @@ namespace LorvaRex.SourceAccess.WindowsNetworkConnections {
                 _position = nextPosition;
             }
             else if (origin == SeekOrigin.End) {
-                // End is taken as length minus 1 plus offset, so Seek(0, End) on a 10-byte file
-                // gives position 9, not 10.
-                long nextPosition = _lenght - 1 + offset;
+                // End is taken as length plus offset, so Seek(0, End) on a 10-byte file
+                // gives position 10.
+                long nextPosition = _lenght + offset;
                 if (nextPosition < 0) {
                     throw new IOException("Seeking before stream origin");
                 }
