@@ -475,7 +475,7 @@ namespace LorvaRex.TransferTasks
             else
             {
                 SynchronizationDatabase.UpdateModificationDate(LocalPath, DateTime.MinValue, dbLock);
-                SynchronizationDatabase.UpdateTransferStatus(RemotePath, existingElement.LastTransferStatus & LastTransferStatus.Failed, dbLock);
+                SynchronizationDatabase.UpdateTransferStatus(RemotePath, existingElement.LastTransferStatus | LastTransferStatus.Failed, dbLock);
             }
         }
 
