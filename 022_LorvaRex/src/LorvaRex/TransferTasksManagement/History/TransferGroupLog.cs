@@ -393,10 +393,10 @@ namespace LorvaRex.TransferTasksManagement.History
 
 						while (xReader.Read())
 						{
-							// Only info, error and fatal elements are examined. Other element
+							// Only info, done, error and fatal elements are examined. Other element
 							// types still count per path only through the last entry seen for that
 							// path.
-							if (xReader.Name != "info" && xReader.Name != "error" && xReader.Name != "fatal")
+							if (xReader.Name != "info" && xReader.Name != "done" && xReader.Name != "error" && xReader.Name != "fatal")
 								continue;
 
 							var type = xReader.Name;
