@@ -101,7 +101,7 @@ namespace LorvaRex
 
         /// <summary>
         /// Runs one task in a private download session and returns it to the caller. The handler
-        /// resumes that session with a normal result once the task's first update carries a final
+        /// resumes that session with a normal result once an update of the task carries a final
         /// status.
         /// </summary>
         public ITransferSession ExecuteTaskImmediately(ITransferTask transferTask)
@@ -112,17 +112,18 @@ namespace LorvaRex
 
             EventHandler<TransferTaskUpdatedEventArgs> sessionStopper = (sender, args) => {
                                                  var status = args.Task.Status;
-                                                 // Only the first update is acted on. If that update
-                                                 // is not Completed, Skipped or Failed, later final
-                                                 // updates do not resume the session.
+                                                 // Only the first update that is Completed, Skipped or
+                                                 // Failed resumes the session; later updates are ignored.
                                                  if (sessionStopped)
                                                      return;
 
-                                                 sessionStopped = true;
                                                  if (status == TransferStatus.Completed ||
                                                      status == TransferStatus.Skipped ||
                                                      status == TransferStatus.Failed)
+                                                 {
+                                                     sessionStopped = true;
                                                      result.ResumeWithReason(SessionResult.Normal);
+                                                 }
                                              };
 
             // The handler is attached before the task is added and the session started, so no
