@@ -184,7 +184,10 @@ sealed class OverwriteAwareUploadTask : BaseUploadTransferTask
 
             using (var fileReadStream = System.IO.File.OpenRead(_localElement.LocalPath.FullPath))
             {
-                hash = md5.ComputeHash(fileReadStream);
+                lock (md5)
+                {
+                    hash = md5.ComputeHash(fileReadStream);
+                }
             }
         }
         else
