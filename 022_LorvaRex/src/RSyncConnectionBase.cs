@@ -93,7 +93,7 @@ abstract partial class RSyncConnectionBase : ITransferRate, INetworkSession, IDi
             try {
                 new OperationSuccessfulPackage(m_PackageStream.ReadPackage());
             } catch (ErrorPackageRecievedException) {
-                return false;
+                throw;
             }
 
             return true;
@@ -370,6 +370,8 @@ abstract partial class RSyncConnectionBase : ITransferRate, INetworkSession, IDi
                 m_PackageStream.SendPackage(new SessionAuthenticationDataPackage(sessionMaintainer.LocalSessionId));
 
                 new OperationSuccessfulPackage(m_PackageStream.ReadPackage());
+            } else {
+                throw;
             }
         }
 
