@@ -25,7 +25,8 @@ sealed class SharedByMeJsonConverter : JsonConverter {
   }
   public override object ReadJson(JsonReader reader, System.Type objectType, object existingValue, JsonSerializer serializer) {
     var jsonObject = JObject.Load(reader);
-    var sharedByMe = jsonObject.SelectToken(Resources.LS_COLLECTION).ToObject<LorvaRex.EventServer.Responses.SharedByMeData>();
+    var sharedByMeToken = jsonObject.SelectToken(Resources.LS_COLLECTION);
+    var sharedByMe = sharedByMeToken != null ? sharedByMeToken.ToObject<LorvaRex.EventServer.Responses.SharedByMeData>() : null;
     var result = new List<IRemoteFileData>();
     // A missing collection yields an empty list rather than null.
     if (sharedByMe != null) {
