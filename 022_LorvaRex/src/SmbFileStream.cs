@@ -156,7 +156,7 @@ internal sealed class SmbFileStream : Stream
         }
         else if (origin == System.IO.SeekOrigin.End)
         {
-            long l = _filelength - 1 + offset;
+            long l = _filelength + offset;
             if (l < 0)
             {
                 throw new IOException(Resources.ExceptionCodes.Err_1084486931);
