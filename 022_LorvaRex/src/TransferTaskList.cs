@@ -6,7 +6,7 @@ using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 using JalraNia.HighLevelLogic.GUI;
 
 /// <summary>
-/// Every access to the task list goes through one lock object, except enumeration.
+/// Every access to the task list goes through one lock object; enumeration uses a snapshot taken under it.
 /// </summary>
 internal sealed class TransferTaskList : MarshalByRefObject, IEnumerable<ITransferTask>, ITransferTasksList, IEnumerable, IDisposable
 {
@@ -63,16 +63,19 @@ internal sealed class TransferTaskList : MarshalByRefObject, IEnumerable<ITransf
     }
 
     /// <summary>
-    /// Enumeration is not locked, so adding tasks while iterating throws InvalidOperationException.
+    /// Enumeration uses a snapshot taken under the lock, so tasks added while iterating are not seen.
     /// </summary>
     public IEnumerator<ITransferTask> GetEnumerator()
     {
-        return _tasksList.GetEnumerator();
+        lock (_lockTransfersObject)
+        {
+            return new List<ITransferTask>(_tasksList).GetEnumerator();
+        }
     }
 
     IEnumerator IEnumerable.GetEnumerator()
     {
-        return _tasksList.GetEnumerator();
+        return GetEnumerator();
     }
 
     public void Dispose()
