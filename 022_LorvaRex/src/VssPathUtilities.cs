@@ -67,7 +67,7 @@ static class VssPathUtilities
 
     public static string EnsureTrailingBackslash(string path)
     {
-        if (path.EndsWith("\\"))
+        if (!path.EndsWith("\\"))
         {
             return path + "\\";
         }
