@@ -26,6 +26,9 @@ namespace RSyncLib.Actions
             if (receiver == null)
                 throw new ArgumentException("Argument is not an RSyncSender");
 
+            if (!result.IsCompleted)
+                result.AsyncWaitHandle.WaitOne();
+
             if (receiver.Error != null)
                 throw receiver.Error;
         }
