@@ -18,7 +18,7 @@ namespace ThemesCommon.UserControls
             (d as WorkspacePane).Header = e.NewValue as string;
         }
 
-        public string Header { get; set; }
+        public string Header { get { return (string)GetValue(HeaderProperty); } set { SetValue(HeaderProperty, value); } }
 
         public static readonly DependencyProperty SubHeaderProperty =
             DependencyProperty.Register("SubHeader", typeof(string), typeof(WorkspacePane), new PropertyMetadata(String.Empty));
@@ -28,6 +28,6 @@ namespace ThemesCommon.UserControls
             (d as WorkspacePane).SubHeader = e.NewValue as string;
         }
 
-        public string SubHeader { get; set; }
+        public string SubHeader { get { return (string)GetValue(SubHeaderProperty); } set { SetValue(SubHeaderProperty, value); } }
     }
 }
