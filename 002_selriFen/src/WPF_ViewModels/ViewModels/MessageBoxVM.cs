@@ -637,7 +637,9 @@ namespace selriFen.WPF_ViewModels.ViewModels
                 {
                     System.Windows.Input.ICommand command = new WPF_ViewModels.Utils.RelayCommand(delegate(Object param)
                     {
-                        System.Windows.Clipboard.SetText(_linksService.LinkUrls.HelpURL);
+                        var linkUrls = _linksService.LinkUrls;
+                        if (linkUrls != null)
+                            System.Windows.Clipboard.SetText(linkUrls.HelpURL);
                     });
 
                     return command;
