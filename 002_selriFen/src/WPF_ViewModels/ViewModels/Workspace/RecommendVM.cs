@@ -38,7 +38,8 @@ namespace selriFen.WPF_ViewModels.ViewModels.Workspace
             // directly.
             LongBindingSet.RegisterPropertyToLoad("InfoURL", () =>
                 {
-                    return ModelContainer.Resolve<LinksService>().LinkUrls.InvitationInfoURL;
+                    var linkUrls = ModelContainer.Resolve<LinksService>().LinkUrls;
+                    return linkUrls == null ? null : linkUrls.InvitationInfoURL;
                 }, true);
 
 
