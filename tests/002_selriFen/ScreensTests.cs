@@ -142,6 +142,35 @@ namespace Tests.Screens
         }
 
         [Fact]
+        public void DataTabAsksBeforeDeletingAFileWithANonEmptyFolder()
+        {
+            // A plain file first, then a folder holding a file: the folder calls for confirmation.
+            var queries = new Mock<IUserQueriesFacade>();
+            var actions = new Mock<IUserActionsFacade>();
+            var gui = new Mock<IGuiProvider>();
+            var filePath = new InternalPath(new ulong[] { 5, 7 });
+            var folderPath = new InternalPath(new ulong[] { 5, 8 });
+            var fileHandle = new Mock<IFileSystemHandle>();
+            fileHandle.Setup(h => h.GetInternalPath()).Returns(filePath);
+            fileHandle.Setup(h => h.GetElement()).Returns(Mock.Of<IFile>(f => f.Name == "a.txt"));
+            var folder = Mock.Of<IDirectory>(d => d.Name == "docs" && d.Files == new List<IFile> { Mock.Of<IFile>() } && d.Subdirectories == new List<IDirectory>());
+            var folderHandle = new Mock<IFileSystemHandle>();
+            folderHandle.Setup(h => h.GetInternalPath()).Returns(folderPath);
+            folderHandle.Setup(h => h.GetElement()).Returns(folder);
+            folderHandle.Setup(h => h.GetContents()).Returns(folder);
+            queries.Setup(q => q.ObtainFileSystemHandle(filePath)).Returns(fileHandle.Object);
+            queries.Setup(q => q.ObtainFileSystemHandle(folderPath)).Returns(folderHandle.Object);
+            gui.Setup(g => g.ShowYesNoDialog(It.IsAny<string>())).Returns(YesNoDialogResult.No);
+
+            RemoteFileCommands commands = null;
+            commands = new RemoteFileCommands(null, null, actions.Object, queries.Object, gui.Object, p => commands.AlwaysCanExecuteDescriptor);
+            commands[RemoteFileCommandTag.Delete].Execute(new List<InternalPath> { filePath, folderPath }, false);
+
+            gui.Verify(g => g.ShowYesNoDialog(It.IsAny<string>()), Times.Once());
+            actions.Verify(a => a.DeleteFromIBard(It.IsAny<FolderChildrenIdsGroup>(), It.IsAny<GuiProviderContext>()), Times.Never());
+        }
+
+        [Fact]
         public void RecommendTabOpensBeforeItsPageAndIsLoadedOncePageHasLoaded()
         {
             // The tab's browser reports its page (IsWebLoaded) on the UI thread only after the open has returned.
