@@ -386,6 +386,25 @@ namespace Tests.Screens
         }
 
         [Fact]
+        public void SchedulesTabRemovingAScheduleMovesItsDatabaseTaskToTheServerSchedule()
+        {
+            var nightly = Mock.Of<IScheduleDescriptor>(d => d.ProfileId == 9 && d.Name == "Nightly");
+            var server = Mock.Of<IDatabaseServerTask>(t => t.Server == "SQL01" && t.ScheduleId == 9);
+            var database = Mock.Of<IDatabaseBackupTask>(t => t.Server == "SQL01" && t.ScheduleId == 9);
+            _facade.Setup(f => f.ScheduleFacade.GetSchedulesDescriptors()).Returns(new[] { nightly });
+            _facade.Setup(f => f.SQLServerBackup.BackupConfiguration.GetAllServerTasks()).Returns(new List<IDatabaseServerTask> { server });
+            _facade.Setup(f => f.SQLServerBackup.BackupConfiguration.GetAllTasksFromServer("SQL01")).Returns(new List<IDatabaseBackupTask> { database });
+            SchedulesService schedules = ModelContainer.RegisterService<SchedulesService, SchedulesService>();
+            schedules.Open();
+
+            schedules.Remove(nightly);
+
+            // Schedule id 0: the database follows its server task, which takes the default schedule.
+            _facade.Verify(f => f.ScheduleFacade.SetScheduleForTask(database, 0, It.IsAny<bool>()), Times.Once());
+            Assert.DoesNotContain(nightly, schedules.AllSchedules);
+        }
+
+        [Fact]
         public void TaskListEditOnAServerRowOpensItsSettingsWindowWhoseOkSavesTheServerTask()
         {
             // A SQL Server task with one database, as the service keeps them; the tab lists them after
