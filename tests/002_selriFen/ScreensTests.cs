@@ -200,6 +200,7 @@ namespace Tests.Screens
             connection.Open();
             // A stored limit under the slider's floor was raised to 16 on opening.
             Assert.Equal(16, profile.UploadLimit);
+            Assert.Equal(128, profile.DownloadLimit);
 
             connection.UploadLimitLevel = 6;
             connection.IsDownloadLimitDisabled = true;
