@@ -211,6 +211,18 @@ namespace Tests.Screens
         }
 
         [Fact]
+        public void ProxyTabCanCancelAndRestoreAfterOpening()
+        {
+            var administrator = new Mock<IServiceAdministrator> { DefaultValue = DefaultValue.Mock };
+            var proxy = new ProxySettingsVM();
+            proxy.Inject(administrator.Object, null);
+            proxy.Open();
+
+            Assert.True(proxy.CancelCommand.CanExecute(null));
+            Assert.True(proxy.RestoreSettingsCommand.CanExecute(null));
+        }
+
+        [Fact]
         public void SettingsTabSavesTheOtherSettingsButNotAComputerNameItMarksInvalid()
         {
             // The tab reads the name in the background: held until the tab has opened, that read
