@@ -48,7 +48,7 @@ namespace JalraNia.TaskScheduler
             Array.Copy(this.DaysOfMonth, array, this.DaysOfMonth.Length);
             return new MonthlyTrigger
             {
-                RepeatInterval = this.RepeatInterval.CloneRepeatInterval(),
+                RepeatInterval = this.RepeatInterval != null ? this.RepeatInterval.CloneRepeatInterval() : null,
                 DBBackupOptions = ((this.DBBackupOptions != null) ? ((DBBackupOptions)this.DBBackupOptions.Clone()) : null),
                 BeginTime = base.BeginTime,
                 DaysOfMonth = array
