@@ -43,14 +43,14 @@ namespace JalraNia.TaskScheduler
         }
 
         /// <summary>
-        /// Copies IdleTime and clones the repeat window and backup options; only the backup options
-        /// are checked for null.
+        /// Copies IdleTime and clones the repeat window and backup options; a missing one stays
+        /// null.
         /// </summary>
         public override Trigger CloneTrigger()
         {
             return new OnIdleTrigger
             {
-                RepeatInterval = this.RepeatInterval.CloneRepeatInterval(),
+                RepeatInterval = this.RepeatInterval != null ? this.RepeatInterval.CloneRepeatInterval() : null,
                 DBBackupOptions = ((this.DBBackupOptions != null) ? ((DBBackupOptions)this.DBBackupOptions.Clone()) : null),
                 IdleTime = this.IdleTime
             };
