@@ -409,7 +409,7 @@ namespace JalraNia.TaskScheduler
         {
             return new WeeklyTrigger
                        {
-                           RepeatInterval = this.RepeatInterval.CloneRepeatInterval(),
+                           RepeatInterval = this.RepeatInterval != null ? this.RepeatInterval.CloneRepeatInterval() : null,
                            DBBackupOptions = this.DBBackupOptions != null ? (DBBackupOptions)this.DBBackupOptions.Clone() : null,
                            BeginTime = this.BeginTime,
                            WeekDays = this.WeekDays,
