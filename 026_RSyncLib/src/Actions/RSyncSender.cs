@@ -27,6 +27,9 @@ namespace RSyncLib.Actions
             if (localWorker == null)
                 throw new ArgumentException("Argument is not an RSyncSender");
 
+            if (!result.IsCompleted)
+                result.AsyncWaitHandle.WaitOne();
+
             if (localWorker.Error != null)
                 throw localWorker.Error;
 
