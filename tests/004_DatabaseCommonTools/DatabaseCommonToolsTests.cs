@@ -92,6 +92,26 @@ namespace Tests.DatabaseCommonTools
         }
 
         [Fact]
+        public void UpgradeGoesOnWithTheStepsAfterOneThatMeetsAnExistingTable()
+        {
+            var provider = Provider();
+            SQLiteConnection.CreateFile(_path);
+            using (var helper = provider.GetConnectionHelper())
+            using (var command = helper.Connection.CreateCommand())
+            {
+                command.CommandText = "CREATE TABLE T1 ( ID INTEGER ); CREATE TABLE T2 ( ID INTEGER )";
+                command.ExecuteNonQuery();
+            }
+            var handle = new LocalDatabaseCreationHandle(new LockableDatabase(), _path, 1);
+            var creator = new SQLiteScriptDatabaseCreator(provider, handle) { MostCurrentDatabaseVersion = 2 };
+            creator.AddModuleUpgradingToVersion(2, "CREATE TABLE T2 ( ID INTEGER )");
+            creator.AddModuleUpgradingToVersion(2, "CREATE TABLE T3 ( ID INTEGER )");
+            creator.PrepareDatabase();
+            Assert.Equal(2, handle.PreparedDatabaseVersion);
+            Assert.Equal(new[] { "T1", "T2", "T3" }, Tables(provider));
+        }
+
+        [Fact]
         public void BuildersBindValuesAsParameters()
         {
             var provider = Provider();
