@@ -178,6 +178,7 @@ namespace ElriDor
         {
             ServiceFacade sf;
             lock (_logonPendingLock)
+            lock (_loggedFacadesLock)
             {
                 sf = _loggedFacades.FirstOrDefault(sf1 => sf1.HasInteractiveGui(new GuiProviderContext(sid)));
             }
