@@ -812,7 +812,7 @@ namespace ElriDor.GuiCommunication
         /// </summary>
         public bool HasInteractiveGui(GuiProviderContext context)
         {
-            foreach (IGuiProvider guiProvider in _currentGuiProvider)
+            foreach (IGuiProvider guiProvider in _currentGuiProvider.ToList())
             {
                 try
                 {
