@@ -258,7 +258,7 @@ namespace ElriDor.GuiCommunication
             // The decision is read once so that the logged answer and the returned answer are the
             // same value.
             var result = autoDecisionProperties.RemoveFromIBard;
-            DoMessageAdded(new MessageAddedEventArgs(new CollectedError(string.Format(Language.Resource.ADP_AutoDecisionNotEnoughSpace,
+            DoMessageAdded(new MessageAddedEventArgs(new CollectedError(string.Format(Language.Resource.ADP_AutoDecisionQuery, Language.Resource.WFGP_ConfirmDeleteFiles,
                 (result == YesNoDialogResult.Yes ? Language.Resource.Yes : Language.Resource.No)))));
             return result;
         }
