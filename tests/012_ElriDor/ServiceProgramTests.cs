@@ -212,6 +212,17 @@ namespace Tests.ServiceProgram
         {
             Assert.Throws<InvalidOperationException>(() => NewHandle().EndAuthentication());
         }
+
+        [Fact]
+        public void ApiLogOnToAnAccountNobodyIsLoggedOnToFails()
+        {
+            var profiles = new IB24Profiles(Path.Combine(_dir, "profiles"));
+            var administrator = new ElriDorAdministrator(profiles, new ProfilesMappingManager(profiles, _dir), false);
+            var api = new MainApiService(administrator, new TrustedApplicationsManager(Path.Combine(_dir, "trustedApps.xml"), administrator), null);
+
+            Assert.False(api.LogOn("anna@example.com"));
+            Assert.False(api.IsLogged);
+        }
     }
 
     public class AutoLogonTests : IDisposable
