@@ -225,6 +225,33 @@ namespace Tests.ServiceProgram
         }
     }
 
+    public class ProfilesMigrationTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "galraRix-migration-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        [Fact]
+        public void MovedProfileFolderKeepsItsSubfolders()
+        {
+            string source = Path.Combine(_dir, "old"), dest = Path.Combine(_dir, "new");
+            Directory.CreateDirectory(Path.Combine(source, "profile", "cache"));
+            Directory.CreateDirectory(dest);
+            File.WriteAllText(Path.Combine(source, "profile", "synch.dat"), "db");
+            File.WriteAllText(Path.Combine(source, "profile", "cache", "item"), "kept");
+
+            typeof(ProfilesMigration).GetMethod("MoveIBardContents", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new ProfilesMigration(dest, null), new object[] { source, dest });
+
+            Assert.Equal("db", File.ReadAllText(Path.Combine(dest, "profile", "synch.dat")));
+            Assert.Equal("kept", File.ReadAllText(Path.Combine(dest, "profile", "cache", "item")));
+            Assert.False(Directory.Exists(Path.Combine(source, "profile")));
+        }
+    }
+
     public class AutoLogonTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "galraRix-autologon-" + Guid.NewGuid().ToString("N"));
