@@ -76,6 +76,9 @@ internal sealed class FilePathResolver : IDisposable {
                 Int32 status = NativeMethods.NtCreateFile(out handle, FileAccess.Read, ref attributes, ref block, ref allocSize, 0x00000000,
                     FileShare.ReadWrite, 0x00000001, 0x00002000 | 0x00004000, IntPtr.Zero, 0x00000000);
                 if (status != 0) {
+                    Marshal.FreeHGlobal(buffer);
+                    Marshal.FreeHGlobal(fileRoot);
+                    Marshal.FreeHGlobal(attributesPtr);
                     this._memoryCache.Add(reference, null);
                     this._timeToLive.Add(reference, 1);
                     outputStringCache = null;
