@@ -53,7 +53,14 @@ namespace JalraNia.HighLevelLogic.ErrorHandling
             {
                 var currentHandler = (ErrorProcedure<T>)_handlers[typeof(T)];
                 // The new handler is combined with the existing one, and the new one runs first.
-                newHandler += currentHandler;
+                if (newHandler.GetType() != currentHandler.GetType())
+                {
+                    newHandler = Normalize(newHandler) + Normalize(currentHandler);
+                }
+                else
+                {
+                    newHandler += currentHandler;
+                }
             }
             _handlers[typeof(T)] = newHandler;
         }
@@ -66,7 +73,14 @@ namespace JalraNia.HighLevelLogic.ErrorHandling
                 var currentHandler = (ErrorProcedure<T>)_handlers[typeof(T)];
                 // Removing the last delegate removes the key, so HandleError falls back to the
                 // default procedure.
-                currentHandler -= handler;
+                if (handler.GetType() != currentHandler.GetType())
+                {
+                    currentHandler = Normalize(currentHandler) - Normalize(handler);
+                }
+                else
+                {
+                    currentHandler -= handler;
+                }
                 if (currentHandler == null)
                 {
                     _handlers.Remove(typeof(T));
@@ -131,6 +145,16 @@ namespace JalraNia.HighLevelLogic.ErrorHandling
 
         #endregion
         #region Private utility methods
+        private static ErrorProcedure<T> Normalize<T>(ErrorProcedure<T> handler) where T : BackgroundError
+        {
+            ErrorProcedure<T> result = null;
+            foreach (Delegate d in handler.GetInvocationList())
+            {
+                result += (ErrorProcedure<T>)Delegate.CreateDelegate(typeof(ErrorProcedure<T>), d.Target, d.Method);
+            }
+            return result;
+        }
+
         private void ThrowIfNull<T>(ErrorProcedure<T> handler) where T : BackgroundError
         {
             if (handler == null)
