@@ -406,7 +406,10 @@ namespace JalvoMex.PassiveObservers
 
                     lock (_watchersLock)
                     {
-                        changesWatcherPath = _watchers[changeObserver];
+                        if (!_watchers.TryGetValue(changeObserver, out changesWatcherPath))
+                        {
+                            continue;
+                        }
                     }
 
                     QuickFSTree changesTree = changeLists[changeObserver];
