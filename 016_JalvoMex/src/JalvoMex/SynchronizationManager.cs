@@ -188,7 +188,8 @@ namespace JalvoMex
             synchronizer.PathChanged += delegate(object sender, LocalPathEventArgs e)
             {
                 SyncJob job = m_Jobs.FindClosestEntry(e.LocalPath());
-                job.ReportOutcome(m_ChangeConverter.CreateSynchronizationWalker(e.LocalPath(), GuiProviderContext.InteractiveGui));
+                if (job != null)
+                    job.ReportOutcome(m_ChangeConverter.CreateSynchronizationWalker(e.LocalPath(), GuiProviderContext.InteractiveGui));
             };
             synchronizer.JobReleased += SynchronizerOnJobReleased;
             // Claiming moves a job from the worker to the claiming synchronizer.
