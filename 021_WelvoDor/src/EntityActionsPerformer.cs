@@ -2187,9 +2187,8 @@ namespace WelvoDor
         {
             lock(_synchEntities)
             {
-                // Same as the insert: the update uses a new context, so the record is read from
-                // the database and not from cached entities.
-                _synchEntities = new SynchEntities(_entityConnection);
+                // The update goes through the shared context, which is also the lock object taken
+                // above, so its cached entities see the new value.
                 var record = _synchEntities.Credentials.FirstOrDefault(x => x.ID == data.Id);
                 if(record == null)
                 {
