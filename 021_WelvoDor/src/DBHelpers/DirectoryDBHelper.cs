@@ -214,8 +214,8 @@ namespace WelvoDor.DBHelpers
         {
             // The WHERE clause picks the renamed folder itself (exact match) plus every row
             // matching @OldPathWithEndMark, which the caller supplies as a LIKE pattern. Example:
-            // Replace('/A/B/C', '/A/B', '/A/X') gives '/A/X/C'.
-            command.CommandText = "UPDATE `Directories` SET `RemotePath` = Replace(`RemotePath`, @OldPath, @NewPath) " +
+            // '/A/B/C' with old '/A/B' and new '/A/X' gives '/A/X/C'; only the leading prefix changes.
+            command.CommandText = "UPDATE `Directories` SET `RemotePath` = @NewPath || substr(`RemotePath`, length(@OldPath) + 1) " +
                 " WHERE `RemotePath` LIKE @OldPathWithEndMark OR `RemotePath` = @OldPath ";
             command.Parameters.Add("@OldPath", DbType.String);
             command.Parameters.Add("@NewPath", DbType.String);
@@ -226,7 +226,7 @@ namespace WelvoDor.DBHelpers
         {
             // Local paths are rewritten only on rows selected by their remote path, in the same
             // statement, so both columns of each row change together or not at all.
-            command.CommandText = "UPDATE `Directories` SET `RemotePath` = Replace(`RemotePath`, @OldPath, @NewPath), " +
+            command.CommandText = "UPDATE `Directories` SET `RemotePath` = @NewPath || substr(`RemotePath`, length(@OldPath) + 1), " +
                 " `LocalPath` = Replace(`LocalPath`, @OldLocalPath, @NewLocalPath) " +
                 " WHERE `RemotePath` LIKE @OldPathWithEndMark OR `RemotePath` = @OldPath ";
 
