@@ -138,7 +138,7 @@ namespace WelvoDor.DBHelpers
             // The local path is rewritten by Replace too, but rows are chosen only by remote path,
             // so local paths must move in step with the remote ones for the pair to stay
             // consistent.
-            command.CommandText = "UPDATE `Files` SET `RemotePath` = Replace(`RemotePath`, @OldPath, @NewPath), `LocalPath` = Replace(`LocalPath`, @OldLocalPath, @NewLocalPath) " +
+            command.CommandText = "UPDATE `Files` SET `RemotePath` = @NewPath || substr(`RemotePath`, length(@OldPath) + 1), `LocalPath` = Replace(`LocalPath`, @OldLocalPath, @NewLocalPath) " +
                                   " WHERE `RemotePath` LIKE @OldPathWithEndMark OR `RemotePath` = @OldPath ";
 
             command.Parameters.Add("@OldPath", System.Data.DbType.String);
