@@ -304,7 +304,7 @@ namespace WelvoDor.DBHelpers
         internal static void PrepareUpdateLocalPathAndRemotePathCommand(SQLiteCommand command)
         {
             // As Directories' command: rows chosen by remote path, both paths rewritten together.
-            command.CommandText = "UPDATE `RootNodes` SET `RemotePath` = Replace(`RemotePath`, @OldPath, @NewPath), " +
+            command.CommandText = "UPDATE `RootNodes` SET `RemotePath` = @NewPath || substr(`RemotePath`, length(@OldPath) + 1), " +
                 " `LocalPath` = Replace(`LocalPath`, @OldLocalPath, @NewLocalPath) " +
                 " WHERE `RemotePath` LIKE @OldPathWithEndMark OR `RemotePath` = @OldPath ";
 
