@@ -1880,9 +1880,8 @@ namespace WelvoDor
         private void ReplaceSubtreeRemotePaths(IBardVisualRemotePath oldRemotePath, IBardVisualRemotePath newRemotePath)
         {
             // The shared remote prefix is every remote path's common ancestor, so rewriting it
-            // would rename the whole database. The rewrite uses string.Replace, which swaps every
-            // occurrence of the old path text and not only the leading one. For example, with old
-            // "/a" and new "/b", "/a/x/a" becomes "/b/x/b".
+            // would rename the whole database. Only the leading old path text is swapped. For
+            // example, with old "/a" and new "/b", "/a/x/a" becomes "/b/x/a".
             if(oldRemotePath.FullPath == IBardVisualRemotePath.FullPrefix)
             {
                 throw new WrongRemotePathException(newRemotePath, "Updating remote path prefix to other path is forbidden!");
@@ -1891,15 +1890,15 @@ namespace WelvoDor
             var newPath = newRemotePath.FullPath;
             foreach(var file in GetSubtreeFiles(oldRemotePath))
             {
-                file.RemotePath = file.RemotePath.Replace(oldPath, newPath);
+                file.RemotePath = newPath + file.RemotePath.Substring(oldPath.Length);
             }
             foreach(var dir in GetSubtreeDirs(oldRemotePath))
             {
-                dir.RemotePath = dir.RemotePath.Replace(oldPath, newPath);
+                dir.RemotePath = newPath + dir.RemotePath.Substring(oldPath.Length);
             }
             foreach(var root in GetSubtreeRoots(oldRemotePath))
             {
-                root.RemotePath = root.RemotePath.Replace(oldPath, newPath);
+                root.RemotePath = newPath + root.RemotePath.Substring(oldPath.Length);
             }
         }
 
@@ -1918,13 +1917,13 @@ namespace WelvoDor
 
             foreach(var file in GetSubtreeFiles(oldRemotePath))
             {
-                file.RemotePath = file.RemotePath.Replace(oldPath, newPath);
+                file.RemotePath = newPath + file.RemotePath.Substring(oldPath.Length);
                 file.LocalPath = file.LocalPath.Replace(oldLocalPath.FullPath, newLocalPath.FullPath);
             }
 
             foreach(var dir in GetSubtreeDirs(oldRemotePath))
             {
-                dir.RemotePath = dir.RemotePath.Replace(oldPath, newPath);
+                dir.RemotePath = newPath + dir.RemotePath.Substring(oldPath.Length);
                 dir.LocalPath = dir.LocalPath.Replace(oldLocalPath.FullPath, newLocalPath.FullPath);
             }
         }
