@@ -225,6 +225,18 @@ namespace Tests.WebServices
         }
 
         [Fact]
+        public void PermissionsOfAMissingFileGiveTheServersError()
+        {
+            using (var server = new SoapStub(operation => new GetFilePermissionsResponse { Error = new IBardWSError { code = (int)ExceptionCode.FileNotFound } }))
+            {
+                var addressing = new ServersAddressing();
+                addressing.ConfigureAddresses(AddressName.ServiceAddress, new[] { server.Url });
+                // The error reply carries no permissions.
+                Assert.Throws<WebServiceFileNotFoundException>(() => NewConsumer(addressing, Fake<IIB24Profiles>.Of()).GetFilePermissions(5));
+            }
+        }
+
+        [Fact]
         public void RecycleBinIsAskedForAsASpecialFolder()
         {
             using (var server = new SoapStub(operation => new GetSpecialFolderResponse { err = Ok, file = new FileV2 { id = 9, n = "bin", f = true } }))
