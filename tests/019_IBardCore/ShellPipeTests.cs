@@ -209,6 +209,19 @@ namespace Tests.ShellPipes
         }
 
         [Fact]
+        public void GroupWithAnUnsynchronizedPathFirstIsMixed()
+        {
+            var queries = Fake<IUserQueriesFacade>.Of(new Dictionary<string, Func<object[], object>>
+            {
+                ["GetTwoWayStatus"] = a => TwoWayStatus.NotTwoWay,
+                ["IsSynchronized"] = a => ((IBardLocalPath)a[0]).FullPath.EndsWith("b.txt")
+            });
+            var handler = new LocalFilesIBardOperationsHandler(Fake<IGuiDispatcher>.Of(), Fake<ITaskManagementFacade>.Of(), queries,
+                Fake<IUserActionsFacade>.Of(), Fake<ISynchronizationDatabase>.Of(), null);
+            Assert.Equal(LocalFilesGroupIBardStatus.MixedSynchronizedAndNot, handler.CheckFilesGroupIBardStatus(new[] { "ftp://nas/Docs/a.txt", "ftp://nas/Docs/b.txt" }));
+        }
+
+        [Fact]
         public void ContextMenuCommandIsSplitIntoCommandAndPaths()
         {
             var asked = new List<string>();
