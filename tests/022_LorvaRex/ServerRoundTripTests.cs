@@ -352,6 +352,36 @@ namespace Tests.ServerRoundTrip
         }
 
         /// <summary>
+        /// A chunk larger than the part the server sends at once comes whole, so the chunks of a file
+        /// read in order give its bytes.
+        /// </summary>
+        [Fact]
+        public void ChunksLargerThanAServerPartGiveTheWholeFile()
+        {
+            Consumer consumer;
+            IServersAddressing addressing;
+            OnlineBackupFeed feed = NewFeed(out consumer, out addressing);
+            feed.LogOn(new PlainAuthCredentials("anna@example.com", Sid, "secret".ToCharArray()), null);
+            var connector = new ThrottledRSyncConnector(Sid, new CountingTcpClientFactory(), addressing, consumer);
+            var content = new byte[3 * 1024 * 1024];
+            new Random(5).NextBytes(content);
+            IAddRemoteAction add = Actions().CreateAddRegularFileRemoteAction(feed.GetRootDirectory().Id, "chunked.bin", DateTime.UtcNow, 0, false, "application/octet-stream",
+                new MemoryStream(content), new RemoteFileDescription(EncryptionType.NoEncryption, false, false));
+            connector.CreateIBardUploadRSyncSession().PerformAction(add);
+            var file = Mock.Of<JalraNia.FunctionalSubsystems.CachedFileSystem.IFile>(f => f.DatabaseId == add.Id && f.Size == content.Length && f.Encryption == EncryptionType.NoEncryption);
+            var handle = Mock.Of<JalraNia.FunctionalSubsystems.CachedFileSystem.IFileSystemHandle>(h => h.GetElement() == file);
+            var providers = Mock.Of<IStreamDecoratorProviderFactory>(p => p.GetProvider(EncryptionType.NoEncryption) == new IdentityStreamDecoratorProvider());
+
+            IGetFileChunkRSyncSession chunks = connector.CreateDefaultGetFileChunkRSyncSession(handle, 1, providers);
+            chunks.StartTransfer();
+            const uint size = 2 * 1024 * 1024;
+            byte[] received = chunks.GetFileChunk(0, size).Concat(chunks.GetFileChunk(size, size)).ToArray();
+            chunks.EndTransfer();
+
+            Assert.Equal(content, received);
+        }
+
+        /// <summary>
         /// A sharing link made through 022's REST client, at the address the log-on gave, comes back in
         /// the shared-by-me listing, and is gone from it once deleted.
         /// </summary>
