@@ -209,9 +209,13 @@ internal class SmbSourceConnection : MarshalByRefObject, ISourceConnection
 
     public DateTime GetLastWriteTime(IBardLocalPath path)
     {
-        // GetInfo returns null for a missing path, so this throws NullReferenceException instead
-        // of a PathAccessException.
-        return GetInfo(path).LastWriteTime;
+        // GetInfo returns null for a missing path, which is reported as a PathAccessException.
+        IFSInfo info = GetInfo(path);
+        if (info == null)
+        {
+            throw new PathAccessException(path, new FileNotFoundException(null, path.FullPath));
+        }
+        return info.LastWriteTime;
     }
 
     public WorkingCopyHandle GetFileStream(IBardLocalPath sourcePath, VssUsageMode vssMode, Guid destDir,
