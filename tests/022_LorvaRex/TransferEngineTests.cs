@@ -605,5 +605,22 @@ namespace Tests.TransferEngine
                 listener.Close();
             }
         }
+
+        /// <summary>
+        /// A logo asked of a web API that does not answer fails with the connection's own error.
+        /// </summary>
+        [Fact]
+        public void LogoOfAnUnreachableWebApiFailsWithTheConnectionError()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var addressing = new Mock<global::JalraNia.Configuration.IServersAddressing>();
+            addressing.Setup(a => a.GetCurrentAddress(global::JalraNia.Configuration.AddressName.Spring)).Returns("http://127.0.0.1:" + port);
+            var client = new global::LorvaRex.EventServer.SpringApiClient(addressing.Object, new Mock<IUserSessionMaintainer>().Object, new Mock<IURLs>().Object);
+
+            Assert.Throws<WebException>(() => client.GetLogo());
+        }
     }
 }
