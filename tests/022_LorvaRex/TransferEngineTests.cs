@@ -159,7 +159,8 @@ namespace Tests.TransferEngine
         /// The upload task of a local file into the remote folder with the given id, as 022's
         /// transfer task factory builds it; the group's source connection reads the file.
         /// </summary>
-        internal static IUploadTransferTask NewUploadTask(string file, long folderId, string remoteFolder, RemoteActionsFactory actions, Mock<ITransferGroup> group)
+        internal static IUploadTransferTask NewUploadTask(string file, long folderId, string remoteFolder, RemoteActionsFactory actions, Mock<ITransferGroup> group,
+            TransferAction action = TransferAction.Upload, ISynchronizationDatabase database = null)
         {
             IBardLocalPath localPath = MountedLocalPath.Wrap(file);
             var localElement = new Mock<IFSInfo>();
@@ -185,10 +186,10 @@ namespace Tests.TransferEngine
                 .Returns(() => new WorkingCopyHandle(File.OpenRead(file), File.GetLastWriteTime(file)));
             group.Setup(g => g.SourceConnection).Returns(source.Object);
             group.Setup(g => g.Log).Returns(new Mock<ITransferGroupLog>().Object);
-            var factory = new TransferTasksFactory(queries.Object, null, new Mock<ISynchronizationDatabase>().Object, new Mock<IGuiDispatcher>().Object,
+            var factory = new TransferTasksFactory(queries.Object, null, database ?? new Mock<ISynchronizationDatabase>().Object, new Mock<IGuiDispatcher>().Object,
                 handles.Object, actions, Statistics().Object, new Mock<ILoggedUserContext>().Object);
             return factory.CreateUploadTask(localPath, localElement.Object, new IBardVisualRemotePath(remoteFolder), Path.GetFileName(file),
-                TransferAction.Upload, AddItemEffect.None, new ConstOverwriteDecisionProvider(false, true),
+                action, AddItemEffect.None, new ConstOverwriteDecisionProvider(false, true),
                 new RemoteFileDescription(EncryptionType.NoEncryption, false, false), false, new Mock<ITransferToken>().Object, 0, group.Object, DateTime.Now);
         }
 
@@ -236,6 +237,42 @@ namespace Tests.TransferEngine
                     Assert.Equal(TransferStatus.Completed, task.Status);
                     Assert.Equal(content, received.ToArray());
                     group.Verify(g => g.AddTransferTask(task));
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// A resynchronizing upload that the server refuses marks the file's database entry Failed,
+        /// so that it is sent again.
+        /// </summary>
+        [Fact]
+        public void FailedResynchronizeUploadIsMarkedFailedInDatabase()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "lorvarex-resync-" + Guid.NewGuid() + ".bin");
+            File.WriteAllBytes(file, new byte[16]);
+            try
+            {
+                using (var loopback = new Loopback())
+                {
+                    var database = new Mock<ISynchronizationDatabase>();
+                    ISynchronizedElement stored = Mock.Of<ISynchronizedElement>(e => e.LastTransferStatus == LastTransferStatus.Synchronized);
+                    database.Setup(d => d.TryGetElementData(It.IsAny<IBardLocalPath>(), out stored)).Returns(true);
+                    IUploadTransferTask task = NewUploadTask(file, 7, "galraRix://backup", ActionsFactory(), new Mock<ITransferGroup>(), TransferAction.Resynchronize, database.Object);
+                    task.SuggestCreatingRecoveryInfo(new Mock<ICrashRecoveryManager> { DefaultValue = DefaultValue.Mock }.Object);
+                    Task server = Task.Run(() =>
+                    {
+                        new AddFilePackageV6(loopback.Server.ReadPackage());
+                        loopback.Server.SendPackage(new ErrorInfoPackage(ErrorCodes.ClientNotAuthorizedToOperateWithFile, Guid.NewGuid()));
+                    });
+
+                    Record.Exception(() => task.Start(new LoopbackSession(loopback.Client)));
+
+                    Assert.True(server.Wait(TimeSpan.FromSeconds(10)));
+                    database.Verify(d => d.UpdateTransferStatus(It.IsAny<IBardVisualRemotePath>(), LastTransferStatus.Failed, It.IsAny<IDatabaseLock>()));
                 }
             }
             finally
