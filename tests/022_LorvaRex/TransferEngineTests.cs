@@ -91,10 +91,15 @@ namespace Tests.TransferEngine
     /// </summary>
     internal sealed class LoopbackSession : RSyncConnectionBase, IRemoteActionSession
     {
-        public LoopbackSession(PackageOrientedStream stream)
-            : base(new Mock<ILoggedUserContext>().Object, null, null, null, () => 0, () => 0)
+        public LoopbackSession(PackageOrientedStream stream, IUserSessionMaintainer sessions = null)
+            : base(new Mock<ILoggedUserContext>().Object, sessions, null, null, () => 0, () => 0)
         {
             SetBaseStream(stream);
+        }
+
+        public void Authenticate()
+        {
+            AuthenticateSession();
         }
 
         public void PerformAction(IRemoteAction remoteAction)
@@ -320,6 +325,31 @@ namespace Tests.TransferEngine
                 Assert.True(server.Wait(TimeSpan.FromSeconds(10)));
                 // An error answer leaves the host alive; a cut connection does not.
                 Assert.Equal(code.HasValue, ended.IsRemoteHostAlive);
+            }
+        }
+
+        /// <summary>
+        /// A session authentication that the server refuses with another error than
+        /// AuthenticationNeeded fails, instead of leaving the session to go on as authenticated.
+        /// </summary>
+        [Fact]
+        public void RefusedSessionAuthenticationThrows()
+        {
+            using (var loopback = new Loopback())
+            {
+                Task server = Task.Run(() =>
+                {
+                    new NumberValuePackage(loopback.Server.ReadPackage());
+                    new SessionAuthenticationDataPackage(loopback.Server.ReadPackage());
+                    loopback.Server.SendPackage(new ErrorInfoPackage(ErrorCodes.UserSessionError, Guid.NewGuid()));
+                });
+                var sessions = new Mock<IUserSessionMaintainer>();
+                sessions.Setup(s => s.LocalSessionId).Returns("session");
+
+                Exception thrown = Record.Exception(() => new LoopbackSession(loopback.Client, sessions.Object).Authenticate());
+
+                Assert.True(server.Wait(TimeSpan.FromSeconds(10)));
+                Assert.IsType<RSyncServerInternalException>(thrown);
             }
         }
 
