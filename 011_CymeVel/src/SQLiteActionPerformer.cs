@@ -349,15 +349,15 @@ SetScheduleInterval(schedule.ProfileId, DBBackupScheduleData.DefaultId);
     /// <summary>
     /// Updates the server task.
     /// </summary>
-    /// <param name="serverTaskToDelete">The task.</param>
-    internal void DeleteServerTask(ServerBackupTask serverTaskToDelete)
+    /// <param name="serverTaskToUpdate">The task.</param>
+    internal void UpdateServerTask(ServerBackupTask serverTaskToUpdate)
     {
         PerfromSimpleVoidDatabaseAction(cnt =>
         {
             using (SQLiteCommand command = cnt.CreateCommand())
             {
                 BackupTaskStore.BuildUpdateCommand(command);
-                BackupTaskStore.UpdateTask(command, serverTaskToDelete);
+                BackupTaskStore.UpdateTask(command, serverTaskToUpdate);
                 return;
             }
         });

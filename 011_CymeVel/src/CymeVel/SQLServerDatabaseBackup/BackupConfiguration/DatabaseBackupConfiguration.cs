@@ -213,7 +213,7 @@ namespace CymeVel.SQLServerDatabaseBackup.BackupConfiguration
 		public void UpdateServerBackupTask(IDatabaseServerTask task)
 		{
 			m_lockObject.PerformDBWriteOperation(null,
-			                                    delegate{ Database.DeleteServerTask(task as ServerBackupTask); } );
+			                                    delegate{ Database.UpdateServerTask(task as ServerBackupTask); } );
 		}
 		
 		/// <summary>
