@@ -556,11 +556,7 @@ namespace galraRix.Bootstrapper.Service
 		private static void RecoverErrorState(HostingProcessService service)
 		{
 			// The service always recovers to Idle, whether or not a previous state was recorded.
-			var state = _previousStateToRecover != HostingProcessState.None
-			            	? HostingProcessState.Idle
-			            	: HostingProcessState.Idle;
-
-			SetServiceState(service, state);
+			SetServiceState(service, HostingProcessState.Idle);
 			service.State.DownloadProgress = 0;
 		}
 
