@@ -25,21 +25,21 @@ namespace selriFen.Commands{
 				string message = "";
 				foreach (var obj in objects)
 				{
-				if (message != "")
-					break;
-				_checker.IdPath = obj.GetInternalPath();
+					if (message != "")
+						break;
+					_checker.IdPath = obj.GetInternalPath();
 
-				if (Checker.IsFolder() && Checker.IsFolderNotEmpty())
-					message =
-						               string.Format(Resource.NotEmptyFolderRemovalConfirm, Checker.SysElem.Name);
-				if (Checker.IsSynchronized())
-				{
-					if (message == "")
-						message = string.Format(Resource.ElementRemovalConfirm, Checker.SysElem.Name);
-					// For example, a non-empty synchronized folder gets the not-empty text
-					// followed by the synchronized warning.
-					message += " " + Resource.ElementIsSynchronizedWarning;
-				}
+					if (Checker.IsFolder() && Checker.IsFolderNotEmpty())
+						message =
+							               string.Format(Resource.NotEmptyFolderRemovalConfirm, Checker.SysElem.Name);
+					if (Checker.IsSynchronized())
+					{
+						if (message == "")
+							message = string.Format(Resource.ElementRemovalConfirm, Checker.SysElem.Name);
+						// For example, a non-empty synchronized folder gets the not-empty text
+						// followed by the synchronized warning.
+						message += " " + Resource.ElementIsSynchronizedWarning;
+					}
 				}
 				if (message != ""){
 					if (objects.Count() > 1)
