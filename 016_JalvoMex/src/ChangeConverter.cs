@@ -423,7 +423,7 @@ internal sealed class ChangeConverter
     public SyncJob CreateSynchronizationKey(CymeVelLocalPath localPath, SynchronizationType synchronizationType)
     {
         // A new job is built on every call and is not added to the job cache by this method.
-        return new SyncJob(m_localDatabase, localPath, synchronizationType, m_syncSettings.ta());
+        return new SyncJob(m_localDatabase, localPath, synchronizationType, m_syncSettings.GetLoggedUserContext());
     }
 
     #endregion

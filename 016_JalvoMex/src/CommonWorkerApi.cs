@@ -50,7 +50,7 @@ internal static class CommonWorkerApi
     /// </returns>
     internal static Outcome<T> VisitNode<T>(this IQuickFSTree element, SyncJobBase context, CymeVelLocalPath localFilePath, CymeVelVisualRemotePath remoteFilePath, object somePassedExtra, ISourceConnection connection, SyncEventSink tran, GuiProviderContext guiProvider, NodeVisitor<T> callback, ParentVisitor<T> onKnownObject)
     {
-        using (var trace = tran.sv().CreateTraceContext(EmbeddedStrings.LookupString(1673064795), Guid.NewGuid(), EmbeddedStrings.LookupString(1673064869), EmbeddedStrings.LookupString(1673064844), new object[] { localFilePath, remoteFilePath, element.QuickAction }))
+        using (var trace = tran.GetTraceSource().CreateTraceContext(EmbeddedStrings.LookupString(1673064795), Guid.NewGuid(), EmbeddedStrings.LookupString(1673064869), EmbeddedStrings.LookupString(1673064844), new object[] { localFilePath, remoteFilePath, element.QuickAction }))
         {
             JalraNia.FunctionalSubsystems.WorkingCopies.IFSInfo agp = null;
             // A failure to read local info is traced and not rethrown; the walk goes on with null
@@ -74,7 +74,7 @@ internal static class CommonWorkerApi
             ISynchronizedElement localElementAny;
             if (context.ElementsCache.TryGetElementData(localFilePath, out localElementAny))
             {
-                trace.TraceVerbose("local element {0} {1} {2} matches {3} lwt {4} state {5} revision {6} hash {7}", localFilePath, remoteFilePath, localElementAny.ModificationDate, agp == null ? false : SyncEventSink.td(localElementAny, agp), localElementAny.LastTransferStatus, localElementAny.Status, localElementAny.Revision, localElementAny is JalraNia.FunctionalSubsystems.LocalDBManagement.ISynchronizedFile ? (localElementAny as JalraNia.FunctionalSubsystems.LocalDBManagement.ISynchronizedFile).HashSum : null);
+                trace.TraceVerbose("local element {0} {1} {2} matches {3} lwt {4} state {5} revision {6} hash {7}", localFilePath, remoteFilePath, localElementAny.ModificationDate, agp == null ? false : SyncEventSink.LocalMatchesDatabase(localElementAny, agp), localElementAny.LastTransferStatus, localElementAny.Status, localElementAny.Revision, localElementAny is JalraNia.FunctionalSubsystems.LocalDBManagement.ISynchronizedFile ? (localElementAny as JalraNia.FunctionalSubsystems.LocalDBManagement.ISynchronizedFile).HashSum : null);
             }
             else
             {
@@ -84,7 +84,7 @@ internal static class CommonWorkerApi
             // The remote path comes from the closest job when one exists, and this replaces the
             // path passed in. For example, a job with root C:\a and target /r, visiting C:\a\b\c,
             // gives /r/b/c.
-            var closestJob = tran.sw().FindClosestEntry(localFilePath);
+            var closestJob = tran.GetJobs().FindClosestEntry(localFilePath);
             if (closestJob != null)
             {
                 remoteFilePath = PathUtils.TransformDescendants(closestJob.SyncRoot().TargetRemotePath, closestJob.LocalPath(), localFilePath);
@@ -103,7 +103,7 @@ internal static class CommonWorkerApi
             {
                 // A null lock means the element could not be locked; the callback still runs, but
                 // is told that no lock is held.
-                elementLock = tran.st().AcquireSynchronizationWalkerElementLock(remoteFilePath);
+                elementLock = tran.GetHandlesManager().AcquireSynchronizationWalkerElementLock(remoteFilePath);
                 if (elementLock == null)
                 {
                     trace.TraceVerbose(EmbeddedStrings.LookupString(1673065226));

@@ -54,7 +54,7 @@ internal abstract class RecoverableTransferTask<TRecoveryInfo> : FileTransferTas
         Context = context;
 
         TraceContextId = traceHandle.ContextId;
-        TraceSource = Logger.GetTraceSource(SynchronizationConstants.SmartTraceName, Context.ta());
+        TraceSource = Logger.GetTraceSource(SynchronizationConstants.SmartTraceName, Context.GetLoggedUserContext());
 
         traceHandle.StartContext();
     }
@@ -86,7 +86,7 @@ internal abstract class RecoverableTransferTask<TRecoveryInfo> : FileTransferTas
         traceHandle.TraceInformation(EmbeddedStrings.LookupString(1673066272));
 
         Guid transferGroupId;
-        SyncEventSink.tn(RecoveryInfo, out localPath, out transferGroupId);
+        SyncEventSink.GetRecoveryTarget(RecoveryInfo, out localPath, out transferGroupId);
 
         traceHandle.TraceVerbose(EmbeddedStrings.LookupString(1673066243), transferGroupId, localPath);
         // A group is only recreated when the registry still has pending changes for this path;

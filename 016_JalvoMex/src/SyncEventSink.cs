@@ -24,10 +24,10 @@ using Utils;
 
 /// <summary>
 /// The executor of the background synchronization. It compares local trees with the
-/// synchronization database and turns the differences into change trees (ts, uc), walks change
+/// synchronization database and turns the differences into change trees (SearchOneWayLocalTree, SearchTwoWayLocalTree), walks change
 /// trees and creates the upload, download and delete work for a transfer group
-/// (DoLocalDirectoryFullUploading, EnqueueTask, tj), and runs work handed to it on its own thread
-/// (Dispatch). Tasks it is given to publish (sz) are raised as PayloadArrived, which the manager
+/// (DoLocalDirectoryFullUploading, EnqueueTask, ReuploadFile), and runs work handed to it on its own thread
+/// (Dispatch). Tasks it is given to publish (PublishTask) are raised as PayloadArrived, which the manager
 /// routes to the job that covers the task's path.
 /// </summary>
 internal sealed class SyncEventSink
@@ -88,7 +88,7 @@ internal sealed class SyncEventSink
     /// <summary>
     /// The logged user the synchronization runs for.
     /// </summary>
-    public ILoggedUserContext ta()
+    public ILoggedUserContext GetLoggedUserContext()
     {
         return m_LoggedUserContext;
     }
@@ -96,7 +96,7 @@ internal sealed class SyncEventSink
     /// <summary>
     /// The trace source of the synchronization.
     /// </summary>
-    public SmartTraceSource sv()
+    public SmartTraceSource GetTraceSource()
     {
         return m_TraceSource;
     }
@@ -104,7 +104,7 @@ internal sealed class SyncEventSink
     /// <summary>
     /// The registered jobs by local path.
     /// </summary>
-    public PathCache<SyncJob> sw()
+    public PathCache<SyncJob> GetJobs()
     {
         return m_Jobs;
     }
@@ -117,7 +117,7 @@ internal sealed class SyncEventSink
     /// <summary>
     /// The locks on database elements that walkers and transfers take.
     /// </summary>
-    public ISynchronizationDatabaseHandlesManager st()
+    public ISynchronizationDatabaseHandlesManager GetHandlesManager()
     {
         return m_HandlesManager;
     }
@@ -133,7 +133,7 @@ internal sealed class SyncEventSink
     /// <summary>
     /// Publishes a task; the manager puts it into the job that covers its path.
     /// </summary>
-    public void sz(FileTransferTask payload)
+    public void PublishTask(FileTransferTask payload)
     {
         EventHandler<PayloadEventArgs> handler = PayloadArrived;
         if (handler != null)
@@ -221,7 +221,7 @@ internal sealed class SyncEventSink
     /// <summary>
     /// The local path and transfer group a recovery record of the synchronization belongs to.
     /// </summary>
-    public static void tn(ICrashRecoveryInfo recoveryInfo, out IBardLocalPath localPath, out Guid transferGroupId)
+    public static void GetRecoveryTarget(ICrashRecoveryInfo recoveryInfo, out IBardLocalPath localPath, out Guid transferGroupId)
     {
         if (recoveryInfo is LocalSyncInfo)
         {
@@ -253,7 +253,7 @@ internal sealed class SyncEventSink
 
     public static void ResolveRecoveryTarget(ICrashRecoveryInfo recoveryInfo, out IBardLocalPath localPath, out Guid transferGroupId)
     {
-        tn(recoveryInfo, out localPath, out transferGroupId);
+        GetRecoveryTarget(recoveryInfo, out localPath, out transferGroupId);
     }
 
     #endregion
@@ -264,7 +264,7 @@ internal sealed class SyncEventSink
     /// True when the local element is what the database holds: a folder is a folder, a file has the
     /// database's modification time (to the second).
     /// </summary>
-    public static bool td(ISynchronizedElement element, IFSInfo info)
+    public static bool LocalMatchesDatabase(ISynchronizedElement element, IFSInfo info)
     {
         if (element is ISynchronizedFolder)
             return info.Status == LocalElementStatus.LocalDirectory;
@@ -277,7 +277,7 @@ internal sealed class SyncEventSink
     /// Searches a one-way root's local tree below path: new and changed files are marked
     /// ModifiedLocally, files and folders of the database that are gone DeletedLocally.
     /// </summary>
-    public IQuickFSTree ts(SyncJob job, IBardLocalPath path, IBardVisualRemotePath remotePath, IQuickFSTree localTree,
+    public IQuickFSTree SearchOneWayLocalTree(SyncJob job, IBardLocalPath path, IBardVisualRemotePath remotePath, IQuickFSTree localTree,
         ISourceConnection connection, GuiProviderContext guiContext)
     {
         return SearchLocalTree(job, path, remotePath, localTree, connection, guiContext, false);
@@ -287,7 +287,7 @@ internal sealed class SyncEventSink
     /// The same search for a two-way root, where an element the database expects from the server
     /// (CreatedRemotelly) is not yet a local deletion.
     /// </summary>
-    public IQuickFSTree uc(SyncJob job, IBardLocalPath path, IBardVisualRemotePath remotePath, IQuickFSTree localTree,
+    public IQuickFSTree SearchTwoWayLocalTree(SyncJob job, IBardLocalPath path, IBardVisualRemotePath remotePath, IQuickFSTree localTree,
         ISourceConnection connection, GuiProviderContext guiContext)
     {
         return SearchLocalTree(job, path, remotePath, localTree, connection, guiContext, true);
@@ -368,7 +368,7 @@ internal sealed class SyncEventSink
     private static bool NeedsUpload(ISynchronizedElement element, IFSInfo info)
     {
         return element == null || element.LastTransferStatus == LastTransferStatus.ModifiedLocally ||
-               element.LastTransferStatus == LastTransferStatus.DeletedLocally || !td(element, info);
+               element.LastTransferStatus == LastTransferStatus.DeletedLocally || !LocalMatchesDatabase(element, info);
     }
 
     private static Outcome<bool> Continue(bool intoChildren)
@@ -438,7 +438,7 @@ internal sealed class SyncEventSink
                 // changed here since it was recorded is left to the local side, whose commit makes the conflict copy.
                 if (job.SyncRoot().TwoWaySync && !(exists && (info.Status == LocalElementStatus.LocalDirectory ||
                     info.Status == LocalElementStatus.LocalFile && (RecordServersContent(localPath, remotePath, info) ||
-                    element != null && !td(element, info)))))
+                    element != null && !LocalMatchesDatabase(element, info)))))
                     EnqueueDownload(job, action, localPath, remotePath, transferGroup);
                 break;
 
@@ -503,7 +503,7 @@ internal sealed class SyncEventSink
         }
         if (info != null && info.Status != LocalElementStatus.NotExisting)
         {
-            if (info.Status == LocalElementStatus.LocalDirectory ? connection.IsEmpty(localPath) : (element != null && td(element, info)))
+            if (info.Status == LocalElementStatus.LocalDirectory ? connection.IsEmpty(localPath) : (element != null && LocalMatchesDatabase(element, info)))
                 connection.Delete(localPath);
         }
 
@@ -618,7 +618,7 @@ internal sealed class SyncEventSink
     /// <summary>
     /// Uploads one file again (a recovered upload).
     /// </summary>
-    public void tj(IBardLocalPath localPath, IBardVisualRemotePath remotePath, SyncJob job, ITransferToken token, ITransferGroup transferGroup)
+    public void ReuploadFile(IBardLocalPath localPath, IBardVisualRemotePath remotePath, SyncJob job, ITransferToken token, ITransferGroup transferGroup)
     {
         ISourceConnection connection = transferGroup.SourceConnection;
         if (job == null || connection == null || !connection.Exists(localPath))

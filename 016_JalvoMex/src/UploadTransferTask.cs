@@ -71,7 +71,7 @@ internal sealed class UploadTransferTask : RecoverableTransferTask<IUploadTransf
         if (asgood != null)
             asgood.RecoverFinally(RecoveryHandle);
         else
-            Context.tj(общийкорень, guidpath, Registry.FindClosestEntry(общийкорень), token, GetTransferGroup());
+            Context.ReuploadFile(общийкорень, guidpath, Registry.FindClosestEntry(общийкорень), token, GetTransferGroup());
 
         return TransferOutcome.Succeeded;
     }
