@@ -8,7 +8,7 @@ using JalraNia.HighLevelLogic.GUI;
 /// <summary>
 /// Local state comparison tree provider.
 /// </summary>
-    internal sealed class cx : QuickFSTreeBase
+    internal sealed class LocalQuickFSTree : QuickFSTreeBase
 {
     /// <summary>
     /// The m_source folder.
@@ -44,7 +44,7 @@ using JalraNia.HighLevelLogic.GUI;
     /// <param name="extra">
     /// The extra.
     /// </param>
-    public cx(ISourceConnection localDatabase, CymeVelLocalPath localFolder, object extra = null)
+    public LocalQuickFSTree(ISourceConnection localDatabase, CymeVelLocalPath localFolder, object extra = null)
     {
         this.m_connection = localDatabase;
         this.m_sourceFolder = localFolder;
@@ -116,7 +116,7 @@ using JalraNia.HighLevelLogic.GUI;
             {
                 var directory = localContentDir;
                 // The children share this connection, so the whole tree reads from one source.
-                yield return new cx(m_connection, directory.LocalPath, Extra);
+                yield return new LocalQuickFSTree(m_connection, directory.LocalPath, Extra);
             }
 
 
@@ -124,7 +124,7 @@ using JalraNia.HighLevelLogic.GUI;
             foreach (var localContentFile in files)
             {
                 var directory = localContentFile;
-                yield return new cx(m_connection, directory.LocalPath, Extra);
+                yield return new LocalQuickFSTree(m_connection, directory.LocalPath, Extra);
             }
         }
     }

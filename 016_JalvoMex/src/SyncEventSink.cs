@@ -421,7 +421,7 @@ internal sealed class SyncEventSink
                     if (element == null)
                         EnqueueUpload(job, localPath, remotePath, info, transferGroup, token);
                     DoLocalDirectoryFullUploading(job, root,
-                        SearchLocalTree(job, localPath, remotePath, new cx(connection, localPath, null), connection,
+                        SearchLocalTree(job, localPath, remotePath, new LocalQuickFSTree(connection, localPath, null), connection,
                             transferGroup.GuiContext, job.SyncRoot().TwoWaySync), transferGroup, token);
                 }
                 else if (job.FileFilter == null || job.FileFilter.Allow(localPath, info))
@@ -645,7 +645,7 @@ internal sealed class SyncEventSink
                 ApplyLocalDeletion(job, element.RemotePath, element);
             else if (element is ISynchronizedFolder)
                 DoLocalDirectoryFullUploading(job, element.LocalPath.GetRoot(),
-                    SearchLocalTree(job, element.LocalPath, element.RemotePath, new cx(connection, element.LocalPath, null), connection,
+                    SearchLocalTree(job, element.LocalPath, element.RemotePath, new LocalQuickFSTree(connection, element.LocalPath, null), connection,
                         transferGroup.GuiContext, job.SyncRoot().TwoWaySync), transferGroup, token);
             else
                 EnqueueUpload(job, element.LocalPath, element.RemotePath, connection.GetInfo(element.LocalPath), transferGroup, token);

@@ -134,7 +134,7 @@ internal sealed class SynchronizationWorker : SyncJobTree
         {
             if (job.SyncType() == JalraNia.HighLevelLogic.BGSynchronizationManagement.SynchronizationType.synchronization_type_1_way)
             {
-                JalraNia.HighLevelLogic.BGSynchronizationManagement.IQuickFSTree oneWayTree = GetEventSink().SearchOneWayLocalTree(job, path, null, new cx(connection, path, null), connection, guiContext);
+                JalraNia.HighLevelLogic.BGSynchronizationManagement.IQuickFSTree oneWayTree = GetEventSink().SearchOneWayLocalTree(job, path, null, new LocalQuickFSTree(connection, path, null), connection, guiContext);
                 job.ReportOutcome(m_ChangeConverter.CreateQuickTreeWalker(path, oneWayTree, DateTime.Now, guiContext));
                 // Failed elements are retried only after a one-way sync; the two-way branch
                 // reports its tree and stops.
@@ -142,7 +142,7 @@ internal sealed class SynchronizationWorker : SyncJobTree
             }
             else
             {
-                JalraNia.HighLevelLogic.BGSynchronizationManagement.IQuickFSTree tree = GetEventSink().SearchTwoWayLocalTree(job, path, null, new cx(connection, path, null), connection, guiContext);
+                JalraNia.HighLevelLogic.BGSynchronizationManagement.IQuickFSTree tree = GetEventSink().SearchTwoWayLocalTree(job, path, null, new LocalQuickFSTree(connection, path, null), connection, guiContext);
                 job.ReportOutcome(m_ChangeConverter.CreateQuickTreeWalker(path, tree, DateTime.Now, guiContext));
             }
         }
