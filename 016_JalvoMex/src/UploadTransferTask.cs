@@ -5,7 +5,7 @@ using JalraNia.CrashRecovery;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement;
 using JalraNia.FunctionalSubsystems.TransferTasksManagement.TransferTasksRestore;
 using JalraNia.HighLevelLogic.BGSynchronizationManagement;
-using renameonce = JalraNia.FunctionalSubsystems.TransferTasksManagement.TransferTasksRestore.ICommitConflictedTransferTaskRecoveryInfo;
+using ICommitConflictedRecoveryInfo = JalraNia.FunctionalSubsystems.TransferTasksManagement.TransferTasksRestore.ICommitConflictedTransferTaskRecoveryInfo;
 using JalraNia.FunctionalSubsystems.LocalDBManagement;
 using RalvoRix.Paths;
 using UsnJorunalReader.Exceptions;
@@ -16,31 +16,31 @@ using JalvoMex.ObserversCommon;
 /// </summary>
 internal sealed class UploadTransferTask : RecoverableTransferTask<IUploadTransferTaskRecoveryInfo>
 {
-    readonly IBardVisualRemotePath guidpath;
-    readonly IBardLocalPath общийкорень;
-    readonly IBardLocalPath временныйпутьсрезTmpPathForUploadTask;
-    readonly IBardLocalPath ПутьNewPathForUploadTask;
+    readonly IBardVisualRemotePath uploadRemotePath;
+    readonly IBardLocalPath uploadLocalPath;
+    readonly IBardLocalPath tmpPath;
+    readonly IBardLocalPath newPath;
 
-    public UploadTransferTask(IBardLocalPath корень, IBardVisualRemotePath путь, IUploadTransferTaskRecoveryInfo поискинфо, ICrashRecoveryInfoHandle handle, PathCache<SyncJob> реестр, ICrashRecoveryManager активныйменеджер, SynchronizationProcessRecoveryInfoFactory вырезка, IUploadTasksStatistics асинх, ISynchronizationDatabase бд, SyncEventSink контекст, SmartTraceHandle handle_used_once)
-        : base(реестр, поискинфо, handle, активныйменеджер, вырезка, асинх, поискинфо.GetGuiContextOrReturnInteractive(), контекст, handle_used_once)
+    public UploadTransferTask(IBardLocalPath localPath, IBardVisualRemotePath remotePath, IUploadTransferTaskRecoveryInfo recoveryInfo, ICrashRecoveryInfoHandle handle, PathCache<SyncJob> registry, ICrashRecoveryManager recoveryManager, SynchronizationProcessRecoveryInfoFactory recoveryInfoFactory, IUploadTasksStatistics statistics, ISynchronizationDatabase database, SyncEventSink context, SmartTraceHandle traceHandle)
+        : base(registry, recoveryInfo, handle, recoveryManager, recoveryInfoFactory, statistics, recoveryInfo.GetGuiContextOrReturnInteractive(), context, traceHandle)
     {
-        guidpath = путь;
-        общийкорень = корень;
+        uploadRemotePath = remotePath;
+        uploadLocalPath = localPath;
         FsTree = new QuickFSTree();
         FsTree.AddRootedPath(GetLocalPath(), QuickTreeAction.CopyFrom, null);
 
         // Records of this kind carry temporary and new paths; each non-null path adds another
         // context entry to the tree.
-        var renameable = поискинфо as renameonce;
+        var renameable = recoveryInfo as ICommitConflictedRecoveryInfo;
         if (renameable != null)
         {
-            временныйпутьсрезTmpPathForUploadTask = renameable.TmpPath;
-            if (временныйпутьсрезTmpPathForUploadTask != null)
-                FsTree.AddRootedPath(временныйпутьсрезTmpPathForUploadTask, QuickTreeAction.AddToFileContextInfo, null);
+            tmpPath = renameable.TmpPath;
+            if (tmpPath != null)
+                FsTree.AddRootedPath(tmpPath, QuickTreeAction.AddToFileContextInfo, null);
 
-            ПутьNewPathForUploadTask = renameable.NewPath;
-            if (ПутьNewPathForUploadTask != null)
-                FsTree.AddRootedPath(ПутьNewPathForUploadTask, QuickTreeAction.AddToFileContextInfo, null);
+            newPath = renameable.NewPath;
+            if (newPath != null)
+                FsTree.AddRootedPath(newPath, QuickTreeAction.AddToFileContextInfo, null);
         }
     }
 
@@ -67,11 +67,11 @@ internal sealed class UploadTransferTask : RecoverableTransferTask<IUploadTransf
     {
         // Records that carry rename paths are finished by the record itself; all others re-run the
         // upload through the context.
-        var asgood = RecoveryInfo as renameonce;
-        if (asgood != null)
-            asgood.RecoverFinally(RecoveryHandle);
+        var conflictedInfo = RecoveryInfo as ICommitConflictedRecoveryInfo;
+        if (conflictedInfo != null)
+            conflictedInfo.RecoverFinally(RecoveryHandle);
         else
-            Context.ReuploadFile(общийкорень, guidpath, Registry.FindClosestEntry(общийкорень), token, GetTransferGroup());
+            Context.ReuploadFile(uploadLocalPath, uploadRemotePath, Registry.FindClosestEntry(uploadLocalPath), token, GetTransferGroup());
 
         return TransferOutcome.Succeeded;
     }
@@ -82,10 +82,10 @@ internal sealed class UploadTransferTask : RecoverableTransferTask<IUploadTransf
     /// <summary>
     /// Two uploads are the same target only when their local paths are equal.
     /// </summary>
-    public override bool IsSameTarget(FileTransferTask другоеактивное)
+    public override bool IsSameTarget(FileTransferTask other)
     {
-        var gbc = другоеактивное as UploadTransferTask;
-        return gbc == null ? false : gbc.GetLocalPath() == GetLocalPath();
+        var otherUpload = other as UploadTransferTask;
+        return otherUpload == null ? false : otherUpload.GetLocalPath() == GetLocalPath();
     }
 
     public override void SetFsTree(IQuickFSTree tree)
