@@ -33,7 +33,7 @@ internal static class CommonWorkerApi
     /// <param name="connection">
     /// The local database.
     /// </param>
-    /// <param name="tran">
+    /// <param name="eventSink">
     /// The synchronization settings.
     /// </param>
     /// <param name="guiProvider">
@@ -48,16 +48,16 @@ internal static class CommonWorkerApi
     /// <returns>
     /// The <see cref="Outcome{T}"/>.
     /// </returns>
-    internal static Outcome<T> VisitNode<T>(this IQuickFSTree element, SyncJobBase context, CymeVelLocalPath localFilePath, CymeVelVisualRemotePath remoteFilePath, object somePassedExtra, ISourceConnection connection, SyncEventSink tran, GuiProviderContext guiProvider, NodeVisitor<T> callback, ParentVisitor<T> onKnownObject)
+    internal static Outcome<T> VisitNode<T>(this IQuickFSTree element, SyncJobBase context, CymeVelLocalPath localFilePath, CymeVelVisualRemotePath remoteFilePath, object somePassedExtra, ISourceConnection connection, SyncEventSink eventSink, GuiProviderContext guiProvider, NodeVisitor<T> callback, ParentVisitor<T> onKnownObject)
     {
-        using (var trace = tran.GetTraceSource().CreateTraceContext(EmbeddedStrings.LookupString(1673064795), Guid.NewGuid(), EmbeddedStrings.LookupString(1673064869), EmbeddedStrings.LookupString(1673064844), new object[] { localFilePath, remoteFilePath, element.QuickAction }))
+        using (var trace = eventSink.GetTraceSource().CreateTraceContext(EmbeddedStrings.LookupString(1673064795), Guid.NewGuid(), EmbeddedStrings.LookupString(1673064869), EmbeddedStrings.LookupString(1673064844), new object[] { localFilePath, remoteFilePath, element.QuickAction }))
         {
-            JalraNia.FunctionalSubsystems.WorkingCopies.IFSInfo agp = null;
+            JalraNia.FunctionalSubsystems.WorkingCopies.IFSInfo localInfo = null;
             // A failure to read local info is traced and not rethrown; the walk goes on with null
             // info, and the element is then treated as not allowed.
             try
             {
-                agp = connection.GetInfo(localFilePath);
+                localInfo = connection.GetInfo(localFilePath);
             }
             catch (Exception exc)
             {
@@ -65,16 +65,16 @@ internal static class CommonWorkerApi
             }
 
             var isAllowed = false;
-            if (agp != null)
+            if (localInfo != null)
             {
-                isAllowed = context.FileFilter.Allow(localFilePath, agp);
-                trace.TraceVerbose("WC file {0} State: {1}; Modified {2}; PassesFilter {3}", localFilePath, agp.Status, agp.LastWriteTime, isAllowed);
+                isAllowed = context.FileFilter.Allow(localFilePath, localInfo);
+                trace.TraceVerbose("WC file {0} State: {1}; Modified {2}; PassesFilter {3}", localFilePath, localInfo.Status, localInfo.LastWriteTime, isAllowed);
             }
 
             ISynchronizedElement localElementAny;
             if (context.ElementsCache.TryGetElementData(localFilePath, out localElementAny))
             {
-                trace.TraceVerbose("local element {0} {1} {2} matches {3} lwt {4} state {5} revision {6} hash {7}", localFilePath, remoteFilePath, localElementAny.ModificationDate, agp == null ? false : SyncEventSink.LocalMatchesDatabase(localElementAny, agp), localElementAny.LastTransferStatus, localElementAny.Status, localElementAny.Revision, localElementAny is JalraNia.FunctionalSubsystems.LocalDBManagement.ISynchronizedFile ? (localElementAny as JalraNia.FunctionalSubsystems.LocalDBManagement.ISynchronizedFile).HashSum : null);
+                trace.TraceVerbose("local element {0} {1} {2} matches {3} lwt {4} state {5} revision {6} hash {7}", localFilePath, remoteFilePath, localElementAny.ModificationDate, localInfo == null ? false : SyncEventSink.LocalMatchesDatabase(localElementAny, localInfo), localElementAny.LastTransferStatus, localElementAny.Status, localElementAny.Revision, localElementAny is JalraNia.FunctionalSubsystems.LocalDBManagement.ISynchronizedFile ? (localElementAny as JalraNia.FunctionalSubsystems.LocalDBManagement.ISynchronizedFile).HashSum : null);
             }
             else
             {
@@ -84,7 +84,7 @@ internal static class CommonWorkerApi
             // The remote path comes from the closest job when one exists, and this replaces the
             // path passed in. For example, a job with root C:\a and target /r, visiting C:\a\b\c,
             // gives /r/b/c.
-            var closestJob = tran.GetJobs().FindClosestEntry(localFilePath);
+            var closestJob = eventSink.GetJobs().FindClosestEntry(localFilePath);
             if (closestJob != null)
             {
                 remoteFilePath = PathUtils.TransformDescendants(closestJob.SyncRoot().TargetRemotePath, closestJob.LocalPath(), localFilePath);
@@ -103,7 +103,7 @@ internal static class CommonWorkerApi
             {
                 // A null lock means the element could not be locked; the callback still runs, but
                 // is told that no lock is held.
-                elementLock = tran.GetHandlesManager().AcquireSynchronizationWalkerElementLock(remoteFilePath);
+                elementLock = eventSink.GetHandlesManager().AcquireSynchronizationWalkerElementLock(remoteFilePath);
                 if (elementLock == null)
                 {
                     trace.TraceVerbose(EmbeddedStrings.LookupString(1673065226));
@@ -114,18 +114,18 @@ internal static class CommonWorkerApi
             // here.
             using (elementLock)
             {
-                var ahf = callback(context, element, localFilePath, remoteFilePath, agp, localElementAny, somePassedExtra, elementLock != null);
-                trace.TraceVerbose("calling callback {0}; acc {1}; md {2}", ahf.GetError(), ahf.GetValue(), ahf.IsSuccess());
+                var visitOutcome = callback(context, element, localFilePath, remoteFilePath, localInfo, localElementAny, somePassedExtra, elementLock != null);
+                trace.TraceVerbose("calling callback {0}; acc {1}; md {2}", visitOutcome.GetError(), visitOutcome.GetValue(), visitOutcome.IsSuccess());
                 // An empty flag set stops the walk here, with no children and no after-children
                 // callback.
-                if (ahf.GetError() == default(VisitFlags))
+                if (visitOutcome.GetError() == default(VisitFlags))
                 {
-                    return ahf;
+                    return visitOutcome;
                 }
 
-                if ((ahf.GetError() & VisitFlags.ContinueChildren) != VisitFlags.ContinueChildren)
+                if ((visitOutcome.GetError() & VisitFlags.ContinueChildren) != VisitFlags.ContinueChildren)
                 {
-                    return ahf;
+                    return visitOutcome;
                 }
                 Outcome<T> childSearchResult = null;
                 // Children share the parent's extra object. The search stops at the first child
@@ -133,7 +133,7 @@ internal static class CommonWorkerApi
                 // null when the parent's remote path is null.
                 element.PlainSearch(child =>
                     {
-                        childSearchResult = child.VisitNode(context, localFilePath.Combine(child.Name), remoteFilePath != null ? remoteFilePath.Combine(child.Name) : remoteFilePath, somePassedExtra, connection, tran, guiProvider, callback, onKnownObject);
+                        childSearchResult = child.VisitNode(context, localFilePath.Combine(child.Name), remoteFilePath != null ? remoteFilePath.Combine(child.Name) : remoteFilePath, somePassedExtra, connection, eventSink, guiProvider, callback, onKnownObject);
                         trace.TraceVerbose("child result {0}; acc {1}; md {2}", childSearchResult.GetError(), childSearchResult.GetValue(), childSearchResult.IsSuccess());
                         return (childSearchResult.GetError() & VisitFlags.ContinueSiblings) == VisitFlags.ContinueSiblings;
                     });
@@ -146,10 +146,10 @@ internal static class CommonWorkerApi
                         return childSearchResult;
                     }
 
-                    return ahf;
+                    return visitOutcome;
                 }
                 // childSearchResult is null when the element has no children.
-                return onKnownObject(context, element, localFilePath, remoteFilePath, agp, localElementAny, somePassedExtra, childSearchResult);
+                return onKnownObject(context, element, localFilePath, remoteFilePath, localInfo, localElementAny, somePassedExtra, childSearchResult);
             }
         }
     }

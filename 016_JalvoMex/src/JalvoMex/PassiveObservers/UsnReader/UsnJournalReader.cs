@@ -117,7 +117,7 @@ namespace JalvoMex.PassiveObservers.UsnReader
 
                 // cache for file reference numbers to filenames conversion
                 var refNumCache = new FilePathCache(_volumeHandle, _unslashedRoot);
-                Int64 epc = 0;
+                Int64 entriesReceived = 0;
                 while (curUsn < journalData.NextUsn && entryCount < maxCount)
                 {
                     readParameters.StartUsn = curUsn;
@@ -141,7 +141,7 @@ namespace JalvoMex.PassiveObservers.UsnReader
                     // portanto a condicao while adiante nao estah de acordo com a documentacao
                     while ((bytesRead - (movingBuffer.ToInt64() - nativeBufferPtr.ToInt64()) + 1) > Marshal.SizeOf(typeof(USN_RECORD)))
                     {
-                        epc++;
+                        entriesReceived++;
                         // apesar de chamarmos de "record" aqui, nem sempre eh uma mudança no fs, pode ser uma mudança no gde esta o record (pasta ou disco)
                         var record = new UsnRecord(movingBuffer, refNumCache);
                         NativeMethods.IncreasePointer(ref movingBuffer, (int)record.RecordSize);
@@ -158,7 +158,7 @@ namespace JalvoMex.PassiveObservers.UsnReader
                     }
                 }
 
-                statistics.EntriesReceived = epc;
+                statistics.EntriesReceived = entriesReceived;
 
                 return lastUsn ?? Int64.MaxValue;
             }
