@@ -86,7 +86,7 @@ internal abstract class RecoverableTransferTask<TRecoveryInfo> : FileTransferTas
         traceHandle.TraceInformation(EmbeddedStrings.LookupString(1673066272));
 
         Guid transferGroupId;
-        SyncEventSink.GetRecoveryTarget(RecoveryInfo, out localPath, out transferGroupId);
+        SyncEventSink.ResolveRecoveryTarget(RecoveryInfo, out localPath, out transferGroupId);
 
         traceHandle.TraceVerbose(EmbeddedStrings.LookupString(1673066243), transferGroupId, localPath);
         // A group is only recreated when the registry still has pending changes for this path;

@@ -221,7 +221,7 @@ internal sealed class SyncEventSink
     /// <summary>
     /// The local path and transfer group a recovery record of the synchronization belongs to.
     /// </summary>
-    public static void GetRecoveryTarget(ICrashRecoveryInfo recoveryInfo, out IBardLocalPath localPath, out Guid transferGroupId)
+    public static void ResolveRecoveryTarget(ICrashRecoveryInfo recoveryInfo, out IBardLocalPath localPath, out Guid transferGroupId)
     {
         if (recoveryInfo is LocalSyncInfo)
         {
@@ -249,11 +249,6 @@ internal sealed class SyncEventSink
         }
         else
             throw new ArgumentException(EmbeddedStrings.LookupString(1673066182));
-    }
-
-    public static void ResolveRecoveryTarget(ICrashRecoveryInfo recoveryInfo, out IBardLocalPath localPath, out Guid transferGroupId)
-    {
-        GetRecoveryTarget(recoveryInfo, out localPath, out transferGroupId);
     }
 
     #endregion
