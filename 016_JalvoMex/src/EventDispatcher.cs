@@ -106,12 +106,16 @@ internal sealed class EventDispatcher : ExceptionNotifier {
         throw new ContextException(operation, typeof(T).ToString());
     }
 
-    private static SyncExceptionHandler<T> Normalize<T>(SyncExceptionHandler<T> handler) where T : OperationBase {
-        SyncExceptionHandler<T> result = null;
+    /// <summary>
+    /// Rebuilds each delegate of the invocation list as the declared type THandler, so handlers
+    /// of other runtime types (the handler types are contravariant) can be combined and removed.
+    /// </summary>
+    internal static THandler Normalize<THandler>(THandler handler) where THandler : Delegate {
+        Delegate result = null;
         foreach (Delegate d in handler.GetInvocationList()) {
-            result += (SyncExceptionHandler<T>)Delegate.CreateDelegate(typeof(SyncExceptionHandler<T>), d.Target, d.Method);
+            result = Delegate.Combine(result, Delegate.CreateDelegate(typeof(THandler), d.Target, d.Method));
         }
-        return result;
+        return (THandler)result;
     }
 
     private void ValidateHandler<T>(SyncExceptionHandler<T> handler) where T : OperationBase {

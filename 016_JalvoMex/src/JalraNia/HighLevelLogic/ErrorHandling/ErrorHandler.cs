@@ -55,7 +55,7 @@ namespace JalraNia.HighLevelLogic.ErrorHandling
                 // The new handler is combined with the existing one, and the new one runs first.
                 if (newHandler.GetType() != currentHandler.GetType())
                 {
-                    newHandler = Normalize(newHandler) + Normalize(currentHandler);
+                    newHandler = EventDispatcher.Normalize(newHandler) + EventDispatcher.Normalize(currentHandler);
                 }
                 else
                 {
@@ -75,7 +75,7 @@ namespace JalraNia.HighLevelLogic.ErrorHandling
                 // default procedure.
                 if (handler.GetType() != currentHandler.GetType())
                 {
-                    currentHandler = Normalize(currentHandler) - Normalize(handler);
+                    currentHandler = EventDispatcher.Normalize(currentHandler) - EventDispatcher.Normalize(handler);
                 }
                 else
                 {
@@ -145,16 +145,6 @@ namespace JalraNia.HighLevelLogic.ErrorHandling
 
         #endregion
         #region Private utility methods
-        private static ErrorProcedure<T> Normalize<T>(ErrorProcedure<T> handler) where T : BackgroundError
-        {
-            ErrorProcedure<T> result = null;
-            foreach (Delegate d in handler.GetInvocationList())
-            {
-                result += (ErrorProcedure<T>)Delegate.CreateDelegate(typeof(ErrorProcedure<T>), d.Target, d.Method);
-            }
-            return result;
-        }
-
         private void ThrowIfNull<T>(ErrorProcedure<T> handler) where T : BackgroundError
         {
             if (handler == null)
