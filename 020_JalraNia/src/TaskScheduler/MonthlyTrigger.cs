@@ -1,6 +1,7 @@
 namespace JalraNia.TaskScheduler
 {
     using System;
+    using System.Linq;
     using System.Runtime.CompilerServices;
     using Language;
     using Utils;
@@ -68,44 +69,8 @@ namespace JalraNia.TaskScheduler
         /// </summary>
         private static bool EqualsForMonthlyTrigger(MonthlyTrigger lhs, MonthlyTrigger rhs)
         {
-            return MonthlyTrigger.DaysEqual(lhs.DaysOfMonth, rhs.DaysOfMonth);
-        }
-
-        private static bool DaysEqual(bool[] a, bool[] b)
-        {
-            if (a == b)
-            {
-                return true;
-            }
-            if (a == null || b == null || a.Length != b.Length)
-            {
-                return false;
-            }
-            for (int i = 0; i < a.Length; i++)
-            {
-                if (a[i] != b[i])
-                {
-                    return false;
-                }
-            }
-            return true;
-        }
-
-        private static int DaysHash(bool[] days)
-        {
-            if (days == null)
-            {
-                return 0;
-            }
-            unchecked
-            {
-                int hash = days.Length;
-                for (int i = 0; i < days.Length; i++)
-                {
-                    hash = hash * 31 + (days[i] ? 1 : 0);
-                }
-                return hash;
-            }
+            return lhs.DaysOfMonth == rhs.DaysOfMonth ||
+                   lhs.DaysOfMonth != null && rhs.DaysOfMonth != null && lhs.DaysOfMonth.SequenceEqual(rhs.DaysOfMonth);
         }
 
         public override bool Equals(object obj)
@@ -118,14 +83,14 @@ namespace JalraNia.TaskScheduler
         }
 
         /// <summary>
-        /// The array enters the hash by its contents, in step with the content comparison in Equals.
+        /// EqualityHelper hashes the array by its items, in step with the content comparison in Equals.
         /// </summary>
         public override int GetHashCode()
         {
             return EqualityHelper<MonthlyTrigger>.GetHashCode(new object[]
             {
                 base.GetHashCode(),
-                MonthlyTrigger.DaysHash(this.DaysOfMonth)
+                this.DaysOfMonth
             });
         }
     }
