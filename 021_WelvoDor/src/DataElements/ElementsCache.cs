@@ -90,15 +90,13 @@ namespace WelvoDor.DataElements
             IEnumerable<ISynchronizedElement> candidates = _dontCacheElements
                 ? (IEnumerable<ISynchronizedElement>)_database.GetAllElementBelow(parentPath)
                 : _cacheByRemote.Values;
+            foreach (ISynchronizedElement element in candidates)
             {
-                foreach (ISynchronizedElement element in candidates)
-                {
-                    IBardVisualRemotePath candidatePath = element.RemotePath;
-                    // Direct children only: with parent a/b, a/b/c passes (3 - 2 = 1) but a/b/c/d
-                    // does not (4 - 2 = 2).
-                    if(parentPath.IsAncestorOf(candidatePath) && candidatePath.Elements.Length - parentPath.Elements.Length == 1)
-                        yield return element;
-                }
+                IBardVisualRemotePath candidatePath = element.RemotePath;
+                // Direct children only: with parent a/b, a/b/c passes (3 - 2 = 1) but a/b/c/d
+                // does not (4 - 2 = 2).
+                if(parentPath.IsAncestorOf(candidatePath) && candidatePath.Elements.Length - parentPath.Elements.Length == 1)
+                    yield return element;
             }
         }
 
