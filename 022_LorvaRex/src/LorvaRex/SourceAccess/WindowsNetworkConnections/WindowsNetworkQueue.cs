@@ -285,14 +285,10 @@ namespace LorvaRex.SourceAccess.WindowsNetworkConnections
                 return;
             }
 
-            if (_activeConnectionCredentials != null && !_activeConnectionCredentials.Equals(newCredentials))
-            {
-                DisableImpersonation();
-            }
-            else if (_impersonated)
+            // Impersonation with the same credentials goes on; anything else logs on again.
+            if (_impersonated && (_activeConnectionCredentials == null || _activeConnectionCredentials.Equals(newCredentials)))
                 return;
-            else
-                DisableImpersonation();
+            DisableImpersonation();
             _activeConnectionCredentials = newCredentials;
 
 
