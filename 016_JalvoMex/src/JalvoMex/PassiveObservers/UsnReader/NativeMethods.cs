@@ -93,7 +93,7 @@ namespace JalvoMex.PassiveObservers.UsnReader
         [DllImport("kernel32.dll", SetLastError = true)]
         public static extern bool CloseHandle(IntPtr handle);
 
-        [DllImport("Kernel32.dll")]
+        [DllImport("Kernel32.dll", EntryPoint = "RtlZeroMemory")]
         public static extern void ZeroMemory(IntPtr dest, IntPtr size);
         #endregion
 
