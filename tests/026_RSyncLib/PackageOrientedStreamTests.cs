@@ -68,6 +68,13 @@ namespace Tests.RSync
             Assert.Contains(errorId.ToString().ToUpper(), error.Message);
 
             Assert.Throws<StreamEndedUnexpectedlyException>(() => reader.ReadPackage());
+
+            // A thumbnail reply read from a bare frame, past the stream's check, raises the error too.
+            var bare = new MemoryStream();
+            new PackageOrientedStream(bare).SendPackage(new ErrorInfoPackage(ErrorCodes.QuotaExceeded, errorId));
+            bare.Position = 0;
+            var thumbError = Assert.Throws<ErrorPackageRecievedException>(() => new UploadThumbPackage(new RawPackage(bare)));
+            Assert.Equal(errorId, thumbError.RecievedPackage.ErrorId);
         }
     }
 }

@@ -10,8 +10,8 @@ namespace RSyncLib.DataPackages
         private byte[] photo;
 
         /// <summary>
-        /// A package of type ErrorInfoPackage is let through the type check and parsed as two byte
-        /// arrays like a normal thumbnail. Any other wrong type is rethrown.
+        /// A package of type ErrorInfoPackage is raised as an ErrorPackageRecievedException, as
+        /// PackageOrientedStream does. Any other wrong type is rethrown.
         /// </summary>
         public UploadThumbPackage(RawPackage package) : base(PackageTypes.UploadThumbPackage)
         {
@@ -24,7 +24,7 @@ namespace RSyncLib.DataPackages
                 switch ((PackageTypes)e.ReceivedPackage.PackageType)
                 {
                     case PackageTypes.ErrorInfoPackage:
-                        break;
+                        throw new ErrorPackageRecievedException(new ErrorInfoPackage(package));
                     default:
                         throw;
                 }
