@@ -22,7 +22,7 @@ internal sealed class ChunkReadCommand : CommandHandlerBase
             uint cookie = GetContext().GetCookie();
             SCFS::InternalPath path = GetContext().GetPath();
             long offset = GetContext().GetOffset();
-            // count is taken from GetCookie, the same value as cookie, not from a separate length.
+            // GetCookie reads the next UInt32 on the wire, so count is the length field sent after the offset.
             uint count = GetContext().GetCookie();
             byte[] data = GetLogic().GetFileChunk(cookie, path, offset, count, new GuiProviderContext(GetPipeHeaders().Sid));
             PidlStreamHolder[] result = new PidlStreamHolder[1];
