@@ -109,13 +109,13 @@ namespace CFS.Nodes
             int i = 0;
             string newName;
 
-            // This loop relies on GetChildIfExists, which throws NotSupportedException on this
-            // class, so it only completes where that method is overridden.
+            // GetChildIfExists throws NotSupportedException on this class, so the server is asked
+            // for each proposed name, as CachedDirectoryNode does.
             do
             {
                 newName = Path.ChangeExtension(fileName, ".old" + i + Path.GetExtension(fileName));
                 i++;
-            } while (GetChildIfExists(newName) != null);
+            } while (DataProvider.GetChild(DatabaseId.Value, newName, false) != null);
 
             return newName;
         }
