@@ -20,7 +20,7 @@ namespace RalvoRix.HotTests
             base.AssertEquals(IBardLocalPath.Wrap(@"F:\").FullPath, @"F:\");
             base.AssertEquals(IBardLocalPath.Wrap(@"F:\test\").FullPath, @"F:\test\");
             base.AssertEquals(IBardLocalPath.Wrap(@"F:\test\").GetFileName(), "test");
-            base.AssertEquals(IBardLocalPath.Wrap(@"F:\text.mp3").GetFileName(), "test");
+            base.AssertEquals(IBardLocalPath.Wrap(@"F:\text.mp3").GetFileName(), "text.mp3");
             base.AssertEquals(IBardLocalPath.Wrap(@"F:\").GetFileName(), null);
 
             base.AssertEquals(IBardLocalPath.Wrap(@"F:\").GetParent(), null);
