@@ -214,11 +214,11 @@ internal abstract partial class TransferSessionBase : TransferSessionBase2
             case IgnoreRetryCancelResult.Retry:
                 // Retry and Cancel only set Restart; for Ignore the handler stops the whole queue
                 // instead.
-                args.Restart = false;
+                args.Restart = true;
                 break;
 
             case IgnoreRetryCancelResult.Cancel:
-                args.Restart = true;
+                args.Restart = false;
                 break;
         }
     }

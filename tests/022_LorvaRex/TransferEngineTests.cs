@@ -388,6 +388,49 @@ namespace Tests.TransferEngine
         }
 
         /// <summary>
+        /// An upload over the quota is sent again when the user answers Retry in the quota dialog.
+        /// </summary>
+        [Fact]
+        public void QuotaDialogsRetryUploadsTheFileAgain()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "lorvarex-quota-" + Guid.NewGuid() + ".bin");
+            File.WriteAllBytes(file, new byte[16]);
+            try
+            {
+                using (var loopback = new Loopback())
+                {
+                    var gui = new Mock<IGuiProvider>();
+                    gui.Setup(g => g.ShowFileExceedsQuotaDialog(It.IsAny<string>())).Returns(IgnoreRetryCancelResult.Retry);
+                    var controller = new Mock<ITransferSessionController>();
+                    DownloadTransferSession session = StartSession(gui, controller);
+                    controller.Setup(c => c.GetTransferSession()).Returns(new LoopbackSession(loopback.Client));
+                    IUploadTransferTask task = NewUploadTask(file, 7, "galraRix://backup", ActionsFactory(), new Mock<ITransferGroup>());
+                    Task server = Task.Run(() =>
+                    {
+                        new AddFilePackageV6(loopback.Server.ReadPackage());
+                        loopback.Server.SendPackage(new ErrorInfoPackage(ErrorCodes.QuotaExceeded, Guid.NewGuid()));
+                        new AddFilePackageV6(loopback.Server.ReadPackage());
+                        loopback.Server.SendPackage(new NumberValuePackage(42));
+                        var receiver = new RSyncReceiver();
+                        receiver.EndReceive(WaitFor(receiver.BeginReceive(new MemoryStream(), new MemoryStream(), loopback.Server, null, null)));
+                        loopback.Server.SendOk();
+                    });
+
+                    session.AddTask(task);
+
+                    Assert.True(server.Wait(TimeSpan.FromSeconds(10)));
+                    Assert.True(SpinWait.SpinUntil(() => task.Status == TransferStatus.Completed, TimeSpan.FromSeconds(10)));
+                    session.ResumeWithReason(SessionResult.Normal);
+                    session.WaitForExit();
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
         /// A paused session runs no queued task and tells its controller; after Resume the task runs.
         /// </summary>
         [Fact]
