@@ -29,6 +29,7 @@ using JalraNia.HighLevelLogic.GUI;
 using JalraNia.HighLevelLogic.SynchronizationDatabaseWrapper;
 using JalraNia.RemoteCommunication;
 using JalraNia.RemoteCommunication.Actions;
+using JalraNia.RemoteCommunication.Exceptions.RSyncExceptions;
 using JalraNia.RemoteCommunication.RSync;
 using JalraNia.TaskScheduler;
 using LorvaRex;
@@ -39,6 +40,7 @@ using RalvoRix.Paths.LocalPaths;
 using RSyncLib;
 using RSyncLib.DataPackages;
 using RSyncLib.DataPackages.InitTaskPackages.SQLBackupPackages;
+using RSyncLib.Exceptions;
 using selriFen.WPF_Model.Visitors;
 using Xunit;
 
@@ -62,6 +64,7 @@ namespace Tests.SQLServerBackup
         readonly string _databaseFile;
         readonly ProfileConfiguration _profile = new ProfileConfiguration();
         readonly Mock<IRSyncConnector> _connector = new Mock<IRSyncConnector>();
+        readonly Mock<IScheduler> _scheduler = new Mock<IScheduler>();
         readonly Mock<IGuiDispatcher> _gui = new Mock<IGuiDispatcher> { DefaultValue = DefaultValue.Mock };
         readonly Mock<IUploadTasksStatistics> _statistics = new Mock<IUploadTasksStatistics>();
         readonly Mock<IUserQueriesFacade> _remote = new Mock<IUserQueriesFacade>();
@@ -123,7 +126,7 @@ namespace Tests.SQLServerBackup
                 new Mock<IActionsAbstractFactory>().Object, new InternetConnectionChronServant(_connector.Object, null),
                 _remote.Object, synchronizationDatabase.Object, new Mock<IStreamDecoratorProviderFactory>().Object,
                 new Mock<ISynchronizationDatabaseHandlesManager> { DefaultValue = DefaultValue.Mock }.Object, _gui.Object, _connector.Object, crashRecovery.Object,
-                compression.Object, new Mock<IScheduler>().Object, _profile, "S-1-5-21-7", _statistics.Object,
+                compression.Object, _scheduler.Object, _profile, "S-1-5-21-7", _statistics.Object,
                 new Mock<ISourceAccessManager>().Object, new Mock<ICredentialsStore>().Object, new Mock<Utils.ILoggedUserContext>().Object);
             return feature;
         }
@@ -208,6 +211,38 @@ namespace Tests.SQLServerBackup
 
             Assert.True(server.Wait(TimeSpan.FromSeconds(30)));
             Assert.Equal(new object[] { 42UL, 5u }, new object[] { update.DatabaseBackupId, update.MaxBackupLimit });
+        }
+
+        /// <summary>
+        /// A database added to follow its server task's schedule (id 0), whose set-up the server
+        /// refuses as it lacks the schedule, has the server task's schedule stored before the set-up
+        /// is sent again.
+        /// </summary>
+        [Fact]
+        public void SetUpOnServerScheduleStoresThatScheduleWhenServerLacksIt()
+        {
+            SQLServerBackupFeature feature = Feature(true);
+            Task server = ServeOnce(stream =>
+            {
+                stream.ReadPackage();
+                stream.SendPackage(new NumberValuePackage(42));
+            });
+            feature.AddNewDatabaseBackupTask(Database, new NewDBBackupParams(Server, 5, AuthenticationType.WindowsNT, null, null, Target, 7, 3, false, false),
+                GuiProviderContext.Empty);
+            Assert.True(server.Wait(TimeSpan.FromSeconds(30)));
+            var nightly = new Schedule { Name = "Nightly" };
+            _scheduler.Setup(s => s.GetSchedule(7)).Returns(nightly);
+            var session = new Mock<IRemoteActionSession>();
+            session.SetupSequence(s => s.PerformAction(It.IsAny<IRemoteAction>()))
+                .Throws(new ScheduleNotFoundException(new ErrorPackageRecievedException(new ErrorInfoPackage(ErrorCodes.ScheduleNotFound, Guid.NewGuid()))))
+                .Pass();
+            _connector.Setup(c => c.CreateSingleActionSession()).Returns(session.Object);
+
+            feature.AddNewDatabaseBackupTask("Stock", new NewDBBackupParams(Server, 5, AuthenticationType.WindowsNT, null, null, Target, 0, 3, false, false),
+                GuiProviderContext.Empty);
+
+            _scheduler.Verify(s => s.Persist(nightly), Times.Once());
+            session.Verify(s => s.PerformAction(It.IsAny<IRemoteAction>()), Times.Exactly(2));
         }
 
         /// <summary>

@@ -432,7 +432,7 @@ namespace CymeVel.SQLServerDatabaseBackup
                                     }
                                     catch (ScheduleNotFoundException)
                                     {
-                                      var newSchedule = scheduler.GetSchedule(newScheduleId);
+                                      var newSchedule = scheduler.GetSchedule(newScheduleId == 0 ? BackupConfiguration.GetServerTask(server).ScheduleId : newScheduleId);
                                       ((ISchedulesStore)scheduler).Persist(newSchedule);
                                       using (var session = connector.CreateSingleActionSession())
                                       {
