@@ -130,6 +130,34 @@ namespace Tests.SynchronizationDatabase
             Assert.Equal(schedule.Id, _db.GetScheduleIdByTriggerId(triggerId));
         }
 
+        /// <summary>
+        /// Deleting a schedule moves the file backup tasks on it to the default file schedule and
+        /// the database backup tasks on it to the default database schedule.
+        /// </summary>
+        [Fact]
+        public void DeletingAScheduleMovesItsTasksToTheDefaultScheduleOfTheirKind()
+        {
+            Schedule files = Schedule.GetDefaultFilesSchedule();
+            Schedule databases = Schedule.GetDefaultDBSchedule();
+            var nightly = new Schedule { Name = "Nightly", Type = ScheduleType.Normal };
+            foreach (Schedule schedule in new[] { files, databases, nightly })
+                _db.AddOrUpdateSchedule(schedule, null);
+            AddRoot(nightly.Id);
+            using (var connection = new SQLiteConnection("Data Source=" + _path))
+            using (var command = new SQLiteCommand("INSERT INTO DatabaseBackups (scheduleId, server, dbName) VALUES (@id, 'SQL01', 'sales')", connection))
+            {
+                connection.Open();
+                command.Parameters.AddWithValue("@id", nightly.Id);
+                command.ExecuteNonQuery();
+
+                _db.DeleteSchedule((long)nightly.Id, null);
+
+                command.CommandText = "SELECT scheduleId FROM DatabaseBackups";
+                Assert.Equal(databases.Id, (long)command.ExecuteScalar());
+            }
+            Assert.Equal(files.Id, _db.GetRootNode(RootLocal).ScheduleID);
+        }
+
         [Fact]
         public void FoldersAndFilesAreFoundByLocalAndRemotePath()
         {
@@ -147,6 +175,7 @@ namespace Tests.SynchronizationDatabase
             Assert.Equal(RootLocal, _db.FindParentRootNode(Local("a/b.txt")).LocalPath);
             Assert.Null(_db.FindParentRootNode(Local("nothing.txt")));
             Assert.Throws<ElementNotFoundException>(() => _db.GetFileData(Remote("nothing.txt")));
+            Assert.Contains(Remote("a").FullPath, _db.GetAllSynchronizedFolders().Select(f => f.RemotePath.FullPath));
 
             _db.UpdateRevision(Remote("a/b.txt"), 7);
             _db.UpdateHashsum(Local("a/b.txt"), "abc");
