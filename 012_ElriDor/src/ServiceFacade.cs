@@ -313,8 +313,14 @@ namespace ElriDor
 			{
 				if (args.InteractiveChanged)
 				{
-					_synchronizationRemovalManager.Serve();
-					StartShellServices();
+					// The removal manager and the facades the shell services use are made at log-on
+					// (Start, which serves the removal manager itself): a GUI registered before it
+					// only reports its status.
+					if (IsLogged)
+					{
+						_synchronizationRemovalManager.Serve();
+						StartShellServices();
+					}
 					OnGuiStatusChanged(args);
 				}
 			}

@@ -355,6 +355,31 @@ namespace Tests.ServiceProgram
         }
     }
 
+    public class GuiRegistrationTests
+    {
+        [Fact]
+        public void InteractiveGuiRegisteredBeforeAnyLogOnIsAcceptedWithoutShellServices()
+        {
+            // The facade as its constructor leaves it before the first log-on: the GUI switch with
+            // the facade's status handler attached, and no user's services yet.
+            var facade = (ServiceFacade)FormatterServices.GetUninitializedObject(typeof(ServiceFacade));
+            var switching = new ElriDor.GuiCommunication.SwitchingGuiProvider(new ElriDor.GuiCommunication.DummyGuiProvider(new AutoDecisionProperties()));
+            typeof(ServiceFacade).GetField("_guiProvider", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(facade, switching);
+            switching.GuiStatusChanged += (EventHandler<ElriDor.GuiCommunication.GuiStatusChangedEventArgs>)Delegate.CreateDelegate(
+                typeof(EventHandler<ElriDor.GuiCommunication.GuiStatusChangedEventArgs>), facade, "SwitchingGuiProviderStatusChanged");
+            ElriDor.GuiCommunication.GuiStatusChangedEventArgs reported = null;
+            facade.GuiStatusChanged += (sender, args) => reported = args;
+            var gui = new Mock<IGuiProvider>();
+            gui.Setup(g => g.IsInteractive).Returns(true);
+
+            facade.RegisterProvider(gui.Object);
+
+            Assert.True(reported.InteractiveChanged);
+            Assert.Null(facade.ContextMenuHandler);
+            Assert.Null(facade.VirtualDriveHandler);
+        }
+    }
+
     public class ApiTaskTests
     {
         [Serializable]
