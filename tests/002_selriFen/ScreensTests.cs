@@ -457,4 +457,34 @@ namespace Tests.Screens
             _facade.Verify(f => f.CredentialsStore.SaveCredential(It.Is<OrdinaryCredentials>(c => c.User == "backup" && c.Password == "new secret"), 8), Times.Once());
         }
     }
+
+    public class TrayIconAnimationTests
+    {
+        private sealed class RecordingController : selriFen.WPF_View.Icons.AnimationController
+        {
+            public int Changes;
+
+            public override void OnIconChanged(System.Drawing.Icon icon)
+            {
+                Interlocked.Increment(ref Changes);
+            }
+        }
+
+        [Fact]
+        public void AnimationStoppedRightAfterItsStartEndsBeforeStopReturns()
+        {
+            // The tray's icon connector starts the animation when the view model's starts, and
+            // stops it when the view model's stops, which can follow at once.
+            var controller = new RecordingController();
+            var icon = new selriFen.WPF_View.Icons.AnimatedIcon(null, new System.Drawing.Icon[3], 20, true);
+
+            controller.StartAnimation(icon, TimeSpan.FromSeconds(30));
+            controller.StopAnimation();
+            int changes = controller.Changes;
+            Thread.Sleep(300);
+
+            Assert.False(controller.IsAnimationInProgress);
+            Assert.Equal(changes, controller.Changes);
+        }
+    }
 }

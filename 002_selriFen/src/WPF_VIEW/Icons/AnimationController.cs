@@ -101,9 +101,6 @@ namespace selriFen.WPF_View.Icons
                 {
                     try
                     {
-                        // The flag is set inside the new thread, so it is false until that thread
-                        // starts running.
-                        IsAnimationInProgress = true;
                         Step = 0;
 
                         long totalMilliseconds = 0;
@@ -149,6 +146,9 @@ namespace selriFen.WPF_View.Icons
 
                 // A background thread does not keep the process alive when the application exits.
                 _animatingThread.IsBackground = true;
+                // The flag is set before the thread starts, under the lock, so a StopAnimation or
+                // StartAnimation made at once after this one sees the animation running.
+                IsAnimationInProgress = true;
                 _animatingThread.Start();
             }
         }
