@@ -347,7 +347,7 @@ namespace Tests.Screens
         }
 
         [Fact]
-        public void FileWizardFilterStepKeepsItsFilterWhenTheViewClearsTheSelection()
+        public void FileWizardFilterStepKeepsItsFilterWhenTheViewClearsTheSelectionButNotARemovedOne()
         {
             _facade.Setup(f => f.SynchronizationDatabase.GetAllFilters())
                 .Returns(new ProfiledItemsCollection<FilterData> { new FilterData(1, true), new FilterData(4, false) });
@@ -368,6 +368,15 @@ namespace Tests.Screens
             Assert.True(step.Validate());
             step.OnLeaveStep();
             Assert.Equal(4, wizard.SelectedFilter.ProfileId);
+
+            // Removed, the chosen filter leaves the list, and WPF writes null for it: the step has an
+            // error until another filter is chosen, so OK does not add the task with the removed one.
+            step.RemoveFilterCommand.Execute(null);
+            step.SelectedFilter = null;
+
+            Assert.True(step.ErrorCollection.HasError);
+            step.SelectedFilter = step.FiltersList[0];
+            Assert.False(step.ErrorCollection.HasError);
         }
 
         [Fact]

@@ -37,8 +37,12 @@ namespace selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs
             set
             {
                 // A null from the view (the selection cleared) is ignored, so a filter stays chosen.
+                // The view also writes it when the chosen filter is removed: the step is validated.
                 if (value == null)
+                {
+                    Validate();
                     return;
+                }
                 _filtersVM.SelectedFilter = value;
                 // For a non-null selection, the edit command runs with that item's index, so the
                 // edit view (ForEdit) follows the selection.
@@ -138,6 +142,11 @@ namespace selriFen.WPF_ViewModels.ViewModels.WizardVMs.FilesBackupVMs
         {
             AddValidationRule("SelectedFilter", () =>
                 {
+                    // A chosen filter that was removed from the list (or none) is no choice.
+                    if (!FiltersList.Contains(SelectedFilter))
+                    {
+                        return Language.Resource.ChooseFilter;
+                    }
                     // A ProfileId of 0 marks a filter that has not been saved yet. Proceeding is
                     // blocked until it is saved.
                     if (SelectedFilter.ProfileId == 0)
