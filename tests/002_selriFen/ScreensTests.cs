@@ -347,7 +347,7 @@ namespace Tests.Screens
         }
 
         [Fact]
-        public void FileWizardFilterStepKeepsItsFilterWhenTheViewClearsTheSelection()
+        public void FileWizardFilterStepKeepsItsFilterWhenTheViewClearsTheSelectionButNotARemovedOne()
         {
             _facade.Setup(f => f.SynchronizationDatabase.GetAllFilters())
                 .Returns(new ProfiledItemsCollection<FilterData> { new FilterData(1, true), new FilterData(4, false) });
@@ -368,6 +368,15 @@ namespace Tests.Screens
             Assert.True(step.Validate());
             step.OnLeaveStep();
             Assert.Equal(4, wizard.SelectedFilter.ProfileId);
+
+            // Removed, the chosen filter leaves the list, and WPF writes null for it: the step has an
+            // error until another filter is chosen, so OK does not add the task with the removed one.
+            step.RemoveFilterCommand.Execute(null);
+            step.SelectedFilter = null;
+
+            Assert.True(step.ErrorCollection.HasError);
+            step.SelectedFilter = step.FiltersList[0];
+            Assert.False(step.ErrorCollection.HasError);
         }
 
         [Fact]
@@ -455,6 +464,36 @@ namespace Tests.Screens
             _facade.Verify(f => f.CredentialsStore.SaveCredential(It.Is<OrdinaryCredentials>(c => c.User == "backup" && c.Password == "new secret"), 7), Times.Once());
             // The database's backup logs in with its own entry, which takes the new login too.
             _facade.Verify(f => f.CredentialsStore.SaveCredential(It.Is<OrdinaryCredentials>(c => c.User == "backup" && c.Password == "new secret"), 8), Times.Once());
+        }
+    }
+
+    public class TrayIconAnimationTests
+    {
+        private sealed class RecordingController : selriFen.WPF_View.Icons.AnimationController
+        {
+            public int Changes;
+
+            public override void OnIconChanged(System.Drawing.Icon icon)
+            {
+                Interlocked.Increment(ref Changes);
+            }
+        }
+
+        [Fact]
+        public void AnimationStoppedRightAfterItsStartEndsBeforeStopReturns()
+        {
+            // The tray's icon connector starts the animation when the view model's starts, and
+            // stops it when the view model's stops, which can follow at once.
+            var controller = new RecordingController();
+            var icon = new selriFen.WPF_View.Icons.AnimatedIcon(null, new System.Drawing.Icon[3], 20, true);
+
+            controller.StartAnimation(icon, TimeSpan.FromSeconds(30));
+            controller.StopAnimation();
+            int changes = controller.Changes;
+            Thread.Sleep(300);
+
+            Assert.False(controller.IsAnimationInProgress);
+            Assert.Equal(changes, controller.Changes);
         }
     }
 }
