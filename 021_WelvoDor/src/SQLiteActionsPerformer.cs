@@ -1495,7 +1495,7 @@ namespace WelvoDor
                                 RootNodeDBHelper.PrepareUpdateFilterCommand(updateCommand);
                                 var reader = RootNodeDBHelper.PerformSelectWhereFilterHasId(selectCommand, 
                                     filterToDelete.ProfileId);
-                                if(reader.HasRows)
+                                if(reader.Read())
                                 {
                                     do
                                     {

@@ -159,6 +159,19 @@ namespace Tests.SynchronizationDatabase
         }
 
         [Fact]
+        public void DeletingAFilterMovesTheRootsOnItToTheDefaultFilter()
+        {
+            var filter = _db.CreateNewFilter("documents");
+            AddRoot();
+            _db.SetFilter(_db.GetRootNode(RootLocal), filter.Id);
+
+            _db.DeleteFilter(filter);
+
+            Assert.DoesNotContain(_db.GetAllFilters(), f => f.Id == filter.Id);
+            Assert.Equal(_db.GetDefaultFilter().Id, _db.GetRootNode(RootLocal).FilterID);
+        }
+
+        [Fact]
         public void FoldersAndFilesAreFoundByLocalAndRemotePath()
         {
             AddRoot();
