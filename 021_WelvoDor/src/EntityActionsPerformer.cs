@@ -1425,7 +1425,7 @@ namespace WelvoDor
                 foreach(var t in scheduleToDelete.SQLServerBackups1.ToArray())
                 {
                     // ReSharper disable ImplicitlyCapturedClosure
-                    t.Schedule = databases;
+                    t.Schedule1 = databases;
                     // ReSharper restore ImplicitlyCapturedClosure
                 }
                 _synchEntities.DeleteObject(scheduleToDelete);
