@@ -1168,7 +1168,7 @@ namespace ElriDor
 
 		public void Stop(bool logoutGui)
 		{
-			Logger.WriteText("Stopping facade of user '{0}'", Credentials.Login);
+			Logger.WriteText("Stopping facade of user '{0}'", Credentials != null ? Credentials.Login : null);
 			lock (_loginLock)
 			{
 				if (!IsLogged)

@@ -380,6 +380,21 @@ namespace Tests.ServiceProgram
         }
     }
 
+    public class FacadeStopTests
+    {
+        [Fact]
+        public void StopBeforeAnyLogOnReturns()
+        {
+            // The facade as its constructor leaves it: no credentials, nobody logged on.
+            var facade = (ServiceFacade)FormatterServices.GetUninitializedObject(typeof(ServiceFacade));
+            typeof(ServiceFacade).GetField("_loginLock", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(facade, new object());
+
+            facade.Stop(false);
+
+            Assert.False(facade.IsLogged);
+        }
+    }
+
     public class ApiTaskTests
     {
         [Serializable]
