@@ -1198,6 +1198,11 @@ namespace ElriDor
 					}
 					
 					_chronMaster.UnregisterServant(_retryManager);
+					_chronMaster.UnregisterServant(_crashRecoveryBackgroundWorker);
+					_chronMaster.UnregisterServant(_userMessagesManager);
+					_chronMaster.UnregisterServant(_synchronizationRemovalManager);
+					_chronMaster.UnregisterServant(_statistics.TransferStatisticsQSSN);
+					_chronMaster.UnregisterServant(_sqlServerBackup.BackgroundTask);
 					_webServices.Logout();
 					_shadowManager.Stop();
 					ConnectionStateChanged -= DoCrashRecoveryOnConnectionRestored;

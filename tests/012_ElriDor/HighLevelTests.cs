@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using CrashRecovery;
 using CymeVel.DatabaseCommon;
+using CymeVel.SQLServerDatabaseBackup;
 using DatabaseCommonTools;
 using ElriDor;
 using ElriDor.GuiCommunication;
@@ -43,16 +44,20 @@ using JalraNia.TaskScheduler;
 using LorvaRex;
 using LorvaRex.ServerActions;
 using LorvaRex.SourceAccess;
+using LorvaRex.SourceAccess.VSS;
 using LorvaRex.TransferTasksManagement.TransferGrouping;
 using LorvaRex.TransferTasksResore;
 using LorvaRex.UserActionsFactory;
 using Moq;
+using OnlineBackup;
 using RalvoRix.Paths;
 using RalvoRix.Paths.LocalPaths;
 using RSyncLib.DataPackages;
 using RSyncLib.Exceptions;
 using selriFen.MODEL.Visitors;
 using ServiceClientCommon;
+using Utils;
+using Utils.Chronic;
 using WelvoDor;
 using Xunit;
 using Host = WindowsTaskScheduler;
@@ -691,6 +696,56 @@ namespace Tests.HighLevel
                 Assert.Equal(256, reopened.UploadLimit);
                 Assert.Equal(1024, reopened.DownloadLimit);
             }
+        }
+
+        /// <summary>
+        /// A log-off (ServiceFacade.Stop) of a user whose log-on registered its servants on the facade's
+        /// ChronMaster, which the next log-on of the same facade reuses: none of them is left there.
+        /// </summary>
+        [Fact]
+        public void LogOffTakesTheUsersServantsOffTheKeptChronMaster()
+        {
+            var facade = (ServiceFacade)FormatterServices.GetUninitializedObject(typeof(ServiceFacade));
+            Action<string, object> set = (name, value) => typeof(ServiceFacade).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(facade, value);
+            var addressing = new Mock<IServersAddressing>();
+            addressing.Setup(a => a.GetCurrentAddress(AddressName.ServiceAddress)).Returns("http://127.0.0.1:1/");
+            var feed = (OnlineBackupFeed)FormatterServices.GetUninitializedObject(typeof(OnlineBackupFeed));
+            typeof(OnlineBackupFeed).GetField("tunnel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(feed, Tests.WebServices.WebServiceTests.NewConsumer(addressing.Object, Mock.Of<IIB24Profiles>()));
+            // The user's servants as the log-on registers them, then the statistics' and the database backup's own.
+            var servants = new[] { typeof(CrashRecoveryChronServant), typeof(UserMessagesChronServant), typeof(RemovedSynchronizationChronServant), typeof(UserMessagesChronServant),
+                                   typeof(DatabaseBackupChronServant) }
+                .Select(t => (ChronServant)FormatterServices.GetUninitializedObject(t)).ToArray();
+            var statistics = new Mock<IUploadTasksStatistics>();
+            statistics.Setup(s => s.TransferStatisticsQSSN).Returns(servants[3]);
+            var chronMaster = new ChronMaster();
+            foreach (ChronServant servant in servants)
+                chronMaster.RegisterServant(servant);
+            set("_loginLock", new object());
+            set("_safeConnectionStateChangedEvent", new ThreadSafeEventWrapper<ServersAvailabilityChangedEventArgs>());
+            set("_guiDispatcher", new ElriDor.API.GuiDispatcher(new SwitchingGuiProvider(new DummyGuiProvider(new AutoDecisionProperties()))));
+            set("_webServices", feed);
+            set("_shadowManager", new ShadowCopyManager(null, false, Mock.Of<ISynchronizationDatabase>(), new ProfileConfiguration(), null, null));
+            set("_transferTasksManager", new Mock<ITransferTasksManager> { DefaultValue = DefaultValue.Mock }.Object);
+            var sqlServerBackup = new SQLServerBackupFeature(true);
+            typeof(SQLServerBackupFeature).GetField("backgroundTask", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(sqlServerBackup, servants[4]);
+            set("_sqlServerBackup", sqlServerBackup);
+            set("_crashRecoveryManager", Mock.Of<ICrashRecoveryManager>());
+            set("_backgroundSynchronization", Mock.Of<ISynchronizationManager>());
+            set("_userQueriesFacade", Mock.Of<IUserQueriesFacade>());
+            set("_statistics", statistics.Object);
+            set("_accessManager", new SourceAccessManager(null, null, null, null));
+            set("_profileConfiguration", new ProfileConfiguration());
+            set("_crashRecoveryBackgroundWorker", servants[0]);
+            set("_userMessagesManager", servants[1]);
+            set("_synchronizationRemovalManager", servants[2]);
+            set("_chronMaster", chronMaster);
+            typeof(ServiceFacade).GetProperty("Credentials").SetValue(facade, Mock.Of<ISidCredentials>());
+            facade.IsLogged = true;
+
+            facade.Stop(false);
+
+            Assert.False(facade.IsLogged);
+            Assert.Empty((List<ChronServant>)typeof(ChronMaster).GetField("_servants", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chronMaster));
         }
     }
 }
