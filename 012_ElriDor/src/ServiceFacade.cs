@@ -1261,7 +1261,7 @@ namespace ElriDor
 					var userCredentials = _webServices.GetUserCredentials();
 					var sh = new Sha1HashToTextConverter();
 					var p = sh.ComputeMessageHash(userCredentials.Login.ToLower() + newPassword);
-					var pFromEmail = sh.ComputeMessageHash(userCredentials.Email.ToLower() + newPassword);
+					var pFromEmail = sh.ComputeMessageHash((userCredentials.Email ?? string.Empty).ToLower() + newPassword);
 					IB24Credentials newCredentials = new IB24Credentials(Credentials, newPassword);
 					// 020's form: the server keeps the password hashes (p, pFromEmail) itself.
 					_webServices.ChangePassword(oldPassword, newPassword);
