@@ -1168,7 +1168,7 @@ namespace ElriDor
 
 		public void Stop(bool logoutGui)
 		{
-			Logger.WriteText("Stopping facade of user '{0}'", Credentials.Login);
+			Logger.WriteText("Stopping facade of user '{0}'", Credentials != null ? Credentials.Login : null);
 			lock (_loginLock)
 			{
 				if (!IsLogged)
@@ -1198,6 +1198,11 @@ namespace ElriDor
 					}
 					
 					_chronMaster.UnregisterServant(_retryManager);
+					_chronMaster.UnregisterServant(_crashRecoveryBackgroundWorker);
+					_chronMaster.UnregisterServant(_userMessagesManager);
+					_chronMaster.UnregisterServant(_synchronizationRemovalManager);
+					_chronMaster.UnregisterServant(_statistics.TransferStatisticsQSSN);
+					_chronMaster.UnregisterServant(_sqlServerBackup.BackgroundTask);
 					_webServices.Logout();
 					_shadowManager.Stop();
 					ConnectionStateChanged -= DoCrashRecoveryOnConnectionRestored;
@@ -1256,7 +1261,7 @@ namespace ElriDor
 					var userCredentials = _webServices.GetUserCredentials();
 					var sh = new Sha1HashToTextConverter();
 					var p = sh.ComputeMessageHash(userCredentials.Login.ToLower() + newPassword);
-					var pFromEmail = sh.ComputeMessageHash(userCredentials.Email.ToLower() + newPassword);
+					var pFromEmail = sh.ComputeMessageHash((userCredentials.Email ?? string.Empty).ToLower() + newPassword);
 					IB24Credentials newCredentials = new IB24Credentials(Credentials, newPassword);
 					// 020's form: the server keeps the password hashes (p, pFromEmail) itself.
 					_webServices.ChangePassword(oldPassword, newPassword);
