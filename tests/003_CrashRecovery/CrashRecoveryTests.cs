@@ -17,10 +17,12 @@ namespace Tests.CrashRecovery
         public string Payload;
         public BehaviourAfterRecovery Behaviour;
         [NonSerialized] public int Recovered;
+        [NonSerialized] public bool ThrowNoFactory;
 
         public BehaviourAfterRecovery Recover(ICrashRecoveryInfoHandle crashRecoveryHandle)
         {
             Recovered++;
+            if (ThrowNoFactory) throw new NoFactoryException("no factory", this);
             return Behaviour;
         }
 
@@ -98,6 +100,21 @@ namespace Tests.CrashRecovery
                 var handle = manager.Register(new TestRecoveryInfo { Payload = "removed" });
                 handle.Remove();
                 Assert.Equal(new[] { "orphan" }, manager.GetInfoCollection().Select(p => ((TestRecoveryInfo)p.Key).Payload));
+            }
+        }
+
+        [Fact]
+        public void NoFactoryExceptionDuringRecoveryStillEndsTheCycle()
+        {
+            using (var manager = NewManager())
+            {
+                manager.RegisterFactory(new TestRecoveryFactory());
+                manager.Register(new TestRecoveryInfo { Payload = "done", Behaviour = BehaviourAfterRecovery.RemoveCompletely }, true);
+                manager.Register(new TestRecoveryInfo { Payload = "broken", ThrowNoFactory = true }, true);
+
+                Assert.Throws<NoFactoryException>(() => manager.DoRecovery(CrashRecoveryCycleType.Full));
+                Assert.False(manager.IsRecovering);
+                Assert.Equal(new[] { "broken" }, manager.GetInfoCollection().Select(p => ((TestRecoveryInfo)p.Key).Payload));
             }
         }
     }

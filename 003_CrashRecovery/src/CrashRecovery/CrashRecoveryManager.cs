@@ -358,8 +358,14 @@ namespace CrashRecovery
                                 }
                                 catch (NoFactoryException)
                                 {
-                                    // A missing factory stops the whole run. The flags and storage
-                                    // updates below are then skipped, so IsRecovering stays true.
+                                    // A missing factory stops the whole run; the records done so far
+                                    // are still removed and the recovering flag is cleared first.
+                                    _currentlyRecoveredInfo = null;
+                                    UpdateStorage(ItemsRecovered);
+                                    lock (_synchroRecovering)
+                                    {
+                                        _isRecovering = false;
+                                    }
                                     throw;
                                 }
                                 catch (ConnectionLostException)
