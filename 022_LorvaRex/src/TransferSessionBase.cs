@@ -189,9 +189,12 @@ internal abstract partial class TransferSessionBase : TransferSessionBase2
                 throw new InvalidOperationException(StringLookup.GetString(-1084485975), e.GetException());
             }
 
-            // Drops the handler attached in GetRemoteActionSession so the failed session stops
-            // updating connection state.
-            sessionSync.RemoteActionEnded -= ConnectionClosedHandler;
+            // Drops the handler attached in GetRemoteActionSession (if a session was got) so the
+            // failed session stops updating connection state.
+            if (sessionSync != null)
+            {
+                sessionSync.RemoteActionEnded -= ConnectionClosedHandler;
+            }
             _queueInited = true;
         }
 

@@ -388,6 +388,26 @@ namespace Tests.TransferEngine
         }
 
         /// <summary>
+        /// A task that fails before the session has got any connection is still reported to the user.
+        /// </summary>
+        [Fact]
+        public void TaskFailingBeforeAnySessionIsReported()
+        {
+            var reported = new ManualResetEvent(false);
+            var gui = new Mock<IGuiProvider>();
+            gui.Setup(g => g.PostBackgroundMessage(It.IsAny<Exception>(), It.IsAny<CollectedError.Subsystem>())).Callback(() => reported.Set());
+            var controller = new Mock<ITransferSessionController>();
+            DownloadTransferSession session = StartSession(gui, controller);
+            controller.Setup(c => c.GetTransferSession()).Throws(new InvalidOperationException("no connection"));
+
+            session.AddTask(new ProbeTask(Statistics().Object, attempt => null));
+
+            Assert.True(reported.WaitOne(TimeSpan.FromSeconds(10)));
+            session.ResumeWithReason(SessionResult.Normal);
+            session.WaitForExit();
+        }
+
+        /// <summary>
         /// An upload over the quota is sent again when the user answers Retry in the quota dialog.
         /// </summary>
         [Fact]
