@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using CrashRecovery;
 using CymeVel.DatabaseCommon;
 using IBardHighLevel.AgentFacadeHelpers;
+using JalraNia.Configuration;
 using JalraNia.CrashRecovery;
 using JalraNia.DataElements;
 using JalraNia.FunctionalSubsystems;
@@ -34,6 +35,7 @@ using LorvaRex;
 using LorvaRex.RSync.TransferRates;
 using LorvaRex.ServerActions;
 using LorvaRex.SourceAccess.CredentialsStoring;
+using LorvaRex.SourceAccess.WindowsNetworkConnections;
 using LorvaRex.TransferTasks;
 using LorvaRex.TransferTasksResore;
 using Moq;
@@ -405,6 +407,33 @@ namespace Tests.TransferEngine
             Assert.True(reported.WaitOne(TimeSpan.FromSeconds(10)));
             session.ResumeWithReason(SessionResult.Normal);
             session.WaitForExit();
+        }
+
+        /// <summary>
+        /// Refreshing the info of a share file that has been deleted reports the missing file.
+        /// </summary>
+        [Fact]
+        public void RefreshOfADeletedShareFileThrowsFileMissing()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "smb_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "gone.txt");
+            File.WriteAllText(file, "x");
+            var path = SmbLocalPath.Wrap("/" + file);
+            var queue = new WindowsNetworkQueue(new Mock<ILoggedUserContext>().Object, new Mock<ICredentialsStore>().Object, new ProfileConfiguration { SmbCredentialsIdx = -1 });
+            ISourceConnection connection = queue.CreateConnection(path, null);
+            try
+            {
+                IFSInfo info = connection.GetInfo(path);
+                File.Delete(file);
+
+                Assert.Throws<FileMissingException>(() => info.Refresh());
+            }
+            finally
+            {
+                queue.DisposeConnection(connection);
+                Directory.Delete(dir, true);
+            }
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace LorvaRex.SourceAccess.WindowsNetworkConnections
 
             if (updatedInfo == null)
             {
-                if (Status == LocalElementStatus.NotExists) // File Not Exists
+                if (Status != LocalElementStatus.Directory) // File Not Exists
                     throw new FileMissingException(_localPath);
                 throw new DirectoryMissingException(_localPath);
             }
