@@ -5,12 +5,15 @@ internal sealed class FindUsersRequest
     private FindUsers mRequest;
 
     /// <summary>
-    /// Only login goes into the request; email, fname and lname are accepted but not sent.
+    /// Login, name, surname and city all go into the request.
     /// </summary>
-    public FindUsersRequest(string login, string email, string fname, string lname)
+    public FindUsersRequest(string login, string name, string surname, string city)
     {
         mRequest = new FindUsers();
         mRequest.login = login;
+        mRequest.name = name;
+        mRequest.surname = surname;
+        mRequest.city = city;
     }
 
     public static implicit operator FindUsers(FindUsersRequest request)

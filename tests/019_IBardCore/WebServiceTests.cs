@@ -250,6 +250,21 @@ namespace Tests.WebServices
         }
 
         [Fact]
+        public void FindUsersKeepsOnlyTheAccountsMatchingTheName()
+        {
+            using (var fixture = new Tests.ServerRoundTrip.ServerFixture())
+            {
+                // The backup server stand-in matches the name against the accounts' e-mail.
+                fixture.Server.Store.Settings.Accounts[0].Email = "anna@example.com";
+                var addressing = new ServersAddressing();
+                addressing.ConfigureAddresses(AddressName.ServiceAddress, new[] { "http://127.0.0.1:" + fixture.WebServicePort + "/backup/OnlineBackup" });
+                var consumer = NewConsumer(addressing, Fake<IIB24Profiles>.Of(new Dictionary<string, Func<object[], object>> { ["SaveAlt"] = a => null }));
+                consumer.LogOn(new PlainAuthCredentials("anna@example.com", "S-1-5-21-7", "secret".ToCharArray()), null);
+                Assert.Equal("anna@example.com", Assert.Single(consumer.FindUsers(null, "anna", null, null)).Login);
+            }
+        }
+
+        [Fact]
         public void InvalidSessionLeadsToOneReLogOnAndOneRetry()
         {
             int groupCalls = 0;
