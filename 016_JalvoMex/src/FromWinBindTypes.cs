@@ -67,13 +67,13 @@ internal struct ReadJournalInput
 }
 
 /// <summary>
-/// Pack = 1 puts Information at offset 4 with no padding, so this struct is 12 bytes.
+/// The native IO_STATUS_BLOCK: two pointer-sized fields, so 8 bytes in a 32-bit process and 16 in a 64-bit one.
 /// </summary>
-[StructLayout(LayoutKind.Sequential, Pack = 1)]
+[StructLayout(LayoutKind.Sequential)]
 internal struct StatusBlock
 {
-    public uint Status;
-    public ulong Information;
+    public IntPtr Status;
+    public UIntPtr Information;
 }
 
 /// <summary>
