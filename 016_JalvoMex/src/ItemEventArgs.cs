@@ -15,8 +15,7 @@ internal sealed class ItemEventArgs : EventArgs
     }
 
     /// <summary>
-    /// No shown code calls this setter, so GetItem returns null unless the item is assigned
-    /// elsewhere.
+    /// The constructor calls this setter, so GetItem returns the job the event was raised with.
     /// </summary>
     private void SetItem(SyncJob value)
     {
