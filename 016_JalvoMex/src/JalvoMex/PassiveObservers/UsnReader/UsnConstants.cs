@@ -8,14 +8,14 @@ namespace JalvoMex.PassiveObservers.UsnReader
 
 
     /// <summary>
-    /// Default packing keeps the padding after status, so the layout must match the native block
-    /// exactly.
+    /// The native block: two pointer-sized fields, so 8 bytes in a 32-bit process and 16 in a
+    /// 64-bit one.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     internal struct IO_STATUS_BLOCK
     {
-        public UInt32 status;
-        public UInt64 information;
+        public IntPtr status;
+        public UIntPtr information;
     }
 
     /// <summary>
