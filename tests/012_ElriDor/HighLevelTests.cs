@@ -60,6 +60,7 @@ using Utils;
 using Utils.Chronic;
 using WelvoDor;
 using Xunit;
+using static Tests.WebServices.WebServiceTests;
 using Host = WindowsTaskScheduler;
 
 namespace Tests.HighLevel
@@ -706,11 +707,10 @@ namespace Tests.HighLevel
         public void LogOffTakesTheUsersServantsOffTheKeptChronMaster()
         {
             var facade = (ServiceFacade)FormatterServices.GetUninitializedObject(typeof(ServiceFacade));
-            Action<string, object> set = (name, value) => typeof(ServiceFacade).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(facade, value);
             var addressing = new Mock<IServersAddressing>();
             addressing.Setup(a => a.GetCurrentAddress(AddressName.ServiceAddress)).Returns("http://127.0.0.1:1/");
             var feed = (OnlineBackupFeed)FormatterServices.GetUninitializedObject(typeof(OnlineBackupFeed));
-            typeof(OnlineBackupFeed).GetField("tunnel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(feed, Tests.WebServices.WebServiceTests.NewConsumer(addressing.Object, Mock.Of<IIB24Profiles>()));
+            Set(feed, "tunnel", NewConsumer(addressing.Object, Mock.Of<IIB24Profiles>()));
             // The user's servants as the log-on registers them, then the statistics' and the database backup's own.
             var servants = new[] { typeof(CrashRecoveryChronServant), typeof(UserMessagesChronServant), typeof(RemovedSynchronizationChronServant), typeof(UserMessagesChronServant),
                                    typeof(DatabaseBackupChronServant) }
@@ -720,25 +720,25 @@ namespace Tests.HighLevel
             var chronMaster = new ChronMaster();
             foreach (ChronServant servant in servants)
                 chronMaster.RegisterServant(servant);
-            set("_loginLock", new object());
-            set("_safeConnectionStateChangedEvent", new ThreadSafeEventWrapper<ServersAvailabilityChangedEventArgs>());
-            set("_guiDispatcher", new ElriDor.API.GuiDispatcher(new SwitchingGuiProvider(new DummyGuiProvider(new AutoDecisionProperties()))));
-            set("_webServices", feed);
-            set("_shadowManager", new ShadowCopyManager(null, false, Mock.Of<ISynchronizationDatabase>(), new ProfileConfiguration(), null, null));
-            set("_transferTasksManager", new Mock<ITransferTasksManager> { DefaultValue = DefaultValue.Mock }.Object);
+            Set(facade, "_loginLock", new object());
+            Set(facade, "_safeConnectionStateChangedEvent", new ThreadSafeEventWrapper<ServersAvailabilityChangedEventArgs>());
+            Set(facade, "_guiDispatcher", new ElriDor.API.GuiDispatcher(new SwitchingGuiProvider(new DummyGuiProvider(new AutoDecisionProperties()))));
+            Set(facade, "_webServices", feed);
+            Set(facade, "_shadowManager", new ShadowCopyManager(null, false, Mock.Of<ISynchronizationDatabase>(), new ProfileConfiguration(), null, null));
+            Set(facade, "_transferTasksManager", new Mock<ITransferTasksManager> { DefaultValue = DefaultValue.Mock }.Object);
             var sqlServerBackup = new SQLServerBackupFeature(true);
-            typeof(SQLServerBackupFeature).GetField("backgroundTask", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(sqlServerBackup, servants[4]);
-            set("_sqlServerBackup", sqlServerBackup);
-            set("_crashRecoveryManager", Mock.Of<ICrashRecoveryManager>());
-            set("_backgroundSynchronization", Mock.Of<ISynchronizationManager>());
-            set("_userQueriesFacade", Mock.Of<IUserQueriesFacade>());
-            set("_statistics", statistics.Object);
-            set("_accessManager", new SourceAccessManager(null, null, null, null));
-            set("_profileConfiguration", new ProfileConfiguration());
-            set("_crashRecoveryBackgroundWorker", servants[0]);
-            set("_userMessagesManager", servants[1]);
-            set("_synchronizationRemovalManager", servants[2]);
-            set("_chronMaster", chronMaster);
+            Set(sqlServerBackup, "backgroundTask", servants[4]);
+            Set(facade, "_sqlServerBackup", sqlServerBackup);
+            Set(facade, "_crashRecoveryManager", Mock.Of<ICrashRecoveryManager>());
+            Set(facade, "_backgroundSynchronization", Mock.Of<ISynchronizationManager>());
+            Set(facade, "_userQueriesFacade", Mock.Of<IUserQueriesFacade>());
+            Set(facade, "_statistics", statistics.Object);
+            Set(facade, "_accessManager", new SourceAccessManager(null, null, null, null));
+            Set(facade, "_profileConfiguration", new ProfileConfiguration());
+            Set(facade, "_crashRecoveryBackgroundWorker", servants[0]);
+            Set(facade, "_userMessagesManager", servants[1]);
+            Set(facade, "_synchronizationRemovalManager", servants[2]);
+            Set(facade, "_chronMaster", chronMaster);
             typeof(ServiceFacade).GetProperty("Credentials").SetValue(facade, Mock.Of<ISidCredentials>());
             facade.IsLogged = true;
 

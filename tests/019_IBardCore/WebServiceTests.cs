@@ -144,7 +144,7 @@ namespace Tests.WebServices
 
         static readonly IBardWSError Ok = new IBardWSError { code = 0 };
 
-        static void Set(object target, string field, object value)
+        internal static void Set(object target, string field, object value)
         {
             target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
         }
